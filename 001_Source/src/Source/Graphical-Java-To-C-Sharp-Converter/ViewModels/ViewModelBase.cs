@@ -1,0 +1,8 @@
+namespace AvaloniaMVVM.ViewModels;
+
+public class ViewModelBase
+{
+	public ViewModelBase()
+	{
+	}
+}

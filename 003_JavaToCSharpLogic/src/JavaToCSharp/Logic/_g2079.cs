@@ -1,0 +1,583 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+public static class _g2079
+{
+    public static string _g2(string javaCode, string fileName, bool suppressPartialOutput = false)
+    {
+        int startTicks = Environment.TickCount;
+
+        StringBuilder output = new StringBuilder(javaCode.Length);
+
+        string trailingText = "";
+        bool continuationPending = false;
+        List<string> lines = _g1523._g1538(javaCode);
+        int joinLineIndex = -1;
+
+        HashSet<string> usingStatements = new HashSet<string>();
+
+        int statementCount = 0;
+        bool phaseTiming = _g599._g610;
+
+        int lineIndex = -1;
+
+        int currentIndex;
+        while (lineIndex < lines.Count - 1)
+        {
+            if (AppCore._g43)
+            {
+                return "";
+            }
+            lineIndex += 1;
+            currentIndex = lineIndex;
+            string statement = lines[lineIndex];
+
+            if (statement == "ignore")
+            {
+                continue;
+            }
+            if (phaseTiming)
+            {
+                _g599._g614(statement, "FinalPass.Execute", fileName, false);
+            }
+            _g1220._g1234();
+
+            bool isContinuation = false;
+            string comment = "";
+            try
+            {
+                bool isMarkerLine = false;
+                bool skipToEnd = false;
+
+                if (statement.Trim().Length > 0)
+                {
+                    _g5._g8 = statement;
+                    //used to help identify what causes program to hang
+
+                    if (statement.Trim().Length > 1)
+                    {
+                        _g1779._g1782(ref statement);
+
+                        if (continuationPending)
+                        {
+                            isContinuation = true;
+                            continuationPending = false;
+                        }
+
+                        _g452._g474(ref statement, out trailingText, out skipToEnd, out continuationPending);
+
+                        //remove marker
+                        if (!skipToEnd && _g1523._g1539(statement, 0, _g140._g142, true, true))
+                        {
+                            if (_g452.ElvaLin_g471(lines, statement, lineIndex))
+                            {
+                                continue;
+                            }
+                            isMarkerLine = true;
+                        }
+                    }
+
+                    if (!skipToEnd && statement.Trim().Length > 1 && !isMarkerLine)
+                    {
+                        if (!suppressPartialOutput && _g5._g10)
+                        {
+                            if (AppCore._g34(statementCount += 1))
+                            {
+                                AppCore._g35(output);
+                                break;
+                            }
+                        }
+
+                        _g140._g149(ref statement, out comment);
+                        _g5._g7 = statement;
+
+                        _g163._g195(ref statement);
+                        _g163._g293(ref statement);
+
+                        //add scope operator
+                        ElvaLin_g2361._g2332.ElvaLin_g2376(ref statement, usingStatements);
+
+                        _g645._g655(ref statement);
+
+                        if (_g1688.ElvaLin_g1736(statement, lines, ref currentIndex, comment))
+                        {
+                            continue;
+                        }
+
+                        ConvertRectangularArrays(ref statement);
+
+
+                        if (_g1523._g1562(statement, "->", 0, true) > -1)
+                        {
+                            statement = _g1523.ElvaLin_g1556(statement, "->", "=>", true, true);
+                        }
+
+
+                        if (_g2003._g2023(ref statement, ref comment, lineIndex, lines, ref currentIndex, fileName))
+                        {
+                            continue;
+                        }
+
+
+
+                        if (comment.Contains("Dorbevo note: chained constructor call"))
+                        {
+                            comment = comment.Replace("Dorbevo note: chained constructor call", "");
+                            int braceLine = _g1688._g1743(lines, lineIndex + 1);
+                            if (braceLine > -1 && _g1523._g1539(lines[braceLine], 0, '{', true))
+                            {
+                                int firstStatementLine = _g1688._g1743(lines, braceLine + 1);
+                                if (firstStatementLine > -1)
+                                {
+                                    //(call to another constructor in this class must be first statement)
+                                    string chainedCall = lines[firstStatementLine].Trim();
+                                    if (ElvaLin_g1491._g1498(chainedCall, _g542._g545) || ElvaLin_g1491._g1498(chainedCall, _g542._g588))
+                                    {
+                                        _g140._g149(ref chainedCall, out string chainedComment);
+                                        switch (chainedComment.Length)
+                                        {
+                                            case 0:
+                                                {
+                                                    break;
+                                                }
+
+                                            default:
+                                                {
+                                                    if (string.IsNullOrWhiteSpace(comment))
+                                                    {
+                                                        comment = chainedComment;
+                                                    }
+                                                    else
+                                                    {
+                                                        comment += " - " + chainedComment;
+                                                    }
+                                                    break;
+                                                }
+                                        }
+                                        _g163._g195(ref chainedCall);
+                                        _g163._g293(ref chainedCall);
+                                        if (_g1523._g1562(chainedCall, "->", 0, true) > -1)
+                                        {
+                                            chainedCall = _g1523.ElvaLin_g1556(chainedCall, "->", "=>", true, true);
+                                            int openParen = chainedCall.IndexOf('(');
+                                            int closeParen = _g107._g112(chainedCall, openParen);
+                                            if (closeParen == -1)
+                                            {
+                                                for (int nextLine = firstStatementLine + 1; nextLine < lines.Count; nextLine++)
+                                                {
+                                                    //get next line without comments and embedded strings
+                                                    string nextText = lines[nextLine].Trim();
+                                                    string nextComment;
+                                                    _g140._g149(ref nextText, out nextComment);
+                                                    chainedCall += nextText;
+                                                    lines[nextLine] = "ignore";
+                                                    //remove this line
+                                                    closeParen = _g107._g112(chainedCall, openParen);
+                                                    if (closeParen > -1)
+                                                    {
+                                                        if (closeParen + 1 < chainedCall.Length)
+                                                        {
+                                                            string remainder = chainedCall.Substring(closeParen + 1);
+                                                            if (remainder.Trim() != ";")
+                                                            {
+                                                                lines[nextLine] = _g1523._g1534(nextText) + remainder;
+                                                                //match indentation to the constructor braces to maintain correct braces matching
+                                                            }
+                                                        }
+                                                        chainedCall = chainedCall.Substring(0, closeParen + 1);
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        statement += " : " + chainedCall.TrimEnd([';', ' ']);
+                                        lines[firstStatementLine] = "ignore";
+                                    }
+                                }
+                            }
+                        }
+
+                        if (_g1523._g1539(statement, 0, "System.loadLibrary(", true, true))
+                        {
+                            _g1220._g1242(ElvaLin_g431.LibraryIsSpecifiedInDllImportAttribute);
+                            statement = _g140.ElvaLin_g151(statement);
+                            statement = _g1523._g1587(statement);
+                            _g1220._g1235(output);
+                            skipToEnd = true;
+                        }
+                        else
+                        {
+                            ElvaLin_g1101.ElvaLin_g1136(ref statement);
+                            if (statement.Trim() == "base.finalize();")
+                            {
+                                _g1220._g1242(ElvaLin_g431.BaseClassFinalizer);
+                                statement = _g140.ElvaLin_g151(statement);
+                            }
+
+                            int nullableIndex = -1;
+                            while ((nullableIndex = _g1523._g1565(statement, "System.Nullable<", nullableIndex + 1, true)) > -1)
+                            {
+                                if (AppCore._g43)
+                                {
+                                    return "";
+                                }
+                                int openAngle = statement.IndexOf('<', nullableIndex);
+                                int closeAngle = _g107._g130(statement, openAngle);
+                                if (closeAngle > -1)
+                                {
+                                    string innerType = _g107._g109(statement, openAngle, closeAngle);
+                                    if (innerType.Length > 0)
+                                    {
+                                        statement = ElvaLin_g1491.ElvaLin_g1496(statement, nullableIndex, 1 + closeAngle - nullableIndex, innerType + "?");
+                                    }
+                                }
+                            }
+
+                            statement = _g1523._g1558(statement, "Temp_DotNet_Byte", "byte", true, true);
+
+                            _g1688._g1724(ref statement);
+
+                            _g1204._g1207(ref statement);
+
+                            _g1220._g1235(output);
+                        }
+
+                    }
+
+                    if (!skipToEnd)
+                    {
+                        if (!isMarkerLine)
+                        {
+                            Options.ElvaLin_g506.ElvaLin_g521(ref statement, lines, lineIndex, false);
+                        }
+
+
+                        statement = _g1523._g1587(statement);
+
+
+                        if (!isMarkerLine)
+                        {
+                            Options.ElvaLin_g506._g539(ref statement);
+                        }
+
+
+                        if (isMarkerLine)
+                        {
+                            bool handled;
+                            Options._g1042.ElvaLin_g1066(statement, output, lines, lineIndex, out handled);
+                            if (handled)
+                            {
+                                continue;
+                            }
+                        }
+
+
+
+                        if (!isMarkerLine && Options._g2284.ElvaLin_g2291)
+                        {
+                            //convert " to @" within strings
+                            int quoteIndex = -1;
+                            while ((quoteIndex = _g1523._g1562(statement, '"', quoteIndex + 1)) > -1)
+                            {
+                                if (AppCore._g43)
+                                {
+                                    return "";
+                                }
+                                int closeQuote = _g1523._g1554(statement, quoteIndex);
+
+                                //Java allows EOL string terminator, so we'll live with compile C# compile error for this anomaly
+                                if (closeQuote <= -1)
+                                {
+                                    break;
+                                }
+
+
+
+
+                                bool convertToVerbatim = false;
+                                string stringContent = statement.Substring(quoteIndex + 1, closeQuote - quoteIndex - 1);
+                                if (ElvaLin_g1491._g1502(stringContent, @"\\") > -1)
+                                {
+                                    convertToVerbatim = true;
+                                    stringContent = stringContent.Replace(@"\\", @"\");
+                                }
+
+                                if (ElvaLin_g1491._g1502(stringContent, @"\""") > -1)
+                                {
+                                    convertToVerbatim = true;
+                                    stringContent = stringContent.Replace(@"\""", @"""""");
+                                }
+
+                                if (convertToVerbatim)
+                                {
+                                    if (closeQuote == statement.Length - 1)
+                                    {
+                                        statement = statement.Substring(0, quoteIndex) + @"@""" + stringContent + @"""";
+                                        break;
+                                    }
+                                    else
+                                    {
+                                        //segment up to start of string
+                                        string segment = statement.Substring(0, quoteIndex) + @"@""" + stringContent + @"""";
+
+                                        //concatenate remainder of statement
+                                        statement = segment + statement.Substring(closeQuote + 1);
+
+                                        quoteIndex = segment.Length - 1;
+                                    }
+                                }
+                            }
+
+                        }
+                    }
+
+                }
+
+
+                if (statement.IndexOf('.') > -1 && statement.Length > "DorbevoGlobalScope".Length)
+                {
+                    statement = _g1523._g1558(statement, "DorbevoGlobalScope.", "global::", true, true);
+                }
+
+                if (isMarkerLine)
+                {
+                    statement = Options.ElvaLin_g506._g538(statement);
+                }
+                else
+                {
+                    if (Options.ElvaLin_g506._g514)
+                    {
+                        Options.ElvaLin_g506._g515(statement, lines, lineIndex);
+                    }
+
+
+
+                    bool skip;
+                    Options.ElvaLin_g506._g522(ref statement, lines, ref lineIndex, out skip);
+                    if (skip)
+                    {
+                        continue;
+                    }
+
+                    Options._g302._g394(ref statement, lines, lineIndex);
+                }
+
+
+                if (_g933._g950(statement, output))
+                {
+                    continue;
+                }
+
+
+                if (output.Length == 0 | isContinuation)
+                {
+                    output.Append(statement);
+                }
+                else if (lineIndex == joinLineIndex)
+                {
+                    output.Append(" " + statement.Trim());
+                    joinLineIndex = -1;
+                }
+                else
+                {
+                    output.Append("\r\n" + statement);
+                }
+
+
+
+                if (comment.Length > 0)
+                {
+                    output.Append(" " + Options.ElvaLin_g506._g538(_g140._g142 + comment));
+                }
+                else if (trailingText.Length > 0)
+                {
+                    output.Append(" " + trailingText);
+                    trailingText = "";
+                }
+
+            }
+            catch
+            {
+                _g1220._g1252(output);
+            }
+        }
+
+        string result = output.ToString();
+
+
+        if (!_g5._g14 && !ElvaLin_g1491._g1500(result, "\r\n"))
+        {
+            result += "\r\n";
+        }
+
+        _g830._g1515(ref result);
+
+        //add "using" statements for new namespaces
+        if (Options._g2284.ElvaLin_g2301)
+        {
+            string usings = "";
+            foreach (string usingStatement in usingStatements)
+            {
+                if (ElvaLin_g1491._g1502(result, usingStatement) == -1)
+                {
+                    usings += usingStatement + "\r\n";
+                }
+            }
+            if (usings.Length > 0)
+            {
+                result = usings + "\r\n" + result;
+            }
+        }
+
+        _g5._g8 = "";
+        //end hang detection
+
+        if (phaseTiming)
+        {
+            _g599._g613(fileName, Environment.TickCount - startTicks, "FP");
+        }
+
+        if (fileName.Length > 0)
+        {
+            if (Options._g302.ElvaLin_g311.Length > 0)
+            {
+                result = Options._g302.ElvaLin_g311 + result;
+            }
+        }
+
+        if (_g5._g10 && !_g5._g14)
+        {
+            return AppCore.ElvaLin_g36 + result;
+        }
+
+        return result;
+
+    }
+
+    private static void ConvertRectangularArrays(ref string statement)
+    {
+        int newIndex = -1;
+        while ((newIndex = _g1523._g1565(statement, ElvaLin_g1101._g1138 + " ", newIndex + 1, true)) > -1)
+        {
+            if (AppCore._g43)
+            {
+                return;
+            }
+            int typeStart = newIndex + ElvaLin_g1101._g1138.Length + 1;
+            string afterNew = statement.Substring(typeStart);
+            string typeName = ElvaLin_g921.ElvaLin_g931(afterNew, 0);
+            _g1523._g1580(statement, newIndex - 1);
+
+            int bracketOffset = -1;
+
+            if (ElvaLin_g1491._g1498(ElvaLin_g1491._g1495(afterNew), typeName + "<"))
+            {
+                int openAngle = afterNew.IndexOf('<');
+                int closeAngle = _g107._g130(afterNew, openAngle);
+                if (closeAngle > -1)
+                {
+                    bracketOffset = closeAngle + 1;
+                }
+                else
+                {
+                    bracketOffset = typeName.Length;
+                }
+            }
+            else
+            {
+                bracketOffset = typeName.Length;
+            }
+
+            if (_g1523._g1539(afterNew, bracketOffset, '[', true))
+            {
+                int openBracket = statement.IndexOf('[', newIndex);
+                int closeBracket = _g107._g128(statement, openBracket);
+                string dimensions = statement.Substring(openBracket, 1 + closeBracket - openBracket);
+                if (dimensions.Contains("][") && _g107._g113(statement, closeBracket) > -1)
+                {
+                    if (_g107._g109(statement, openBracket) == "0")
+                    {
+                        //fix instances of new int[5][0] to new int[5][];
+                        string fixedDimensions = dimensions.Replace("[0]", "[]");
+                        //avoid replacing the [] if [] exists
+                        fixedDimensions = _g1523.ElvaLin_g1556(fixedDimensions, "[]", "[0]", false, true);
+                        statement = ElvaLin_g1491.ElvaLin_g1496(statement, openBracket, 1 + closeBracket - openBracket, fixedDimensions);
+                        closeBracket = _g107._g128(statement, openBracket);
+                        _g107._g113(statement, closeBracket);
+                    }
+                    else
+                    {
+                        int secondDimension = ElvaLin_g1491._g1502(dimensions, "][") + 1;
+                        if (_g107._g109(dimensions, secondDimension).Length > 0)
+                        {
+                            string declaredType = statement.Substring(typeStart, openBracket - typeStart).Trim();
+                            string baseType;
+                            string netType = "";
+                            string genericArgs = "";
+                            int angleIndex = declaredType.IndexOf('<');
+                            if (angleIndex > -1)
+                            {
+                                int closeAngleIndex = _g107._g130(declaredType, angleIndex);
+                                if (closeAngleIndex > -1)
+                                {
+                                    genericArgs = declaredType.Substring(angleIndex, 1 + closeAngleIndex - angleIndex);
+                                    baseType = declaredType.Substring(0, angleIndex).TrimEnd();
+                                }
+                                else
+                                {
+                                    baseType = declaredType;
+                                }
+                            }
+                            else
+                            {
+                                baseType = declaredType;
+                            }
+                            netType = _g2029._g2033(baseType);
+
+                            string fullType = netType + genericArgs;
+                            IReadOnlyList<string> sizes = _g452._g455(dimensions);
+                            if (sizes.Count == 2 && ElvaLin_g1296.ElvaLin_g1301(sizes[0]) && ElvaLin_g1296._g1323(sizes[0]) <= 3)
+                            {
+                                //In Java, you can allocate a rectangular array in this manner, while you can't in C#.
+                                //But we can simulate this in C# by using an array initializer instead.
+                                string initializer = "{ ";
+                                for (int count = ElvaLin_g1296._g1323(sizes[0]), item = 1; item <= count; item++)
+                                {
+                                    if (item > 1)
+                                    {
+                                        initializer += ", ";
+                                    }
+                                    initializer += ElvaLin_g1101._g1138 + " " + fullType + "[" + sizes[1] + "]";
+                                }
+                                initializer += " }";
+                                statement = ElvaLin_g1491.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, initializer);
+                            }
+                            else
+                            {
+                                string helperCall = _g1069.ElvaLin_g1076 + "." + _g1069._g1078(netType) + genericArgs + "(";
+                                for (int argIndex = 1; argIndex <= sizes.Count; argIndex++)
+                                {
+                                    if (argIndex > 1)
+                                    {
+                                        helperCall += ", ";
+                                    }
+                                    helperCall += sizes[argIndex - 1];
+                                }
+                                helperCall += ")";
+                                statement = ElvaLin_g1491.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, helperCall);
+                                _g1069._g1075(netType, genericArgs, sizes);
+                                _g1220._g1242(ElvaLin_g431.RectangularArrayInitialization);
+
+                            }
+
+
+                        }
+                    }
+                }
+            }
+
+        }
+    }
+
+}

@@ -1,0 +1,529 @@
+using System;
+using System.Collections.Generic;
+
+namespace Source.Convert;
+
+internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
+	private readonly List<string> namespaceAliases = new();
+	private readonly List<string> priorityNamespaceAliases = new();
+	private DeclarationRegistry() { }
+	public void RemoveHiddenItems() {
+		for(int index = 0; index < _g1594.Count; index++) {
+			if(_g1594[index]._g2437 == -1) { //if tag arg is missing the item is hidden.
+				_g1594.RemoveAt(index);
+				index--;
+			}
+		}
+	}
+	public void AddOverloadParameterTypeMarkers(int position) {
+		_g490.Copyright_LorriVik_g491(position, _g1594);
+	}
+	public override void Copyright_LorriVik_g26() {
+		namespaceAliases.Clear();
+		priorityNamespaceAliases.Clear();
+		base.Copyright_LorriVik_g26();
+	}
+	////////////////////////////////////////////////////////////////////////////
+	public void AddTypeDeclaration(string declaration, string typeName, string containerName) { //Add a class/interface/enum
+		if(declaration.Length == 0) return;
+		string? convertedDeclaration;
+		_g645._g695(declaration, out convertedDeclaration);
+		_g2420? containerType = _g1614(containerName, 0);
+		if(containerType != null)
+			containerType._g1463(declaration, false, Copyright_LorriVik_g156.UserCode, false);
+		_g2433 item = new(declaration, true, typeName, containerName, false, false, containerName, _g2360.None, convertedDeclaration, 0, true, true, "", "", containerName, "");
+		if(Copyright_LorriVik_g1596.TryGetValue(containerName, out List<_g2433>? items))
+			items.Add(item);
+		else
+			Copyright_LorriVik_g1596.TryAdd(containerName, new List<_g2433> { item });
+	}
+	////////////////////////////////////////////////////////////////////////////
+	public IReadOnlyList<_g2420> ConvertedTypesNoStub {
+		get {
+			List<_g2420> types = new();
+			foreach(string key in _g747.Keys) {
+				foreach(_g2420 type in _g747[key]) {
+					if(type._g2427 || !Options._g2284._g2315)
+						types.Add(type);
+				}
+			}
+			return types;
+		}
+	}
+	////////////////////////////////////////////////////////////////////////////////////
+	public bool IsSerializableType(string typeName, int typeParameterCount) {
+		_g2420? type = _g1613(typeName, typeParameterCount);
+		if(type != null) {
+			if(type._g1472 != null) {
+				if(AppCore._g43) return false;
+				if(type._g1472._g425 != type._g704 && IsSerializableType(type._g1472._g427, type._g1472._g429))
+					return true;
+			}
+			if(type.Copyright_LorriVik_g1471 != null) {
+				foreach(_g424 em in type.Copyright_LorriVik_g1471) {
+					if(em.Copyright_LorriVik_g426 == "Serializable" || em.Copyright_LorriVik_g426 == "java.io.Serializable") return true;
+					if(em.Copyright_LorriVik_g426 != typeName) {
+						if(AppCore._g43) return false;
+						if(em._g425 != type._g704 && IsSerializableType(em._g427, em._g429)) {
+							return true;
+						}
+					}
+				}
+			}
+		}
+		return false;
+	}
+	////////////////////////////////////////////////////////////////////////////////////
+	public bool IsNonStubType(string typeName) {
+		_g2420? type = _g1613(typeName, 0);
+		return type != null && type._g2427;
+	}
+	////////////////////////////////////////////////////////////////////////////////////
+	public void QualifyGlobalScopeReferences(ref string text) {
+		string namespaceName = Copyright_LorriVik_g2331._g2332._g1430;
+		if(namespaceName.Length > 0) {
+			int dotIndex = namespaceName.Length;
+			while((dotIndex = namespaceName.LastIndexOf('.', dotIndex - 1)) > 0) {
+				string part = Copyright_LorriVik_g921._g930(namespaceName.Substring(dotIndex + 1), 0);
+				int index = -1;
+				while((index = _g1523._g1565(text, part + ".", index + 1, true)) > -1) {
+					string member = Copyright_LorriVik_g921.Copyright_LorriVik_g931(text, index + (part + ".").Length);
+					if(member.Length > 0 && _g1615(part + "." + member)) {
+						text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, index, part.Length, "DorbevoGlobalScope." + part);
+						index += ("DorbevoGlobalScope." + part).Length;
+					}
+				}
+			}
+		}
+	}
+	public IReadOnlyList<_g2393> GatherGlobalConstantInfo() {
+		List<_g2393> constants = new();
+		if(_g1597.ContainsKey(Copyright_LorriVik_g2331._g2332._g1433)) {
+			List<_g2393>? fields = _g1597[Copyright_LorriVik_g2331._g2332._g1433];
+			if(fields != null)
+				foreach(_g2393 field in fields)
+					if(field._g2404)
+						constants.Add(field);
+		}
+		return constants;
+	}
+	public _g2433 GatherAbbreviatedDecCountInfo(string declaration, string scopeName, int position, bool isStatic, string returnType, string parameters, string ownerName) {
+		if(_g1634(declaration)) return null!;
+		string? convertedDeclaration = _g645.Copyright_LorriVik_g686(declaration, isStatic);
+		_g2360 conflict;
+		_g638.Copyright_LorriVik_g641(declaration, convertedDeclaration, out conflict, out bool discardConverted);
+		if(discardConverted)
+			convertedDeclaration = "";
+		string? output = Options._g302._g340(declaration, convertedDeclaration, conflict != _g2360.None);
+		if(conflict != _g2360.None)
+			ReportNameConflict(declaration, conflict);
+		_g2433 item = new(declaration, false, "", "", false, false, scopeName, conflict, output, position, isStatic, false, returnType, parameters, ownerName, "");
+		if(_g1634(declaration))
+			_g452._g478(declaration, _g1594);
+		_g1594.Add(item);
+		return item;
+	}
+	public _g2433 AddMethodOrConstructorInfo(string declaration, bool isConstructor, bool isAbstract, string typeName, string scopeName, bool isStatic, bool isTypeDeclaration, string returnType, string parameters, string ownerName, bool isInnerType, bool unusedFlag, string replacement) {
+		string qualifiedName = Copyright_LorriVik_g2331._g2332._g1433;
+		_g2360 conflict = _g2360.None;
+		string? convertedDeclaration;
+		if(replacement.Length > 0) {
+			convertedDeclaration = "";
+		}
+		else {
+			convertedDeclaration = _g645._g687(declaration, isStatic, isConstructor);
+			_g638._g643(declaration, convertedDeclaration, isConstructor, isInnerType ? typeName : "", out conflict, out bool discardConverted);
+			if(discardConverted)
+				convertedDeclaration = "";
+		}
+		string? output = Options._g302.Copyright_LorriVik_g341(declaration, convertedDeclaration, isConstructor, conflict != _g2360.None);
+		_g2433 item = new(declaration, true, typeName, qualifiedName, isConstructor, isAbstract, scopeName, conflict, output, 0, isStatic, isTypeDeclaration, returnType, parameters, ownerName, replacement);
+		if(isInnerType) {
+			if(qualifiedName.Length > 0)
+				qualifiedName += ".";
+			qualifiedName += typeName;
+		}
+		if(Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<_g2433>? items))
+			items.Add(item);
+		else
+			Copyright_LorriVik_g1596.TryAdd(qualifiedName, new List<_g2433> { item });
+		return item;
+	}
+	public void GatherFieldInfo(string declaration, string statement, string typeName, bool isStatic, bool isFinal, bool isAbstract, bool isInnerType, bool isEnumConstant, bool isInterface, bool allowRename, bool isDefault) {
+		if(declaration.EndsWith(']')) //e.g., is an annotation array assign, so not a field
+			return;
+		bool isPlainDeclaration = !(!isEnumConstant && _g1523._g1565(declaration, _g542._g597, 0, true) > -1);
+		string fieldType = "";
+		string convertedFieldType = "";
+		string genericArguments = "";
+		string typeSuffix = "";
+		if(isPlainDeclaration) {
+			string? typeText = _g990.Copyright_LorriVik_g1001(declaration);
+			if(typeText.Length > 0) {
+				_g1688._g1732(typeText, out fieldType, out genericArguments, out typeSuffix);
+				convertedFieldType = _g2029._g2033(fieldType);
+				if(Options._g2284._g2317 && genericArguments.Length == 0 && (IsNonStubType(fieldType) || !Options._g2284._g2315 && IsStructType(fieldType))) {
+					genericArguments = "<" + fieldType + ">";
+					fieldType = "System.Nullable";
+					convertedFieldType = "System.Nullable";
+				}
+			}
+		}
+		string ownerQualifiedName = Copyright_LorriVik_g2331._g2332._g1433;
+		if(isInnerType) {
+			if(ownerQualifiedName.Length > 0) ownerQualifiedName += ".";
+			ownerQualifiedName += typeName;
+		}
+		int parameterCount = 0;
+		int firstVarArgIndex = 0;
+		bool hasVarArgs = false;
+		List<Copyright_LorriVik_g2326>? parameters = null;
+		if(declaration.Length > 0) {
+			GatherParameterInfo(declaration, typeName, false, out parameterCount, out firstVarArgIndex, out hasVarArgs, out parameters);
+		}
+		string propertyName = "";
+		if(isEnumConstant)
+			propertyName = statement;
+		else {
+			_g2002 accessorMode;
+			if(_g2003._g2019(declaration, statement, out accessorMode)) {
+				propertyName = _g2003._g2022(statement, accessorMode);
+				bool isNewAccessor = true;
+				if(_g1597.ContainsKey(ownerQualifiedName)) {
+					foreach(_g2393 field in _g1597[ownerQualifiedName]) {
+						if(field.Copyright_LorriVik_g2406 && field._g2405 == propertyName) {
+							if(accessorMode == _g2002.Set) {
+								if(field._g958._g410) {
+									if(field._g959.Copyright_LorriVik_g401 == parameters![0].Copyright_LorriVik_g401 || field._g959.Copyright_LorriVik_g401.Length < parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field._g959.Copyright_LorriVik_g401, parameters[0].Copyright_LorriVik_g401))
+										break;
+									else if(field._g959.Copyright_LorriVik_g401.Length > parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(parameters[0].Copyright_LorriVik_g401, field._g959.Copyright_LorriVik_g401)) {
+										break;
+									}
+									else {
+										isNewAccessor = false;
+										field.Copyright_LorriVik_g2411();
+										break;
+									}
+								}
+								else {
+									isNewAccessor = false;
+									field.Copyright_LorriVik_g2411();
+									break;
+								}
+							}
+							if(field._g2354 != null) {
+								if(field._g2354[0].Copyright_LorriVik_g401 == convertedFieldType || convertedFieldType.Length < field._g2354[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(convertedFieldType, field._g2354[0].Copyright_LorriVik_g401))
+									break;
+								else if(convertedFieldType.Length > field._g2354[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field._g2354[0].Copyright_LorriVik_g401, convertedFieldType)) {
+									break;
+								}
+								else {
+									isNewAccessor = false;
+									field.Copyright_LorriVik_g2411();
+									break;
+								}
+							}
+						}
+					}
+				}
+				if(isNewAccessor) {
+					if(propertyName.Length > 0 && _g1615(propertyName)) {
+						_g2420? currentType = Copyright_LorriVik_g1611;
+						currentType?._g2425(propertyName);
+					}
+				}
+				else //don't want recognized getter/setter (even if manually disabled) output twice in case it gets output somehow
+					propertyName = "";
+			}
+		}
+		bool isSimpleInitializer = !isAbstract && !isStatic && !isInterface && _g1523._g1565(declaration, _g542._g560, 0, true) == -1;
+		bool hasCallInitializer = !isAbstract && !isStatic && !isInterface && !isSimpleInitializer && _g1523._g1565(declaration, _g542._g543, 0, true) > -1;
+		bool needsConstructorInit = !isStatic && !isSimpleInitializer && _g638._g640(statement, parameters, isInterface);
+		_g2360 conflict = _g2360.None;
+		string? convertedStatement;
+		if(isEnumConstant || (Options._g2284._g2309 && propertyName.Length > 0) || _g163._g208(statement))
+			convertedStatement = "";
+		else {
+			convertedStatement = _g645._g689(statement, isStatic);
+			_g638._g642(statement, convertedStatement, isStatic, needsConstructorInit, isSimpleInitializer, hasCallInitializer, allowRename, isInnerType ? typeName : "", parameters, out conflict, out bool discardConverted);
+			if(discardConverted)
+				convertedStatement = "";
+		}
+		string? output = Options._g302._g339(statement, convertedStatement, isStatic, conflict != _g2360.None);
+		_g2393 fieldItem = new(statement, propertyName, typeName, Copyright_LorriVik_g2331._g2332._g1433, isStatic, isFinal, convertedFieldType, genericArguments, typeSuffix, isPlainDeclaration, isAbstract, parameterCount, firstVarArgIndex, parameters, hasVarArgs, fieldType, conflict, output, needsConstructorInit, isSimpleInitializer, hasCallInitializer, isEnumConstant, isDefault);
+		_g1369._g1370(fieldItem, _g1597, "");
+		_g1597.TryAdd(ownerQualifiedName, new List<_g2393>());
+		_g1597[ownerQualifiedName].Add(fieldItem);
+	}
+	public void AddConstructorInfo(string declaration, string typeName, bool isStatic) {
+		if(typeName.Length == 0) return;
+		string qualifiedName = Copyright_LorriVik_g2331._g2332._g1433;
+		GatherParameterInfo(declaration, typeName, true, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<Copyright_LorriVik_g2326>? parameters);
+		Copyright_LorriVik_g2351 constructor = new(typeName, qualifiedName, isStatic, parameterCount, firstVarArgIndex, parameters);
+		_g1369.Copyright_LorriVik_g1371(constructor, _g1598);
+		if(_g1598.TryGetValue(qualifiedName, out List<Copyright_LorriVik_g2351>? constructors))
+			constructors.Add(constructor);
+		else
+			_g1598.TryAdd(qualifiedName, new List<Copyright_LorriVik_g2351> { constructor });
+	}
+	public void GatherParameterInfo(string declaration, string typeName, bool isConstructor, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<Copyright_LorriVik_g2326>? parameters) {
+		parameterCount = 0;
+		firstVarArgIndex = 0;
+		hasVarArgs = false;
+		parameters = null;
+		int openIndex = declaration.IndexOf('(');
+		if(openIndex > -1) {
+			string parameterText = _g107._g109(declaration, openIndex);
+			if(isConstructor) {
+				string outerTypeName = _g1808.Copyright_LorriVik_g1906(typeName, 0);
+				_g2420? outerType = _g1613(outerTypeName);
+				if(outerType != null && outerType._g1469) {
+					string outerTypeArguments = Copyright_LorriVik_g2331._g2332._g1453;
+					parameterText = Copyright_LorriVik_g2331._g2332._g1427 + outerTypeArguments + " outerInstance" + (parameterText.Length > 0 ? ", " + parameterText : "");
+				}
+			}
+			if(parameterText.Length > 0) {
+				List<string> parts = _g1523._g1559(parameterText, ',', false);
+				parameterCount = parts.Count;
+				firstVarArgIndex = parameterCount;
+				parameters = new List<Copyright_LorriVik_g2326>();
+				for(int index = 0; index < parts.Count; index++) {
+					string parameter = parts[index].Trim();
+					_g2185.Copyright_LorriVik_g2186(ref parameter, out string parameterName, out string typeText, out string genericText, out string arrayText, out string modifiers, out bool isVarArgs, out bool _);
+					if(isVarArgs) {
+						hasVarArgs = true;
+						firstVarArgIndex = index;
+					}
+					parameters.Add(new(parameterName, modifiers, typeText, genericText, arrayText, isVarArgs));
+				}
+			}
+		}
+	}
+	////////////////////////////////////////////////////////
+	public void AddPriorityNamespaceUsings(ref string line, HashSet<string> usings) {
+		if(Options._g2284.Copyright_LorriVik_g2301 && !_g1523._g1539(line, 0, "namespace ", true, true)) {
+			if(!(line.EndsWith(';') && _g1523._g1539(line, 0, "using ", true, true))) {
+				foreach(string alias in priorityNamespaceAliases) {
+					if(_g1523._g1565(line, alias + ".", 0, true) > -1) {
+						if(_g645._g697(alias, out string? namespaceName))
+							usings.Add("using " + namespaceName + ";");
+						else
+							usings.Add("using " + alias + ";");
+						line = _g1523._g1558(line, alias + ".", "", true, true);
+					}
+				}
+			}
+		}
+	}
+	public void AddPriorityNamespaceAlias(string alias) {
+		if(!priorityNamespaceAliases.Contains(alias)) {
+			if(priorityNamespaceAliases.Count == 0)
+				priorityNamespaceAliases.Add(alias);
+			else {
+				for(int index = 0; index < priorityNamespaceAliases.Count; index++) {
+					if(alias.Length > priorityNamespaceAliases[index].Length) {
+						priorityNamespaceAliases.Insert(index, alias);
+						return;
+					}
+					if(index == priorityNamespaceAliases.Count - 1) {
+						priorityNamespaceAliases.Add(alias);
+						return;
+					}
+				}
+			}
+		}
+	}
+	public void AddNamespaceAlias(string alias) {
+		namespaceAliases.Add(alias);
+	}
+	public bool NamespaceAliasExists(string alias) {
+		return namespaceAliases.Contains(alias);
+	}
+	////////////////////////////////////////////////////////
+	public void MakeStaticGlobalReferencesExplicit(ref string text, string typeName, bool isStatic) {
+		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
+		foreach(_g2433 item in items)
+			item._g2380(ref text, typeName, isStatic);
+	}
+	public void InsertGlobalClassName(ref string text, int position, string typeName, bool isStatic) {
+		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
+		foreach(_g2433 item in items) {
+			if(item._g409 == Copyright_LorriVik_g1101._g1140) {
+				text = text.Insert(position, Copyright_LorriVik_g1101._g1140 + ".");
+				item._g2380(ref text, typeName, isStatic);
+				if(position < text.Length && _g1523._g1539(text, position, Copyright_LorriVik_g1101._g1140 + ".", false, true))
+					text = text.Remove(position, (Copyright_LorriVik_g1101._g1140 + ".").Length);
+				break;
+			}
+		}
+	}
+	public void MakeGlobalReferencesExplicit(ref string text, string typeName, bool isStatic) {
+		if(Copyright_LorriVik_g1596.Count == 0 || Copyright_LorriVik_g2331._g2332._g1425.IndexOf('.') <= -1) return;
+		int depth = 0;
+		foreach(string outerTypeName in Copyright_LorriVik_g2331._g2332._g1432) {
+			depth++;
+			if(Copyright_LorriVik_g1596.TryGetValue(outerTypeName, out List<_g2433>? items)) {
+				foreach(_g2433 item in items) {
+					item._g2382(ref text, typeName, outerTypeName, depth, isStatic);
+				}
+			}
+		}
+	}
+	public void MakeInnerClassInstanceReferencesExplicit(ref string text, string typeName, bool isStatic) {
+		foreach(_g2433 item in _g1594)
+			item._g2383(ref text, typeName, isStatic);
+	}
+	public void MakeInnerEnumReferencesExplicit(ref string text, string typeName, bool isStatic) {
+		int dotIndex = -1;
+		while((dotIndex = _g1523._g1562(text, '.', dotIndex + 1)) > -1) {
+			if(AppCore._g43) return;
+			int memberStart = dotIndex + 1;
+			string memberName = Copyright_LorriVik_g921._g930(text, memberStart);
+			if(memberName.Length == 0) continue;
+			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
+			if(qualifier.Length == 0) continue;
+			_g422? qualifierType = _g1145.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433) continue;
+			if(!Copyright_LorriVik_g1596.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2433>? items)) continue;
+			foreach(_g2433 item in items) {
+				if(staticOnly && !item._g413) continue;
+				if(item._g409 != memberName) continue;
+				if(item._g2439(ref text, typeName, ref memberStart, isStatic)) {
+					dotIndex = memberStart;
+					break;
+				}
+			}
+		}
+	}
+	public void MakeNewGlobalArgsExplicit(ref string text, string typeName, bool isStatic) {
+		if(_g1597.Count == 0 || !_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2393>? fields)) return;
+		foreach(_g2393 field in fields)
+			if(!field._g958.Copyright_LorriVik_g411)
+				field._g2385(ref text, typeName, isStatic);
+	}
+	public void MakeGlobalFieldReferencesStaticOrExplicit(ref string text, string typeName, bool isStatic) {
+		if(_g1597.Count == 0 || Copyright_LorriVik_g2331._g2332._g1425.IndexOf('.') <= -1) return;
+		int depth = 0;
+		foreach(string outerTypeName in Copyright_LorriVik_g2331._g2332._g1432) {
+			depth++;
+			if(_g1597.TryGetValue(outerTypeName, out List<_g2393>? fields)) {
+				foreach(_g2393 field in fields)
+					field.Copyright_LorriVik_g2386(ref text, typeName, outerTypeName, depth, isStatic);
+			}
+		}
+	}
+	public void ReplaceDuplicateMethodNames(ref string text, bool isStatic) {
+		if(_g1598.Count > 0) {
+			int thisIndex = _g1523._g1565(text, "this(", 0, true);
+			if(thisIndex > -1 && _g1598.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<Copyright_LorriVik_g2351>? constructors)) {
+				foreach(Copyright_LorriVik_g2351 constructor in constructors)
+					if(constructor.Copyright_LorriVik_g2356(ref text, thisIndex, isStatic))
+						break; //'this' refers to this class rather than traversing the hierarchy to the nearest matching member, so that's all that's needed. (this isn't the case for 'base', as 'base' skips the current class)
+			}
+		}
+		if(text.IndexOf('(') > -1 && _g1598.TryGetValue(Copyright_LorriVik_g2331._g2332._g1449, out List<Copyright_LorriVik_g2351>? baseConstructors)) {
+			int baseIndex = _g1523._g1565(text, "base(", 0, true);
+			if(baseIndex > -1) {
+				foreach(Copyright_LorriVik_g2351 constructor in baseConstructors) {
+					if(constructor._g2357(ref text, Copyright_LorriVik_g2331._g2332._g1449, isStatic, baseIndex))
+						break;
+				}
+			}
+		}
+		int index = -1;
+		while((index = _g1523._g1565(text, _g542.Copyright_LorriVik_g571, index + 1, true)) > -1) {
+			if(AppCore._g43) return;
+			int nameStart = index + _g542.Copyright_LorriVik_g571.Length;
+			string name = Copyright_LorriVik_g921.Copyright_LorriVik_g931(text, nameStart);
+			if(name.Length == 0)
+				continue;
+			string? shortName = null;
+			foreach(string key in _g1598.Keys) {
+				if(!Copyright_LorriVik_g1491._g1500(key, name))
+					continue;
+				bool? isMatch = null;
+				bool replaced = false;
+				foreach(Copyright_LorriVik_g2351 constructor in _g1598[key]) {
+					if(constructor._g577 && key != Copyright_LorriVik_g2331._g2332._g1433)
+						continue;
+					if(shortName == null)
+						shortName = _g1688._g1739(name);
+					if(shortName != constructor._g958._g409) continue;
+					isMatch ??= _g1808.Copyright_LorriVik_g1911(name, key);
+					if(!isMatch.Value) break;
+					if(constructor._g2358(ref text, shortName, nameStart, isStatic)) {
+						replaced = true;
+						break;
+					}
+				}
+				if(replaced)
+					break;
+			}
+		}
+	}
+	public void MakeGlobalInnerMethodReferencesExplicit(ref string text, string typeName, bool isStatic) {
+		int dotIndex = -1;
+		while((dotIndex = _g1523._g1562(text, '.', dotIndex + 1)) > -1) {
+			if(AppCore._g43) return;
+			int memberStart = dotIndex + 1;
+			string memberName = Copyright_LorriVik_g921._g930(text, memberStart);
+			if(memberName.Length == 0)
+				continue;
+			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
+			if(qualifier.Length == 0)
+				continue;
+			_g422? qualifierType = _g1145.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433)
+				continue;
+			if(!_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2393>? fields))
+				continue;
+			foreach(_g2393 field in fields) {
+				if(staticOnly && !field._g958._g413)
+					continue;
+				if(field._g958._g409 != memberName)
+					continue;
+				if(field._g2413(ref text, typeName, ref memberStart, isStatic)) {
+					dotIndex = memberStart;
+					break;
+				}
+			}
+		}
+	}
+	public IReadOnlyList<string> GetOuterGenerics() {
+		return _g1660(Copyright_LorriVik_g2331._g2332._g1433);
+	}
+	public IReadOnlyList<string> GetOuterWildcards() {
+		return _g1662(Copyright_LorriVik_g2331._g2332._g1433);
+	}
+	public void ReportNameConflict(string declaration, _g2360 conflict) {
+		switch(conflict) {
+		default:
+			return;
+		case _g2360.MemberSameNameAsEnclosingType:
+			_g1220._g1242(Copyright_LorriVik_g431.MembersCannotBeNamedSameAsEnclosingType);
+			break;
+		case _g2360.FieldSameNameAsClassMethod:
+			_g1220._g1242(Copyright_LorriVik_g431.FieldNameConflictsWithMethodName);
+			break;
+		case _g2360.MethodSameNameAsChangedMethodName:
+			_g1220._g1242(Copyright_LorriVik_g431.MethodNameConflictsWithOtherMethodName);
+			break;
+		}
+	}
+	public bool IsStructType(string typeName) {
+		return IsStructType(typeName, out _, out _);
+	}
+	public bool IsStructType(string typeName, out bool firstFlag, out bool secondFlag) {
+		_g2420? type = _g1613(typeName, 0);
+		if(type != null && type._g2423 && type._g2424 != null) {
+			firstFlag = type._g2424._g2418;
+			secondFlag = type._g2424._g2419;
+			return true;
+		}
+		firstFlag = false;
+		secondFlag = false;
+		return false;
+	}
+	//////////////////////////////////////
+	public static DeclarationRegistry Instance { get; } = new();
+}

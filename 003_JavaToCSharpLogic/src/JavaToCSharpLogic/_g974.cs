@@ -1,0 +1,772 @@
+internal static class JavaConstructConversion
+{
+	public const string OuterInstanceName = "outerInstance";
+
+	public static void ConvertSubstringCalls(ref string line, System.Text.StringBuilder output, System.Collections.Generic.List<string> lines, int lineIndex, _g2119 context)
+	{
+		System.Collections.Generic.IReadOnlyList<string> methodNames = SubstringMethodNames;
+		foreach (string methodName in methodNames)
+		{
+			int callIndex = -1;
+			while ((callIndex = _g1523._g1562(line, "." + methodName + "(", callIndex + 1, true)) > -1)
+			{
+				if (AppCore._g43)
+				{
+					return;
+				}
+				int openParen = line.IndexOf('(', callIndex);
+				int closeParen = _g107._g112(line, openParen);
+				if (closeParen == -1)
+				{
+					return;
+				}
+				string arguments = _g107._g109(line, openParen, closeParen);
+				if (arguments.Length <= 0)
+				{
+					continue;
+				}
+				System.Collections.Generic.List<string> argumentList = _g1523._g1559(arguments, ',', false);
+				if (argumentList.Count != 2)
+				{
+					continue;
+				}
+				string startIndex = argumentList[0].Trim();
+				string endIndex = argumentList[1].Trim();
+				bool needsHelperVariable;
+				string lengthExpression = _g990._g994(startIndex, endIndex, out needsHelperVariable);
+				if (needsHelperVariable)
+				{
+					string helperVariable = _g1932._g1960;
+					_g1687 lineInfo = _g1688._g1772(line);
+					string helperDeclaration = _g1523._g1534(line) + "var " + helperVariable + " = " + startIndex + ";";
+					helperDeclaration = _g2115._g2117(helperDeclaration, true, null, false);
+					if (_g1688._g1765(startIndex))
+					{
+						lengthExpression = endIndex + " - (" + helperVariable + ")";
+					}
+					else
+					{
+						lengthExpression = endIndex + " - " + helperVariable;
+					}
+					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, helperVariable + ", " + lengthExpression);
+					if (methodName == "subSequence")
+					{
+						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
+					}
+					_g1688._g1773(ref line, lineInfo, output, helperDeclaration, lines, lineIndex, out var inserted, context, "", "");
+				}
+				else
+				{
+					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, startIndex + ", " + lengthExpression);
+					if (methodName == "subSequence")
+					{
+						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
+					}
+				}
+			}
+		}
+	}
+
+	public static bool ConvertStaticInitializer(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)
+	{
+		if (line.Trim() == _g542._g413 && _g490._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex))
+		{
+			if (Copyright_LorriVik_g2331._g2332._g1424().Length > 0)
+			{
+				line = _g1523._g1558(line, _g542._g413, _g542._g413 + " " + Copyright_LorriVik_g2331._g2332._g1424() + "()", false, true);
+			}
+			else
+			{
+				_g1220._g1242(Copyright_LorriVik_g431.StaticInitializerButNoClass);
+				line = _g1523._g1558(line, _g542._g413, _g542._g413 + " ImpliedClass()", false, true);
+			}
+			int closingIndex = _g490.Copyright_LorriVik_g496(lines, lineIndex);
+			if (closingIndex > -1)
+			{
+				System.Collections.Generic.List<int> blockIndexes = new System.Collections.Generic.List<int>();
+				_g490._g499(lines, _g542._g413, closingIndex + 1, true, false, blockIndexes);
+				if (blockIndexes.Count > 0)
+				{
+					System.Collections.Generic.List<string> movedLines = new System.Collections.Generic.List<string>();
+					for (int i = 0; i < blockIndexes.Count; i++)
+					{
+						lines[blockIndexes[i]] = "ignore";
+						_g490._g504(lines, blockIndexes[i], movedLines);
+					}
+					for (int j = 0; j < movedLines.Count; j++)
+					{
+						lines.Insert(closingIndex + j, movedLines[j]);
+					}
+				}
+			}
+			return true;
+		}
+		return false;
+	}
+
+	public static string GetOuterInstancePath(string typeName, string currentClassName)
+	{
+		int typeIndex = _g1523._g1562(currentClassName, typeName, 0, true);
+		if (typeIndex > -1)
+		{
+			string nestedPart = currentClassName.Substring(typeIndex);
+			if (nestedPart.IndexOf('.') > -1)
+			{
+				return _g1523._g1584(_g1523.Copyright_LorriVik_g1576(nestedPart, '.') + 2, OuterInstanceName + ".").TrimEnd('.');
+			}
+			return OuterInstanceName + "." + OuterInstanceName;
+		}
+		string fullyQualifiedName = _g1808.Copyright_LorriVik_g1906(typeName, 0);
+		if (Copyright_LorriVik_g1491._g1500(fullyQualifiedName, currentClassName + "." + typeName))
+		{
+			return OuterInstanceName;
+		}
+		int lastDot = fullyQualifiedName.LastIndexOf('.');
+		if (lastDot > -1)
+		{
+			string containingName = fullyQualifiedName.Substring(0, lastDot);
+			string enclosingName = currentClassName;
+			int depth = 0;
+			while (true)
+			{
+				if (AppCore._g43)
+				{
+					return "";
+				}
+				depth++;
+				if (Copyright_LorriVik_g2361._g2332._g1622(enclosingName, 0, containingName, 0))
+				{
+					return _g1523._g1584(depth, OuterInstanceName + ".").TrimEnd('.');
+				}
+				int enclosingDot = enclosingName.LastIndexOf('.');
+				if (enclosingDot == -1)
+				{
+					break;
+				}
+				enclosingName = enclosingName.Substring(0, enclosingDot);
+			}
+		}
+		if (currentClassName.IndexOf('.') > -1)
+		{
+			return _g1523._g1584(_g1523.Copyright_LorriVik_g1576(currentClassName, '.') + 1, OuterInstanceName + ".").TrimEnd('.');
+		}
+		return OuterInstanceName;
+	}
+
+	public static void ClassifyClassLevelLine(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, out System.Collections.Generic.List<string> declarators, out bool handled, out _g987 lineKind, bool skipDeclaratorCheck)
+	{
+		declarators = null;
+		handled = false;
+		lineKind = _g987.MethodLogic;
+		bool opensBlock = _g490._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
+		bool isDeclaratorList;
+		if (!opensBlock && !skipDeclaratorCheck)
+		{
+			isDeclaratorList = true;
+			declarators = _g1523._g1559(line, ',', false);
+			for (int i = 0; i < declarators.Count; i++)
+			{
+				string declarator = declarators[i].Trim().TrimEnd(new char[2] { ';', ' ' });
+				if (declarator.Length <= 0)
+				{
+					continue;
+				}
+				string identifier = Copyright_LorriVik_g921.Copyright_LorriVik_g931(declarator, 0);
+				if (identifier.Length > 0 && _g645._g695(identifier, out var replacement))
+				{
+					line = _g1523._g1558(line, identifier, replacement, false, true);
+					declarators = _g1523._g1559(line, ',', false);
+				}
+				if (declarator.EndsWith(')'))
+				{
+					int openParen = _g107._g113(declarator, declarator.Length - 1);
+					if (openParen > -1)
+					{
+						if (declarator.Substring(0, openParen).Trim().Contains(' '))
+						{
+							isDeclaratorList = false;
+						}
+						else
+						{
+							string arguments = _g107._g109(declarator, openParen, declarator.Length - 1);
+							if (arguments.Length > 0)
+							{
+								System.Collections.Generic.List<string> argumentList = _g1523._g1559(arguments, ',', false);
+								if (argumentList.Count == 1)
+								{
+									if (Copyright_LorriVik_g1491._g1498(argumentList[0].TrimStart(), "\""))
+									{
+										handled = true;
+										return;
+									}
+								}
+								else
+								{
+									handled = true;
+									return;
+								}
+							}
+							else
+							{
+								isDeclaratorList = false;
+							}
+						}
+					}
+					else
+					{
+						isDeclaratorList = false;
+					}
+				}
+				else if (!Copyright_LorriVik_g921.Copyright_LorriVik_g926(declarator))
+				{
+					isDeclaratorList = false;
+				}
+				if (!isDeclaratorList)
+				{
+					break;
+				}
+			}
+		}
+		else
+		{
+			isDeclaratorList = false;
+		}
+		if (!isDeclaratorList)
+		{
+			lineKind = _g990._g1005(line, opensBlock, "");
+			switch (lineKind)
+			{
+			case _g987.StandardMethodHeader:
+				handled = true;
+				return;
+			case _g987.ConstructorMethodHeader:
+				handled = true;
+				return;
+			case _g987.FieldDeclaration:
+				handled = true;
+				return;
+			}
+			if (_g990._g1035(lineKind))
+			{
+				_g1220._g1242(Copyright_LorriVik_g431.TypesWithinEnumsAreNotConverted);
+				_g490._g493(ref line, lines, lineIndex);
+				handled = true;
+			}
+		}
+	}
+
+	public static bool TryExtractAnonymousClass(System.Collections.Generic.List<string> lines, int lineIndex, int endIndex, out string arguments)
+	{
+		arguments = "";
+		int headerIndex = _g1688._g1743(lines, lineIndex + 1);
+		if (headerIndex > -1 && _g490._g495(lines[headerIndex], (System.Collections.Generic.IReadOnlyList<string>)lines, headerIndex, out var openingIndex))
+		{
+			int closingIndex = _g490.Copyright_LorriVik_g496(lines, openingIndex);
+			if (closingIndex > -1 && _g1688._g1743(lines, closingIndex + 1) == endIndex)
+			{
+				for (int i = openingIndex + 1; i <= closingIndex; i++)
+				{
+					if (_g1523._g1565(lines[i], Copyright_LorriVik_g1101._g1140, 0, true) > -1)
+					{
+						_g1220._g1242(Copyright_LorriVik_g431.ThisUsedInAnonymousInnerClass);
+					}
+				}
+				string header = lines[headerIndex].Trim();
+				int openParen = header.IndexOf('(');
+				int closeParen = _g107._g112(header, openParen);
+				if (closeParen > -1 && closeParen == header.Length - 1)
+				{
+					arguments = _g107._g109(header, openParen, closeParen);
+					lines[headerIndex] = "ignore";
+					lines[openingIndex] = "ignore";
+					lines[closingIndex] = "ignore";
+					for (int j = openingIndex + 1; j < closingIndex; j++)
+					{
+						if (Copyright_LorriVik_g1491._g1498(lines[j], _g1932._g1947))
+						{
+							lines[j] = lines[j].Substring(_g1932._g1947.Length);
+						}
+					}
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	public static void ConvertAnnotations(ref string line, bool skipAttributes, bool keepOverride, out string attributeText, out bool isOverride, out bool isAnnotationType, out bool isAttributeLine)
+	{
+		attributeText = "";
+		isOverride = false;
+		isAnnotationType = false;
+		isAttributeLine = false;
+		if (_g1523._g1562(line, "@@interface", 0, true) > -1)
+		{
+			isAnnotationType = true;
+			if (_g53.Copyright_LorriVik_g56)
+			{
+				line = _g1523.Copyright_LorriVik_g1556(line, "@@interface", _g542._g549, false, true);
+				line = line + " " + _g542._g557 + " System.Attribute";
+			}
+			else
+			{
+				line = line.Replace("@@", "@");
+			}
+		}
+		if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), "@@"))
+		{
+			if (!skipAttributes)
+			{
+				_g2192._g2203(ref line, out attributeText, out isOverride, out isAttributeLine);
+			}
+		}
+		else if (_g1523._g1562(line, "@@Override", 0, true) > -1 && !keepOverride)
+		{
+			isOverride = true;
+			line = _g1523._g1558(line, "@@Override ", "", false, true);
+		}
+		bool removedAnnotation = false;
+		int annotationIndex = -1;
+		while ((annotationIndex = _g1523._g1564(line, "@@", annotationIndex + 1, true)) > -1)
+		{
+			if (AppCore._g43)
+			{
+				return;
+			}
+			int nameStart = annotationIndex + 2;
+			string annotationName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line, nameStart);
+			if (annotationName.Length <= 0)
+			{
+				continue;
+			}
+			removedAnnotation = true;
+			int nameEnd = Copyright_LorriVik_g1491._g1502(line, annotationName, nameStart) + annotationName.Length;
+			if (nameEnd < line.Length && _g1523._g1578(line, nameEnd) == '(')
+			{
+				int openParen = line.IndexOf('(', nameEnd);
+				int closeParen = _g107._g112(line, openParen);
+				if (closeParen > -1)
+				{
+					line = line.Remove(annotationIndex, 1 + closeParen - annotationIndex);
+				}
+			}
+			else
+			{
+				line = line.Remove(annotationIndex, "@@".Length + annotationName.Length);
+			}
+			_g1523.Copyright_LorriVik_g1566(ref line);
+		}
+		if (removedAnnotation)
+		{
+			_g1220._g1242(Copyright_LorriVik_g431.MostJavaAnnotationsWillNotHaveDirectEquivalents);
+		}
+	}
+
+	public static void RemoveBlock(System.Collections.Generic.List<string> lines, int startIndex, System.Collections.Generic.List<string> removedLines)
+	{
+		int depth = 0;
+		int i;
+		for (i = startIndex; i < lines.Count; i++)
+		{
+			string text = lines[i].Trim();
+			if (text.Length > 0 && !Copyright_LorriVik_g1491._g1498(text, _g140._g143))
+			{
+				_g140._g149(ref text, out var comment);
+				if (text == "{")
+				{
+					depth++;
+				}
+				else if (text == "}")
+				{
+					depth--;
+					if (depth == 0)
+					{
+						if (removedLines != null)
+						{
+							removedLines.Add(lines[i]);
+						}
+						lines[i] = "ignore";
+						break;
+					}
+				}
+			}
+			if (removedLines != null)
+			{
+				removedLines.Add(lines[i]);
+			}
+			lines[i] = "ignore";
+		}
+		if (i <= -1 || i + 1 >= lines.Count || startIndex - 1 <= -1 || !string.IsNullOrWhiteSpace(lines[startIndex - 1]) || !string.IsNullOrWhiteSpace(lines[i + 1]))
+		{
+			return;
+		}
+		lines[i + 1] = "ignore";
+	}
+
+	public static void CommentOutBlock(System.Collections.Generic.List<string> lines, int startIndex)
+	{
+		int depth = 0;
+		for (int i = startIndex; i < lines.Count; i++)
+		{
+			string text = lines[i].Trim();
+			if (text.Length > 0 && !Copyright_LorriVik_g1491._g1498(text, _g140._g143))
+			{
+				_g140._g149(ref text, out var comment);
+				if (text == "{")
+				{
+					depth++;
+				}
+				else if (text == "}")
+				{
+					depth--;
+					if (depth == 0)
+					{
+						lines[i] = _g140.Copyright_LorriVik_g151(lines[i]);
+						return;
+					}
+				}
+			}
+			lines[i] = _g140.Copyright_LorriVik_g151(lines[i]);
+		}
+	}
+
+	public static void ConvertArrayInitializers(ref string line)
+	{
+		if (line.IndexOf('{') == -1)
+		{
+			return;
+		}
+		int newIndex = -1;
+		while ((newIndex = _g1523._g1565(line, Copyright_LorriVik_g1101._g1138, newIndex + 1, true)) > -1)
+		{
+			if (AppCore._g43)
+			{
+				return;
+			}
+			int typeStart = newIndex + Copyright_LorriVik_g1101._g1138.Length;
+			string typeName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line, typeStart);
+			if (typeName.Length <= 0)
+			{
+				continue;
+			}
+			int typeEnd = Copyright_LorriVik_g1491._g1502(line, typeName, typeStart) + typeName.Length;
+			if (typeEnd == line.Length)
+			{
+				return;
+			}
+			string genericArguments = "";
+			int bracketIndex = -1;
+			if (_g1523._g1578(line, typeEnd) == '<')
+			{
+				int openAngle = line.IndexOf('<', typeEnd);
+				int closeAngle = _g107._g130(line, openAngle);
+				if (closeAngle <= -1)
+				{
+					return;
+				}
+				genericArguments = line.Substring(openAngle, 1 + closeAngle - openAngle);
+				if (_g1523._g1578(line, closeAngle + 1) == '[')
+				{
+					bracketIndex = line.IndexOf('[', closeAngle + 1);
+				}
+			}
+			else if (_g1523._g1578(line, typeEnd) == '[')
+			{
+				bracketIndex = line.IndexOf('[', typeEnd);
+			}
+			if (bracketIndex <= -1)
+			{
+				continue;
+			}
+			int bracketEnd = _g107._g128(line, bracketIndex);
+			if (bracketEnd <= -1)
+			{
+				continue;
+			}
+			if (bracketEnd == line.Length)
+			{
+				return;
+			}
+			string brackets = line.Substring(bracketIndex, 1 + bracketEnd - bracketIndex);
+			int rank = 1 + _g1523._g1575(brackets, "][");
+			if (_g1523._g1578(line, bracketEnd + 1) != '{')
+			{
+				continue;
+			}
+			int openBrace = _g1523._g1562(line, '{', bracketEnd + 1);
+			if (openBrace <= -1)
+			{
+				continue;
+			}
+			int closeBrace = _g107._g112(line, openBrace);
+			if (closeBrace > -1)
+			{
+				ConvertInitializerElements(ref line, typeName, genericArguments, _g155.ArrayType, rank, openBrace, ref closeBrace);
+			}
+		}
+	}
+
+	public static bool TryConvertSwitchExpression(ref string line, System.Collections.Generic.List<string> lines, ref int lineIndex, out bool notConverted)
+	{
+		notConverted = false;
+		int switchIndex;
+		if (!_g990.Copyright_LorriVik_g1036(line, lines, lineIndex, out switchIndex))
+		{
+			return false;
+		}
+		if (_g1523._g1578(line, switchIndex + _g542._g587.Length) == '(')
+		{
+			int closingIndex = _g490.Copyright_LorriVik_g496(lines, lineIndex);
+			if (closingIndex > -1)
+			{
+				string indentation = _g1523._g1534(line);
+				System.Collections.Generic.List<string> switchLines = new System.Collections.Generic.List<string>();
+				string resultVariable = _g1932._g1960;
+				switchLines.Add(indentation + line.Substring(switchIndex));
+				bool convertible = true;
+				string resultDeclaration = "";
+				for (int i = lineIndex + 1; i < closingIndex; i++)
+				{
+					string current = lines[i].TrimEnd();
+					if (_g1523._g1539(current, 0, _g140._g142, true, true))
+					{
+						switchLines.Add(current);
+						continue;
+					}
+					if (System.MemoryExtensions.TrimStart(System.MemoryExtensions.AsSpan(current)).Length == 0)
+					{
+						switchLines.Add(current);
+						continue;
+					}
+					_g140._g149(ref current, out var trailingComment);
+					bool addBreak = false;
+					if (_g1523._g1539(current, 0, "yield", true, true))
+					{
+						if (resultDeclaration.Length == 0)
+						{
+							int yieldIndex = Copyright_LorriVik_g1491._g1502(current, "yield");
+							if (_g1808._g1630(current.Substring(yieldIndex + "yield".Length).TrimStart().TrimEnd(new char[2] { ';', ' ' }), out var typeName, out var typeArguments, out var typeSuffix, false, true))
+							{
+								resultDeclaration = indentation + typeName + typeArguments + typeSuffix + " " + resultVariable + ";";
+							}
+						}
+						current = _g1523._g1558(current, "yield", resultVariable + " = ", false, true);
+						int nextIndex = _g1688._g1743(lines, i + 1);
+						if (nextIndex > -1 && !_g1523._g1539(lines[nextIndex], 0, _g542.Copyright_LorriVik_g546 + ";", true, true))
+						{
+							addBreak = true;
+						}
+					}
+					bool isCase = _g1523._g1539(current, 0, _g542._g547, true, true);
+					bool isDefault = !isCase && _g1523._g1539(current, 0, _g542._g552, true, true);
+					if (isCase || isDefault)
+					{
+						int arrowIndex = Copyright_LorriVik_g1491._g1502(current, "->");
+						if (arrowIndex > -1)
+						{
+							if (isCase)
+							{
+								int labelStart = Copyright_LorriVik_g1491._g1502(current, _g542._g547) + _g542._g547.Length;
+								System.Collections.Generic.List<string> labels = _g1523._g1559(current.Substring(labelStart, arrowIndex - labelStart).Trim(), ',', false);
+								for (int j = 0; j < labels.Count; j++)
+								{
+									string caseLine = indentation + _g1932._g1947 + _g542._g547 + " " + labels[j].Trim() + ":";
+									switchLines.Add(caseLine);
+								}
+							}
+							else
+							{
+								switchLines.Add(indentation + _g1932._g1947 + _g542._g552 + ":");
+							}
+							if (current.EndsWith(';'))
+							{
+								string resultExpression = current.Substring(arrowIndex + "->".Length).TrimStart();
+								if (resultDeclaration.Length == 0 && _g1808._g1630(resultExpression.TrimEnd(new char[2] { ';', ' ' }), out var resultType, out var resultTypeArguments, out var resultTypeSuffix, false, true))
+								{
+									resultDeclaration = indentation + resultType + resultTypeArguments + resultTypeSuffix + " " + resultVariable + ";";
+								}
+								current = indentation + _g1932._g1947 + _g1932._g1947 + resultVariable + " = " + resultExpression;
+								addBreak = true;
+							}
+							else
+							{
+								if (Copyright_LorriVik_g1491._g1500(current, "->"))
+								{
+									continue;
+								}
+								convertible = false;
+								break;
+							}
+						}
+					}
+					if (trailingComment.Length > 0)
+					{
+						current = current + " " + _g140._g142 + trailingComment;
+					}
+					switchLines.Add(current);
+					if (addBreak)
+					{
+						switchLines.Add(indentation + _g1932._g1947 + _g1932._g1947 + _g542.Copyright_LorriVik_g546 + ";");
+					}
+				}
+				if (convertible && resultDeclaration.Length > 0)
+				{
+					line = line.Substring(0, switchIndex) + resultVariable;
+					string closingLine = lines[closingIndex].TrimEnd();
+					int braceIndex = closingLine.IndexOf('}');
+					if (braceIndex < closingLine.Length - 1)
+					{
+						string value = closingLine.Substring(braceIndex + 1);
+						line += value;
+					}
+					else
+					{
+						int nextIndex = _g1688._g1743(lines, closingIndex + 1);
+						if (nextIndex > -1)
+						{
+							string nextLine = lines[nextIndex].Trim();
+							if (nextLine.StartsWith(')'))
+							{
+								lines[nextIndex] = "ignore";
+								line += nextLine;
+							}
+						}
+					}
+					switchLines.Add(closingLine.Substring(0, braceIndex + 1));
+					for (int k = lineIndex + 1; k <= closingIndex; k++)
+					{
+						lines[k] = "ignore";
+					}
+					lines[lineIndex] = line;
+					lineIndex = lineIndex - 1;
+					int insertIndex = lineIndex;
+					insertIndex++;
+					lines.Insert(insertIndex, resultDeclaration);
+					foreach (string switchLine in switchLines)
+					{
+						insertIndex++;
+						lines.Insert(insertIndex, switchLine);
+					}
+					return true;
+				}
+				line = _g140.Copyright_LorriVik_g151(line);
+				_g490._g494(lines, lineIndex);
+				_g1220._g1242(Copyright_LorriVik_g431.SwitchExpressionNotConverted);
+				if (_g452._g453(lines, lineIndex) && Copyright_LorriVik_g1491._g1498(lines[closingIndex], _g140._g142))
+				{
+					lines.Insert(closingIndex + 1, _g1523._g1534(lines[closingIndex].Substring(_g140._g142.Length)) + ";");
+				}
+				notConverted = true;
+			}
+		}
+		return false;
+	}
+
+	public static void ConvertInitializerElements(ref string line, string typeName, string genericArguments, _g155 initializerKind, int rank, int openBraceIndex, ref int closeBraceIndex)
+	{
+		if (typeName.Length == 0)
+		{
+			return;
+		}
+		string elements = _g107._g109(line, openBraceIndex);
+		if (elements.Length <= 0)
+		{
+			return;
+		}
+		_g2270 elementConverter = new _g2270(typeName, genericArguments, "");
+		System.Collections.Generic.List<string> elementList = _g1523._g1559(elements, ',', false);
+		string converted = "";
+		bool invalid = false;
+		for (int i = 0; i < elementList.Count; i++)
+		{
+			if (i > 0)
+			{
+				converted += ", ";
+			}
+			string element = elementList[i].Trim();
+			if (initializerKind == _g155.ArrayType && rank > 1 && element.EndsWith('}'))
+			{
+				int innerClose = element.Length - 1;
+				int innerOpen = _g107._g113(element, innerClose);
+				if (_g53._g58)
+				{
+					if (Copyright_LorriVik_g1491._g1498(element, "new "))
+					{
+						element = element.Substring(innerOpen);
+						innerClose = element.Length - 1;
+						innerOpen = _g107._g113(element, innerClose);
+					}
+				}
+				else if ((_g53.Copyright_LorriVik_g56 || _g53._g57) && !Copyright_LorriVik_g1491._g1498(element, "new "))
+				{
+					element = "new " + typeName + _g1523._g1584(rank - 1, "[]") + " " + element;
+					innerClose = element.Length - 1;
+					innerOpen = _g107._g113(element, innerClose);
+				}
+				if (AppCore._g43)
+				{
+					return;
+				}
+				ConvertInitializerElements(ref element, typeName, genericArguments, initializerKind, rank - 1, innerOpen, ref innerClose);
+				converted += element;
+				continue;
+			}
+			if (initializerKind == _g155.StandardType && element.StartsWith('{'))
+			{
+				invalid = true;
+				break;
+			}
+			if (initializerKind == _g155.DictionaryType && (!element.StartsWith('{') || !element.EndsWith('}')))
+			{
+				invalid = true;
+				break;
+			}
+			System.Collections.Generic.List<string> pairParts = null;
+			string value;
+			if (initializerKind == _g155.StandardType || initializerKind == _g155.ArrayType)
+			{
+				value = element;
+			}
+			else
+			{
+				string pair = _g107._g109(element, 0, element.Length - 1);
+				if (pair.Length <= 0)
+				{
+					invalid = true;
+					break;
+				}
+				pairParts = _g1523._g1559(pair, ',', false);
+				if (pairParts.Count != 2)
+				{
+					invalid = true;
+					break;
+				}
+				value = pairParts[1].Trim();
+			}
+			elementConverter._g2279(ref value, false);
+			if (initializerKind == _g155.StandardType || initializerKind == _g155.ArrayType)
+			{
+				converted += value;
+			}
+			else
+			{
+				converted = converted + "{" + pairParts[0].Trim() + ", " + value + "}";
+			}
+		}
+		if (invalid || !(converted != elements))
+		{
+			return;
+		}
+		if (converted.Length > 0)
+		{
+			line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1, converted);
+		}
+		else
+		{
+			line = line.Remove(openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1);
+		}
+		closeBraceIndex = _g107._g112(line, openBraceIndex);
+	}
+
+	private static readonly System.Collections.Generic.IReadOnlyList<string> SubstringMethodNames = new b<string>(new string[2] { "substring", "subSequence" });
+}

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+
+	internal sealed class EnumTypeInfo : _g1464
+{
+	private readonly HashSet<string> _enumConstants = new HashSet<string>();
+	private readonly List<string> _outerTypes = new List<string>();
+	public bool ConvertsToClass {get;}
+	public EnumTypeOptions EnumOptions {get;}
+
+	public EnumTypeInfo(string previousSegment, string name, _g160 kind, IReadOnlyList<string> segments, bool firstFlag, bool secondFlag, bool convertsToClass, EnumTypeOptions enumOptions) : base(previousSegment, name, kind, segments, firstFlag, secondFlag)
+	{
+		ConvertsToClass = convertsToClass;
+		EnumOptions = enumOptions;
+	}
+
+	public void AddOuterType(string outerType)
+	{
+		_outerTypes.Add(outerType);
+	}
+
+	public void QualifyNestedTypes(ref string text)
+	{
+		if (text.IndexOf('.') == -1)
+			return;
+
+		foreach (string outerType in _outerTypes)
+		{
+			EnumTypeInfo outerTypeInfo = null;
+			int nestedTypeStart = -1;
+
+			while ((nestedTypeStart = _g1523._g1565(text, outerType + ".", nestedTypeStart + 1, true)) > -1)
+				if (outerTypeInfo != null || Copyright_LorriVik_g2361._g2332._g1615(outerType, out outerTypeInfo))
+					if (outerTypeInfo._g1459.Length > outerType.Length) // skip if there are no nested types
+					{
+						// get the nested type name
+						string completeNestedTypeName = Copyright_LorriVik_g921._g930(text, nestedTypeStart + (outerType + ".").Length);
+						if (completeNestedTypeName.Length > 0 && outerTypeInfo._g1460(completeNestedTypeName))
+							text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, nestedTypeStart, outerType.Length, outerTypeInfo._g1459);
+					}
+		}
+	}
+
+	public bool IsSimpleEnum {get {return Copyright_LorriVik_g1396 == _g160.EnumType && !ConvertsToClass;}}
+
+	public void CollectEnumConstants(List<string> lines, int lineIndex)
+	{
+		List<string> enumConstantDeclaration = new List<string>();
+
+		_g973._g982(lines, lineIndex, enumConstantDeclaration);
+
+		if (enumConstantDeclaration.Count > 0)
+			foreach (string line in enumConstantDeclaration)
+				if (line.Trim() != "{" && line.Trim() != "}")
+					_enumConstants.Add(line.Trim());
+	}
+
+	public void InsertConstantReferenceMethod(List<string> lines, int lineIndex, string indent)
+	{
+		int beginForEachLoopLine = lineIndex;
+
+		beginForEachLoopLine++;
+		lines.Insert(beginForEachLoopLine, indent + "private void " + _g1932._g1952 + "()");
+
+		beginForEachLoopLine++;
+		lines.Insert(beginForEachLoopLine, indent + "{");
+
+		foreach (string enumConstantName in _enumConstants)
+		{
+			beginForEachLoopLine++;
+			lines.Insert(beginForEachLoopLine, indent + _g1932._g1947 + enumConstantName);
+		}
+
+		beginForEachLoopLine++;
+		lines.Insert(beginForEachLoopLine, indent + "}");
+
+		beginForEachLoopLine++;
+		lines.Insert(beginForEachLoopLine, "");
+	}
+
+	public bool IsEnumConstant(string name)
+	{
+		return _enumConstants.Contains(name.Trim());
+	}
+	public void AddEnumConstant(string name)
+	{
+		_enumConstants.Add(name.Trim());
+	}
+
+	public bool HasEnumConstants {get {return _enumConstants.Count > 0;}}
+
+}
