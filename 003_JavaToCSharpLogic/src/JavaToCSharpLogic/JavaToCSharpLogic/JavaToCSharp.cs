@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static partial class JavaToCSharp
+internal static partial class JavaLibraryConversion
 {
     public static void DateMethodIfChain(ref string line, string name, ref int pos, ref int endPos)
     {
