@@ -1,0 +1,9 @@
+public enum CodeKind
+{
+    CSharpCode,
+    JavaCode,
+    VisualBasicCode,
+    CPlusCode,
+    PythonCode,
+    FooCode
+}

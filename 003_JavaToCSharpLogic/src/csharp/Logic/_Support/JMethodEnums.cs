@@ -1,0 +1,14 @@
+internal enum JMethodKindEnum
+{
+    NormalMethod,
+    InterfaceMethod,
+    AbstractMethod
+}
+
+internal enum JMethodTypeEnum
+{
+    None,
+    Get,
+    Set,
+    Is
+}
