@@ -1,0 +1,15 @@
+global using _g2433 = NestedTypeInfo;
+global using _g2393 = GenericTypeInfo;
+global using _g2420 = EnumTypeInfo;
+global using _g2036 = CodeBlock;
+global using ElvaLin_g2036 = CodeBlock;
+global using _g105 = BracketType;
+global using _g2360 = ResolverResultType;
+global using ElvaLin_g156 = CodeOrigin;
+global using _g156 = CodeOrigin;
+global using ElvaLin_g2326 = _g2326;
+global using Copyright_LorriVik_g2326 = _g2326;
+global using Copyright_LorriVik_g2351 = _g2351;
+global using Copyright_LorriVik_g451 = _g451;
+global using Copyright_LorriVik_g1176 = _g1176;
+global using MethodSignature = _g408;

@@ -1,0 +1,97 @@
+public enum BracketType
+{
+	None,
+	Round,
+	Curly,
+	Square,
+	Angle
+}
+
+public enum ResolverResultType
+{
+	None,
+	MemberSameNameAsEnclosingType,
+	FieldSameNameAsClassMethod,
+	MethodSameNameAsChangedMethodName
+}
+
+public enum CodeOrigin
+{
+	UserCode
+}
+
+public enum ScopeRelation
+{
+	SameScope,
+	SecondIsNestedWithinFirst,
+	SecondIsOutsideOfFirst
+}
+
+public enum SourcePassNumber
+{
+	ScopeNames,
+	BaseClasses,
+	TypesAndStaticMembers,
+	BaseInterfaceMembers,
+	Members,
+	FieldInitializers
+}
+
+public enum _g2035
+{
+	Method,
+	Constructor,
+	StaticInitializer,
+	ElseIfBlock,
+	ElseBlock,
+	EnumBlock,
+	ClassBlock
+}
+
+public enum _g451
+{
+	HeaderState,
+	WaitingForClosingBrace
+}
+
+public enum _g155
+{
+	StandardType,
+	ArrayType,
+	DictionaryType
+}
+
+public enum _g158
+{
+	Global,
+	ClassLevel,
+	Local
+}
+
+public enum _g160
+{
+	ClassType,
+	InterfaceType,
+	EnumType
+}
+
+public enum _g162
+{
+	Iterable,
+	Collection,
+	List,
+	Map,
+	Comparator,
+	Comparable,
+	Closeable
+}
+
+public enum _g987
+{
+	ClassHeader,
+	StandardMethodHeader,
+	ConstructorMethodHeader,
+	FieldDeclaration,
+	MemberDeclaration,
+	MethodLogic
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>Declaration of a member: name, kind flags, parameter counts.</summary>
+internal sealed class _g408
+{
+	public string _g409 {get;}
+	public bool _g410 {get;}
+	public bool ElvaLin_g411 {get;}
+	public bool _g412 {get;}
+	public int _g415 {get;}
+	public int ElvaLin_g416 {get;}
+	public bool _g414 {get;}
+	public bool _g413 {get;}
+	public bool _g417 {get;}
+	public bool _g418 => !_g412 && !ElvaLin_g411;
+
+	public _g408(string name, bool hasAttribute, bool isMethod, bool isProperty, int minArgumentCount, int maxArgumentCount, bool isVarArgs, bool isStatic, bool isGeneric)
+	{
+		_g409 = name;
+		_g410 = hasAttribute;
+		ElvaLin_g411 = isMethod;
+		_g412 = isProperty;
+		ElvaLin_g416 = minArgumentCount;
+		_g415 = maxArgumentCount;
+		_g414 = isVarArgs;
+		_g413 = isStatic;
+		_g417 = isGeneric;
+	}
+
+	public static string GetAccessModifier(string signature)
+	{
+		foreach (string modifier in new[] {"public", "protected", "private", "internal"})
+		{
+			if (signature.StartsWith(modifier + " ", StringComparison.Ordinal) || signature.Contains(" " + modifier + " ", StringComparison.Ordinal))
+				return modifier;
+		}
+		return "";
+	}
+}
+
+/// <summary>Conversion attribute of a type (Java name, C# name, arguments).</summary>
+internal sealed class _g2204
+{
+	public string _g2249 {get;}
+	public string _g423 {get;}
+	public string _g2253 {get;}
+	public string _g2254 {get;}
+
+	public _g2204(string javaName, string csharpName, string arguments, string runtimeArguments)
+	{
+		_g2249 = javaName;
+		_g423 = csharpName;
+		_g2253 = arguments;
+		_g2254 = runtimeArguments;
+	}
+
+	/// <summary>Replaces text[start..end) with the C# name of the attribute; end is moved accordingly.</summary>
+	public static void Copyright_LorriVik_g2266(_g2204 attribute, ref string text, ref int start, ref int end)
+	{
+		if (attribute == null || start < 0 || end < start || end > text.Length)
+			return;
+		text = text.Substring(0, start) + attribute._g423 + text.Substring(end);
+		end = start + attribute._g423.Length;
+	}
+}
+
+/// <summary>Type shape of a parameter or type argument.</summary>
+internal sealed class _g629
+{
+	public string _g634 {get; private set;}
+	public string _g628 {get; private set;}
+	public int _g630 {get; private set;}
+	public int Copyright_LorriVik_g631 {get; private set;}
+	public int _g632 {get; private set;}
+	public int _g633 {get; private set;}
+	public bool _g635 {get; private set;}
+	public bool Copyright_LorriVik_g636 {get; private set;}
+
+	public _g629(string fullType, string typeArguments)
+	{
+		_g634 = fullType;
+		_g628 = typeArguments;
+		_g635 = typeArguments.Length > 0;
+		_g630 = fullType.IndexOf('<');
+		Copyright_LorriVik_g631 = fullType.IndexOf('[');
+		_g632 = fullType.IndexOf('?');
+		_g633 = fullType.IndexOf("...", StringComparison.Ordinal);
+		Copyright_LorriVik_g636 = _g630 > -1;
+	}
+
+	public _g629 _g139 => (_g629)MemberwiseClone();
+}
+
+/// <summary>Parameter of a method or constructor.</summary>
+internal sealed class _g2326
+{
+	public string Copyright_LorriVik_g401 {get; private set;}
+	public string _g2327 {get; private set;}
+	public _g629 _g2249 {get; private set;}
+	public string _g423 {get; private set;}
+	public bool _g2328 {get; private set;}
+
+	public _g2326(string name, string modifiers, string typeText, string genericText, string arrayText, bool isVarArgs)
+	{
+		Copyright_LorriVik_g401 = name;
+		_g2327 = modifiers;
+		_g2249 = new _g629(typeText + genericText + arrayText, genericText);
+		_g423 = typeText;
+		_g2328 = isVarArgs;
+	}
+
+	public _g2326 _g139
+	{
+		get
+		{
+			_g2326 copy = (_g2326)MemberwiseClone();
+			copy._g2249 = _g2249._g139;
+			return copy;
+		}
+	}
+
+	/// <summary>Re-reads the type shape from the current type text.</summary>
+	public void _g2329()
+	{
+		_g2249 = new _g629(_g2249._g634, _g2249._g628);
+	}
+}
+
+/// <summary>Constructor of a type with its parameters.</summary>
+internal sealed class _g2351
+{
+	public _g408 _g958 {get;}
+	public string _g2352 {get;}
+	public bool _g577 {get;}
+	public int _g2353 {get;}
+	public List<_g2326> _g2354 {get;}
+
+	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<_g2326> parameters)
+	{
+		_g958 = new _g408(typeName, false, true, false, firstVarArgIndex, parameterCount, firstVarArgIndex < parameterCount, isStatic, false);
+		_g2352 = qualifiedName;
+		_g577 = isStatic;
+		_g2353 = firstVarArgIndex;
+		_g2354 = parameters;
+	}
+}
+
+/// <summary>Qualifier type found for an expression: type name, generic part, suffix.</summary>
+internal sealed class _g422
+{
+	public string Copyright_LorriVik_g401 {get;}
+	public string _g423 {get;}
+	public string _g2255 {get;}
+
+	public _g422(string typeName, string genericPart, string suffix)
+	{
+		Copyright_LorriVik_g401 = typeName;
+		_g423 = genericPart;
+		_g2255 = suffix;
+	}
+}
+
+/// <summary>Implemented/extended type of a type declaration.</summary>
+internal sealed class _g424
+{
+	public string _g425 {get;}
+	public string Copyright_LorriVik_g426 {get;}
+	public string _g427 {get;}
+	public string _g429 {get;}
+
+	public _g424(string name, string fullName, string declaringType, string typeArguments)
+	{
+		_g425 = name;
+		Copyright_LorriVik_g426 = fullName;
+		_g427 = declaringType;
+		_g429 = typeArguments;
+	}
+}
+
+/// <summary>Base type of a tracked type that is not converted.</summary>
+internal sealed class _g757
+{
+	public string _g759 {get;}
+	public string _g760 {get;}
+
+	public _g757(string typeName, string typeArguments)
+	{
+		_g759 = typeName;
+		_g760 = typeArguments;
+	}
+}
+
+/// <summary>Import state of a file.</summary>
+internal sealed class _g758
+{
+	public bool _g765 {get; set;}
+}
+
+/// <summary>A string literal replaced by a key while the line is converted.</summary>
+internal sealed class _g1519
+{
+	private readonly string value;
+	private readonly string key;
+
+	public _g1519(string value, string key)
+	{
+		this.value = value;
+		this.key = key;
+	}
+
+	public void _g1522(ref string text)
+	{
+		text = text.Replace(key, value);
+	}
+}
+
+/// <summary>Data type of a member, as tracked per scope.</summary>
+internal sealed class _g1176
+{
+	public string _g1177 {get;}
+	public string _g1178 {get;}
+
+	public _g1176(string name, string typeName)
+	{
+		_g1177 = name;
+		_g1178 = typeName;
+	}
+}
