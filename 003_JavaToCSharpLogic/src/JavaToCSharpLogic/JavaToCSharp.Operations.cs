@@ -1,0 +1,81 @@
+using System;
+
+static partial class JavaLibraryConversion
+{
+	/// <summary>BigDecimal method call that becomes an operator.</summary>
+	internal class _g183
+	{
+		private readonly string javaMethod;
+		private readonly string op;
+		private readonly int argCount;
+
+		public _g183(string javaMethod, string op, int argCount)
+		{
+			this.javaMethod = javaMethod;
+			this.op = op;
+			this.argCount = argCount;
+		}
+
+		/// <summary>Rewrites "expr.method(arg)" following the expression into "expr op arg" ("op expr" for no argument).</summary>
+		public void _g187(ref string line, string expression, ref int expressionStart, ref int expressionEnd)
+		{
+			string call = "." + javaMethod + "(";
+			if (expressionEnd + call.Length > line.Length || string.CompareOrdinal(line, expressionEnd, call, 0, call.Length) != 0)
+				return;
+			int openIndex = expressionEnd + call.Length - 1;
+			int depth = 0;
+			int closeIndex = -1;
+			for (int index = openIndex; index < line.Length; index++)
+			{
+				if (line[index] == '(')
+					depth++;
+				else if (line[index] == ')' && --depth == 0)
+				{
+					closeIndex = index;
+					break;
+				}
+			}
+			if (closeIndex == -1)
+				return;
+			string argument = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
+			if ((argCount == 0) != (argument.Length == 0))
+				return;
+			string replacement = argCount == 0 ? "(" + op + expression + ")" : "(" + expression + " " + op + " " + argument + ")";
+			line = line.Substring(0, expressionStart) + replacement + line.Substring(closeIndex + 1);
+			expressionEnd = expressionStart + replacement.Length;
+		}
+	}
+
+	/// <summary>BigInteger method call that becomes an operator.</summary>
+	internal sealed class _g188 : _g183
+	{
+		public _g188(string javaMethod, string op, int argCount) : base(javaMethod, op, argCount)
+		{
+		}
+	}
+}
+
+/// <summary>Java library type and the .NET type it maps to.</summary>
+internal sealed class _g2109
+{
+	private readonly string javaFullName;
+	private readonly string className;
+	private readonly string dotNetName;
+
+	public _g2109(string packageName, string javaFullName, string className, string dotNetName)
+	{
+		this.javaFullName = javaFullName;
+		this.className = className;
+		this.dotNetName = dotNetName;
+	}
+
+	public string _g2113(string javaTypeName)
+	{
+		return javaTypeName == javaFullName || javaTypeName == className ? dotNetName : javaTypeName;
+	}
+
+	public void _g2114(ref string code)
+	{
+		code = System.Text.RegularExpressions.Regex.Replace(code, @"(?<![\w.])" + System.Text.RegularExpressions.Regex.Escape(javaFullName) + @"(?!\w)", dotNetName);
+	}
+}
