@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-internal static class ConversionNotes2
+public static partial class ConversionNotes
 {
+    static ConversionNotes()
+    {
+        JavaConversionMessages.AddMessages(notes);
+    }
+
     public static void AddNote(Dictionary<ConversionNote, ConversionNotes.NoteData> conversionNotes)
     {
         conversionNotes.Add(ConversionNote.FlexibleConstructorBody, 

@@ -1,0 +1,6 @@
+namespace Sharp_Conversion_Logic;
+
+internal static class Constants
+{
+    internal const string FullCommentStart = "//";
+}

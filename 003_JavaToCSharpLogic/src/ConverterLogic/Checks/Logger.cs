@@ -1,0 +1,12 @@
+namespace Sharp_Conversion_Logic;
+
+internal static class Logger
+{
+    internal static class logger
+    {
+        internal static void Log(string message)
+        {
+            CSTranslatorLog.AddToLog(message);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum NoteKind
+{
+    Task,
+    Note,
+    Warning
+}

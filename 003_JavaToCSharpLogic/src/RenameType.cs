@@ -1,0 +1,8 @@
+public enum RenameType
+{
+    None,
+    Class,
+    Method,
+    Local,
+    Field
+}

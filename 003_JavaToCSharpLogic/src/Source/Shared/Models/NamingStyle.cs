@@ -1,0 +1,8 @@
+public enum NamingStyle
+{
+    None,
+    LowerCamelCase,
+    UpperCamelCase,
+    SnakeCase,
+    AllCaps
+}

@@ -1,0 +1,5 @@
+namespace JavaToCSharpLogic;
+
+internal static class DeclarationParser
+{
+}
