@@ -1,23 +1,5 @@
-using LorriVik.g61;
-using LorriVik_Vanara_Extensions.g56;
 
-using TS_Converter_Library.g127;
-using TS_Converter_Library.g19;
-using TS_Converter_Library.g26;
-using TS_Converter_Library.g28;
-using TS_Converter_Library.g36;
-using TS_Converter_Library.g37;
-using TS_Converter_Library.g39;
-using TS_Converter_Library.g45;
-using TS_Converter_Library.g49;
-using TS_Converter_Library.g54;
-using TS_Converter_Library.g55;
-using TS_Converter_Library.g56;
-using TS_Converter_Library.g57;
-using TS_Converter_Library.g63;
-using TS_Converter_Library.g68;
 
-using TS_Conversion;
 using TS_Conversion_Console;
 
 namespace JavaToCSharpLogic
@@ -61,7 +43,7 @@ namespace JavaToCSharpLogic
             {
                 importedPackage = "";
 
-                TS_Conversion._g1688.Copyright_LorriVik_g1731(name, out string qual, out string argsAndOffset);
+                _g1688.Copyright_LorriVik_g1731(name, out string qual, out string argsAndOffset);
 
                 bool isImported = false;
 
@@ -79,7 +61,7 @@ namespace JavaToCSharpLogic
 
                         if (value.ContainsType(typeName))
                         {
-                            int argsCount = argsAndOffset.Length > 0 ? TS_Conversion._g903._g912(argsAndOffset) : 0;
+                            int argsCount = argsAndOffset.Length > 0 ? _g903._g912(argsAndOffset) : 0;
 
                             string qualifiedName = (importedFirst.Length > 0 ? importedFirst + "." : "") + typeName;
 
@@ -99,11 +81,11 @@ namespace JavaToCSharpLogic
                     }
                 }
 
-                if (!isImported && !TS_Conversion.Copyright_LorriVik_g1491._g1498(qual, "System"))
+                if (!isImported && !Copyright_LorriVik_g1491._g1498(qual, "System"))
                 {
-                    int argsCount = argsAndOffset.Length > 0 ? TS_Conversion._g903._g912(argsAndOffset) : 0;
+                    int argsCount = argsAndOffset.Length > 0 ? _g903._g912(argsAndOffset) : 0;
 
-                    if (Copyright_LorriVik_g2361._g2332._g1615(qual, argsCount, out _g2420? entityData) || (argsCount == 0 && TS_Conversion._g1808._g1869(qual)))
+                    if (Copyright_LorriVik_g2361._g2332._g1615(qual, argsCount, out _g2420? entityData) || (argsCount == 0 && _g1808._g1869(qual)))
                     {
                         System.Collections.Generic.List<_g1482>? entityGenericTypeParameters;
                         if (entityData != null)
@@ -255,49 +237,49 @@ namespace JavaToCSharpLogic
 
             public bool TryRegisterStaticImport(string importLine)
             {
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.*") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.*"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.*"))
                 {
                     ImportsSystemAll = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.in") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.in"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.in") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.in"))
                 {
                     ImportsSystemIn = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.out") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.out"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.out") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.out"))
                 {
                     ImportsSystemOut = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.err") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.err"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.err") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.err"))
                 {
                     ImportsSystemErr = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.*") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.*"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.*"))
                 {
                     ImportsMathAll = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.random") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.random"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.random") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.random"))
                 {
                     ImportsMathRandom = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Character.*") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Character.*"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Character.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Character.*"))
                 {
                     ImportsCharacterAll = true;
                     return true;
                 }
 
-                if (TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Thread.*") || TS_Conversion.Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Thread.*"))
+                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Thread.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Thread.*"))
                 {
                     ImportsThreadAll = true;
                     return true;

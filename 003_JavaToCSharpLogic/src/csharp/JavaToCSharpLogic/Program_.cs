@@ -1,6 +1,4 @@
-using LorriVik_Vanara_Extensions.g56;
 
-using static TS_Conversion.HelperFunctions;
 
 namespace TS_Conversion_Console
 {
