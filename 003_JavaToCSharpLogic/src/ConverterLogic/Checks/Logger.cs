@@ -6,7 +6,7 @@ internal static class Logger
     {
         internal static void Log(string message)
         {
-            CSTranslatorLog.AddToLog(message);
+            System.Diagnostics.Trace.WriteLine(message);
         }
     }
 }
