@@ -198,7 +198,7 @@ internal sealed class _g758
 }
 
 /// <summary>A string literal replaced by a key while the line is converted.</summary>
-internal sealed class _g1519
+public sealed class _g1519
 {
 	private readonly string value;
 	private readonly string key;
