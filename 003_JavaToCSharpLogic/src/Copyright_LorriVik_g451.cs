@@ -1150,7 +1150,7 @@ internal static class LineFormatting
     {
         for (int index = 0; index < items.Count; index++)
         {
-            if (items[index]._g409 == name)
+            if (items[index].TypeName == name)
             {
                 items.RemoveAt(index);
                 return;

@@ -13,3 +13,6 @@ global using Copyright_LorriVik_g2351 = _g2351;
 global using Copyright_LorriVik_g451 = _g451;
 global using Copyright_LorriVik_g1176 = _g1176;
 global using MethodSignature = _g408;
+global using Copyright_LorriVik_g2361 = Source.Convert.DeclarationRegistry;
+global using ElvaLin_g2361 = Source.Convert.DeclarationRegistry;
+global using _g2361 = Source.Convert.DeclarationRegistry;

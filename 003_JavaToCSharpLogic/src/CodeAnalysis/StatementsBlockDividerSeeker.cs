@@ -86,7 +86,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		}
 		if (member != null)
 		{
-			return member.Copyright_LorriVik_g2436;
+			return member.IsMarked;
 		}
 		if (_g1088(typeName)) // it's a nested class
 		{
@@ -650,7 +650,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					continue;
 				}
 				int indexOfMethod;
-				if ((indexOfMethod = _g1523._g1565(statement, member._g409, 0, true)) > -1)
+				if ((indexOfMethod = _g1523._g1565(statement, member.TypeName, 0, true)) > -1)
 				{ // found the method name
 					if (indexOfMethod > 0)
 					{
@@ -685,7 +685,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						}
 					}
 
-					if (_g1145._g1159(statement, member._g409, indexOfMethod, false, false))
+					if (_g1145._g1159(statement, member.TypeName, indexOfMethod, false, false))
 					{
 						skippedMethodInvocations.Add(member);
 						break;
@@ -751,11 +751,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			foreach (_g2433 constStruct in extendsImplementsConsts)
 			{
 				string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
-				_g2433 newConstStruct = _g2433._g2438(constStruct, sourceName, sourceIndex, saveFromPart, typeName);
+				_g2433 newConstStruct = _g2433.CreateForOwner(constStruct, sourceName, sourceIndex, saveFromPart, typeName);
 
-				if (!constStruct._g577 && !constStruct._g2398)
+				if (!constStruct._g577 && !constStruct.IsTopLevel)
 				{
-					newConstStruct.Copyright_LorriVik_g2416();
+					newConstStruct.RefreshConversionAttribute();
 					Copyright_LorriVik_g1596.TryAdd(objectClass, new System.Collections.Generic.List<_g2433>());
 					if (!Copyright_LorriVik_g1596[objectClass].Contains(newConstStruct))
 					{
@@ -783,25 +783,25 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		{
 			foreach (_g2393 member in extendsImplementsInterfaceMembers)
 			{
-				if (member._g958.Copyright_LorriVik_g411 == false && !member._g577 && !member._g2397)
+				if (member.Declaration.ElvaLin_g411 == false && !member._g577 && !member._g2397)
 				{
 					if (clonedInterfaceMembers != null)
 					{
 						bool needToAdd = true;
 						foreach (_g2393 constructedMember in clonedInterfaceMembers)
 						{
-							if (constructedMember._g958._g413 == member._g958._g413 && constructedMember._g958._g409 == member._g958._g409)
+							if (constructedMember.Declaration._g413 == member.Declaration._g413 && constructedMember.Declaration._g409 == member.Declaration._g409)
 							{
-								if (_g1624(constructedMember._g2354, member._g2354))
+								if (_g1624(constructedMember.TypeArguments, member.TypeArguments))
 								{
 									needToAdd = false;
 
-									if (constructedMember.Copyright_LorriVik_g2401.Contains(typeName))
+									if (constructedMember.OuterNames.Contains(typeName))
 									{
 										break;
 									}
 
-									constructedMember.Copyright_LorriVik_g2401.Add(typeName);
+									constructedMember.OuterNames.Add(typeName);
 									break;
 								}
 							}
@@ -814,16 +814,16 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					}
 
 					string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
-					_g2393 newMember = _g2393._g2408(member, sourceName, sourceIndex, saveFromPart, typeName);
+					_g2393 newMember = _g2393.CreateForOwner(member, sourceName, sourceIndex, saveFromPart, typeName);
 
-					if (!member._g577 && !member._g2398)
+					if (!member._g577 && !member.IsTopLevel)
 					{
 						if (newMember._g958._g410)
 						{
-							newMember.Copyright_LorriVik_g2416();
+							newMember.RefreshConversionAttribute();
 						}
 
-						newMember._g2415();
+						newMember.ResetTypeArguments();
 
 						System.Collections.Generic.List<_g2393> members;
 						if (_g1597.TryGetValue(objectClass, out members))
@@ -868,7 +868,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					{
 						foreach (_g2393 constructedMember in nonObjectCloneExistingMembers)
 						{
-							if (constructedMember._g958._g409 == typeArgMember._g958._g409 && _g1624(constructedMember._g2354, typeArgMember._g2354))
+							if (constructedMember.Declaration._g409 == typeArgMember.Declaration._g409 && _g1624(constructedMember.TypeArguments, typeArgMember.TypeArguments))
 							{
 								isAlreadyPresent = true;
 								break;
@@ -878,8 +878,8 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 					if (!isAlreadyPresent)
 					{
-						_g2393 clonedMember = typeArgMember._g139;
-						clonedMember._g2412();
+						_g2393 clonedMember = typeArgMember.Clone;
+						clonedMember.RetargetToCurrentOwner();
 						string objectClassName = Copyright_LorriVik_g2331._g2332._g1433;
 						_g1597.TryAdd(objectClassName, new System.Collections.Generic.List<_g2393>());
 						_g1597[objectClassName].Add(clonedMember);

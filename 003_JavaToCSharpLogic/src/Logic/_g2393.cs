@@ -105,7 +105,7 @@ using System.Collections.Generic;
 
 	public bool ConvertGlobalUsage(ref string text, string context, ref int position, bool contextFlag)
 	{
-		if (Declaration.Copyright_LorriVik_g411) // If we're processing the class declaration information
+		if (Declaration.ElvaLin_g411) // If we're processing the class declaration information
 			return false;
 
 		string a_name, a_args;
@@ -121,7 +121,7 @@ using System.Collections.Generic;
 
 	public void ConvertClassLevelUsages(ref string text, string context, bool contextFlag)
 	{
-		if (Declaration.Copyright_LorriVik_g411) // If we're processing the class declaration information
+		if (Declaration.ElvaLin_g411) // If we're processing the class declaration information
 			return;
 
 		if (_g1523._g1562(text, Declaration._g409, 0, true) > -1)
@@ -130,7 +130,7 @@ using System.Collections.Generic;
 
 	public void ConvertMethodLevelUsages(ref string text, string globalContext, string methodContext, int nestingDepth, bool contextFlag)
 	{
-		if (Declaration.Copyright_LorriVik_g411) // If we're processing the class declaration information
+		if (Declaration.ElvaLin_g411) // If we're processing the class declaration information
 			return;
 
 		if (Copyright_LorriVik_g2361._g2332._g1652(Declaration._g409))
@@ -170,7 +170,7 @@ using System.Collections.Generic;
 				ConvertUsage(ref text, Declaration._g409, a_name, a_args, addOuterInstance, nestingDepth, ref typeNameIndex, ref generic_type_index, ref typeArgEnd);
 				if (a_name.Length == 0 && scope == _g158.ClassLevel && generic_type_index < text.Length && _g1523._g1539(text, generic_type_index, Declaration._g409, false, true)) // Also check for a method invocation with the current type name
 				{
-					Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g2381(ref text, generic_type_index, context, contextFlag);
+					Copyright_LorriVik_g2361._g2332.InsertGlobalClassName(ref text, generic_type_index, context, contextFlag);
 				}
 			}
 		}

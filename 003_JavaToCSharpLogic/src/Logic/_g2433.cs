@@ -161,7 +161,7 @@ using System.Collections.Generic;
 							ConvertUsage(ref text, a_name, addOuterInstance, nestingDepth, ref typeNameIndex, ref type_start_index, ref typeArgEnd);
 							if (a_name.Length == 0 && scope == _g158.ClassLevel && TypeName != Copyright_LorriVik_g1101._g1140 && TypeName != Copyright_LorriVik_g1101.Copyright_LorriVik_g1141 && type_start_index < text.Length && _g1523._g1539(text, type_start_index, TypeName, false, true)) // Also check for a method invocation with the current type name
 							{
-								Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g2381(ref text, type_start_index, context, contextFlag);
+								Copyright_LorriVik_g2361._g2332.InsertGlobalClassName(ref text, type_start_index, context, contextFlag);
 							}
 						}
 					}

@@ -231,7 +231,7 @@ internal static class AnonymousInnerClassConverter
 			Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
 			foreach (_g2433 capturedVariable in capturedVariables)
 			{
-				Copyright_LorriVik_g2361._g2332._g2372(capturedVariable._g409, isFirstCharacterUpper: true, isInitializeToNull: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isBoolean: false, isObject: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isPrivate: false, buildComments: false, "");
+				Copyright_LorriVik_g2361._g2332._g2372(capturedVariable.TypeName, isFirstCharacterUpper: true, isInitializeToNull: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isBoolean: false, isObject: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isPrivate: false, buildComments: false, "");
 			}
 			Copyright_LorriVik_g2331._g2332._g1419();
 		}
@@ -471,13 +471,13 @@ internal static class AnonymousInnerClassConverter
 		{
 			foreach (_g2433 capturedVariable in capturedVariables)
 			{
-				if (!forwardedArguments.Contains(capturedVariable._g409))
+				if (!forwardedArguments.Contains(capturedVariable.TypeName))
 				{
 					if (callArguments.Length > 0)
 					{
 						callArguments += ", ";
 					}
-					callArguments += capturedVariable._g409;
+					callArguments += capturedVariable.TypeName;
 				}
 			}
 		}
@@ -514,7 +514,7 @@ internal static class AnonymousInnerClassConverter
 		{
 			foreach (_g2433 capturedVariable in capturedVariables)
 			{
-				string declaration = capturedVariable._g959.Copyright_LorriVik_g401 + capturedVariable._g959._g2250 + capturedVariable._g959._g423 + " " + capturedVariable._g409;
+				string declaration = capturedVariable._g959.Copyright_LorriVik_g401 + capturedVariable._g959._g2250 + capturedVariable._g959._g423 + " " + capturedVariable.TypeName;
 				classLines.Add(_g1932._g1947 + "private " + declaration + ";");
 				if (!constructorParameters.Contains(declaration))
 				{
@@ -565,7 +565,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			foreach (_g2433 capturedVariable in capturedVariables)
 			{
-				classLines.Add(_g1932._g1947 + _g1932._g1947 + "this." + capturedVariable._g409 + " = " + capturedVariable._g409 + ";");
+				classLines.Add(_g1932._g1947 + _g1932._g1947 + "this." + capturedVariable.TypeName + " = " + capturedVariable.TypeName + ";");
 			}
 			if (fieldInitializers != null)
 			{

@@ -96,7 +96,7 @@ public static class _g2079
                         _g163._g293(ref statement);
 
                         //add scope operator
-                        ElvaLin_g2361._g2332.ElvaLin_g2376(ref statement, usingStatements);
+                        ElvaLin_g2361._g2332.AddPriorityNamespaceUsings(ref statement, usingStatements);
 
                         _g645._g655(ref statement);
 

@@ -6,10 +6,11 @@ namespace Source.Convert;
 internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	private readonly List<string> namespaceAliases = new();
 	private readonly List<string> priorityNamespaceAliases = new();
+	public static DeclarationRegistry _g2332 {get;} = new DeclarationRegistry();
 	private DeclarationRegistry() { }
 	public void RemoveHiddenItems() {
 		for(int index = 0; index < _g1594.Count; index++) {
-			if(_g1594[index]._g2437 == -1) { //if tag arg is missing the item is hidden.
+			if(_g1594[index].NestingLevel == -1) { //if tag arg is missing the item is hidden.
 				_g1594.RemoveAt(index);
 				index--;
 			}
@@ -102,7 +103,7 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			List<_g2393>? fields = _g1597[Copyright_LorriVik_g2331._g2332._g1433];
 			if(fields != null)
 				foreach(_g2393 field in fields)
-					if(field._g2404)
+					if(field.IsRetargeted)
 						constants.Add(field);
 		}
 		return constants;
@@ -191,9 +192,9 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 				bool isNewAccessor = true;
 				if(_g1597.ContainsKey(ownerQualifiedName)) {
 					foreach(_g2393 field in _g1597[ownerQualifiedName]) {
-						if(field.Copyright_LorriVik_g2406 && field._g2405 == propertyName) {
+						if(field.HasPropertyName && field.PropertyName == propertyName) {
 							if(accessorMode == _g2002.Set) {
-								if(field._g958._g410) {
+								if(field.Declaration._g410) {
 									if(field._g959.Copyright_LorriVik_g401 == parameters![0].Copyright_LorriVik_g401 || field._g959.Copyright_LorriVik_g401.Length < parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field._g959.Copyright_LorriVik_g401, parameters[0].Copyright_LorriVik_g401))
 										break;
 									else if(field._g959.Copyright_LorriVik_g401.Length > parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(parameters[0].Copyright_LorriVik_g401, field._g959.Copyright_LorriVik_g401)) {
@@ -201,13 +202,13 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 									}
 									else {
 										isNewAccessor = false;
-										field.Copyright_LorriVik_g2411();
+										field.ClearPropertyName();
 										break;
 									}
 								}
 								else {
 									isNewAccessor = false;
-									field.Copyright_LorriVik_g2411();
+									field.ClearPropertyName();
 									break;
 								}
 							}
@@ -219,7 +220,7 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 								}
 								else {
 									isNewAccessor = false;
-									field.Copyright_LorriVik_g2411();
+									field.ClearPropertyName();
 									break;
 								}
 							}
@@ -343,14 +344,14 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	public void MakeStaticGlobalReferencesExplicit(ref string text, string typeName, bool isStatic) {
 		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
 		foreach(_g2433 item in items)
-			item._g2380(ref text, typeName, isStatic);
+			item.ConvertClassLevelUsages(ref text, typeName, isStatic);
 	}
 	public void InsertGlobalClassName(ref string text, int position, string typeName, bool isStatic) {
 		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
 		foreach(_g2433 item in items) {
-			if(item._g409 == Copyright_LorriVik_g1101._g1140) {
+			if(item.TypeName == Copyright_LorriVik_g1101._g1140) {
 				text = text.Insert(position, Copyright_LorriVik_g1101._g1140 + ".");
-				item._g2380(ref text, typeName, isStatic);
+				item.ConvertClassLevelUsages(ref text, typeName, isStatic);
 				if(position < text.Length && _g1523._g1539(text, position, Copyright_LorriVik_g1101._g1140 + ".", false, true))
 					text = text.Remove(position, (Copyright_LorriVik_g1101._g1140 + ".").Length);
 				break;
@@ -364,14 +365,14 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			depth++;
 			if(Copyright_LorriVik_g1596.TryGetValue(outerTypeName, out List<_g2433>? items)) {
 				foreach(_g2433 item in items) {
-					item._g2382(ref text, typeName, outerTypeName, depth, isStatic);
+					item.ConvertMethodLevelUsages(ref text, typeName, outerTypeName, depth, isStatic);
 				}
 			}
 		}
 	}
 	public void MakeInnerClassInstanceReferencesExplicit(ref string text, string typeName, bool isStatic) {
 		foreach(_g2433 item in _g1594)
-			item._g2383(ref text, typeName, isStatic);
+			item.ConvertLocalUsages(ref text, typeName, isStatic);
 	}
 	public void MakeInnerEnumReferencesExplicit(ref string text, string typeName, bool isStatic) {
 		int dotIndex = -1;
@@ -386,9 +387,9 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433) continue;
 			if(!Copyright_LorriVik_g1596.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2433>? items)) continue;
 			foreach(_g2433 item in items) {
-				if(staticOnly && !item._g413) continue;
-				if(item._g409 != memberName) continue;
-				if(item._g2439(ref text, typeName, ref memberStart, isStatic)) {
+				if(staticOnly && !item.IsStatic) continue;
+				if(item.TypeName != memberName) continue;
+				if(item.ConvertGlobalUsage(ref text, typeName, ref memberStart, isStatic)) {
 					dotIndex = memberStart;
 					break;
 				}
@@ -398,8 +399,8 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	public void MakeNewGlobalArgsExplicit(ref string text, string typeName, bool isStatic) {
 		if(_g1597.Count == 0 || !_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2393>? fields)) return;
 		foreach(_g2393 field in fields)
-			if(!field._g958.Copyright_LorriVik_g411)
-				field._g2385(ref text, typeName, isStatic);
+			if(!field.Declaration.ElvaLin_g411)
+				field.ConvertClassLevelUsages(ref text, typeName, isStatic);
 	}
 	public void MakeGlobalFieldReferencesStaticOrExplicit(ref string text, string typeName, bool isStatic) {
 		if(_g1597.Count == 0 || Copyright_LorriVik_g2331._g2332._g1425.IndexOf('.') <= -1) return;
@@ -408,7 +409,7 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			depth++;
 			if(_g1597.TryGetValue(outerTypeName, out List<_g2393>? fields)) {
 				foreach(_g2393 field in fields)
-					field.Copyright_LorriVik_g2386(ref text, typeName, outerTypeName, depth, isStatic);
+					field.ConvertMethodLevelUsages(ref text, typeName, outerTypeName, depth, isStatic);
 			}
 		}
 	}
@@ -478,11 +479,11 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			if(!_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2393>? fields))
 				continue;
 			foreach(_g2393 field in fields) {
-				if(staticOnly && !field._g958._g413)
+				if(staticOnly && !field.Declaration._g413)
 					continue;
-				if(field._g958._g409 != memberName)
+				if(field.Declaration._g409 != memberName)
 					continue;
-				if(field._g2413(ref text, typeName, ref memberStart, isStatic)) {
+				if(field.ConvertGlobalUsage(ref text, typeName, ref memberStart, isStatic)) {
 					dotIndex = memberStart;
 					break;
 				}

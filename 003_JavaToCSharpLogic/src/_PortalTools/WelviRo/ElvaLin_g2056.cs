@@ -66,7 +66,7 @@ using System.Text;
             }
 
             bool sealedClass;
-            enumIsRegistered = ElvaLin_g2361._g2332._g2392(fullName, out sealedClass, out hasStaticInitializer);
+            enumIsRegistered = ElvaLin_g2361._g2332.IsStructType(fullName, out sealedClass, out hasStaticInitializer);
 
             if (enumIsRegistered && Options._g2284._g2315)
             {
@@ -137,7 +137,7 @@ using System.Text;
 
                             _g2192._g2194(ref line);
 
-                            ElvaLin_g2361._g2332._g2380(ref line, ElvaLin_g2331._g2332._g1424(), true);
+                            ElvaLin_g2361._g2332.MakeStaticGlobalReferencesExplicit(ref line, ElvaLin_g2331._g2332._g1424(), true);
 
                             return;
                         }

@@ -62,7 +62,7 @@ internal static class JavaTypeConversion
 		convertedTypeName = ConvertTypeName(typeName);
 		if (Options._g2284._g2317 && !explicitGenerics)
 		{
-			if (Copyright_LorriVik_g2361._g2332._g2368(typeName) || (!Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332._g2392(typeName)))
+			if (Copyright_LorriVik_g2361._g2332.IsNonStubType(typeName) || (!Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332.IsStructType(typeName)))
 			{
 				genericArguments = "<" + typeName + ">";
 				typeName = "System.Nullable";

@@ -89,7 +89,7 @@ internal sealed class CodeBlock
 				EnumTypeName = typeName;
 			}
 
-			if (EnumTypeName.Length > 0 && Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332._g2392(EnumTypeName))
+			if (EnumTypeName.Length > 0 && Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332.IsStructType(EnumTypeName))
 			{
 				UsesInnerEnumValue = true;
 				line = line.Substring(0, line.Length - 1) + ".innerEnumValue)";
