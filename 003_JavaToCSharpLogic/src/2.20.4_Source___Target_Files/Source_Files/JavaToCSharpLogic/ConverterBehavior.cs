@@ -1,0 +1,42 @@
+/// <summary>
+/// Adapts an argument or value expression written for a Java type to the C# type that replaces it:
+/// numeric literals get the C# suffix, other expressions are cast, and a given suffix is appended.
+/// </summary>
+internal sealed class ConverterBehavior
+{
+    public string JavaType { get; }
+    public string CSharpType { get; }
+    public string Suffix { get; }
+
+    public ConverterBehavior(string javaType, string csharpType, string suffix)
+    {
+        JavaType = javaType.Trim();
+        CSharpType = csharpType.Trim();
+        Suffix = suffix;
+    }
+
+    public bool Apply(ref string code, bool parenthesize)
+    {
+        string original = code;
+        string targetType = CSharpType.Length > 0 ? CSharpType : JavaType;
+        bool isNumber = code.Length > 0 && (char.IsDigit(code[0]) || (code[0] == '-' && code.Length > 1 && char.IsDigit(code[1])));
+
+        if (isNumber && (targetType == "float" || targetType == "Float") && !code.EndsWith("f") && !code.EndsWith("F"))
+            code += "f";
+        else if (isNumber && (targetType == "long" || targetType == "Long") && code.IndexOf('.') == -1 && !code.EndsWith("L") && !code.EndsWith("l"))
+            code += "L";
+        else if (isNumber && (targetType == "decimal" || targetType == "BigDecimal") && !code.EndsWith("m") && !code.EndsWith("M"))
+            code += "m";
+        else if (!isNumber && CSharpType.Length > 0 && JavaType.Length > 0 && CSharpType != JavaType && code != "null")
+            code = "(" + CSharpType + ")" + (parenthesize ? "(" + code + ")" : code);
+
+        if (Suffix.Length > 0)
+            code += Suffix;
+
+        return code != original;
+    }
+
+    public bool ConvertValue(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
+
+    public bool _g2279(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
+}

@@ -1,0 +1,16 @@
+public static partial class SourceTools
+{
+	public enum HeaderKind
+	{
+		None,
+		PackageStatement,
+		ImportStatement,
+		ClassHeader,
+		InterfaceHeader,
+		EnumHeader,
+		RecordHeader,
+		StandardMethodHeader,
+		ConstructorMethodHeader,
+		FieldDeclaration
+	}
+}
