@@ -44,6 +44,7 @@ internal class CS_MigratedGeneratedObject
 	public string Name { get; init; } = "";
 	public string FullName { get; init; } = "";
 	public int GenericParameterCount { get; init; }
+	public CS_TypeKind TypeKind { get; init; }
 	public CS_TypeReference BaseClass { get; set; }
 	public List<CS_TypeReference> Interfaces { get; } = new List<CS_TypeReference>();
 }

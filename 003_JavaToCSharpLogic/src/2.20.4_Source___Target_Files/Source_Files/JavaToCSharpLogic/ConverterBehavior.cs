@@ -38,5 +38,7 @@ internal sealed class ConverterBehavior
 
     public bool ConvertValue(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
 
+    public bool VariableReferencesCorrectType(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
+
     public bool _g2279(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
 }

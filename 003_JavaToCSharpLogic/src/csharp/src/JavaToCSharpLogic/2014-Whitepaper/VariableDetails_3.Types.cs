@@ -17,6 +17,7 @@ internal sealed class ClassInfo
 	public string CSharpName { get; init; } = "";
 	public TypeReference BaseType { get; init; }
 	public int TypeParameterCount { get; init; }
+	public TypeCategory Category { get; init; }
 	public List<string> NestedClassNames { get; } = new List<string>();
 
 	public bool GetStrings(out List<string> list)

@@ -1,0 +1,4 @@
+internal enum MemberRenameKind
+{
+	None
+}
