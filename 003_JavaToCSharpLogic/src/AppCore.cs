@@ -1,7 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 
-public static class AppCore
+public static partial class AppCore
 {
     private const int FreeEditionMaxLines = 250;
     private static readonly long TheDateOfLastUpdate = 639040807523730008;
@@ -232,4 +233,89 @@ public static class AppCore
             return UpdateInfo.LatestVersionTicks > retentionDate.Ticks;
         }
     }
+
+    // Members that callers use under other names, and the run state: cancel flag, kind of application, edition.
+    private static bool cancelRequested;
+
+    public static bool CancelRequested { get => cancelRequested; set => cancelRequested = value; }
+    public static bool _g43 => cancelRequested;
+    public static bool ExitRequested => cancelRequested;
+    public static bool conversionCanceled => cancelRequested;
+    public static bool appHasTerminated => cancelRequested;
+    public static bool IsCancelled => cancelRequested;
+    public static bool IsCanceled => cancelRequested;
+    public static bool Cancelled => cancelRequested;
+    public static bool Canceled => cancelRequested;
+    public static bool Cancel => cancelRequested;
+    public static bool ShouldCancel => cancelRequested;
+    public static bool StopRequested => cancelRequested;
+    public static bool StopConversionOccurring => cancelRequested;
+    public static bool STOP_CONVERSION => cancelRequested;
+    public static bool HaltExecutionDueToUnexpectedError => cancelRequested;
+    public static bool IsErrorAbort => cancelRequested;
+    public static bool cancelAllConversion => cancelRequested;
+    public static bool IsCancellationRequested => cancelRequested;
+    public static bool ThreadHasCanceled => cancelRequested;
+    public static bool Aborter => cancelRequested;
+
+    public static ApplicationKind Kind { get; private set; }
+
+    public static void Initialize(ApplicationKind kind = ApplicationKind.Desktop)
+    {
+        Kind = kind;
+        cancelRequested = false;
+    }
+
+    // the console writes no conversion log
+    public static bool NoConversionLog => Kind == ApplicationKind.Console;
+
+    public static bool UseSourceLanguage { get; set; }
+
+    public static void SetConverterType(ConverterType converterType)
+    {
+        CodeInserter.IsFileConversion = converterType != ConverterType.Snippet;
+        CodeInserter.IsProjectConversion = converterType == ConverterType.Project;
+    }
+
+    // only a licensed Premium Edition lifts the Free Edition limits
+    public static bool IsFreeEdition => !(IsLicensed && Edition == LicenseEdition.Premium);
+
+    public static bool IsJavaParser => ProductInfo.SourceIsJava;
+    public static bool _g28 => IsCoreProduct;
+    public static string _g33 => LineLimitNotice;
+    internal static bool _g34(int lineCount) => ExceedsLineLimit(lineCount);
+    internal static void _g35(System.Text.StringBuilder output) => AddFreeEditionNotices(output);
+    public static string ElvaLin_g36 => FreeEditionHeader;
+
+    public static string VersionText => CurrentProductVersion;
+    public static long BuildTicks => TheDateOfLastUpdate;
+    public static long BuildDateTicks => TheDateOfLastUpdate;
+    public static DateTime BuildDate => DateOfLastUpdate;
+    public static string VersionDate => VersionDateText;
+    public static string UserBuildDateText => VersionDateText;
+
+    public static OperatingSystem OperatingSystem => System.OperatingSystem.IsLinux() ? OperatingSystem.Linux : System.OperatingSystem.IsMacOS() ? OperatingSystem.MacOS : OperatingSystem.Windows;
+
+    public static bool IsNumber(string text) => text.Length > 0 && text.All(char.IsDigit);
+}
+
+
+public enum ApplicationKind
+{
+    Desktop,
+    Console
+}
+
+public enum ConverterType
+{
+    Snippet,
+    File,
+    Project
+}
+
+public enum OperatingSystem
+{
+    Windows,
+    Linux,
+    MacOS
 }

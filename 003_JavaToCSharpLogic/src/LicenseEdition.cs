@@ -1,4 +1,5 @@
 public enum LicenseEdition
 {
-    Trial
+    Trial,
+    Premium
 }

@@ -1,6 +1,6 @@
 namespace Sharp_Conversion_Logic;
 
-public static class EncodedStrings
+public static partial class EncodedStrings
 {
     [System.Diagnostics.DebuggerHidden]
     public static string Get_string_01()

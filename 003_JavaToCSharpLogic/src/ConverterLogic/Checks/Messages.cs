@@ -5,7 +5,7 @@ using static Sharp_Conversion_Logic.Constants;
 
 namespace Sharp_Conversion_Logic;
 
-public static class Messages
+public static partial class Messages
 {
     // Strings for translated comments
     private const string CONVERTED_LINE = "ORIGINAL LINE: ";
@@ -389,4 +389,14 @@ public static class Messages
         Add_message(sb, Message.LineCouldNotBeConverted);
         sb.Append("\r\n" + currentCSharpCodeLine);
     }
+
+    // the names the passes call the messages by (_g1220)
+    internal static void _g1228(Dictionary<Message, MsgInfo> passMessages) => Initialize_messages(passMessages);
+    internal static void _g1234() => Reset_line_conversion_messages();
+    internal static void _g1235(StringBuilder sb) => Display_messages(sb);
+    internal static void _g1238(List<string> javaCodeLines, int startingIndexOfLine, out int numMessageCodeLines) => Display_messages(javaCodeLines, startingIndexOfLine, out numMessageCodeLines);
+    internal static void _g1242(Message passMessage) => Add_message(passMessage);
+    internal static void _g1242(Message passMessage, string extraDetail) => Add_message(passMessage, extraDetail);
+    internal static void _g1243(StringBuilder sb, Message passMessage) => Add_message(sb, passMessage);
+    internal static void _g1252(StringBuilder sb) => Add_log_only(sb);
 }

@@ -3,7 +3,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-public static class UpdateLogic
+public static partial class UpdateLogic
 {
 	private static string _IssuesPageData;
 
@@ -389,4 +389,8 @@ public static class UpdateLogic
 
 	}
 
+	// UpdateInfo: what the update check found
+	public static string WebsiteUrl => WebSiteUriString;
+
+	public static long LatestVersionTicks => BuildVersionFormatYear;
 }

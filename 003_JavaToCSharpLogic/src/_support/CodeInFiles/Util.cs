@@ -1,4 +1,4 @@
-internal static class JavaConversionMessages
+internal static partial class JavaConversionMessages
 {
 	public static void AddMessages(System.Collections.Generic.Dictionary<Copyright_LorriVik_g431, _g432> messages)
 	{
@@ -52,4 +52,7 @@ internal static class JavaConversionMessages
 		messages.Add(Copyright_LorriVik_g431.IteratorRemove, new _g432(".NET enumerators are read-only:", _g1219.Task, false));
 		messages.Add(Copyright_LorriVik_g431.MethodThrowsClause, new _g432("Method 'throws' clauses are not available in C#:", _g1219.Warning, true));
 	}
+
+	// MessageInitializer.Initialize: every message and note text
+	internal static void Initialize(System.Collections.Generic.Dictionary<Copyright_LorriVik_g431, _g432> messages) => AddMessages(messages);
 }

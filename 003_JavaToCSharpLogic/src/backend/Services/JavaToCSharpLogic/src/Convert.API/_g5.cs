@@ -732,4 +732,15 @@ internal static partial class JavaFunctionalConversion
             this.expectedArgCount = expectedArgCount;
         }
     }
+
+    // the pass state read through `_g5`: the statement being converted and the Free Edition state of AppCore
+    // the current statement, without its trailing comment
+    internal static string _g7 = "";
+
+    // the line being processed, kept to find what makes a conversion hang
+    internal static string _g8 = "";
+
+    internal static bool _g10 => AppCore.IsFreeEdition;
+
+    internal static bool _g14 => !CodeInserter.IsFileConversion;
 }

@@ -1,0 +1,4 @@
+internal static class DebugLog
+{
+    internal static void WriteLine(string message) => System.Diagnostics.Trace.WriteLine(message);
+}

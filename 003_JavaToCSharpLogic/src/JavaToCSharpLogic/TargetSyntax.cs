@@ -1,0 +1,4 @@
+internal static class TargetSyntax
+{
+    internal static string CommentPrefix => ProductInfo.TargetIsVB ? "'" : ProductInfo.TargetIsPython ? "#" : "//";
+}
