@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-public static class StringExtensions
+public static partial class StringExtensions
 {
 	[DebuggerStepThrough]
 	public static int IndexOfPathSeparator(this string str, int startIndex = 0)
