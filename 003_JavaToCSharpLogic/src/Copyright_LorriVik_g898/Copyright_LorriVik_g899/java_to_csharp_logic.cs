@@ -12,7 +12,7 @@ using System.Collections.Concurrent;
 
 //======================= START java_to_csharp_logic.cs ==================
 
-internal static class GenericTypeHelper
+internal static partial class GenericTypeHelper
 {
 
     public static string BuildTypeArgumentList(List<string> typeArguments)
@@ -417,7 +417,7 @@ internal static class GenericTypeHelper
     }
 }
 
-public static class IdentifierHelper
+public static partial class IdentifierHelper
 {
     private static readonly SearchValues<char> InvalidIdentifierChars = SearchValues.Create(" {}[]()=,/<>+*-;:\"^~#%&|'\\?!`".AsSpan());
 
