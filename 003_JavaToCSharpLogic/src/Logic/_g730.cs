@@ -597,7 +597,7 @@ internal static class AnonymousInnerClassConverter
 						string bodyLine = bodyLines[l];
 						if (isInterface && _g1523._g1539(bodyLine, 0, "@@Override ", true, true))
 						{
-							bodyLine = _g1523._g1558(bodyLine, "@@Override ", "", replaceAll: false, isCaseSensitive: true);
+							bodyLine = _g1523._g1558(bodyLine, "@@Override ", "", false, true);
 						}
 						bodyLine = _g1523._g1590(bodyLine, indentationExcess);
 						bodyLines[l] = bodyLine;

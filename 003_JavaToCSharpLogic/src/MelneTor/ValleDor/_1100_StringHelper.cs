@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 
-public static class StringHelper
+public static partial class StringHelper
 {
     public const string Bullet = "•";
     public const string WhiteBullet = "◦";
