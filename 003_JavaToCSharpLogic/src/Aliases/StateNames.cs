@@ -1,0 +1,14 @@
+// Conversion state, shared data and helper names the files use, joined to the class that holds them (h10).
+
+// StringHelper: the same calls (IsNext, SplitOutsideBrackets, GetLeadingWhitespace, CharAt, StartsWithAt ...)
+global using JavaStringExplicitScopeMemberProvider = StringHelper;
+global using gUtil = StringHelper;
+global using Extensions = StringHelper;
+
+// one per-conversion state object: all give the file being converted and the type whose code is being converted
+global using CS_ConversionState = ConversionState;
+global using ConversionSession = ConversionState;
+global using CurrentFile = ConversionState;
+global using TypeData = ConversionState;
+global using ProgramInformation = ConversionState;
+global using gCurrentInputLine = CurrentLine;
