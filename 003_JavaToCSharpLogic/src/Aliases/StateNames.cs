@@ -12,3 +12,20 @@ global using CurrentFile = ConversionState;
 global using TypeData = ConversionState;
 global using ProgramInformation = ConversionState;
 global using gCurrentInputLine = CurrentLine;
+
+// product flags
+global using _g53 = ProductInfo;
+global using Product = ProductInfo;
+global using CSharpCode = ProductInfo;
+
+// helper classes needed by the converted code
+global using HelperClass = HelperClassKind;
+global using HelperClassKinds = HelperClassKind;
+global using _g2081 = HelperClassKind;
+global using Copyright_LorriVik_g2081 = HelperClassKind;
+global using HelperClassUsage = HelperClasses;
+global using HelperMethodsGenerator = HelperClasses;
+global using HelperClassConverter = HelperClasses;
+global using LanguageConversion = HelperClasses;
+global using HelperTracker = HelperClasses;
+global using _g2082 = HelperClasses;

@@ -1,4 +1,4 @@
-public static class ProductInfo
+public static partial class ProductInfo
 {
     public static bool IsInstantCSharp { get; } = false;
 
