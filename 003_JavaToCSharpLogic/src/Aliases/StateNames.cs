@@ -29,3 +29,16 @@ global using HelperClassConverter = HelperClasses;
 global using LanguageConversion = HelperClasses;
 global using HelperTracker = HelperClasses;
 global using _g2082 = HelperClasses;
+global using ConversionOutput = ConversionState;
+
+// comment tokens, generic type arguments
+global using CommentTools = CommentConstants;
+global using GenericArguments = GenericTypeHelper;
+
+// conversion notes: the missing and unsupported features are notes
+global using MissingFeature = ConversionNote;
+global using UnsupportedFeature = ConversionNote;
+
+// Java type name conversion
+global using TypeConverter = JavaTypeConversion;
+global using JavaScopeUtilities = JavaTypeConversion;

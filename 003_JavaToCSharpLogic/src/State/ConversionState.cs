@@ -14,6 +14,12 @@ internal sealed partial class ConversionState
 	// the original (Java) text of the line being converted
 	public static string CurrentLine => global::CurrentLine.Original;
 
+	// the path of the file being converted, null between files
+	public static string CurrentFile { get; set; }
+	public static bool IsConverting { get; set; }
+	public static bool IsConvertingSnippet { get; set; }
+	public static bool LicenseRequired { get; set; }
+
 	// ---- the file being converted
 	public string PackageName { get; set; } = "";
 	public List<string> Imports { get; } = new();
@@ -43,6 +49,8 @@ internal sealed partial class ConversionState
 	public bool SuppressLookupCache { get; set; }
 	public List<string> CurrentTypeParameters { get; } = new();
 	public List<CustomExternalMethodReplacement> ExternalMethodReplacements { get; } = new();
+	// the types declared in the converted code (ConversionOutput.Current.Types)
+	public List<TypeDeclaration> Types { get; } = new();
 
 	// ---- the enclosing type and method of the code being converted
 	public string EnclosingTypeName { get; set; } = "";
@@ -52,6 +60,27 @@ internal sealed partial class ConversionState
 	public string GetEnclosingTypeName() => EnclosingTypeName.Length > 0 ? EnclosingTypeName : CurrentClassFullName;
 
 	public bool ContainsName(string name) => Declarations.Contains(name);
+
+	// a method of that name is declared in the converted code
+	public bool DeclaresMethod(string name) => JavaToCSharpLogic.TypeMemberData.Current.DeclaresMethod(name);
+
+	// forget the file and types of the last conversion
+	public void Reset()
+	{
+		PackageName = ImportedPackage = NestedPackage = "";
+		Imports.Clear();
+		AccessibleClassNames.Clear();
+		Declarations.Clear();
+		Types.Clear();
+		CurrentClassName = CurrentClassFullName = OuterClassName = OuterClassFullName = SuperClassFullName = BaseClassName = "";
+		EnclosingTypeName = OriginalEnclosingTypeName = OriginalMethodName = "";
+		CurrentClassGenericParameterCount = 0;
+		BaseTypeNames.Clear();
+		BaseClassMethods = Array.Empty<BaseMethod>();
+		IsInFinalClass = VirtualNotAllowed = SuppressLookupCache = false;
+		CurrentTypeParameters.Clear();
+		ExternalMethodReplacements.Clear();
+	}
 
 	public void AddTypeParameter(string typeParameter)
 	{

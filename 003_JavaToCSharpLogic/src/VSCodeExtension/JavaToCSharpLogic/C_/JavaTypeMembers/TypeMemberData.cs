@@ -51,6 +51,17 @@ internal sealed class TypeMemberData
 	public IReadOnlyList<string> CalledMethodNamesOf(string typeName) => _methodNames.TryGetValue(typeName, out List<string> names) ? names : null;
 	public IReadOnlyList<string> CalledStaticMethodNamesOf(string typeName) => _staticMethodNames.TryGetValue(typeName, out List<string> names) ? names : null;
 
+	public bool DeclaresMethod(string name)
+	{
+		foreach (List<string> names in _methodNames.Values)
+			if (names.Contains(name))
+				return true;
+		foreach (List<string> names in _staticMethodNames.Values)
+			if (names.Contains(name))
+				return true;
+		return false;
+	}
+
 	// an instance field of the current type is used in the expression
 	public bool ContainsInstanceMemberReference(string expression)
 	{
