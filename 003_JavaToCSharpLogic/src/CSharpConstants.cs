@@ -1,4 +1,4 @@
-internal static class CSharpConstants
+internal static partial class CSharpConstants
 {
     public static string ABSTRACT { get; } = "abstract";
     public static string AUTO { get; } = "auto";

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using JavaToCSharpLogic;
 
-internal static class LineFormatting
+internal static partial class LineFormatting
 {
     public static bool FollowsBlockKeyword(IReadOnlyList<string> lines, int lineIndex)
     {

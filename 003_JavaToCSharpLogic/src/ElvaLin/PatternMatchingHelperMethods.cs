@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static class PatternMatchingHelperMethods
+internal static partial class PatternMatchingHelperMethods
 {
 	[System.Diagnostics.DebuggerStepThrough]
 	public static string GetBracketContents(string text, int openingPosition)

@@ -6,7 +6,7 @@ namespace LorriVik.JavaToCSharpLogic
 
     #endregion
 
-    public static class BlockHelper
+    public static partial class BlockHelper
     {
         internal static void RemoveSectionsFrom(int lineIndex, List<CommentSection> sections)
         {

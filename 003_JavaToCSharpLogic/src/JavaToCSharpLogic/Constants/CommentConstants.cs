@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public static class CommentConstants
+public static partial class CommentConstants
 {
 	/// <summary>
 	/// This contains the text used for each comment that the logic changes.

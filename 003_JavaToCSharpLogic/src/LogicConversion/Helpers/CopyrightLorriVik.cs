@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public static class Keywords
+public static partial class Keywords
 {
 	private static readonly HashSet<string> vbKeywordsLowerCase = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	private static readonly HashSet<string> vbKeywords = new HashSet<string>();
