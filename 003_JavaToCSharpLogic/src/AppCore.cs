@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-public static class AppCore
+public static partial class AppCore
 {
     private const int FreeEditionMaxLines = 250;
     private static readonly long TheDateOfLastUpdate = 639040807523730008;

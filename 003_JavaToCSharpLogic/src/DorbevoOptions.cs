@@ -116,7 +116,7 @@ public static class DorbevoOptions
 			keys.Sort();
 			foreach (string key in keys)
 			{
-				string tag = key.ToCamelCase();
+				string tag = key;
 				b.Append("\r\n    <" + tag + ">" + mOptions[key] + "</" + tag + ">");
 			}
 			b.Append("\r\n  </simple_options>");

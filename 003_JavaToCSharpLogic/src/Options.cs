@@ -2,17 +2,17 @@
 using System;
 using System.Collections.Generic;
 
-namespace Options
+namespace OptionDeclarations
 {
     public static class BaseOptions
     {
         #region PROGRAM OPTIONS
 
-        private static readonly string NOTE_HEADER = AppCore.CurrentProductName.ToUpper() + " NOTE: ";
+        internal static readonly string NOTE_HEADER = AppCore.CurrentProductName.ToUpper() + " NOTE: ";
 
-        private static readonly string WARNING_HEADER = AppCore.CurrentProductName.ToUpper() + " WARNING: ";
+        internal static readonly string WARNING_HEADER = AppCore.CurrentProductName.ToUpper() + " WARNING: ";
 
-        private static readonly string TASK_HEADER = AppCore.CurrentProductName.ToUpper() + " TASK: ";
+        internal static readonly string TASK_HEADER = AppCore.CurrentProductName.ToUpper() + " TASK: ";
 
 
         private const string PROG_OPTION_ADD_TO_TOP_OF_CONVERTED_FILES = "add_to_top_of_files";

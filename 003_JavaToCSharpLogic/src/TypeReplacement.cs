@@ -2,20 +2,18 @@ using System.Collections.Generic;
 
 public static class TypeReplacement
 {
-	private static readonly Dictionary<string, string> cleanTypes = new Dictionary<string, string>();
-
-	public static IEnumerable<string> CleanTypes => cleanTypes.Keys;
+	// the types replaced by the options (original type -> replacement type), kept by DorbevoOptions
+	public static IEnumerable<string> CleanTypes => DorbevoOptions.TypeReplacements2.Keys;
 
 	public static void CleanupType(ref string originalType, ref string replacementType)
 	{
 		originalType = originalType.Trim();
 		replacementType = replacementType.Trim();
-		cleanTypes[originalType] = replacementType;
 	}
 
 	public static string CleanType(string originalType)
 	{
-		return cleanTypes.TryGetValue(originalType, out string replacementType) ? replacementType : originalType;
+		return DorbevoOptions.TypeReplacements2.TryGetValue(originalType, out string replacementType) ? replacementType : originalType;
 	}
 
 	public sealed class Member

@@ -1,3 +1,4 @@
+global using CustomReplacer = CustomReplacements;
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -219,4 +220,8 @@ public static class CustomReplacements
 		"\nThe 'Active' checkbox can be unchecked if you wish to temporarily bypass the replacement.\n" +
 		"\nReplacements are made in the order that they appear on the options dialog. For example, the second replacement is made to each line of code after the first replacement has already been made. To change the order of replacements, use the 'Up' and 'Down' buttons.\n" +
 		"\nFor an example of the regex option, you could do a custom replacement of \"Foo(x)\" with \"Bar(x)\", where \"x\" is any argument, by specifying the 'Find' field as \"Foo(([\\sa-zA-Z_$]*))\" and the 'Replace' field as \"Bar$1\". Note that there are differences in various regex engines - the regex engine used by the converter is .NET System.Text.RegularExpressions.Regex.";
+
+	// CustomReplacer: the pre-conversion replacements, multi-line ones on the whole source, the others line by line
+	internal static void PrepareSource(ref string source) => ApplyPreConversionMultilineReplacements(ref source);
+	internal static bool ApplyToLine(ref string line) => ApplyPreConversionReplacements(ref line);
 }

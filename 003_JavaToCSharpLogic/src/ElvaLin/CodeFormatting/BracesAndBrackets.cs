@@ -1,4 +1,4 @@
-namespace Options;
+namespace OptionDeclarations;
 
 // Settings and helpers relating to code placement regarding braces and brackets.
 public static class BracesAndBrackets

@@ -1,4 +1,4 @@
-using Options;
+using OptionDeclarations;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;

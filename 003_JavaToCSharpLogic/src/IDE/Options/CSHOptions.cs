@@ -1,4 +1,4 @@
-namespace Options;
+namespace OptionDeclarations;
 
 public static class CSHOptions
 {

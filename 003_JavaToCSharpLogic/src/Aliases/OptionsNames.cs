@@ -1,0 +1,8 @@
+// The options store and the options types under the names their callers use (issue 6).
+global using GeneralOptions = AppCore.OptionsSettings;
+global using OptionsHelper = AppCore.OptionsSettings;
+global using AppUtilities = AppCore.OptionsSettings;
+global using TextBlockStyle = MultilineStringConversion;
+global using Copyright_LorriVik_g161 = RenameType;
+global using CustomReplacementOption = StringReplacement;
+global using Logger = Sharp_Conversion_Logic.Logger.logger;
