@@ -1062,3 +1062,72 @@ namespace OptionDeclarations
         #endregion STATEMENT BREAKING
     }
 }
+
+namespace OptionDeclarations
+{
+    // The BaseOptions options under the names of the Options object (OptionsObject/Options.cs).
+    public sealed partial class OptionValues
+    {
+        public string ElvaLin_g311 => BaseOptions.AddToTopOfConvertedFiles;
+        public bool KeepConsoleOpen => BaseOptions.KeepConsoleOpen;
+        public bool KeepConsoleOpenForCommandLineConversions { get => BaseOptions.KeepConsoleOpen; set => BaseOptions.KeepConsoleOpen = value; }
+        public bool UseUnixLineEndings { get => BaseOptions.SlashNLineEndings; set => BaseOptions.SlashNLineEndings = value; }
+        public bool ConvertLineEndingsToLf => BaseOptions.SlashNLineEndings;
+        public bool CopyNonCodeFilesInFolderConversions { get => BaseOptions.CopyNonCodeFilesInFolderConversion; set => BaseOptions.CopyNonCodeFilesInFolderConversion = value; }
+        public bool CopyNugets => BaseOptions.CopyNonCodeFilesInFolderConversion;
+        public bool copyFoldersAndFilesWithoutTranslation => BaseOptions.CopyNonCodeFilesInFolderConversion;
+        public string NotePrefix { get => BaseOptions.NoteMessage; set => BaseOptions.NoteMessage = value; }
+        public string Note => BaseOptions.NoteMessage;
+        public string WarningPrefix { get => BaseOptions.WarningMessage; set => BaseOptions.WarningMessage = value; }
+        public string Warning => BaseOptions.WarningMessage;
+        public string TaskPrefix { get => BaseOptions.TaskMessage; set => BaseOptions.TaskMessage = value; }
+        public string Todo => BaseOptions.TaskMessage;
+        public string MarkerOne => BaseOptions.NOTE_HEADER;
+        public string MarkerTwo => BaseOptions.WARNING_HEADER;
+        public string MarkerThree => BaseOptions.TASK_HEADER;
+        public int TabSize { get => BaseOptions.TabSize; set => BaseOptions.TabSize = value; }
+        public int IndentSize => BaseOptions.TabSize;
+        public bool UseTabs { get => BaseOptions.LeadingWhiteSpaceTabs; set => BaseOptions.LeadingWhiteSpaceTabs = value; }
+        public bool _g331 => BaseOptions.LeadingWhiteSpaceTabs;   // StringHelper.IndentToTabs (by numbering 331 would be RenamingSuffix)
+        public string IndentUnit => BaseOptions.LeadingWhiteSpaceTabs ? "\t" : new string(' ', BaseOptions.TabSize);
+        public string ConflictRenamingTag { get => BaseOptions.RenamingsToken; set => BaseOptions.RenamingsToken = value; }
+        public bool ConflictRenamingOnSuffix { get => BaseOptions.RenamingSuffix; set => BaseOptions.RenamingSuffix = value; }
+        public bool IsValidRenamingTag(string tag) => BaseOptions.IsValidMemberOrFunctionOrTypeNameFormat(tag);
+        public bool BreakStringLiteralConcatenation { get => BaseOptions.BreakStringConcatenation; set => BaseOptions.BreakStringConcatenation = value; }
+        public bool ConcatenationLinesStartWithOperator { get => BaseOptions.BreakStringConcatenationWithOperatorAtStart; set => BaseOptions.BreakStringConcatenationWithOperatorAtStart = value; }
+        public int StringConcatenationMinimumLineLength { get => BaseOptions.BreakStringConcatenation_MinimumLineLength; set => BaseOptions.BreakStringConcatenation_MinimumLineLength = value; }
+        public bool BreakControlStatements { get => BaseOptions.BreakControlStructures; set => BaseOptions.BreakControlStructures = value; }
+        public bool ControlStatementsLinesStartWithLogicalOperators { get => BaseOptions.BreakControlStructures_LogicalOperatorsAtStart; set => BaseOptions.BreakControlStructures_LogicalOperatorsAtStart = value; }
+        public bool ControlStatementsFirstConditionOnNewLine { get => BaseOptions.BreakControlStructures_FirstConditionOnNewLine; set => BaseOptions.BreakControlStructures_FirstConditionOnNewLine = value; }
+        public bool ControlStatementsClosingParenthesisOnNewLine { get => BaseOptions.BreakControlStructures_ClosingParenthesisOnNewLine; set => BaseOptions.BreakControlStructures_ClosingParenthesisOnNewLine = value; }
+        public bool ControlStatementsIndentClosingParenthesis { get => BaseOptions.BreakControlStructures_IndentClosingParenthesis; set => BaseOptions.BreakControlStructures_IndentClosingParenthesis = value; }
+        public int ControlStatementsMinimumConditions { get => BaseOptions.BreakControlStructures_MinimumConditions; set => BaseOptions.BreakControlStructures_MinimumConditions = value; }
+        public int ControlStatementsMinimumLineLength { get => BaseOptions.BreakControlStructures_MinimumLineLength; set => BaseOptions.BreakControlStructures_MinimumLineLength = value; }
+        public bool ControlStatementsRequireBothConditions { get => BaseOptions.BreakControlStructures_RequireBoth; set => BaseOptions.BreakControlStructures_RequireBoth = value; }
+        public bool BreakMethodDeclarations { get => BaseOptions.BreakMethods; set => BaseOptions.BreakMethods = value; }
+        public bool MethodDeclarationsFirstItemOnNewLine { get => BaseOptions.BreakMethods_FirstParameterOnNewLine; set => BaseOptions.BreakMethods_FirstParameterOnNewLine = value; }
+        public bool MethodDeclarationsClosingParenthesisOnNewLine { get => BaseOptions.BreakMethods_ClosingParenthesisOnNewLine; set => BaseOptions.BreakMethods_ClosingParenthesisOnNewLine = value; }
+        public bool MethodDeclarationsIndentClosingParenthesis { get => BaseOptions.BreakMethods_IndentClosingParenthesis; set => BaseOptions.BreakMethods_IndentClosingParenthesis = value; }
+        public int MaximumParameterCharactersPerLine { get => BaseOptions.BreakMethods_MaximumCharactersPerLine; set => BaseOptions.BreakMethods_MaximumCharactersPerLine = value; }
+        public int MethodDeclarationsMinimumItems { get => BaseOptions.BreakMethods_MinimumItems; set => BaseOptions.BreakMethods_MinimumItems = value; }
+        public bool BreakMethodCalls { get => BaseOptions.BreakMethodCalls; set => BaseOptions.BreakMethodCalls = value; }
+        public bool MethodCallsFirstItemOnNewLine { get => BaseOptions.BreakMethodCalls_FirstArgumentOnNewLine; set => BaseOptions.BreakMethodCalls_FirstArgumentOnNewLine = value; }
+        public bool MethodCallsClosingParenthesisOnNewLine { get => BaseOptions.BreakMethodCalls_ClosingParenthesisOnNewLine; set => BaseOptions.BreakMethodCalls_ClosingParenthesisOnNewLine = value; }
+        public bool MethodCallsIndentClosingParenthesis { get => BaseOptions.BreakMethodCalls_IndentClosingParenthesis; set => BaseOptions.BreakMethodCalls_IndentClosingParenthesis = value; }
+        public int MaximumArgumentCharactersPerLine { get => BaseOptions.BreakMethodCalls_MaximumCharactersPerLine; set => BaseOptions.BreakMethodCalls_MaximumCharactersPerLine = value; }
+        public int MethodCallsMinimumItems { get => BaseOptions.BreakMethodCalls_MinimumItems; set => BaseOptions.BreakMethodCalls_MinimumItems = value; }
+        public string GetControlStatementsExample(bool breakConditions, bool logicalOpsAtStart, bool firstConditionOnNewLine, bool closingParenthesisOnNewLine, bool indentClosingParenthesis, int conditionsMinLineLength, int minimumConditions)
+            => BaseOptions.ExampleBreakControlStructuresCPlusPlus(breakConditions, logicalOpsAtStart, firstConditionOnNewLine, closingParenthesisOnNewLine, indentClosingParenthesis, conditionsMinLineLength, minimumConditions);
+        public string GetMethodDeclarationsExample(bool breakParameters, bool firstParameterOnNewLine, bool closingParenthesisOnNewLine, bool indentClosingParenthesis, int parametersMinMethodLength, int minimumParameters)
+            => BaseOptions.ExampleBreakMethodDeclarations(breakParameters, firstParameterOnNewLine, closingParenthesisOnNewLine, indentClosingParenthesis, parametersMinMethodLength, minimumParameters);
+        public string GenerateSourceWithMethodArguments(bool breakArguments, bool firstArgumentOnNewLine, bool closingParenthesisOnNewLine, bool indentClosingParenthesis, int argumentsMinMethodCallLength, int minimumArguments)
+            => BaseOptions.ExampleBreakMethodCalls(breakArguments, firstArgumentOnNewLine, closingParenthesisOnNewLine, indentClosingParenthesis, argumentsMinMethodCallLength, minimumArguments);
+        public string GenerateSourceWithStringConcatenation(bool breakAdditionsAndStringLiterals, bool breakAtStart, int minimumLineLength)
+            => BaseOptions.ExampleBreakStringConcatenation(breakAdditionsAndStringLiterals, breakAtStart, minimumLineLength);
+        public string _g333(string name, bool pascalCase, RenameType renameType = RenameType.None) => BaseOptions.ConvertPascalCaseNameFormat(name, pascalCase, renameType);
+        public string _g339(string name, string renamedName, bool pascalCase, bool automaticRenamingConflicts) => BaseOptions.ConvertFieldName(name, renamedName, pascalCase, automaticRenamingConflicts);
+        public string _g340(string name, string renamedName, bool automaticRenamingConflicts) => BaseOptions.ConvertLocalName(name, renamedName, automaticRenamingConflicts);
+        public string Copyright_LorriVik_g341(string name, string renamedName, bool pascalCase, bool automaticRenamingConflicts) => BaseOptions.ConvertMethodName(name, renamedName, pascalCase, automaticRenamingConflicts);
+        public void _g394(ref string text, List<string> processedItems, int actionIndex) => BaseOptions.RunFormattingOptions(ref text, processedItems, actionIndex);
+    }
+}

@@ -822,3 +822,31 @@ public static class BracesAndBrackets
         }
     }
 }
+
+// The BracesAndBrackets options under the names of the Options object (OptionsObject/Options.cs).
+public sealed partial class OptionValues
+{
+    public bool WhileOnSameLineAsClosingBrace { get => BracesAndBrackets.PlaceWhileOnSameLineAsClosingBrace; set => BracesAndBrackets.PlaceWhileOnSameLineAsClosingBrace = value; }
+    public bool IndentBraces { get => BracesAndBrackets.IndentBraces; set => BracesAndBrackets.IndentBraces = value; }
+    public bool OpeningBracesOnSameLine { get => BracesAndBrackets.OpeningBracesOnStatementLine; set => BracesAndBrackets.OpeningBracesOnStatementLine = value; }
+    public bool RemoveBracesForSingleStatementBlocks { get => BracesAndBrackets.RemoveBracesForSingleStatementBlocks; set => BracesAndBrackets.RemoveBracesForSingleStatementBlocks = value; }
+    public bool _g514 => BracesAndBrackets.RemoveBracesForSingleStatementBlocks;
+    public void _g515(string line, System.Collections.Generic.List<string> lines, int index) => BracesAndBrackets.RemoveBracesForSingleStatementBlock(line, lines, index);
+    public bool RegardCommentsAsStatements { get => BracesAndBrackets.RegardCommentsAsStatements; set => BracesAndBrackets.RegardCommentsAsStatements = value; }
+    public bool ElseAndCatchOnSameLineAsClosingBrace { get => BracesAndBrackets.PlaceElseAndCatchOnSameLineAsClosingBrace; set => BracesAndBrackets.PlaceElseAndCatchOnSameLineAsClosingBrace = value; }
+    public string GetBracesExample(bool indentBraces, bool openingBraceOnStatementLine, bool elseOnClosingBraceLine, bool removeBraces, bool regardCommentsAsStatements)
+        => BracesAndBrackets.GetBraceSample(indentBraces, openingBraceOnStatementLine, elseOnClosingBraceLine, removeBraces, regardCommentsAsStatements);
+    public void ElvaLin_g521(ref string line, System.Collections.Generic.List<string> lines, int index, bool isStatementLine) => BracesAndBrackets.AlignBraces(ref line, lines, index, isStatementLine);
+    public void _g522(ref string line, System.Collections.Generic.List<string> lines, ref int index, out bool reprocess) => BracesAndBrackets.PlaceBracesAndClauses(ref line, lines, ref index, out reprocess);
+    public bool PadBracketContents { get => BracesAndBrackets.PadBracketContents; set => BracesAndBrackets.PadBracketContents = value; }
+    public bool PadParenthesisContents { get => BracesAndBrackets.PadParenthesisContents; set => BracesAndBrackets.PadParenthesisContents = value; }
+    public bool PadBraceContents { get => BracesAndBrackets.PadBraceContents; set => BracesAndBrackets.PadBraceContents = value; }
+    public bool EnforceSpaceAfterCommentToken { get => BracesAndBrackets.UseSpaceAfterCommentToken; set => BracesAndBrackets.UseSpaceAfterCommentToken = value; }
+    public bool SpacesAroundUnaryOperators { get => BracesAndBrackets.UseSpacesAroundUnaryOperators; set => BracesAndBrackets.UseSpacesAroundUnaryOperators = value; }
+    public bool EnforceSpacesAroundBinaryOperators { get => BracesAndBrackets.UseSpacesAroundBinaryOperators; set => BracesAndBrackets.UseSpacesAroundBinaryOperators = value; }
+    public bool SpaceAfterKeywordsInControlFlow { get => BracesAndBrackets.UseSpacesAfterControlFlowKeywords; set => BracesAndBrackets.UseSpacesAfterControlFlowKeywords = value; }
+    public string GetSpacingExample(bool padParenthesis, bool padBraces, bool padBrackets, bool unarySpaces, bool binarySpaces, bool keywordSpaces, bool commentSpace)
+        => BracesAndBrackets.GetSpacingSample(padParenthesis, padBraces, padBrackets, unarySpaces, binarySpaces, keywordSpaces, commentSpace);
+    public string _g538(string line) => BracesAndBrackets.AdjustCommentSpacing(line);
+    public void _g539(ref string line) => BracesAndBrackets.AdjustSpacing(ref line);
+}
