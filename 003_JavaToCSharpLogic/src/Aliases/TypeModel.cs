@@ -16,3 +16,5 @@ global using MethodSignature = _g408;
 global using Copyright_LorriVik_g2361 = Source.Convert.DeclarationRegistry;
 global using ElvaLin_g2361 = Source.Convert.DeclarationRegistry;
 global using _g2361 = Source.Convert.DeclarationRegistry;
+global using Copyright_LorriVik_g2331 = _g2331;
+global using ElvaLin_g2331 = _g2331;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 /// <summary>Namespaces in use by the converted file.</summary>
@@ -10,8 +11,8 @@ internal sealed class _g619
 internal sealed class _g2119
 {
 	public Stack<CodeBlock> _g2135 {get; private set;} = new Stack<CodeBlock>();
-	public List<string> _g2137 {get; private set;} = new List<string>();
-	public List<string> _g2138 {get; private set;} = new List<string>();
+	public Dictionary<string, string> _g2137 {get; private set;} = new Dictionary<string, string>();
+	public Dictionary<string, string> _g2138 {get; private set;} = new Dictionary<string, string>();
 	public bool _g2139 {get; set;}
 	public _g619 _g2140 {get; private set;} = new _g619();
 	public bool ElvaLin_g2141 {get; set;}
@@ -26,8 +27,8 @@ internal sealed class _g2119
 		{
 			_g2119 copy = (_g2119)MemberwiseClone();
 			copy._g2135 = new Stack<CodeBlock>(new Stack<CodeBlock>(_g2135));
-			copy._g2137 = new List<string>(_g2137);
-			copy._g2138 = new List<string>(_g2138);
+			copy._g2137 = new Dictionary<string, string>(_g2137);
+			copy._g2138 = new Dictionary<string, string>(_g2138);
 			copy._g2144 = new List<string>(_g2144);
 			return copy;
 		}
@@ -85,12 +86,12 @@ internal abstract class _g1592
 	protected readonly Dictionary<string, List<_g2393>> _g1597 = new Dictionary<string, List<_g2393>>();
 	protected readonly Dictionary<string, List<_g2351>> _g1598 = new Dictionary<string, List<_g2351>>();
 
-	private readonly Dictionary<string, List<_g2420>> _typesByName = new Dictionary<string, List<_g2420>>();
+	protected readonly Dictionary<string, List<_g2420>> _g747 = new Dictionary<string, List<_g2420>>();
 	private readonly Dictionary<string, List<_g2420>> _typesByQualifiedName = new Dictionary<string, List<_g2420>>();
 
 	public virtual void Copyright_LorriVik_g26()
 	{
-		_typesByName.Clear();
+		_g747.Clear();
 		_typesByQualifiedName.Clear();
 		_g1594.Clear();
 		Copyright_LorriVik_g1596.Clear();
@@ -101,8 +102,8 @@ internal abstract class _g1592
 	/// <summary>Records a declared type under its simple and its qualified name.</summary>
 	public void _g1612(string typeName, _g2420 type)
 	{
-		_typesByName.TryAdd(typeName, new List<_g2420>());
-		_typesByName[typeName].Add(type);
+		_g747.TryAdd(typeName, new List<_g2420>());
+		_g747[typeName].Add(type);
 		_typesByQualifiedName.TryAdd(type._g1459, new List<_g2420>());
 		_typesByQualifiedName[type._g1459].Add(type);
 	}
@@ -119,8 +120,8 @@ internal abstract class _g1592
 		return null;
 	}
 
-	public _g2420 _g1613(string typeName) => FindType(_typesByName, typeName, -1);
-	public _g2420 _g1613(string typeName, int typeParameterCount) => FindType(_typesByName, typeName, typeParameterCount);
+	public _g2420 _g1613(string typeName) => FindType(_g747, typeName, -1);
+	public _g2420 _g1613(string typeName, int typeParameterCount) => FindType(_g747, typeName, typeParameterCount);
 	public _g2420 _g1614(string qualifiedName) => FindType(_typesByQualifiedName, qualifiedName, -1);
 	public _g2420 _g1614(string qualifiedName, int typeParameterCount) => FindType(_typesByQualifiedName, qualifiedName, typeParameterCount);
 
@@ -131,7 +132,7 @@ internal abstract class _g1592
 	/// <summary>Looks a type up by simple name, then by qualified name; a negative count accepts any arity.</summary>
 	public bool _g1615(string typeName, int typeParameterCount, out _g2420 type)
 	{
-		type = FindType(_typesByName, typeName, typeParameterCount) ?? FindType(_typesByQualifiedName, typeName, typeParameterCount);
+		type = FindType(_g747, typeName, typeParameterCount) ?? FindType(_typesByQualifiedName, typeName, typeParameterCount);
 		return type != null;
 	}
 
@@ -172,6 +173,221 @@ internal abstract class _g1592
 		}
 		return null;
 	}
+
+	/// <summary>The declared item with the given name, telling whether the current type or another type declares it as a member.</summary>
+	public _g2433 _g1684(string name, out bool isCurrentTypeMember, out bool isOtherTypeMember)
+	{
+		isCurrentTypeMember = false;
+		isOtherTypeMember = false;
+		foreach (KeyValuePair<string, List<_g2433>> owner in Copyright_LorriVik_g1596)
+		{
+			foreach (_g2433 item in owner.Value)
+			{
+				if (item.TypeName != name)
+					continue;
+				if (owner.Key == _g2331._g2332._g1433)
+					isCurrentTypeMember = true;
+				else
+					isOtherTypeMember = true;
+			}
+		}
+		return _g1684(name);
+	}
+
+	/// <summary>The type currently being converted.</summary>
+	public _g2420 Copyright_LorriVik_g1611 => _g1614(_g2331._g2332._g1433);
+
+	/// <summary>Splits a type argument or parameter list ("&lt;K, V&gt;" or "K, V") at its top-level commas.</summary>
+	private static List<string> SplitTypeList(string typeList)
+	{
+		List<string> items = new List<string>();
+		string text = (typeList ?? "").Trim();
+		if (text.StartsWith('<') && text.EndsWith('>'))
+			text = text.Substring(1, text.Length - 2);
+		int depth = 0;
+		int start = 0;
+		for (int index = 0; index < text.Length; index++)
+		{
+			if (text[index] == '<')
+				depth++;
+			else if (text[index] == '>')
+				depth--;
+			else if (text[index] == ',' && depth == 0)
+			{
+				items.Add(text.Substring(start, index - start).Trim());
+				start = index + 1;
+			}
+		}
+		if (text.Trim().Length > 0)
+			items.Add(text.Substring(start).Trim());
+		return items;
+	}
+
+	/// <summary>Whether the type 'name' encloses the declared type 'typeName'.</summary>
+	public bool _g1619(string name, int typeParameterCount, string typeName)
+	{
+		_g2420 type = _g1613(typeName);
+		return type != null && type._g704 != name && _g1613(name, typeParameterCount) != null
+			&& ("." + type._g1459 + ".").Contains("." + name + ".");
+	}
+
+	/// <summary>Whether the type 'name' is, or extends or implements (directly or not), the type 'baseName'.</summary>
+	public bool _g1622(string name, int typeParameterCount, string baseName, int baseTypeParameterCount)
+	{
+		return Derives(name, typeParameterCount, baseName, baseTypeParameterCount, new HashSet<string>());
+	}
+
+	private bool Derives(string name, int typeParameterCount, string baseName, int baseTypeParameterCount, HashSet<string> visited)
+	{
+		if (name == baseName && typeParameterCount == baseTypeParameterCount)
+			return true;
+		_g2420 type = _g1613(name, typeParameterCount);
+		if (type == null || !visited.Add(type._g1459))
+			return false;
+		foreach (_g424 parent in type.Copyright_LorriVik_g1471)
+		{
+			if (Derives(parent._g425, SplitTypeList(parent._g429).Count, baseName, baseTypeParameterCount, visited))
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>The base type named in the declaration of a declared type.</summary>
+	public _g424 Copyright_LorriVik_g1626(string typeName, int typeParameterCount) => _g1613(typeName, typeParameterCount)?._g1472;
+
+	/// <summary>Whether the name is a declared enum that stays an enum.</summary>
+	public bool _g1627(string typeName) => _g1613(typeName)?._g2427 == true;
+
+	/// <summary>Whether a qualified type name is qualified by a package rather than by a declared type.</summary>
+	public bool _g1629(string typeName)
+	{
+		int lastPeriod = typeName.LastIndexOf('.');
+		return lastPeriod > 0 && !_g1615(typeName.Substring(0, lastPeriod));
+	}
+
+	/// <summary>Whether a local variable of the current method has the name.</summary>
+	public bool _g1634(string name) => _g1684(name) != null;
+
+	/// <summary>Whether the current type declares a field with the name.</summary>
+	public bool Copyright_LorriVik_g1636(string name)
+	{
+		if (!_g1597.TryGetValue(_g2331._g2332._g1433, out List<_g2393> fields))
+			return false;
+		foreach (_g2393 field in fields)
+		{
+			if (field.Declaration._g409 == name)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>Whether the current type declares a method with the name.</summary>
+	public bool _g1637(string name)
+	{
+		if (!Copyright_LorriVik_g1596.TryGetValue(_g2331._g2332._g1433, out List<_g2433> members))
+			return false;
+		foreach (_g2433 member in members)
+		{
+			if (member.TypeName == name)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>Whether a member's access name differs from its name and is the name of a method of the current type.</summary>
+	public bool _g1638(string memberName, string accessName) => memberName != accessName && _g1637(accessName);
+
+	/// <summary>Whether the name is a type parameter of the current type.</summary>
+	public bool _g1640(string name) => _g1640(name, out _);
+
+	/// <summary>Whether the name is a type parameter of the current type; isDeclaredType tells whether a declared type has the same name.</summary>
+	public bool _g1640(string name, out bool isDeclaredType)
+	{
+		isDeclaredType = _g1615(name);
+		return SplitTypeList(_g2331._g2332._g2344).Contains(name);
+	}
+
+	/// <summary>Whether any declared type declares a method with the name.</summary>
+	public bool _g1652(string name)
+	{
+		foreach (List<_g2433> members in Copyright_LorriVik_g1596.Values)
+		{
+			foreach (_g2433 member in members)
+			{
+				if (member.TypeName == name)
+					return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>Type parameters of the types enclosing a declared type, outermost first.</summary>
+	public IReadOnlyList<string> _g1660(string qualifiedName)
+	{
+		List<string> typeParameters = new List<string>();
+		for (int period = qualifiedName.IndexOf('.'); period > -1; period = qualifiedName.IndexOf('.', period + 1))
+		{
+			_g2420 outerType = _g1614(qualifiedName.Substring(0, period));
+			if (outerType?._g1458 != null)
+				typeParameters.AddRange(outerType._g1458);
+		}
+		return typeParameters;
+	}
+
+	/// <summary>The outer type parameters of a declared type as unbounded wildcards, one per parameter.</summary>
+	public IReadOnlyList<string> _g1662(string qualifiedName)
+	{
+		List<string> wildcards = new List<string>();
+		foreach (string typeParameter in _g1660(qualifiedName))
+			wildcards.Add("?");
+		return wildcards;
+	}
+
+	/// <summary>Whether "Type.member" names a field declared by a declared type.</summary>
+	public bool _g1663(string qualifiedText)
+	{
+		int lastPeriod = qualifiedText.LastIndexOf('.');
+		if (lastPeriod < 1 || !_g1615(qualifiedText.Substring(0, lastPeriod).Trim(), out _g2420 type))
+			return false;
+		if (!_g1597.TryGetValue(type._g1459, out List<_g2393> fields))
+			return false;
+		string memberName = qualifiedText.Substring(lastPeriod + 1).Trim();
+		foreach (_g2393 field in fields)
+		{
+			if (field.Declaration._g409 == memberName)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>The type parameter at a position of a type parameter list ("" if there is none).</summary>
+	public string _g1665(string typeParameters, int index)
+	{
+		List<string> items = SplitTypeList(typeParameters);
+		return index >= 0 && index < items.Count ? items[index] : "";
+	}
+
+	/// <summary>The name (without its bound) of the type parameter at a position of a type parameter list.</summary>
+	public string Copyright_LorriVik_g1666(string typeParameters, int index)
+	{
+		string typeParameter = _g1665(typeParameters, index);
+		int space = typeParameter.IndexOf(' ');
+		return space > -1 ? typeParameter.Substring(0, space) : typeParameter;
+	}
+
+	/// <summary>The declared types that a declared type extends, nearest first.</summary>
+	public IEnumerable<_g2420> _g1685(_g2420 type)
+	{
+		HashSet<_g2420> visited = new HashSet<_g2420> {type};
+		for (_g424 baseType = type._g1472; baseType != null; )
+		{
+			_g2420 declaredBase = _g1613(baseType._g425, SplitTypeList(baseType._g429).Count);
+			if (declaredBase == null || !visited.Add(declaredBase))
+				yield break;
+			yield return declaredBase;
+			baseType = declaredBase._g1472;
+		}
+	}
 }
 
 /// <summary>Base of declared type information.</summary>
@@ -184,6 +400,13 @@ internal abstract class _g1464
 	public bool _g1469 {get;}
 	public bool _g1470 {get;}
 	public List<_g424> Copyright_LorriVik_g1471 {get;} = new List<_g424>();
+	private readonly List<string> _nestedTypeNames = new List<string>();
+
+	/// <summary>Base class named after "extends" in the declaration (null for none or for interfaces).</summary>
+	public _g424 _g1472 {get; private set;}
+
+	/// <summary>Number of type parameters.</summary>
+	public int _g429 => _g1458?.Count ?? 0;
 
 	protected _g1464(string name, string qualifiedName, _g160 kind, IReadOnlyList<string> segments, bool isNestedNonStatic, bool isGeneric)
 	{
@@ -193,5 +416,39 @@ internal abstract class _g1464
 		_g1458 = segments;
 		_g1469 = isNestedNonStatic;
 		_g1470 = isGeneric;
+	}
+
+	/// <summary>Whether the type declares a nested type with the name.</summary>
+	public bool _g1460(string nestedTypeName) => _nestedTypeNames.Contains(nestedTypeName);
+
+	/// <summary>Records a nested type from its declaration ("static class Inner&lt;T&gt; extends ...").</summary>
+	public void _g1463(string declaration, bool isInherited, _g156 origin, bool isGenerated)
+	{
+		string[] words = declaration.Split(new[] {' ', '\t', '<', '{'}, StringSplitOptions.RemoveEmptyEntries);
+		for (int index = 0; index < words.Length - 1; index++)
+		{
+			if (words[index] is "class" or "interface" or "enum" or "record" or "@interface")
+			{
+				_nestedTypeNames.Add(words[index + 1]);
+				return;
+			}
+		}
+		if (words.Length > 0)
+			_nestedTypeNames.Add(words[^1]);
+	}
+
+	/// <summary>The type parameter names, when the type is generic.</summary>
+	public bool _g1475(out List<string> typeParameters)
+	{
+		typeParameters = _g1458 != null && _g1458.Count > 0 ? new List<string>(_g1458) : null;
+		return typeParameters != null;
+	}
+
+	/// <summary>Records a type named in the declaration's extends/implements list; a class's first one is its base class.</summary>
+	public void Copyright_LorriVik_g1476(_g424 parentType)
+	{
+		if (_g1472 == null && Copyright_LorriVik_g1396 == _g160.ClassType)
+			_g1472 = parentType;
+		Copyright_LorriVik_g1471.Add(parentType);
 	}
 }

@@ -4,16 +4,16 @@ using System.Collections.Generic;
 {
 	private readonly HashSet<string> _enumConstants = new HashSet<string>();
 	private readonly List<string> _outerTypes = new List<string>();
-	public bool ConvertsToClass {get;}
-	public EnumTypeOptions EnumOptions {get;}
+	public bool _g2423 {get;}
+	public EnumTypeOptions _g2424 {get;}
 
 	public EnumTypeInfo(string previousSegment, string name, _g160 kind, IReadOnlyList<string> segments, bool firstFlag, bool secondFlag, bool convertsToClass, EnumTypeOptions enumOptions) : base(previousSegment, name, kind, segments, firstFlag, secondFlag)
 	{
-		ConvertsToClass = convertsToClass;
-		EnumOptions = enumOptions;
+		_g2423 = convertsToClass;
+		_g2424 = enumOptions;
 	}
 
-	public void AddOuterType(string outerType)
+	public void _g2425(string outerType)
 	{
 		_outerTypes.Add(outerType);
 	}
@@ -40,7 +40,7 @@ using System.Collections.Generic;
 		}
 	}
 
-	public bool IsSimpleEnum {get {return Copyright_LorriVik_g1396 == _g160.EnumType && !ConvertsToClass;}}
+	public bool _g2427 {get {return Copyright_LorriVik_g1396 == _g160.EnumType && !_g2423;}}
 
 	public void CollectEnumConstants(List<string> lines, int lineIndex)
 	{

@@ -185,8 +185,8 @@ internal static class AnonymousInnerClassConverter
 							depth--;
 							continue;
 						}
-						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isReplaceFromJavaDataTypeToCSharp: true);
-						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, isReplaceFromJavaDataTypeToCSharp: true);
+						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isInMethod: true);
+						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
 						if (depth != 1)
 						{
 							continue;
@@ -203,7 +203,7 @@ internal static class AnonymousInnerClassConverter
 								_g990.Copyright_LorriVik_g1041(codeLine, out var defaultParameterValues, out var _);
 								bool startsWithKeyword = _g1523._g1539(codeLine, 0, _g542._g577, true, true);
 								bool hasDefaultParameters = defaultParameterValues != null;
-								Copyright_LorriVik_g2361._g2332._g2373(codeLine, returnType, className, startsWithKeyword, startsWithKeyword, isAbstract: false, isPrivate: false, buildParameters: false, headerFlag, buildMethodBody: false, hasDefaultParameters);
+								Copyright_LorriVik_g2361._g2332.GatherFieldInfo(codeLine, returnType, className, startsWithKeyword, startsWithKeyword, isAbstract: false, isInnerType: false, isEnumConstant: false, headerFlag, allowRename: false, hasDefaultParameters);
 							}
 						}
 						else if (lineType == _g987.FieldDeclaration && _g990._g997(codeLine).Length > 0)
@@ -223,7 +223,7 @@ internal static class AnonymousInnerClassConverter
 				outerClassName = "MissingClass";
 			}
 			Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
-			Copyright_LorriVik_g2361._g2332._g2372("outerInstance", isFirstCharacterUpper: true, isInitializeToNull: true, className, outerClassName, isBoolean: false, isObject: false, Copyright_LorriVik_g2331._g2332._g1452, "", outerClassName, isPrivate: false, buildComments: false, "");
+			Copyright_LorriVik_g2361._g2332.AddMethodOrConstructorInfo("outerInstance", isConstructor: true, isAbstract: true, className, outerClassName, isStatic: false, isTypeDeclaration: false, Copyright_LorriVik_g2331._g2332._g1452, "", outerClassName, isInnerType: false, unusedFlag: false, "");
 			Copyright_LorriVik_g2331._g2332._g1419();
 		}
 		if (hasCapturedVariables)
@@ -231,7 +231,7 @@ internal static class AnonymousInnerClassConverter
 			Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
 			foreach (_g2433 capturedVariable in capturedVariables)
 			{
-				Copyright_LorriVik_g2361._g2332._g2372(capturedVariable.TypeName, isFirstCharacterUpper: true, isInitializeToNull: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isBoolean: false, isObject: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isPrivate: false, buildComments: false, "");
+				Copyright_LorriVik_g2361._g2332.AddMethodOrConstructorInfo(capturedVariable.TypeName, isConstructor: true, isAbstract: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isStatic: false, isTypeDeclaration: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isInnerType: false, unusedFlag: false, "");
 			}
 			Copyright_LorriVik_g2331._g2332._g1419();
 		}
@@ -256,8 +256,8 @@ internal static class AnonymousInnerClassConverter
 		if (hasOuterInstance && !isStaticContext && !startsWithConstructorCall)
 		{
 			string convertedLine = line;
-			Copyright_LorriVik_g2361._g2332._g1092(ref convertedLine, isReplaceFromJavaDataTypeToCSharp: false);
-			Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref convertedLine, isReplaceFromJavaDataTypeToCSharp: false);
+			Copyright_LorriVik_g2361._g2332._g1092(ref convertedLine, isInMethod: false);
+			Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref convertedLine, loop: false);
 			if (line != convertedLine)
 			{
 				int convertedNewIndex = _g1523._g1565(convertedLine, Copyright_LorriVik_g1101._g1138, 0, true);
@@ -418,8 +418,8 @@ internal static class AnonymousInnerClassConverter
 							continue;
 						}
 						string originalCodeLine = codeLine;
-						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isReplaceFromJavaDataTypeToCSharp: true);
-						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, isReplaceFromJavaDataTypeToCSharp: true);
+						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isInMethod: true);
+						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
 						if (codeLine != originalCodeLine)
 						{
 							bodyLines[j] = _g1523._g1534(bodyLines[j]) + codeLine;
