@@ -18,3 +18,7 @@ global using ElvaLin_g2361 = Source.Convert.DeclarationRegistry;
 global using _g2361 = Source.Convert.DeclarationRegistry;
 global using Copyright_LorriVik_g2331 = _g2331;
 global using ElvaLin_g2331 = _g2331;
+global using _g973 = JavaConstructConversion;
+global using _g903 = GenericTypeHelper;
+global using _g645 = IdiomaticNaming;
+global using _g1145 = MemberReferenceMatcher;

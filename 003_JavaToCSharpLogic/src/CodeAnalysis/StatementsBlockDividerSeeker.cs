@@ -37,7 +37,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			{
 				foreach (_g2393 member in _g1597[interfaceType])
 				{
-					if (!member._g577)
+					if (!member.IsStatic)
 					{
 						interfaceMemberList.Add(member);
 					}
@@ -66,7 +66,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			{
 				foreach (_g2433 member in Copyright_LorriVik_g1596[classType])
 				{
-					if (!member._g577)
+					if (!member.IsStatic)
 					{
 						classMemberList.Add(member);
 					}
@@ -753,7 +753,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
 				_g2433 newConstStruct = _g2433.CreateForOwner(constStruct, sourceName, sourceIndex, saveFromPart, typeName);
 
-				if (!constStruct._g577 && !constStruct.IsTopLevel)
+				if (!constStruct.IsStatic && !constStruct.IsTopLevel)
 				{
 					newConstStruct.RefreshConversionAttribute();
 					Copyright_LorriVik_g1596.TryAdd(objectClass, new System.Collections.Generic.List<_g2433>());
@@ -783,7 +783,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		{
 			foreach (_g2393 member in extendsImplementsInterfaceMembers)
 			{
-				if (member.Declaration.ElvaLin_g411 == false && !member._g577 && !member._g2397)
+				if (member.Declaration.ElvaLin_g411 == false && !member.IsStatic && !member._g2397)
 				{
 					if (clonedInterfaceMembers != null)
 					{
@@ -816,9 +816,9 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
 					_g2393 newMember = _g2393.CreateForOwner(member, sourceName, sourceIndex, saveFromPart, typeName);
 
-					if (!member._g577 && !member.IsTopLevel)
+					if (!member.IsStatic && !member.IsTopLevel)
 					{
-						if (newMember._g958._g410)
+						if (newMember.Declaration._g410)
 						{
 							newMember.RefreshConversionAttribute();
 						}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static class MemberReferenceMatcher
+internal static partial class MemberReferenceMatcher
 {
     private static readonly Dictionary<string, QualifierInfo> QualifierCache = new Dictionary<string, QualifierInfo>();
     private static readonly Dictionary<string, string> PrecedingQualifierCache = new Dictionary<string, string>();
@@ -1240,4 +1240,14 @@ internal static class MemberReferenceMatcher
         }
         return true;
     }
+}
+
+internal static partial class MemberReferenceMatcher
+{
+    public static bool _g1152(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false) => IsClassLevelMethodReference(line, name, position, out qualifier, out qualifierStart, out endPosition, assignmentTarget, member, argumentTypes, checkArgumentTypes, relaxedMatch);
+    public static string _g1155(string line, int position) => GetPrecedingQualifier(line, position);
+    public static _g422 Copyright_LorriVik_g1156(string qualifier, out bool isKnownType) => ResolveQualifierType(qualifier, out isKnownType);
+    public static bool _g1157(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, ElvaLin_g156 origin, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false) => IsMethodReference(line, name, position, scope, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, out arguments, skipTypeCheck, currentTypeName, member, assignmentTarget, origin, argumentTypes, checkArgumentTypes, checkUnqualifiedArgumentTypes, relaxedMatch, allowInvocation);
+    public static bool _g1158(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, ElvaLin_g156 origin, bool allowInvocation = false) => IsFieldReference(line, name, position, scope, isStatic, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, skipTypeCheck, currentTypeName, assignmentTarget, origin, allowInvocation);
+    public static bool _g1159(string line, string name, int position, bool assignmentTarget, bool allowInvocation = false) => IsLocalVariableReference(line, name, position, assignmentTarget, allowInvocation);
 }

@@ -1,4 +1,4 @@
-internal static class JavaConstructConversion
+internal static partial class JavaConstructConversion
 {
 	public const string OuterInstanceName = "outerInstance";
 
@@ -769,4 +769,11 @@ internal static class JavaConstructConversion
 	}
 
 	private static readonly System.Collections.Generic.IReadOnlyList<string> SubstringMethodNames = new b<string>(new string[2] { "substring", "subSequence" });
+}
+
+internal static partial class JavaConstructConversion
+{
+	public static void _g979(ref string line, List<string> lines, int lineIndex, out List<string> declarators, out bool handled, out _g987 lineKind, bool skipDeclaratorCheck) => ClassifyClassLevelLine(ref line, lines, lineIndex, out declarators, out handled, out lineKind, skipDeclaratorCheck);
+	public static void Copyright_LorriVik_g981(ref string line, bool isRemoveParameters, bool isRemoveGenericParameters, out string attributeText, out bool isOverride, out bool isAnnotationType, out bool isAttributeLine) => ConvertAnnotations(ref line, isRemoveParameters, isRemoveGenericParameters, out attributeText, out isOverride, out isAnnotationType, out isAttributeLine);
+	public static void _g982(List<string> lines, int startIndex, List<string> removedLines) => RemoveBlock(lines, startIndex, removedLines);
 }

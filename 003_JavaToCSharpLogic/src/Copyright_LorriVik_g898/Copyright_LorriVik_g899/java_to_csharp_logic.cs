@@ -12,7 +12,7 @@ using System.Collections.Concurrent;
 
 //======================= START java_to_csharp_logic.cs ==================
 
-internal static class GenericTypeHelper
+internal static partial class GenericTypeHelper
 {
 
     public static string BuildTypeArgumentList(List<string> typeArguments)
@@ -634,3 +634,12 @@ public static class IdentifierHelper
     }
 }
 //=========================== END java_to_csharp_logic.cs ===================
+
+internal static partial class GenericTypeHelper
+{
+    public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<Copyright_LorriVik_g2326> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
+    public static bool _g907(string typeArguments, _g629 typeInfo, string typeParameters, ref string typeName, ref string genericPart, ref string suffix, bool useAlternate = false) => TryApplyTypeArgument(typeArguments, typeInfo, typeParameters, ref typeName, ref genericPart, ref suffix, useAlternate);
+    public static int _g912(string typeArguments) => CountTypeArguments(typeArguments);
+    public static string _g918(string typeArguments) => GetTypeArgumentsContent(typeArguments);
+    public static IReadOnlyList<string> _g919(string text) => ParseTypeArgumentList(text);
+}

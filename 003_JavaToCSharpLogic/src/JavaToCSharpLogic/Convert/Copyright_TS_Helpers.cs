@@ -212,10 +212,10 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 									break;
 								}
 							}
-							if(field._g2354 != null) {
-								if(field._g2354[0].Copyright_LorriVik_g401 == convertedFieldType || convertedFieldType.Length < field._g2354[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(convertedFieldType, field._g2354[0].Copyright_LorriVik_g401))
+							if(field.TypeArguments != null) {
+								if(field.TypeArguments[0].Copyright_LorriVik_g401 == convertedFieldType || convertedFieldType.Length < field.TypeArguments[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(convertedFieldType, field.TypeArguments[0].Copyright_LorriVik_g401))
 									break;
-								else if(convertedFieldType.Length > field._g2354[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field._g2354[0].Copyright_LorriVik_g401, convertedFieldType)) {
+								else if(convertedFieldType.Length > field.TypeArguments[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field.TypeArguments[0].Copyright_LorriVik_g401, convertedFieldType)) {
 									break;
 								}
 								else {
