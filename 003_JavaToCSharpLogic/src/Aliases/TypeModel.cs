@@ -22,3 +22,6 @@ global using _g973 = JavaConstructConversion;
 global using _g903 = GenericTypeHelper;
 global using _g645 = IdiomaticNaming;
 global using _g1145 = MemberReferenceMatcher;
+global using Copyright_LorriVik_g1686 = _g1686;
+global using ElvaLin_g1686 = _g1686;
+global using _g1808 = JavaToCSharpLogic.DataTypeHelperClass;

@@ -6,7 +6,7 @@ namespace JavaToCSharpLogic;
 ///<summary>
 ///Data type information and type inference for expressions.
 ///</summary>
-internal static class DataTypeHelperClass
+internal static partial class DataTypeHelperClass
 {
     private static readonly bool s_isDotNetLanguage;
 
@@ -3927,4 +3927,17 @@ internal static class DataTypeHelperClass
             return false;
         }
     }
+}
+
+internal static partial class DataTypeHelperClass
+{
+    public static bool Copyright_LorriVik_g1856(string item) => IsCharacter(item);
+    public static bool _g1862(UnderlyingType type) => IsNumericDataType(type);
+    public static UnderlyingType Copyright_LorriVik_g1871(string typeName) => GetUnderlyingType(typeName);
+    public static string _g1875(UnderlyingType type) => GetTargetTypeName(type);
+    public static UnderlyingType _g1879(string item) => GetExpressionUnderlyingType(item);
+    public static bool _g1902(UnderlyingType source, UnderlyingType target) => IsAssignable(source, target);
+    public static bool ElvaLin_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
+    public static bool Copyright_LorriVik_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
+    public static bool _g1917(string typeName) => IsNullableName(typeName);
 }
