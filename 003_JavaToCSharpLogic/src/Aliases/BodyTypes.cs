@@ -10,3 +10,7 @@ global using VarType = JavaVariableType;
 global using enumVarType = JavaVariableType;
 global using CustomExternalMethodReplacement = MemberReplacement;
 global using TypeCheck = ConverterBehavior;
+global using ParameterType = CS_TypeInfo;
+global using TypeMapping = VariableDetails_3;
+global using ChainedCallConverter = VariableDetails_3;
+global using _g2002 = JMethodTypeEnum;

@@ -523,6 +523,10 @@ internal sealed class VariableDetails_3
 		return null;
 	}
 
+	public static void ConvertInstantiationUsageToMatchingCSharpSyntax(VariableDetails_3 details, ref string line, ref int start, ref int end) => FixReference(details, ref line, ref start, ref end);
+
+	public void ConvertChain(ref string line, ref int start, ref int end) => FixReference(this, ref line, ref start, ref end);
+
 	public static void FixReference(VariableDetails_3 details, ref string line, ref int start, ref int end)
 	{
 		bool isParenthesized = TypeNameParser.IsParenthesized(line, start, end);
