@@ -16,14 +16,7 @@ public static partial class ConversionNotes
         }
     }
 
-    private static readonly Dictionary<ConversionNote, NoteData> notes = new Dictionary<ConversionNote, NoteData>();
-    private static readonly List<ConversionNote> addedNotes = new List<ConversionNote>();
+    public static void Add(ConversionNote note) => Sharp_Conversion_Logic.Messages.Add_message(note);
 
-    public static void Add(ConversionNote note)
-    {
-        if (notes.ContainsKey(note) && !addedNotes.Contains(note))
-        {
-            addedNotes.Add(note);
-        }
-    }
+    public static void _g1068(Dictionary<ConversionNote, NoteData> conversionNotes) => AddNote(conversionNotes);
 }

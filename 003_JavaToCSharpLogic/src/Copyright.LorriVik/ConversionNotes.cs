@@ -3,11 +3,6 @@ using System.Collections.Generic;
 
 public static partial class ConversionNotes
 {
-    static ConversionNotes()
-    {
-        JavaConversionMessages.AddMessages(notes);
-    }
-
     public static void AddNote(Dictionary<ConversionNote, ConversionNotes.NoteData> conversionNotes)
     {
         conversionNotes.Add(ConversionNote.FlexibleConstructorBody, 

@@ -1,3 +1,4 @@
+global using _g1220 = Sharp_Conversion_Logic.Messages;
 using System.Text;
 using static Sharp_Conversion_Logic.Logger;
 using static Sharp_Conversion_Logic.Utility;

@@ -1,3 +1,4 @@
+global using UpdateInfo = UpdateLogic;
 using OptionDeclarations;
 using System;
 using System.Net.Http;

@@ -1,3 +1,4 @@
+global using MessageInitializer = JavaConversionMessages;
 internal static partial class JavaConversionMessages
 {
 	public static void AddMessages(System.Collections.Generic.Dictionary<Copyright_LorriVik_g431, _g432> messages)
