@@ -13,7 +13,7 @@ internal static class DorbevoCopyright
         }
     }
 
-    public static async System.Threading.Tasks.Task<bool> UpdateRemoveCopyrights(string sourceFolderName, string targetFolderName,
+    public static async System.Threading.Tasks.Task<bool> ConvertFolderAsync(string sourceFolderName, string targetFolderName,
         bool aspect, bool unused = false)
     {
         if (sourceFolderName.Length == 0)

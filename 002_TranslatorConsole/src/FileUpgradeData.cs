@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-internal sealed class FileUpgradeData
+internal sealed partial class FileUpgradeData
 {
     public string SourceFilePath { get; }
     public string UpgradedFilePath { get; }

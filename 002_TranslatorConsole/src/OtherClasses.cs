@@ -104,7 +104,7 @@ internal static class UserSettings
     }
 }
 
-internal static class ConversionMessages
+internal static partial class ConversionMessages
 {
     public static string ConvertingMessage
     {
@@ -148,7 +148,7 @@ internal static class ConversionMessages
     }
 }
 
-internal static class FileHelper
+internal static partial class FileHelper
 {
     private static string helperFolder;
     public static string HelperFolder
@@ -777,27 +777,27 @@ internal static class FileHelper
     }
 }
 
-internal class HistoryEntry
+internal class ConversionRecord
 {
-    public string SourcePath
+    public string Source
     {
         get;
     }
 
-    public string TargetPath
+    public string Target
     {
         get;
     }
 
-    public DateTime Date
+    public DateTime ConversionDate
     {
         get;
     }
 
-    public HistoryEntry(string sourcePath, string targetPath, DateTime date)
+    public ConversionRecord(string sourcePath, string targetPath, DateTime date)
     {
-        SourcePath = sourcePath;
-        TargetPath = targetPath;
-        Date = date;
+        Source = sourcePath;
+        Target = targetPath;
+        ConversionDate = date;
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using JavaToCSharpLogic;
 
-class MultipleFileConversionLogic
+partial class MultipleFileConversionLogic
 {
     private readonly List<WorkingFile> _files = [];
 

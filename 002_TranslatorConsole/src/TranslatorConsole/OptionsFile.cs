@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-static class OptionsFile
+static partial class OptionsFile
 {
     public const string OptionsExtension = ".opt";
 

@@ -1,0 +1,24 @@
+// Names the console files use for classes that exist under another name (in 002 or in the library).
+
+// folder conversion: DorbevoCopyright runs MultipleFileConversionLogic over FileUpgradeData working files
+global using FolderConversion = DorbevoCopyright;
+global using CopyrightRemover = MultipleFileConversionLogic;
+global using WorkingFile = FileUpgradeData;
+global using FileConversionResult = FileUpgradeDataCopyright.FileResult;
+
+// the user's settings store (<AppData>/<Company> Inc/<Product>/<Product>.usr) and the folder preferences kept in it
+global using SettingsStore = DorbevoUser;
+global using AppSettings = DorbevoUser;
+global using Folders = UserSettings;
+
+// file helpers
+global using FileIO = FileHelper;
+
+// string helpers of the library
+global using StringFunctions = StringExtensions;
+
+// library classes under the console's names
+global using ConverterInfo = ConversionUtilities;
+global using ListHelper = ConversionUtilities;
+global using TranslationRules = ConversionUtilities;
+global using ConversionSetup = ApplicationLifecycle;

@@ -1,0 +1,4 @@
+internal static partial class ConversionMessages
+{
+    public static string ConversionComplete => "The conversion to " + LanguageNames.TargetLanguage + " is complete.";
+}
