@@ -18,7 +18,7 @@ global using FileIO = FileHelper;
 global using StringFunctions = StringExtensions;
 
 // library classes under the console's names
-global using ConverterInfo = ConversionUtilities;
-global using ListHelper = ConversionUtilities;
-global using TranslationRules = ConversionUtilities;
+global using ConverterInfo = JavaToCSharp.ConversionUtilities;
+global using ListHelper = JavaToCSharp.ConversionUtilities;
+global using TranslationRules = JavaToCSharp.ConversionUtilities;
 global using ConversionSetup = ApplicationLifecycle;

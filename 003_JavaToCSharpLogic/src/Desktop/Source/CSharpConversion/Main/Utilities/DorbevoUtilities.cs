@@ -551,6 +551,12 @@ public static class ConversionUtilities
 	{
 	}
 
+	// The names the console (002) calls these members by.
+	public static string CommandLineHelp => CommandLineExamples;
+	public static string PassDescription(int pass) => GetPassName(pass);
+	public static bool IsValidCustomer(string key) => IsValidKeyFormat(key);
+	public static string ExtractXmlString(string xml, string tagName, int startIndex, int limit) => GetTagContent(xml, tagName, startIndex, limit);
+	public static string ToSnakeCase(string name) => NormalizeName(name);
 
 }
 }
