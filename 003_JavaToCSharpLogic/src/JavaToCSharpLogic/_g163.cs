@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>This class converts Java source code to C# source code.</summary>
-internal static partial class _g163
+internal static partial class JavaLibraryConversion
 {
     private static readonly IReadOnlyList<string> _g272 =
         ["Years", "Months", "Weeks", "Days", "Hours", "Minutes", "Seconds", "Millis", "Nanos"];

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static partial class _g163
+internal static partial class JavaLibraryConversion
 {
     public static void _g204(ref string line)
     {

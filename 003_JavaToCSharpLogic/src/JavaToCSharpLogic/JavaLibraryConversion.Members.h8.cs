@@ -1,0 +1,39 @@
+using System;
+
+internal static partial class JavaLibraryConversion
+{
+	public static string _g192(string javaTypeName) => GetMappedTypeName(javaTypeName);
+	public static void _g195(ref string code) => RestoreStreamTypeNames(ref code);
+
+	/// <summary>The call just converted at [start, end) yields the given Java type: skips the calls already converted (C# names) and converts the next Java call chained onto it.</summary>
+	public static void _g290(ref string csCode, string javaTypeName, ref int start, ref int end)
+	{
+		while (end + 1 < csCode.Length && csCode[end] == '.' && char.IsUpper(csCode[end + 1]))
+		{
+			int nameEnd = end + 1;
+			while (nameEnd < csCode.Length && (char.IsLetterOrDigit(csCode[nameEnd]) || csCode[nameEnd] == '_'))
+				nameEnd++;
+			end = nameEnd < csCode.Length && csCode[nameEnd] == '(' ? _g107._g112(csCode, nameEnd) + 1 : nameEnd;
+			if (end == 0)
+				return;
+		}
+		if (end >= csCode.Length || csCode[end] != '.')
+			return;
+		string expression = csCode.Substring(start, end - start);
+		switch (javaTypeName)
+		{
+			case "java.lang.String":
+				StringMethodIfChain(ref csCode, expression, ref start, ref end);
+				break;
+			case "java.lang.StringBuilder":
+				_g267(ref csCode, expression, start, end);
+				break;
+			case "java.time.LocalDateTime":
+				_g273(ref csCode, expression, start, end);
+				break;
+			case "java.math.BigInteger":
+				ConvertBigIntegerMethodCall(ref csCode, expression, ref start, ref end);
+				break;
+		}
+	}
+}
