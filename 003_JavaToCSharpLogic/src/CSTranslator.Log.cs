@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public static class CSTranslatorLog
+public static partial class CSTranslatorLog
 {
     public const int LoggingMaxMostRecent = 50;
 

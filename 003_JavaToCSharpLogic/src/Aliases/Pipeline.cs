@@ -1,4 +1,6 @@
 global using _g163 = JavaLibraryConversion;
+global using _g599 = CSTranslatorLog;
+global using ProcessLog = CSTranslatorLog;
 
 using System.Text.RegularExpressions;
 

@@ -1,9 +1,20 @@
 using System;
+using System.Collections.Generic;
 
 internal static partial class JavaLibraryConversion
 {
 	public static string _g192(string javaTypeName) => GetMappedTypeName(javaTypeName);
 	public static void _g195(ref string code) => RestoreStreamTypeNames(ref code);
+	private static Dictionary<string, string> _g180 => characterMethodNames;
+	private static Dictionary<string, string> _g205 => objectMethodNames;
+	private static Dictionary<string, string> Copyright_LorriVik_g206 => stringMethodNames;
+	private static IReadOnlyList<string> Copyright_LorriVik_g211 => wrapperTypeNames;
+	private static IReadOnlyList<string> _g212 => numericWrapperTypeNames;
+	private static IReadOnlyList<string> _g215 => monitorMethodNames;
+	private static Dictionary<string, string> _g225 => unicodeCategoryNames;
+	private static IReadOnlyList<string> Copyright_LorriVik_g296 => streamSourceExpressions;
+	private static HashSet<string> _g297 => streamOperationNames;
+	public static void MethodNameConverted(ref string csCode, string javaTypeName, ref int start, ref int end) => _g290(ref csCode, javaTypeName, ref start, ref end);
 
 	/// <summary>The call just converted at [start, end) yields the given Java type: skips the calls already converted (C# names) and converts the next Java call chained onto it.</summary>
 	public static void _g290(ref string csCode, string javaTypeName, ref int start, ref int end)

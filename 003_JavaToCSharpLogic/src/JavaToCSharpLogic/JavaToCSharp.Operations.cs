@@ -52,6 +52,16 @@ static partial class JavaLibraryConversion
 		public _g188(string javaMethod, string op, int argCount) : base(javaMethod, op, argCount)
 		{
 		}
+
+		/// <summary>As _g187, with the member call starting at memberStart (after an inserted ".Value").</summary>
+		public void _g189(ref string line, int memberStart, string expression, ref int expressionStart, ref int expressionEnd)
+		{
+			string original = line;
+			int end = memberStart;
+			_g187(ref line, expression, ref expressionStart, ref end);
+			if (!ReferenceEquals(original, line))
+				expressionEnd = end;
+		}
 	}
 }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 
-internal static partial class JavaFunctionalConversion
+internal static partial class JavaLibraryConversion
 {
     public static void ConvertFunctionalInterfaces(ref string _p0)
 	{
