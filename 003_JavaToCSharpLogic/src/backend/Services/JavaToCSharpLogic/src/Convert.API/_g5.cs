@@ -732,7 +732,11 @@ internal static partial class JavaLibraryConversion
             this.expectedArgCount = expectedArgCount;
         }
     }
+}
 
+/// <summary>The pass state: the statement being converted and the Free Edition state of AppCore.</summary>
+internal static class _g5
+{
     // the pass state read through `_g5`: the statement being converted and the Free Edition state of AppCore
     // the current statement, without its trailing comment
     internal static string _g7 = "";
