@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 
-internal static partial class JavaFunctionalConversion
+internal static partial class JavaLibraryConversion
 {
     public static void ConvertFunctionalInterfaces(ref string _p0)
 	{
@@ -732,7 +732,11 @@ internal static partial class JavaFunctionalConversion
             this.expectedArgCount = expectedArgCount;
         }
     }
+}
 
+/// <summary>The pass state: the statement being converted and the Free Edition state of AppCore.</summary>
+internal static class _g5
+{
     // the pass state read through `_g5`: the statement being converted and the Free Edition state of AppCore
     // the current statement, without its trailing comment
     internal static string _g7 = "";
