@@ -31,6 +31,12 @@ internal static class MemberCallReplacer
 		return true;
 	}
 
+	public static bool ReplaceMember(ref string line, int position, string javaMember, string replacement) =>
+		ReplaceMethodWithExpression(ref line, position, javaMember, replacement);
+
+	public static bool FindAndPotentiallyReplaceOnce(ref string line, int position, string javaMethod, string csMethod, int argumentCount) =>
+		ReplaceMethod(ref line, position, javaMethod, csMethod, argumentCount);
+
 	public static bool ReplaceFunctionName(ref string line, int position, string javaName, string csName) =>
 		ReplaceMethodWithExpression(ref line, position, javaName, csName);
 
