@@ -44,3 +44,9 @@ global using GenericTools = GenericTypeHelper;
 global using GenericTypeParser = GenericTypeHelper;
 global using FullGenericParsingState = GenericTypeHelper;
 global using TypeSyntax = GenericTypeHelper;
+
+// h4e: domain helper names joined to the class that holds the concept
+global using Identifiers = IdentifierHelper;
+global using IdentifierIdentifier = IdentifierHelper;
+global using ExpressionParser = JavaToCSharpLogic.ExpressionHelperClass;
+global using ExpressionOptions = JavaToCSharpLogic.EndPoint;

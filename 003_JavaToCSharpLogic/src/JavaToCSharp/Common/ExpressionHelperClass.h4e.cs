@@ -92,6 +92,12 @@ internal static class ExpressionHelperClass
         return text.Substring(start, i - start);
     }
 
+    // ExpressionParser names: the operand starting at position, and "Type<A>[]" split into its parts
+    public static string NextExpression(string text, int position, EndPoint endPoint) => GetFollowingExpression(text, position - 1, endPoint);
+
+    public static void SplitGenericType(string typeText, out string baseType, out string genericArguments, out string arraySuffix) =>
+        SplitDataType(typeText, out baseType, out genericArguments, out arraySuffix);
+
     // the ':' that belongs to the '?' at questionIndex (nested ternaries in the true part are skipped), or -1
     public static int FindTernaryColon(string text, int questionIndex)
     {
