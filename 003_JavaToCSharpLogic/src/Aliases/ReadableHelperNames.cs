@@ -50,3 +50,4 @@ global using Identifiers = IdentifierHelper;
 global using IdentifierIdentifier = IdentifierHelper;
 global using ExpressionParser = JavaToCSharpLogic.ExpressionHelperClass;
 global using ExpressionOptions = JavaToCSharpLogic.EndPoint;
+global using TokenExtractor = IdentifierHelper;

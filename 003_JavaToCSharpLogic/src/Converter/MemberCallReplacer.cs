@@ -2,6 +2,7 @@
 global using _g1275 = MemberCallReplacer;
 global using ConversionMethods = MemberCallReplacer;
 global using MethodConversion = MemberCallReplacer;
+global using MethodCallConverter = MemberCallReplacer;
 
 using System.Collections.Generic;
 
@@ -98,6 +99,27 @@ internal static class MemberCallReplacer
 		line = StringExtensions.ReplaceRange(line, start, dot + call.Length - start, csStaticMethod + "(" + expression + ")");
 		return true;
 	}
+
+	// every call "javaCall(...)" with argumentCount arguments --> "csCall(...)", e.g. "System.exit(0)" --> "System.Environment.Exit(0)"
+	public static void ModifyAndReplaceMethodParameters(ref string line, string javaCall, string csCall, int argumentCount)
+	{
+		for (int start = StringHelper.IndexOfTextOutsideLiterals(line, javaCall + "("); start > -1;
+			start = StringHelper.IndexOfTextOutsideLiterals(line, javaCall + "(", start + 1))
+		{
+			if (start > 0 && (IdentifierHelper.IsIdentifierChar(line[start - 1]) || line[start - 1] == '.'))
+				continue;
+			List<string> arguments = GetArguments(line, start + javaCall.Length, out _);
+			if (arguments == null || arguments.Count != argumentCount)
+				continue;
+			line = StringExtensions.ReplaceRange(line, start, javaCall.Length, csCall);
+		}
+	}
+
+	public static bool TryConvertRandomGenerationMethodExpression(ref string line, int position, string javaMethod, string csMethod, int argumentCount) =>
+		ReplaceMethod(ref line, position, javaMethod, csMethod, argumentCount);
+
+	public static bool ReplaceMethodCallAtPosition(ref string line, int position, string javaMember, string replacement) =>
+		ReplaceMethodWithExpression(ref line, position, javaMember, replacement);
 
 	private static List<string> GetArguments(string line, int open, out int close)
 	{

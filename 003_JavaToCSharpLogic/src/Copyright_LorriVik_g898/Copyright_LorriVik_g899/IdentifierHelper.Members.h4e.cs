@@ -1,4 +1,4 @@
-// Members used under the names Identifiers and IdentifierIdentifier (h4e).
+// Members used under the names Identifiers, IdentifierIdentifier and TokenExtractor (h4e).
 public static partial class IdentifierHelper
 {
     // the declarator name in "x = 5" or "values[]" -> "x", "values"
@@ -6,6 +6,9 @@ public static partial class IdentifierHelper
 
     // the member name after a '.' up to the next token or character: "map(x -> x)" -> "map"
     public static string GetStringBeforeTokenOrCharacter(string text, int position) => GetIdentifierAt(text, position);
+
+    // TokenExtractor name: the identifier at position
+    public static string ExtractToken(string text, int position) => GetIdentifierAt(text, position);
 
     // an operand that can take a member access without parentheses: a name chain, call, literal or "new" expression
     public static bool IsSimpleOperand(string text)
