@@ -51,3 +51,6 @@ global using IdentifierIdentifier = IdentifierHelper;
 global using ExpressionParser = JavaToCSharpLogic.ExpressionHelperClass;
 global using ExpressionOptions = JavaToCSharpLogic.EndPoint;
 global using TokenExtractor = IdentifierHelper;
+global using SyntaxHelper = IdentifierHelper;
+global using NameValidation = IdentifierHelper;
+global using ParenStyle = BracketType;

@@ -1,4 +1,4 @@
-// Members used under the names Identifiers, IdentifierIdentifier and TokenExtractor (h4e).
+// Members used under the names Identifiers, IdentifierIdentifier, TokenExtractor, SyntaxHelper and NameValidation (h4e).
 public static partial class IdentifierHelper
 {
     // the declarator name in "x = 5" or "values[]" -> "x", "values"
@@ -51,4 +51,20 @@ public static partial class IdentifierHelper
         }
         return Keywords.IsJavaKeyword(token) || Keywords.IsCSharpKeyword(token) ? JavaVariableType.Keyword : JavaVariableType.None;
     }
+
+    // SyntaxHelper / NameValidation names
+    public static bool IsLetter(char character) => IsIdentifierLetter(character);
+
+    public static bool TryGetPrecedingSeparator(string text, int position, out int separatorIndex) => IsPrecededByPeriod(text, position, out separatorIndex);
+
+    public static string GetWordEndingAt(string text, int position) => GetIdentifierBefore(text, position);
+
+    public static bool IsValidName(string name) => IsValidIdentifier(name);
+
+    // names used by DataTypeHelperClass
+    public static string ReadWord(string text, int position) => GetIdentifierAt(text, position);
+
+    public static bool IsIdentifierStart(char character) => IsIdentifierStartChar(character);
+
+    public static bool IsWordChar(char character) => IsIdentifierChar(character);
 }
