@@ -53,4 +53,3 @@ global using ExpressionOptions = JavaToCSharpLogic.EndPoint;
 global using TokenExtractor = IdentifierHelper;
 global using SyntaxHelper = IdentifierHelper;
 global using NameValidation = IdentifierHelper;
-global using ParenStyle = BracketType;
