@@ -53,3 +53,7 @@ global using ExpressionOptions = JavaToCSharpLogic.EndPoint;
 global using TokenExtractor = IdentifierHelper;
 global using SyntaxHelper = IdentifierHelper;
 global using NameValidation = IdentifierHelper;
+
+// h4g: readable helper names joined to the class that holds the concept
+global using MemberUsageFinder = MemberReferenceMatcher;
+global using AnnotationTools = JavaConstructConversion;
