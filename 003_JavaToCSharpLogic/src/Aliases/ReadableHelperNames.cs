@@ -57,3 +57,6 @@ global using NameValidation = IdentifierHelper;
 // h4g: readable helper names joined to the class that holds the concept
 global using MemberUsageFinder = MemberReferenceMatcher;
 global using AnnotationTools = JavaConstructConversion;
+global using ReservedNames = Keywords;
+global using JFormatting = Indentation;
+global using GenericAliases = JavaToCSharp.WrapperAliases;

@@ -10,6 +10,9 @@ internal static class RawCollections
         "Iterator", "ListIterator", "Iterable", "Enumeration"
     };
 
+    // Java element accessors that become the indexer of a non-generic collection (h4g)
+    public static readonly string[] RemovableMethodNames = { "get", "elementAt" };
+
     public static bool IsRawGenericCollection(string javaTypeName)
     {
         string name = javaTypeName.StartsWith("java.util.") ? javaTypeName.Substring("java.util.".Length) : javaTypeName;
