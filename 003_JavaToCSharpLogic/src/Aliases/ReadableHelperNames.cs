@@ -60,3 +60,4 @@ global using AnnotationTools = JavaConstructConversion;
 global using ReservedNames = Keywords;
 global using JFormatting = Indentation;
 global using GenericAliases = JavaToCSharp.WrapperAliases;
+global using LineSearch = LorriVik.JavaToCSharpLogic.BlockHelper;

@@ -15,6 +15,9 @@ internal static class NonGenericCollections
     public static bool TryGetRemovableMethod(string typeName, out string methodName)
     {
         string name = typeName.StartsWith("System.Collections.") ? typeName.Substring("System.Collections.".Length) : typeName;
-        return indexerMethods.TryGetValue(name, out methodName) || (methodName = "") != "";
+        if (indexerMethods.TryGetValue(name, out methodName))
+            return true;
+        methodName = "";
+        return false;
     }
 }
