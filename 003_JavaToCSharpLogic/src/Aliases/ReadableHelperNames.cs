@@ -61,3 +61,5 @@ global using ReservedNames = Keywords;
 global using JFormatting = Indentation;
 global using GenericAliases = JavaToCSharp.WrapperAliases;
 global using LineSearch = LorriVik.JavaToCSharpLogic.BlockHelper;
+global using LineTools = LorriVik.JavaToCSharpLogic.BlockHelper;
+global using OperandScan = JavaToCSharpLogic.OperatorLevel;

@@ -2,7 +2,7 @@ namespace LorriVik.JavaToCSharpLogic
 {
     using System.Collections.Generic;
 
-    // The LineSearch names callers use (h4g).
+    // The LineSearch and LineTools names callers use (h4g).
     public static partial class BlockHelper
     {
         // index of the first non-blank line at or after startLine (skipping comment-only lines if asked), or -1
@@ -18,6 +18,64 @@ namespace LorriVik.JavaToCSharpLogic
                 return i;
             }
             return -1;
+        }
+
+        internal static int NextCodeLineIndex(IReadOnlyList<string> lines, int startLine) => NextCodeLine(lines, startLine, true);
+        public static bool IsFollowedByBlock(string line, IReadOnlyList<string> lines, int lineNumber) => HasBracketBody(line, lines, lineNumber);
+        public static int FindEndBrace(IReadOnlyList<string> lines, int startLine) => FindBlockEnd(lines, startLine);
+        internal static void SkipBody(ref string line, List<string> lines, int lineNumber) => IgnoreStatement(ref line, lines, lineNumber);
+        internal static void Remove(List<string> lines, int lineNumber) => IgnoreBody(lines, lineNumber);
+
+        // the operands on either side of the operator that starts (left) or ends (right) at the index
+        internal static string GetLeftOperand(string line, int operatorStart, global::JavaToCSharpLogic.OperatorLevel level) => global::JavaToCSharpLogic.ExpressionBoundaries.GetValueBefore(line, operatorStart, level);
+        internal static string GetRightOperand(string line, int operatorEnd, global::JavaToCSharpLogic.OperatorLevel level) => global::JavaToCSharpLogic.ExpressionBoundaries.GetValueAfter(line, operatorEnd + 1, level);
+
+        // trailing whitespace and stray carriage returns
+        internal static void Normalize(ref string line) => line = line.Replace("\r", "").TrimEnd();
+
+        // a '\0' marks the end of the input: the line is cut there
+        internal static bool ReachedEnd(ref string line)
+        {
+            int end = line.IndexOf('\0');
+            if (end < 0)
+                return false;
+            line = line.Substring(0, end);
+            return true;
+        }
+
+        // Java try-with-resources "try (Resource r = ...)" -> C# "using (Resource r = ...)"
+        internal static void PrepareUsing(ref string line)
+        {
+            int start = line.Length - line.TrimStart().Length;
+            if (string.CompareOrdinal(line, start, "try", 0, 3) == 0 && line.Length > start + 3 && (line[start + 3] == '(' || (line[start + 3] == ' ' && line.Substring(start + 3).TrimStart().StartsWith('('))))
+                line = line.Substring(0, start) + "using" + line.Substring(start + 3);
+        }
+
+        // empty statements and spaces before the statement terminator
+        internal static void CleanStatement(ref string line)
+        {
+            string trimmed = line.TrimEnd();
+            if (!trimmed.EndsWith(';') || trimmed.TrimStart().StartsWith("for"))
+                return;
+            while (trimmed.EndsWith(";;"))
+                trimmed = trimmed.Substring(0, trimmed.Length - 1);
+            int terminator = trimmed.Length - 1;
+            string statement = trimmed.Substring(0, terminator).TrimEnd();
+            if (statement.Length > 0)
+                line = statement + ";";
+        }
+
+        // "new Type(...) {" : an instance of an anonymous class
+        internal static bool IsAnonymousInstantiation(string line)
+        {
+            int newIndex = StringHelper.IndexOfWord(line, "new", 0, true);
+            if (newIndex < 0)
+                return false;
+            int open = line.IndexOf('(', newIndex);
+            if (open < 0)
+                return false;
+            int close = PatternMatchingHelperMethods.FindClosingBracket(line, open);
+            return close > -1 && line.Substring(close + 1).TrimStart().StartsWith('{');
         }
 
         internal static bool TryFindLine(IReadOnlyList<string> lines, List<string> delimiters, int startLine, bool startsWith, bool contains, out int foundLine, bool ignoreForLoop) => FindLine(lines, delimiters, startLine, startsWith, contains, out foundLine, ignoreForLoop);
