@@ -63,3 +63,5 @@ global using GenericAliases = JavaToCSharp.WrapperAliases;
 global using LineSearch = LorriVik.JavaToCSharpLogic.BlockHelper;
 global using LineTools = LorriVik.JavaToCSharpLogic.BlockHelper;
 global using OperandScan = JavaToCSharpLogic.OperatorLevel;
+global using JComments = CommentConstants;
+global using JScope = LorriVik.JavaToCSharpLogic.BlockHelper;

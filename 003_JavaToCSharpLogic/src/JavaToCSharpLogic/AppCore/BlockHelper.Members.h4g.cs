@@ -2,7 +2,7 @@ namespace LorriVik.JavaToCSharpLogic
 {
     using System.Collections.Generic;
 
-    // The LineSearch and LineTools names callers use (h4g).
+    // The LineSearch, LineTools and JScope names callers use (h4g).
     public static partial class BlockHelper
     {
         // index of the first non-blank line at or after startLine (skipping comment-only lines if asked), or -1
@@ -76,6 +76,19 @@ namespace LorriVik.JavaToCSharpLogic
                 return false;
             int close = PatternMatchingHelperMethods.FindClosingBracket(line, open);
             return close > -1 && line.Substring(close + 1).TrimStart().StartsWith('{');
+        }
+
+        // the line of the '}' that closes the block opened at or after startLine
+        public static int GetCloseCurlyBraceSkipStringsCommentsMetaStatements(IReadOnlyList<string> lines, int startLine) => FindBlockEnd(lines, startLine);
+
+        // marks the lines of the block opened at or after startLine, through its closing brace, as removed
+        internal static void RemoveScopeStartingAt(List<string> lines, int startLine)
+        {
+            int end = FindBlockEnd(lines, startLine);
+            if (end < 0)
+                return;
+            for (int i = startLine; i <= end; i++)
+                lines[i] = "ignore";
         }
 
         internal static bool TryFindLine(IReadOnlyList<string> lines, List<string> delimiters, int startLine, bool startsWith, bool contains, out int foundLine, bool ignoreForLoop) => FindLine(lines, delimiters, startLine, startsWith, contains, out foundLine, ignoreForLoop);
