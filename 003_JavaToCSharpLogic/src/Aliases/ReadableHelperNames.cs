@@ -65,3 +65,6 @@ global using LineTools = LorriVik.JavaToCSharpLogic.BlockHelper;
 global using OperandScan = JavaToCSharpLogic.OperatorLevel;
 global using JComments = CommentConstants;
 global using JScope = LorriVik.JavaToCSharpLogic.BlockHelper;
+global using TypeAnalysis = JavaToCSharpLogic.DataTypeHelperClass;
+global using ParenthesesExpressionTracker = PatternMatchingHelperMethods;
+global using enumExpressionStart = BracketType;
