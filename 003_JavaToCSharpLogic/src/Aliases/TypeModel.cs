@@ -25,3 +25,5 @@ global using _g1145 = MemberReferenceMatcher;
 global using Copyright_LorriVik_g1686 = _g1686;
 global using ElvaLin_g1686 = _g1686;
 global using _g1808 = JavaToCSharpLogic.DataTypeHelperClass;
+global using Copyright_LorriVik_g921 = IdentifierHelper;
+global using ElvaLin_g921 = IdentifierHelper;

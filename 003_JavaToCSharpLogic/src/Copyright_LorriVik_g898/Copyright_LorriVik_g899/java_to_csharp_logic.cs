@@ -643,3 +643,16 @@ internal static partial class GenericTypeHelper
     public static string _g918(string typeArguments) => GetTypeArgumentsContent(typeArguments);
     public static IReadOnlyList<string> _g919(string text) => ParseTypeArgumentList(text);
 }
+
+public static partial class IdentifierHelper
+{
+    public static bool _g922(char character) => IsIdentifierStartChar(character);
+    public static bool _g923(char character) => IsIdentifierChar(character);
+    public static bool _g924(char character) => IsIdentifierLetter(character);
+    public static bool Copyright_LorriVik_g926(string text) => IsValidIdentifier(text);
+    public static string _g928(string text, int position = -1) => GetQualifiedIdentifierBefore(text, position);
+    public static bool _g929(string text, int position) => IsPrecededByPeriod(text, position);
+    public static string _g930(string text, int position = 0) => GetIdentifierAt(text, position);
+    public static string Copyright_LorriVik_g931(string text, int position = 0) => GetQualifiedIdentifierAt(text, position);
+    public static string ElvaLin_g931(string text, int position = 0) => GetQualifiedIdentifierAt(text, position);
+}
