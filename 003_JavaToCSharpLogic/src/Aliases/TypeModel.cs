@@ -27,3 +27,4 @@ global using ElvaLin_g1686 = _g1686;
 global using _g1808 = JavaToCSharpLogic.DataTypeHelperClass;
 global using Copyright_LorriVik_g921 = IdentifierHelper;
 global using ElvaLin_g921 = IdentifierHelper;
+global using Copyright_LorriVik_g156 = CodeOrigin;

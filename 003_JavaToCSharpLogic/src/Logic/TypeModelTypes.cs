@@ -39,29 +39,32 @@ internal sealed class _g408
 	}
 }
 
-/// <summary>Conversion attribute of a type (Java name, C# name, arguments).</summary>
+/// <summary>Conversion attribute of a type: the type name, its C# name, type arguments and suffix.</summary>
 internal sealed class _g2204
 {
-	public string _g2249 {get;}
-	public string _g423 {get;}
+	public _g629 _g2249 {get;}
 	public string _g2253 {get;}
+	public string CSharpName {get;}
 	public string _g2254 {get;}
+	public string _g423 {get;}
 
-	public _g2204(string javaName, string csharpName, string arguments, string runtimeArguments)
+	public _g2204(string typeName, string csharpName, string typeArguments, string suffix)
 	{
-		_g2249 = javaName;
-		_g423 = csharpName;
-		_g2253 = arguments;
-		_g2254 = runtimeArguments;
+		_g2253 = typeName;
+		CSharpName = csharpName;
+		_g2254 = typeArguments;
+		_g423 = suffix;
+		_g2249 = new _g629(typeName + typeArguments + suffix, typeArguments);
 	}
 
-	/// <summary>Replaces text[start..end) with the C# name of the attribute; end is moved accordingly.</summary>
+	/// <summary>Replaces text[start..end) with the C# name of the attribute (with its type arguments and suffix); end is moved accordingly.</summary>
 	public static void Copyright_LorriVik_g2266(_g2204 attribute, ref string text, ref int start, ref int end)
 	{
 		if (attribute == null || start < 0 || end < start || end > text.Length)
 			return;
-		text = text.Substring(0, start) + attribute._g423 + text.Substring(end);
-		end = start + attribute._g423.Length;
+		string replacement = attribute.CSharpName + attribute._g2254 + attribute._g423;
+		text = text.Substring(0, start) + replacement + text.Substring(end);
+		end = start + replacement.Length;
 	}
 }
 
