@@ -28,3 +28,5 @@ global using _g1808 = JavaToCSharpLogic.DataTypeHelperClass;
 global using Copyright_LorriVik_g921 = IdentifierHelper;
 global using ElvaLin_g921 = IdentifierHelper;
 global using Copyright_LorriVik_g156 = CodeOrigin;
+global using _g987 = SourceTools.HeaderKind;
+global using _g990 = SourceTools;

@@ -85,13 +85,3 @@ public enum _g162
 	Comparable,
 	Closeable
 }
-
-public enum _g987
-{
-	ClassHeader,
-	StandardMethodHeader,
-	ConstructorMethodHeader,
-	FieldDeclaration,
-	MemberDeclaration,
-	MethodLogic
-}

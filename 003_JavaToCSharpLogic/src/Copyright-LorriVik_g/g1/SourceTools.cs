@@ -11,6 +11,8 @@ public static partial class SourceTools
 		RecordHeader,
 		StandardMethodHeader,
 		ConstructorMethodHeader,
-		FieldDeclaration
+		FieldDeclaration,
+		MemberDeclaration,
+		MethodLogic
 	}
 }
