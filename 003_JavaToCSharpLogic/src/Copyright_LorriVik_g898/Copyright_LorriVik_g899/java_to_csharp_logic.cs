@@ -1,5 +1,3 @@
-global using Copyright_LorriVik_g921 = IdentifierHelper;
-global using ElvaLin_g921 = IdentifierHelper;
 #pragma warning disable
 using System;
 using System.Collections.Generic;
