@@ -27,3 +27,8 @@ global using CSharpKeyWords = Keywords;
 global using JKeyword = Keywords;
 global using TranslationKeywords = Keywords;
 global using JavaKeywords = JavaToCSharpLogic.JavaKeyword;
+// h4f: the target language descriptor, the Java source syntax, the formatter's line navigation
+global using Language = CodeLanguage;
+global using Target = CodeLanguage;
+global using gLanguage = JavaToCSharpLogic.JavaKeyword;
+global using BlockNavigation = CodeAnalysis;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 #nullable enable
 
-internal sealed class BraceCounter
+internal sealed partial class BraceCounter
 {
     private int m_blockCount = 0;
 

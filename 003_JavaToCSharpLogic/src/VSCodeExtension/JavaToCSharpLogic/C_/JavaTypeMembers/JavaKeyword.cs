@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-internal static class JavaKeyword
+internal static partial class JavaKeyword
 {
 	public const string ABSTRACT_KEYWORD = "abstract";
 	public const string BASE_KEYWORD = "base";
