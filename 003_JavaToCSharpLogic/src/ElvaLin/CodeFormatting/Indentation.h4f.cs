@@ -3,4 +3,5 @@ public static class Indentation
 {
     public static string IndentUnit => Options.Current.IndentUnit;
     public static string Comment_Modifier => IndentUnit;
+    public static string IndentString => IndentUnit;
 }
