@@ -68,3 +68,4 @@ global using JScope = LorriVik.JavaToCSharpLogic.BlockHelper;
 global using TypeAnalysis = JavaToCSharpLogic.DataTypeHelperClass;
 global using ParenthesesExpressionTracker = PatternMatchingHelperMethods;
 global using enumExpressionStart = BracketType;
+global using AngleBracketExpresionsProcessor = GenericTypeHelper;

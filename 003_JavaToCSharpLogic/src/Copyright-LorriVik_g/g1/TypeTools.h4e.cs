@@ -1,5 +1,5 @@
 /// <summary>Type-header text helpers used while acquiring source information (h4e).</summary>
-public static class TypeTools
+public static partial class TypeTools
 {
     public static int GetNextCodeLineIndex(System.Collections.Generic.IReadOnlyList<string> lines, int startIndex) => JavaToCSharpLogic.CodeParsing.NextCodeLineIndex(lines, startIndex);
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>Type-name tests used by the static data lookups (h4e).</summary>
-internal static class CSParse_TypeFunctions
+internal static partial class CSParse_TypeFunctions
 {
 	// "List" matches "java.util.List"; a name always matches itself
 	public static bool IsQualifiedNameMatch(string name, string qualifiedName) =>
@@ -23,7 +23,7 @@ internal static class CSParse_TypeFunctions
 }
 
 /// <summary>Key and argument-list parsing used by the static data lookups (h4e).</summary>
-internal static class CSParse_FunctionsAndVbConversions
+internal static partial class CSParse_FunctionsAndVbConversions
 {
 	// objects are stored under their simple class name: "a.b.Outer.Inner<T>" -> "Inner"
 	public static string CS_GetClassNameFromKey(string key)

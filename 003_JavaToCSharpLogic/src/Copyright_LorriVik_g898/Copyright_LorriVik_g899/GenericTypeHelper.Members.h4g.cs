@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+// The AngleBracketExpresionsProcessor names callers use (h4g).
+internal static partial class GenericTypeHelper
+{
+    // "<A, B<C>>" (or "(Of A, B)", or "A, B") -> "A", "B<C>"
+    public static IReadOnlyList<string> GetParts(string typeArguments)
+    {
+        string text = typeArguments.Trim();
+        IReadOnlyList<string> parts = ParseTypeArgumentList(text);
+        if (parts != null)
+            return parts;
+        List<string> result = new List<string>();
+        foreach (string part in StringHelper.SplitOutsideBrackets(text, ','))
+        {
+            if (part.Trim().Length > 0)
+                result.Add(part.Trim());
+        }
+        return result;
+    }
+}
