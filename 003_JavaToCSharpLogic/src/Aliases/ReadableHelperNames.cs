@@ -69,3 +69,5 @@ global using TypeAnalysis = JavaToCSharpLogic.DataTypeHelperClass;
 global using ParenthesesExpressionTracker = PatternMatchingHelperMethods;
 global using enumExpressionStart = BracketType;
 global using AngleBracketExpresionsProcessor = GenericTypeHelper;
+global using Expressions = JavaToCSharpLogic.ExpressionHelperClass;
+global using ExpressionBoundary = JavaToCSharpLogic.EndPoint;

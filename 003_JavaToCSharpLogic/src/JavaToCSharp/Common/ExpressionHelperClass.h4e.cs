@@ -9,7 +9,7 @@ internal enum EndPoint
 /// <summary>
 /// Finds the bounds of operands and ternary parts in a line of code, skipping string/char literals and bracket groups (h4e).
 /// </summary>
-internal static class ExpressionHelperClass
+internal static partial class ExpressionHelperClass
 {
     // "(a + b)" -> true, "(a) + (b)" -> false
     public static bool IsEnclosedInParens(string item) =>
