@@ -71,3 +71,5 @@ global using enumExpressionStart = BracketType;
 global using AngleBracketExpresionsProcessor = GenericTypeHelper;
 global using Expressions = JavaToCSharpLogic.ExpressionHelperClass;
 global using ExpressionBoundary = JavaToCSharpLogic.EndPoint;
+global using TypeNames = JavaTypeConversion;
+global using TypeConverter = JavaTypeConversion;

@@ -1,4 +1,4 @@
-internal static class JavaTypeConversion
+internal static partial class JavaTypeConversion
 {
 	private static readonly System.Collections.Generic.Dictionary<string, string> primitiveTypeMap = new System.Collections.Generic.Dictionary<string, string>()
 		{ { "boolean", "bool" }, { "byte", "sbyte" }};
