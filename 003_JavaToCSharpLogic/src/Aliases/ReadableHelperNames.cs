@@ -73,3 +73,5 @@ global using Expressions = JavaToCSharpLogic.ExpressionHelperClass;
 global using ExpressionBoundary = JavaToCSharpLogic.EndPoint;
 global using TypeNames = JavaTypeConversion;
 global using TypeConverter = JavaTypeConversion;
+global using TypeNameParser = JavaToCSharpLogic.ExpressionHelperClass;
+global using ExpressionScanOptions = JavaToCSharpLogic.EndPoint;

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// The Expressions names callers use (h4g).
+// The Expressions and TypeNameParser names callers use (h4g).
 internal static partial class ExpressionHelperClass
 {
     // an operand followed by anything else (an operator, a second operand) needs parentheses where one operand is expected
@@ -26,5 +26,36 @@ internal static partial class ExpressionHelperClass
             i = StringHelper.NextNonWhitespaceIndex(line, close + 1);
         }
         return i > -1 && line[i] == '(' ? i : -1;
+    }
+
+    public static void Split(string typeText, out string dataType, out string genericArguments, out string arrayDimensions) => SplitDataType(typeText, out dataType, out genericArguments, out arrayDimensions);
+
+    // the operand after the operator at position
+    public static string GetExpressionAfter(string text, int position, EndPoint endPoint) => GetFollowingExpression(text, position, endPoint);
+
+    // "(reference)": the text from start to end stands alone in parentheses
+    public static bool IsParenthesized(string line, int start, int end)
+    {
+        int open = start - 1;
+        while (open > -1 && char.IsWhiteSpace(line[open]))
+            open--;
+        if (open < 0 || line[open] != '(')
+            return false;
+        int close = PatternMatchingHelperMethods.FindClosingBracket(line, open);
+        return close >= end && line.Substring(end, close - end).Trim().Length == 0;
+    }
+
+    // the java.util collections whose elements are read by index
+    public static bool IsIndexableCollection(string typeName)
+    {
+        string name = typeName.StartsWith("java.util.") ? typeName.Substring("java.util.".Length) : typeName;
+        return name == "List" || name == "ArrayList" || name == "Vector" || name == "LinkedList" || name == "Stack" || name == "AbstractList";
+    }
+
+    // "Outer.Inner" -> inner type name "Inner"; a name without a dot has none
+    public static void ExtractTypeNames(string typeName, out string innerTypeName)
+    {
+        int dot = typeName.LastIndexOf('.');
+        innerTypeName = dot > -1 ? typeName.Substring(dot + 1) : "";
     }
 }
