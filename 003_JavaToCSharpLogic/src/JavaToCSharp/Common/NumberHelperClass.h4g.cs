@@ -52,6 +52,52 @@ internal static class NumberHelperClass
         return true;
     }
 
+    public static bool IsNumericLiteral(string item) => IsNumericLiteral(item, out _);
+
+    // NumberUtilities / LiteralHelper names: an integral literal and its value
+    public static bool IsInteger(string item) => IsNumericLiteral(item) && !IsFloatingPointLiteral(item);
+    public static int ToInteger(string item) => ToInt(item);
+    public static int ConvertToInt(string item) => ToInt(item);
+
+    // the Java type of a literal: int, long, float, double or String
+    public static bool DetermineVariableType(string item, out JavaVariableType type)
+    {
+        type = JavaVariableType.None;
+        string text = item.Trim();
+        if (text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"')
+            type = JavaVariableType.String;
+        else if (IsNumericLiteral(text, out UnderlyingType suffixType))
+        {
+            if (IsFloatingPointLiteral(text))
+                type = suffixType == UnderlyingType.Float ? JavaVariableType.Float : JavaVariableType.Double;
+            else
+                type = suffixType == UnderlyingType.Long || ToLong(text) > int.MaxValue || ToLong(text) < int.MinValue ? JavaVariableType.Long : JavaVariableType.Int;
+        }
+        return type != JavaVariableType.None;
+    }
+
+    // the literal's value lies in the range of the type
+    public static bool FitsType(string item, JavaVariableType type)
+    {
+        if (!IsNumericLiteral(item))
+            return false;
+        if (type == JavaVariableType.Float || type == JavaVariableType.Double)
+            return true;
+        if (IsFloatingPointLiteral(item))
+            return false;
+        long value = ToLong(item);
+        if (value == 0 && ToDouble(item) != 0)
+            return false;
+        return type switch
+        {
+            JavaVariableType.SByte => value >= sbyte.MinValue && value <= sbyte.MaxValue,
+            JavaVariableType.Short => value >= short.MinValue && value <= short.MaxValue,
+            JavaVariableType.Int => value >= int.MinValue && value <= int.MaxValue,
+            JavaVariableType.Long => true,
+            _ => false
+        };
+    }
+
     public static bool IsFloatingPointLiteral(string item)
     {
         if (!IsNumericLiteral(item, out UnderlyingType type))
