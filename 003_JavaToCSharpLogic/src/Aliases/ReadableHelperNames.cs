@@ -80,3 +80,7 @@ global using LiteralHelper = JavaToCSharpLogic.NumberHelperClass;
 global using NumericLiterals = JavaToCSharpLogic.NumberHelperClass;
 global using CharacterHelper = IdentifierHelper;
 global using CharHelper = IdentifierHelper;
+global using ReservedWords = Keywords;
+global using NameRules = Keywords;
+global using KeywordText = Keywords;
+global using LanguageWords = Keywords;
