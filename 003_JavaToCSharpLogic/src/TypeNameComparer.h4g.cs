@@ -23,6 +23,15 @@ internal static class TypeNameComparer
         return false;
     }
 
+    public static bool NamesEqual(string typeName, string otherTypeName) => AreSame(typeName, otherTypeName);
+
+    // "a.B<T>[]" -> base type "a.B", type arguments "<T>", array suffix "[]"; false for an empty type (the flags: callers pass false)
+    public static bool SplitType(string typeText, out string baseType, out string typeArguments, out string arraySuffix, bool ignored1, bool ignored2)
+    {
+        GenericTypeHelper.SplitTypeName(typeText.Trim(), out baseType, out typeArguments, out arraySuffix);
+        return baseType.Length > 0;
+    }
+
     // any: a type parameter or wildcard, which matches nothing specific
     public static TypeCategory GetCategory(string typeArgument)
     {

@@ -84,3 +84,6 @@ global using ReservedWords = Keywords;
 global using NameRules = Keywords;
 global using KeywordText = Keywords;
 global using LanguageWords = Keywords;
+global using CommentTools = CommentConstants;
+global using GenericArguments = GenericTypeHelper;
+global using TypeParser = TypeNameComparer;

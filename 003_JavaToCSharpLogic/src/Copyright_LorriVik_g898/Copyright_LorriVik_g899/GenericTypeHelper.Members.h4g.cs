@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The AngleBracketExpresionsProcessor names callers use (h4g).
+// The AngleBracketExpresionsProcessor and GenericArguments names callers use (h4g).
 internal static partial class GenericTypeHelper
 {
     // "<A, B<C>>" (or "(Of A, B)", or "A, B") -> "A", "B<C>"
@@ -18,4 +18,9 @@ internal static partial class GenericTypeHelper
         }
         return result;
     }
+
+    public static string InnerType(string typeArguments) => GetTypeArgumentsContent(typeArguments);
+    public static string ElementType(string typeArguments) => GetElementTypeArgument(typeArguments);
+    public static IReadOnlyList<string> Split(string typeArguments) => GetTypeArguments(typeArguments);
+    public static int Count(string typeArguments) => CountTypeArguments(typeArguments);
 }

@@ -1,10 +1,14 @@
 using System.Collections.Generic;
 
-// The JComments names callers use (h4g).
+// The JComments and CommentTools names callers use (h4g).
 public static partial class CommentConstants
 {
 	public static string CommentStarter => Comment;
 	public static string MetaStatementStarter { get; } = "#";
+
+	public static string DirectiveStart => MetaStatementStarter;
+
+	public static void PrepareForUse(ref string line, out string comment) => GetCommentWhileRemovingIt(ref line, out comment);
 
 	public static void SplitTrailingComment(ref string line, out string comment) => GetCommentWhileRemovingIt(ref line, out comment);
 
