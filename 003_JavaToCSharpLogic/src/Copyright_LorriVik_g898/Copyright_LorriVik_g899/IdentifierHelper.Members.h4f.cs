@@ -1,10 +1,6 @@
 // Identifier helper names of DataTypeHelperClass (h4f).
 public static partial class IdentifierHelper
 {
-    public static string ReadWord(string text, int position) => GetIdentifierAt(text, position);
-    public static bool IsWordChar(char character) => IsIdentifierChar(character);
-    public static bool IsLetter(char character) => IsIdentifierLetter(character);
-    public static bool IsIdentifierStart(char character) => IsIdentifierStartChar(character);
 
     private static readonly string[] PrimitiveTypeNames = { "boolean", "byte", "char", "short", "int", "long", "float", "double" };
 
