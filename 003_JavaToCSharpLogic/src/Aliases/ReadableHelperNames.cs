@@ -87,3 +87,4 @@ global using LanguageWords = Keywords;
 global using CommentTools = CommentConstants;
 global using GenericArguments = GenericTypeHelper;
 global using TypeParser = TypeNameComparer;
+global using ExpressionHelper = JavaToCSharpLogic.ExpressionHelperClass;

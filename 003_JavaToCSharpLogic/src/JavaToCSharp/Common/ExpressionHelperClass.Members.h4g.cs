@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// The Expressions and TypeNameParser names callers use (h4g).
+// The Expressions, TypeNameParser and ExpressionHelper names callers use (h4g).
 internal static partial class ExpressionHelperClass
 {
     // an operand followed by anything else (an operator, a second operand) needs parentheses where one operand is expected
@@ -57,5 +57,45 @@ internal static partial class ExpressionHelperClass
     {
         int dot = typeName.LastIndexOf('.');
         innerTypeName = dot > -1 ? typeName.Substring(dot + 1) : "";
+    }
+
+    // the last name of the operand that ends at position (-1: the end): "this.items.get(0).map" -> "map", "a.getMap()" -> "getMap"
+    public static string GetLastNameInCallChain(string text, int position)
+    {
+        string operand = GetPrecedingExpression(text, position < 0 ? text.Length : position, EndPoint.None);
+        while (operand.EndsWith(')') || operand.EndsWith(']'))
+        {
+            int open = PatternMatchingHelperMethods.FindOpeningBracket(operand, operand.Length - 1);
+            if (open < 0)
+                return "";
+            operand = operand.Substring(0, open).TrimEnd();
+        }
+        return operand.Substring(operand.LastIndexOf('.') + 1);
+    }
+
+    // "int[5][2]" (the text after "new") -> the C# element type "int[]"
+    public static string ConvertArrayCreationType(string creation, int position)
+    {
+        int open = creation.IndexOf('[', position);
+        if (open < 0)
+            return JavaTypeConversion.ConvertTypeName(creation.Substring(position).Trim());
+        string elementType = JavaTypeConversion.ConvertTypeName(creation.Substring(position, open - position).Trim());
+        int close = PatternMatchingHelperMethods.FindClosingBracket(creation, open);
+        while (close > -1 && close + 1 < creation.Length && creation[close + 1] == '[')
+        {
+            elementType += "[]";
+            close = PatternMatchingHelperMethods.FindClosingBracket(creation, close + 1);
+        }
+        return elementType;
+    }
+
+    // text between angle brackets that is a comparison or arithmetic rather than type arguments
+    public static bool LooksLikeExpression(string text)
+    {
+        if (text.Length > 0 && char.IsDigit(text[0]))
+            return true;
+        if (text.Contains("&&"))
+            return true;
+        return text.IndexOfAny(new[] { '(', ')', '"', '\'', '=', '+', '-', '*', '/', '%', '!', '|', '^', '~' }) > -1;
     }
 }
