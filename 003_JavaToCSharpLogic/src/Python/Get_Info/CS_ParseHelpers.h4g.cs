@@ -21,6 +21,14 @@ internal static partial class CSParse_TypeFunctions
 		_ => CS_PrimitiveType.None
 	};
 
+	// the type an expression or name refers to, split into name, generic arguments and array dimensions
+	public static bool TryResolveTypeName(string item, out string typeName, out string genericArguments, out string arrayDimensions, bool explicitOnly, bool useSourceLanguage) =>
+		JavaToCSharpLogic.DataTypeHelperClass.TryGetDataType(item, out typeName, out genericArguments, out arrayDimensions, explicitOnly, useSourceLanguage);
+
+	// "List", 1 -> "List`1" (the metadata name of a generic type); no suffix without type parameters
+	public static string GetNameWithGenericCount(string typeName, int genericParameterCount) =>
+		genericParameterCount > 0 ? typeName + "`" + genericParameterCount : typeName;
+
 	// the Java name of the primitive type
 	public static string GetPrimitiveTypeName(CS_PrimitiveType type) => type switch
 	{
