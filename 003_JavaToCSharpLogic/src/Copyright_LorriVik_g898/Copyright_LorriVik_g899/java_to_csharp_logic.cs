@@ -634,3 +634,25 @@ public static partial class IdentifierHelper
     }
 }
 //=========================== END java_to_csharp_logic.cs ===================
+
+internal static partial class GenericTypeHelper
+{
+    public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<Copyright_LorriVik_g2326> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
+    public static bool _g907(string typeArguments, _g629 typeInfo, string typeParameters, ref string typeName, ref string genericPart, ref string suffix, bool useAlternate = false) => TryApplyTypeArgument(typeArguments, typeInfo, typeParameters, ref typeName, ref genericPart, ref suffix, useAlternate);
+    public static int _g912(string typeArguments) => CountTypeArguments(typeArguments);
+    public static string _g918(string typeArguments) => GetTypeArgumentsContent(typeArguments);
+    public static IReadOnlyList<string> _g919(string text) => ParseTypeArgumentList(text);
+}
+
+public static partial class IdentifierHelper
+{
+    public static bool _g922(char character) => IsIdentifierStartChar(character);
+    public static bool _g923(char character) => IsIdentifierChar(character);
+    public static bool _g924(char character) => IsIdentifierLetter(character);
+    public static bool Copyright_LorriVik_g926(string text) => IsValidIdentifier(text);
+    public static string _g928(string text, int position = -1) => GetQualifiedIdentifierBefore(text, position);
+    public static bool _g929(string text, int position) => IsPrecededByPeriod(text, position);
+    public static string _g930(string text, int position = 0) => GetIdentifierAt(text, position);
+    public static string Copyright_LorriVik_g931(string text, int position = 0) => GetQualifiedIdentifierAt(text, position);
+    public static string ElvaLin_g931(string text, int position = 0) => GetQualifiedIdentifierAt(text, position);
+}

@@ -1,4 +1,5 @@
-using Options;
+global using UpdateInfo = UpdateLogic;
+using OptionDeclarations;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
