@@ -31,14 +31,10 @@ global using HelperTracker = HelperClasses;
 global using _g2082 = HelperClasses;
 global using ConversionOutput = ConversionState;
 
-// comment tokens, generic type arguments
-global using CommentTools = CommentConstants;
-global using GenericArguments = GenericTypeHelper;
 
 // conversion notes: the missing and unsupported features are notes
 global using MissingFeature = ConversionNote;
 global using UnsupportedFeature = ConversionNote;
 
-// Java type name conversion
-global using TypeConverter = JavaTypeConversion;
+// Java type name conversion (TypeConverter is joined in ReadableHelperNames.cs)
 global using JavaScopeUtilities = JavaTypeConversion;
