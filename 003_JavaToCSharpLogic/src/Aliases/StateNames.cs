@@ -38,3 +38,11 @@ global using UnsupportedFeature = ConversionNote;
 
 // Java type name conversion (TypeConverter is joined in ReadableHelperNames.cs)
 global using JavaScopeUtilities = JavaTypeConversion;
+
+// identifiers before/after a position
+global using AliasTools = IdentifierHelper;
+global using EnumConversionHelper = IdentifierHelper;
+
+// the type of an expression, the kind of a type name
+global using TypeInference = JavaToCSharpLogic.DataTypeHelperClass;
+global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
