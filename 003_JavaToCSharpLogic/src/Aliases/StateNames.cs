@@ -46,3 +46,6 @@ global using EnumConversionHelper = IdentifierHelper;
 // the type of an expression, the kind of a type name
 global using TypeInference = JavaToCSharpLogic.DataTypeHelperClass;
 global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
+global using ConversionError = ConversionNote;
+global using SyntaxCheckerMethods = JavaToCSharpLogic.DataTypeHelperClass;
+global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
