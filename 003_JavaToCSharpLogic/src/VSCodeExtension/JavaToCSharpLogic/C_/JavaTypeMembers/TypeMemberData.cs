@@ -51,6 +51,32 @@ internal sealed class TypeMemberData
 	public IReadOnlyList<string> CalledMethodNamesOf(string typeName) => _methodNames.TryGetValue(typeName, out List<string> names) ? names : null;
 	public IReadOnlyList<string> CalledStaticMethodNamesOf(string typeName) => _staticMethodNames.TryGetValue(typeName, out List<string> names) ? names : null;
 
+	// the declared type of a local variable, else of a field of the current type
+	public bool TryGetVariableType(string name, out string typeName)
+	{
+		for (int i = _locals.Count - 1; i > -1; i--)
+		{
+			if (_locals[i].Name == name)
+			{
+				typeName = _locals[i].TypeName;
+				return true;
+			}
+		}
+		if (_fields.TryGetValue(CurrentTypeName, out List<FieldData> fields))
+		{
+			foreach (FieldData field in fields)
+			{
+				if (field.Name == name)
+				{
+					typeName = field.TypeName;
+					return true;
+				}
+			}
+		}
+		typeName = "";
+		return false;
+	}
+
 	public bool DeclaresMethod(string name)
 	{
 		foreach (List<string> names in _methodNames.Values)
