@@ -5,7 +5,7 @@ internal enum CS_RenameReason
 	None
 }
 
-internal sealed class CS_TypeInfo
+internal sealed partial class CS_TypeInfo
 {
 	public string JavaTypeName { get; init; } = "";
 	public string JavaGenericArguments { get; init; } = "";

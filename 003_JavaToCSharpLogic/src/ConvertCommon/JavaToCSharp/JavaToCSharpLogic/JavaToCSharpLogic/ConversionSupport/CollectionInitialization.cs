@@ -494,7 +494,7 @@ internal sealed class TypeArgumentInfo
     }
 }
 
-public sealed class Comment
+public sealed partial class Comment
 {
     public string _text { get; }
     public CommentType Type { get; }
