@@ -49,3 +49,7 @@ global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
 global using ConversionError = ConversionNote;
 global using SyntaxCheckerMethods = JavaToCSharpLogic.DataTypeHelperClass;
 global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
+global using HelperClassName = HelperClassKind;
+global using CSharpOutputHelper = HelperClasses;
+global using UnconvertedCodeReporter = ConversionReport;
+global using UnconvertedCodeIdentifiers = ConversionNote;

@@ -9,12 +9,14 @@ internal enum HelperClassKind
 	CollectionHelper,
 	HashMapHelper,
 	ByteBufferSimulation,
-	Rectangular_Array_Methods
+	Rectangular_Array_Methods,
+	ArrayHelper,
+	DateTimeHelper
 }
 
 // The names of the helper classes and their methods, and which helper classes the converted code needs (h10).
 // The files reach it as HelperClasses, HelperClassUsage, HelperMethodsGenerator, HelperClassConverter,
-// LanguageConversion, HelperTracker and _g2082.
+// LanguageConversion, HelperTracker, CSharpOutputHelper and _g2082.
 internal static class HelperClasses
 {
 	public const string StringHelperClassName = "StringHelper";
@@ -49,6 +51,7 @@ internal static class HelperClasses
 	public static void ContainsReference(HelperClassKind helperClass) => s_required.Add(helperClass);
 	public static void AddImportForHelperClass(HelperClassKind helperClass) => s_required.Add(helperClass);
 	public static void _g2092(HelperClassKind helperClass) => s_required.Add(helperClass);
+	public static void SetHelperClassToBeUsed(HelperClassKind helperClass) => s_required.Add(helperClass);
 	public static void MarkRequired() => ReplacementHelperRequired = true;
 
 	public static bool IsRequired(HelperClassKind helperClass) => s_required.Contains(helperClass);
