@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>Namespaces in use by the converted file.</summary>
-internal sealed class _g619
+internal sealed partial class _g619
 {
 	public HashSet<string> _g628 {get;} = new HashSet<string>();
 }
 
 /// <summary>State of the main pass over one file.</summary>
-internal sealed class _g2119
+internal sealed partial class _g2119
 {
 	public Stack<CodeBlock> _g2135 {get; private set;} = new Stack<CodeBlock>();
 	public Dictionary<string, string> _g2137 {get; private set;} = new Dictionary<string, string>();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 /// <summary>This logic converts Java to C#</summary>
-public static class MainPass
+public static partial class MainPass
 {
 	private static _g2119 sharedState;
 

@@ -1,0 +1,602 @@
+global using _g2115 = MainPass;
+
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+
+/// <summary>The main pass's per-line dispatch: decides which converter each Java line goes to.</summary>
+internal sealed partial class _g2119
+{
+	private static readonly Regex packageDeclaration = new Regex(@"^package\s+(?<name>[\w.]+)\s*;$");
+	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
+	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
+	private static readonly Regex fieldModifiers = new Regex(@"^(?<modifiers>((public|protected|private|static|final|transient|volatile)\s+)*)(?<rest>.*)$");
+	private static readonly Regex literalInitializer = new Regex(@"=\s*(-?[\d.]+[LlFfDd]?|""[^""]*""|'[^']*'|true|false)\s*;$");
+	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
+	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
+	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
+	private const string ChainedConstructorCallNote = "Dorbevo note: chained constructor call";
+
+	private readonly JavaEnumConverter enumConverter = new JavaEnumConverter();
+	private readonly List<ImportReplacement> importReplacements = new List<ImportReplacement>();
+	private readonly ComponentNames importedNames = new ComponentNames();
+	private readonly Dictionary<CodeBlock, int> blockDepths = new Dictionary<CodeBlock, int>();
+	private readonly HashSet<CodeBlock> staticBlocks = new HashSet<CodeBlock>();
+	private CodeBlock enumBlock;
+	private int braceDepth;
+	private bool fileStarted;
+	private bool inBlockComment;
+	private bool pendingOverride;
+	private string pendingAttributes = "";
+
+	/// <summary>Converts one Java line of the main pass and appends the C# to the output (or lets a converter do it).</summary>
+	public void ElvaLin_g2146(ref string line, List<string> lines, ref int lineIndex, bool isFragment, bool isNested, StringBuilder output, string fileName, bool packageAdded)
+	{
+		if (!isFragment && !fileStarted)
+		{ // first line of a file: converters start afresh, Javadoc comments are converted for the whole file
+			fileStarted = true;
+			AnonymousInnerClassConverter.Reset();
+			LambdaBlockConverter.Reset();
+			JavadocCommentConverter.ConvertComments(lines);
+			line = lines[lineIndex];
+			if (line == "ignore")
+				return;
+		}
+
+		_g1220._g1234();
+		_g5._g8 = line;
+		string indent = _g1523._g1534(line);
+		string code = line.Trim();
+
+		if (inBlockComment || code.StartsWith("/*"))
+		{
+			inBlockComment = code.IndexOf("*/", code.StartsWith("/*") ? 2 : 0, StringComparison.Ordinal) == -1;
+			output.Append("\r\n" + line);
+			return;
+		}
+		if (code.Length == 0 || code.StartsWith(_g140._g142))
+		{
+			output.Append("\r\n" + line);
+			return;
+		}
+
+		_g140._g149(ref line, out string trailingComment);
+		code = line.Trim();
+		_g5._g7 = code;
+
+		Match package = packageDeclaration.Match(code);
+		if (package.Success)
+		{
+			if (!isFragment)
+			{
+				ElvaLin_g2331._g2332._g1430 = package.Groups["name"].Value;
+				_g2142 = true;
+				_g2143 = indent;
+				Write(indent + "namespace " + package.Groups["name"].Value, trailingComment, output, indent);
+				output.Append("\r\n" + indent + "{");
+			}
+			return;
+		}
+
+		if (code.StartsWith("import ") && code.EndsWith(';'))
+		{
+			ConvertImport(line, trailingComment, output, indent);
+			return;
+		}
+
+		if (code == "{")
+		{
+			braceDepth++;
+			if (_g2135.Count > 0 && !blockDepths.ContainsKey(_g2135.Peek()))
+			{ // the opening brace of the declaration just converted
+				_g2135.Peek().WaitForClosingBrace();
+				blockDepths[_g2135.Peek()] = braceDepth;
+			}
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		if (code.StartsWith('}'))
+		{
+			if (!CloseBlock(line, lines, ref lineIndex, output))
+				return;
+			braceDepth--;
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		bool inTypeBody = _g2135.Count > 0 && (_g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock);
+
+		if (inTypeBody && code == _g542._g413 && JavaConstructConversion.ConvertStaticInitializer(ref line, lines, lineIndex))
+		{
+			PushBlock(_g2035.StaticInitializer, true);
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock)
+		{
+			ConvertEnumBodyLine(ref line, lines, ref lineIndex, output, ref trailingComment, indent);
+			return;
+		}
+
+		if (line.Contains("@@"))
+		{ // annotations become attributes; @Override is kept for the method header that follows
+			JavaConstructConversion.ConvertAnnotations(ref line, false, false, out string attributes, out bool isOverride, out _, out _);
+			pendingOverride |= isOverride;
+			if (attributes.Length > 0)
+				Write(indent + attributes, "", output, indent);
+			code = line.Trim();
+			if (code.Length == 0)
+				return;
+		}
+
+		Match type = typeHeader.Match(code);
+		if (type.Success)
+		{
+			if (ElvaLin_g2141)
+			{ // a class declared inside a method
+				_g1220._g1242(Message.LocalClass);
+				JavaConstructConversion.CommentOutBlock(lines, lineIndex);
+				Write(lines[lineIndex], "", output, indent);
+				return;
+			}
+			if (type.Groups["kind"].Value == "enum")
+			{
+				_g987 lineType = _g987.ClassHeader;
+				enumConverter.ConvertEnumHeader(ref line, this, ref lineType);
+				enumBlock = _g2135.Peek();
+				ConversionStepStatics.ConvertTypes(ref line);
+			}
+			else
+				ConvertTypeHeader(ref line, type);
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		Match member = memberHeader.Match(code);
+		if (member.Success && IsMemberHeader(member) && (inTypeBody ? !ElvaLin_g2141 : !IsInType() && _g490._g495(line, lines, lineIndex)))
+		{
+			ConvertMemberHeaderLine(ref line, member, lines, lineIndex, output, ref trailingComment, indent);
+			return;
+		}
+
+		if (inTypeBody)
+		{
+			pendingOverride = false;
+			if (code.EndsWith(';'))
+			{ // field declaration
+				ConvertField(ref line);
+				ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
+			}
+			else
+			{
+				_g1220._g1242(Message.LineCouldNotBeConverted);
+				line = indent + _g140.ElvaLin_g151(line);
+			}
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		if (!ConvertStatement(ref line, lines, ref lineIndex, output))
+			return;
+		Write(line, trailingComment, output, indent);
+	}
+
+	/// <summary>Converts a standard method header (with a body).</summary>
+	public void _g2150(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
+	{
+		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
+	}
+
+	/// <summary>Converts a constructor header; a constructor that starts by calling another one is marked for the final pass.</summary>
+	public void ElvaLin_g2151(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
+	{
+		ConvertMemberHeader(ref line, relatedLines, _g987.ConstructorMethodHeader);
+		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock && enumConverter.IsConvertingToClass)
+			enumConverter.AddConstructorParameters(ref line);
+
+		int braceIndex = NextCodeLine(lines, lineIndex + 1);
+		if (braceIndex > -1 && lines[braceIndex].Trim() == "{")
+		{
+			int firstStatement = NextCodeLine(lines, braceIndex + 1);
+			if (firstStatement > -1 && Regex.IsMatch(lines[firstStatement].Trim(), @"^(super|this)\s*\("))
+				trailingComment = trailingComment.Length > 0 ? trailingComment + " " + ChainedConstructorCallNote : ChainedConstructorCallNote;
+		}
+	}
+
+	/// <summary>Converts a method header without a body (abstract, interface or native method).</summary>
+	public void _g2159(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
+	{
+		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
+		line = _g1523._g1558(line, "native", "extern", false, true);
+	}
+
+	private void ConvertImport(string line, string trailingComment, StringBuilder output, string indent)
+	{
+		string qualifiedName = line.Trim().Substring("import ".Length).TrimEnd(';', ' ');
+		int lastDot = qualifiedName.LastIndexOf('.');
+		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
+		{
+			string csharpType = JavaLibraryConversion.GetMappedTypeName(qualifiedName);
+			if (csharpType.Length > 0)
+			{ // a Java library type with a .NET equivalent: its uses are replaced, no using is needed
+				importReplacements.Add(new ImportReplacement(qualifiedName.Substring(0, lastDot), qualifiedName, qualifiedName.Substring(lastDot + 1), csharpType));
+				return;
+			}
+		}
+
+		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
+		if (skip)
+			return;
+		if (Options._g2284._g2289 && line.TrimStart().StartsWith("using "))
+			_g2144.Add(line.Trim());
+		else
+			Write(line, trailingComment, output, indent);
+	}
+
+	/// <summary>Handles a closing brace: ends the declaration it closes. False when pending anonymous classes were inserted before it (the line comes again).</summary>
+	private bool CloseBlock(string line, List<string> lines, ref int lineIndex, StringBuilder output)
+	{
+		if (_g2135.Count == 0 || !blockDepths.TryGetValue(_g2135.Peek(), out int depth) || depth != braceDepth)
+			return true;
+
+		CodeBlock block = _g2135.Peek();
+		if (block.BlockType == _g2035.ClassBlock || block.BlockType == _g2035.EnumBlock)
+		{
+			int insertionIndex = lineIndex - 1;
+			if (AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex))
+			{
+				lineIndex--;
+				return false;
+			}
+		}
+
+		if (block == enumBlock)
+		{
+			if (enumConverter.IsConvertingToClass)
+			{
+				enumConverter.FinishEnum(output, line, _g2140);
+				ElvaLin_g2331._g2332._g1419();
+			}
+			else
+				enumConverter.ResetEnumState();
+			enumBlock = null;
+		}
+		else if (block.BlockType == _g2035.ClassBlock)
+			ElvaLin_g2331._g2332._g1419();
+		else if ((block.BlockType == _g2035.Constructor || block.BlockType == _g2035.StaticInitializer) && enumBlock != null && enumConverter.IsConvertingToClass && _g2135.Count > 1 && _g2135.ToArray()[1] == enumBlock)
+			enumConverter.AppendEnumInitialization(line, output, this);
+
+		_g2135.Pop();
+		blockDepths.Remove(block);
+		staticBlocks.Remove(block);
+		UpdateMethodContext();
+		return true;
+	}
+
+	private void ConvertEnumBodyLine(ref string line, List<string> lines, ref int lineIndex, StringBuilder output, ref string trailingComment, string indent)
+	{
+		List<string> relatedLines = new List<string>();
+		int nextLineIndex = lineIndex;
+		bool appendedToOutput = false;
+		bool skipFurtherConversion = false;
+		enumConverter.ConvertEnumLine(ref line, this, lines, lineIndex, ref nextLineIndex, output, relatedLines, "", ref pendingAttributes, ref trailingComment, ref appendedToOutput, ref skipFurtherConversion, out _g987 lineType);
+		lineIndex = Math.Max(lineIndex, nextLineIndex);
+		if (appendedToOutput)
+		{
+			pendingAttributes = "";
+			_g1220.Display_messages(output, indent);
+			return;
+		}
+
+		foreach (string relatedLine in relatedLines)
+			Write(relatedLine, "", output, indent);
+		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
+			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
+		Write(line, trailingComment, output, indent);
+	}
+
+	private void ConvertTypeHeader(ref string line, Match header)
+	{
+		string indent = _g1523._g1534(line);
+		string kind = header.Groups["kind"].Value;
+		string name = header.Groups["name"].Value;
+		string rest = header.Groups["rest"].Value.Trim();
+
+		string typeParameters = "";
+		if (rest.StartsWith('<'))
+		{
+			int closing = _g107._g130(rest, 0);
+			if (closing > -1)
+			{
+				typeParameters = rest.Substring(0, closing + 1);
+				rest = rest.Substring(closing + 1).Trim();
+			}
+		}
+
+		Match clauses = Regex.Match(rest, @"^(extends\s+(?<extends>.+?))?\s*(implements\s+(?<implements>.+?))?\s*(permits\s+.+?)?\s*$");
+		string extendsList = clauses.Groups["extends"].Value.Trim();
+		string bases = extendsList;
+		if (clauses.Groups["implements"].Value.Trim().Length > 0)
+			bases += (bases.Length > 0 ? ", " : "") + clauses.Groups["implements"].Value.Trim();
+
+		string modifiers = " " + header.Groups["modifiers"].Value;
+		foreach (string javaOnly in new[] {"static", "strictfp", "non-sealed", "sealed"})
+			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
+		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
+
+		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		List<string> constraints = null;
+		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
+		if (constraints != null)
+			line += " " + string.Join(" ", constraints);
+		ConversionStepStatics.ConvertTypes(ref line);
+		ApplyImportReplacements(ref line);
+
+		PushBlock(_g2035.ClassBlock, false);
+		string baseType = kind == "interface" || extendsList.Contains(',') ? "" : extendsList;
+		ElvaLin_g2331._g2332._g1455(name, typeParameters, baseType, kind == "interface" ? _g160.InterfaceType : _g160.ClassType);
+	}
+
+	private void ConvertMemberHeaderLine(ref string line, Match member, List<string> lines, int lineIndex, StringBuilder output, ref string trailingComment, string indent)
+	{
+		bool hasBody = !member.Groups["semicolon"].Success;
+		bool isConstructor = member.Groups["type"].Value.Length == 0;
+		bool isStatic = (" " + member.Groups["modifiers"].Value).Contains(" static ");
+		List<string> relatedLines = new List<string>();
+		if (!hasBody)
+			_g2159(ref line, lines, lineIndex, relatedLines, ref trailingComment);
+		else if (isConstructor)
+			ElvaLin_g2151(ref line, lines, lineIndex, relatedLines, ref trailingComment);
+		else
+			_g2150(ref line, lines, lineIndex, relatedLines, ref trailingComment);
+		ConversionStepStatics.ConvertTypes(ref line);
+
+		foreach (string relatedLine in relatedLines)
+			Write(relatedLine, "", output, indent);
+		if (!hasBody)
+		{
+			Write(line, trailingComment, output, indent);
+			return;
+		}
+
+		CodeBlock block = PushBlock(isConstructor ? _g2035.Constructor : _g2035.Method, isStatic);
+		_g2140.ElvaLin_g626(ref line);
+		_g1220.Display_messages(output, indent);
+		block.WriteLine(line, lines, lineIndex, output, ref trailingComment, true);
+	}
+
+	/// <summary>Modifiers, parameters and throws clause of a method or constructor header.</summary>
+	private void ConvertMemberHeader(ref string line, List<string> relatedLines, _g987 lineType)
+	{
+		string indent = _g1523._g1534(line);
+		if (line.Contains("@@"))
+		{
+			JavaConstructConversion.ConvertAnnotations(ref line, false, false, out string attributes, out bool isOverride, out _, out _);
+			pendingOverride |= isOverride;
+			if (attributes.Length > 0)
+				relatedLines.Add(indent + attributes);
+		}
+
+		Match header = memberHeader.Match(line.Trim());
+		if (!header.Success)
+			return;
+
+		if (header.Groups["throws"].Success)
+			_g1220._g1242(Message.MethodThrowsClause);
+
+		string parameters = header.Groups["parameters"].Value;
+		if (Regex.IsMatch(parameters, @"\bfinal\s+"))
+		{
+			_g1220._g1242(Message.FinalParameter);
+			parameters = Regex.Replace(parameters, @"\bfinal\s+", "");
+		}
+		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
+
+		string modifiers = " " + header.Groups["modifiers"].Value;
+		foreach (string javaOnly in new[] {"final", "default", "strictfp"})
+			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
+		modifiers = modifiers.TrimStart();
+		if (pendingOverride && lineType == _g987.StandardMethodHeader)
+			modifiers += "override ";
+		pendingOverride = false;
+
+		string returnType = header.Groups["type"].Value;
+		string name = header.Groups["name"].Value;
+		if (name == "main" && modifiers.Contains("static ") && returnType.Trim() == _g542._g597)
+			name = "Main";
+
+		line = indent + modifiers + returnType + name + "(" + parameters + ")";
+		List<string> constraints = null;
+		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
+		if (constraints != null)
+			line += " " + string.Join(" ", constraints);
+		if (header.Groups["semicolon"].Success)
+			line += ";";
+
+		JavaLibraryConversion._g209(ref line, lineType);
+		ApplyImportReplacements(ref line);
+	}
+
+	/// <summary>Field modifiers: 'static final' with a literal value becomes 'const', other 'final' fields 'readonly'.</summary>
+	private static void ConvertField(ref string line)
+	{
+		string indent = _g1523._g1534(line);
+		Match field = fieldModifiers.Match(line.Trim());
+		string modifiers = " " + field.Groups["modifiers"].Value;
+		if (!modifiers.Contains(" final "))
+			return;
+		if (modifiers.Contains(" static ") && literalInitializer.IsMatch(line))
+			modifiers = modifiers.Replace(" static ", " ").Replace(" final ", " const ");
+		else
+			modifiers = modifiers.Replace(" final ", " readonly ");
+		line = indent + modifiers.Replace(" transient ", " ").TrimStart() + field.Groups["rest"].Value;
+	}
+
+	/// <summary>A statement line: anonymous inner classes, lambda blocks, loops and switch expressions go to their converters. False when the lines were rewritten and the loop goes back.</summary>
+	private bool ConvertStatement(ref string line, List<string> lines, ref int lineIndex, StringBuilder output)
+	{
+		string indent = _g1523._g1534(line);
+
+		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
+			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, _g2139, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
+			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
+
+		int currentIndex = lineIndex;
+		LambdaBlockConverter.ExtractLambdaBlocks(ref line, lines, lineIndex, ref currentIndex, this, output);
+		LambdaBlockConverter.ConvertLambdaParameters(ref line, this);
+
+		string code = line.Trim();
+		if (_g1523._g1565(code, _g542._g587, 1, true) > 0 && JavaConstructConversion.TryConvertSwitchExpression(ref line, lines, ref lineIndex, out _))
+			return false;
+
+		Match forEach = forEachHeader.Match(code);
+		if (forEach.Success && !code.Contains(';'))
+			line = indent + "foreach (" + forEach.Groups["variable"].Value.Trim() + " in " + forEach.Groups["collection"].Value.Trim() + ")";
+		else if (Regex.IsMatch(code, @"^for\s*\("))
+			IteratorLoopConverter.ConvertForLoop(ref line, lines, lineIndex);
+		else if (Regex.IsMatch(code, @"^while\s*\("))
+			IteratorLoopConverter.ConvertWhileLoop(ref line, lines, lineIndex);
+		else if (Regex.IsMatch(code, @"^synchronized\s*\("))
+			line = indent + "lock" + code.Substring("synchronized".Length);
+
+		int finalIndex;
+		while ((finalIndex = _g1523._g1565(line, _g542._g560, 0, true)) > -1)
+		{ // 'final' locals and catch parameters
+			int end = finalIndex + _g542._g560.Length;
+			while (end < line.Length && line[end] == ' ')
+				end++;
+			line = line.Remove(finalIndex, end - finalIndex);
+		}
+
+		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
+		return true;
+	}
+
+	/// <summary>Expressions of a statement or field initializer: array initializers, substring, instanceof, Java library calls and types.</summary>
+	private void ConvertCode(ref string line, List<string> lines, int lineIndex, StringBuilder output, _g987 lineType)
+	{
+		JavaConstructConversion.ConvertArrayInitializers(ref line);
+		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
+		ConversionStepStatics.ConvertInstanceOf(ref line, null);
+		JavaLibraryConversion._g204(ref line);
+		JavaLibraryConversion._g209(ref line, lineType);
+		JavaLibraryConversion._g210(ref line);
+		JavaLibraryConversion._g213(ref line);
+		JavaLibraryConversion._g214(ref line);
+		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
+		JavaLibraryConversion.ConvertStreams(ref line);
+		JavaLibraryConversion.ConvertClassLiterals(ref line);
+		JavaLibraryConversion.ConvertReflectionCalls(ref line);
+		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
+		line = _g1523._g1558(line, "super", _g542._g545, false, true);
+		ConversionStepStatics.ConvertTypes(ref line);
+		ApplyImportReplacements(ref line);
+	}
+
+	private void ApplyImportReplacements(ref string line)
+	{
+		foreach (ImportReplacement replacement in importReplacements)
+			replacement.ApplyReplacement(ref line);
+	}
+
+	/// <summary>Appends a converted line: notes first, then the line with its lambda blocks and text blocks restored.</summary>
+	private void Write(string line, string trailingComment, StringBuilder output, string indent)
+	{
+		_g2140.ElvaLin_g626(ref line);
+		_g1220.Display_messages(output, indent);
+		if (!LambdaBlockConverter.ExpandLambdaTokens(ref line, output, this) && !JavaToCSharp.CleanupPass.RestoreTextBlocks(line, output))
+			output.Append("\r\n" + line);
+		if (trailingComment.Length > 0)
+			output.Append(" " + _g140._g142 + trailingComment);
+	}
+
+	private CodeBlock PushBlock(_g2035 blockType, bool isStatic)
+	{
+		CodeBlock block = new CodeBlock(blockType, this);
+		_g2135.Push(block);
+		if (isStatic || blockType == _g2035.StaticInitializer)
+			staticBlocks.Add(block);
+		UpdateMethodContext();
+		return block;
+	}
+
+	/// <summary>Whether the innermost declaration is a method body (_g2141) and whether it is static (_g2139).</summary>
+	private void UpdateMethodContext()
+	{
+		ElvaLin_g2141 = false;
+		_g2139 = false;
+		foreach (CodeBlock block in _g2135)
+		{
+			if (block.BlockType == _g2035.ClassBlock || block.BlockType == _g2035.EnumBlock)
+				return;
+			if (block.BlockType == _g2035.Method || block.BlockType == _g2035.Constructor || block.BlockType == _g2035.StaticInitializer)
+			{
+				ElvaLin_g2141 = true;
+				_g2139 = staticBlocks.Contains(block);
+				return;
+			}
+		}
+	}
+
+	private bool IsInType()
+	{
+		foreach (CodeBlock block in _g2135)
+		{
+			if (block.BlockType == _g2035.ClassBlock || block.BlockType == _g2035.EnumBlock)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>A method header has a return type and is no statement keyword; a constructor is named after its type.</summary>
+	private static bool IsMemberHeader(Match member)
+	{
+		string name = member.Groups["name"].Value;
+		if (statementKeywords.Contains(name) || statementKeywords.Contains(member.Groups["type"].Value.Trim()))
+			return false;
+		return member.Groups["type"].Value.Length > 0 || name == ElvaLin_g2331._g2332._g1424();
+	}
+
+	private static int NextCodeLine(List<string> lines, int startIndex)
+	{
+		for (int index = startIndex; index < lines.Count; index++)
+		{
+			string text = lines[index].Trim();
+			if (text.Length > 0 && text != "ignore" && !text.StartsWith(_g140._g142))
+				return index;
+		}
+		return -1;
+	}
+}
+
+internal sealed partial class _g619
+{
+	private static readonly Regex systemQualifiedName = new Regex(@"\bSystem(\.[A-Z]\w*)+");
+
+	/// <summary>With the option to add using statements, a System-qualified name in a generated line loses its namespace, which is recorded for a using.</summary>
+	public void ElvaLin_g626(ref string line)
+	{
+		if (!Options._g2284.ElvaLin_g2301)
+			return;
+		string text = line;
+		line = systemQualifiedName.Replace(text, match =>
+		{
+			List<string> segments = new List<string>(match.Value.Split('.'));
+			int end = match.Index + match.Length;
+			bool isCall = end < text.Length && text[end] == '(' && !text.Substring(0, match.Index).TrimEnd().EndsWith("new");
+			int typeIndex = isCall ? segments.Count - 2 : segments.Count - 1;
+			if (typeIndex < 1)
+				return match.Value;
+			_g628.Add(string.Join(".", segments.GetRange(0, typeIndex)));
+			return string.Join(".", segments.GetRange(typeIndex, segments.Count - typeIndex));
+		});
+	}
+}
+
+public static partial class MainPass
+{
+	internal static string _g2117(string code, bool stateFlag, _g2119 parentState, bool isNested) => ConvertFragment(code, stateFlag, parentState, isNested);
+}
