@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static class ConversionStepStatics
+internal static partial class ConversionStepStatics
 {
     private static readonly IReadOnlyDictionary<string, string> _keywordReplacements = new Dictionary<string, string>
         { { Keywords.Base, Keywords.Super } };
