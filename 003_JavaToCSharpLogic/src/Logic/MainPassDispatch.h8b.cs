@@ -10,7 +10,7 @@ internal sealed partial class _g2119
 {
 	private static readonly Regex packageDeclaration = new Regex(@"^package\s+(?<name>[\w.]+)\s*;$");
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
-	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
+	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex fieldModifiers = new Regex(@"^(?<modifiers>((public|protected|private|static|final|transient|volatile)\s+)*)(?<rest>.*)$");
 	private static readonly Regex literalInitializer = new Regex(@"=\s*(-?[\d.]+[LlFfDd]?|""[^""]*""|'[^']*'|true|false)\s*;$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
@@ -408,7 +408,7 @@ internal sealed partial class _g2119
 		if (name == "main" && modifiers.Contains("static ") && returnType.Trim() == _g542._g597)
 			name = "Main";
 
-		line = indent + modifiers + returnType + name + "(" + parameters + ")";
+		line = indent + modifiers + returnType + name + header.Groups["typeParameters"].Value.Trim() + "(" + parameters + ")";
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)
