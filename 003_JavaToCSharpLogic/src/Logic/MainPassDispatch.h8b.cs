@@ -420,15 +420,15 @@ internal sealed partial class _g2119
 		ApplyImportReplacements(ref line);
 	}
 
-	/// <summary>Field modifiers: 'static final' with a literal value becomes 'const', other 'final' fields 'readonly'.</summary>
+	/// <summary>Field modifiers: 'static final' with a literal value becomes 'const', other 'final' fields 'readonly'; 'transient' goes.</summary>
 	private static void ConvertField(ref string line)
 	{
 		string indent = _g1523._g1534(line);
 		Match field = fieldModifiers.Match(line.Trim());
 		string modifiers = " " + field.Groups["modifiers"].Value;
-		if (!modifiers.Contains(" final "))
+		if (!modifiers.Contains(" final ") && !modifiers.Contains(" transient "))
 			return;
-		if (modifiers.Contains(" static ") && literalInitializer.IsMatch(line))
+		if (modifiers.Contains(" static ") && modifiers.Contains(" final ") && literalInitializer.IsMatch(line))
 			modifiers = modifiers.Replace(" static ", " ").Replace(" final ", " const ");
 		else
 			modifiers = modifiers.Replace(" final ", " readonly ");
