@@ -2,6 +2,7 @@ global using _g2115 = MainPass;
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -102,6 +103,8 @@ internal sealed partial class _g2119
 			if (!CloseBlock(line, lines, ref lineIndex, output))
 				return;
 			braceDepth--;
+			if (code.Length > 1 && char.IsLetter(code.TrimStart('}').TrimStart().FirstOrDefault()))
+				ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic); // "} catch (...)", "} while (...);"
 			Write(line, trailingComment, output, indent);
 			return;
 		}
@@ -462,6 +465,13 @@ internal sealed partial class _g2119
 		else if (Regex.IsMatch(code, @"^synchronized\s*\("))
 			line = indent + "lock" + code.Substring("synchronized".Length);
 
+		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
+		return true;
+	}
+
+	/// <summary>Expressions of a statement or field initializer: 'final' locals, array initializers, substring, instanceof, Java library calls and types.</summary>
+	private void ConvertCode(ref string line, List<string> lines, int lineIndex, StringBuilder output, _g987 lineType)
+	{
 		int finalIndex;
 		while ((finalIndex = _g1523._g1565(line, _g542._g560, 0, true)) > -1)
 		{ // 'final' locals and catch parameters
@@ -470,14 +480,6 @@ internal sealed partial class _g2119
 				end++;
 			line = line.Remove(finalIndex, end - finalIndex);
 		}
-
-		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
-		return true;
-	}
-
-	/// <summary>Expressions of a statement or field initializer: array initializers, substring, instanceof, Java library calls and types.</summary>
-	private void ConvertCode(ref string line, List<string> lines, int lineIndex, StringBuilder output, _g987 lineType)
-	{
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
 		ConversionStepStatics.ConvertInstanceOf(ref line, null);
