@@ -3,7 +3,7 @@ using System.Globalization;
 namespace JavaToCSharpLogic;
 
 /// <summary>Numeric literal tests and values, as the data type inference reads them (h4g).</summary>
-internal static class NumberHelperClass
+internal static partial class NumberHelperClass
 {
     // a numeric literal; the type is the one its suffix gives, None without a suffix
     public static bool IsNumericLiteral(string item, out UnderlyingType type)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static class CollectionInitialization
+internal static partial class CollectionInitialization
 {
     public static bool ConvertListInitialization(ref string expression, string collectionType, string typeArguments)
     {

@@ -1,0 +1,3 @@
+global using Utility = JavaConstructConversion;
+global using TypeDetermination = JavaToCSharpLogic.NumberHelperClass;
+global using _g299 = CollectionInitialization;

@@ -1,0 +1,6 @@
+namespace JavaToCSharpLogic;
+
+internal static partial class JavaFileProcessing
+{
+	private static bool ConvertIterableMethods(ref string Line, string TypeOfCollection, ref int VariableStart, ref int VariableEnd) => JavaLibraryConversion.CollectionMethodIfChain(ref Line, TypeOfCollection, ref VariableStart, ref VariableEnd);
+}
