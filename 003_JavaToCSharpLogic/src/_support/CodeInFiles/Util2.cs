@@ -123,4 +123,6 @@ internal static class JavaTypeConversion
 			return "<missing>";
 		}
 	}
+
+	public static string _g2033(string typeName) => ConvertTypeName(typeName);
 }
