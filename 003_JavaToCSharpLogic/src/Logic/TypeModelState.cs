@@ -408,6 +408,21 @@ internal abstract class _g1464
 	/// <summary>Number of type parameters.</summary>
 	public int _g429 => _g1458?.Count ?? 0;
 
+	/// <summary>The type parameters with their bounds ("T extends Number" gives T and Number).</summary>
+	public List<_g1482> Copyright_LorriVik_g706
+	{
+		get
+		{
+			List<_g1482> parameters = new List<_g1482>();
+			foreach (string segment in _g1458 ?? new List<string>())
+			{
+				int extendsIndex = segment.IndexOf(" extends ", StringComparison.Ordinal);
+				parameters.Add(extendsIndex > -1 ? new _g1482(segment.Substring(0, extendsIndex).Trim(), segment.Substring(extendsIndex + " extends ".Length).Trim()) : new _g1482(segment.Trim(), ""));
+			}
+			return parameters;
+		}
+	}
+
 	protected _g1464(string name, string qualifiedName, _g160 kind, IReadOnlyList<string> segments, bool isNestedNonStatic, bool isGeneric)
 	{
 		_g704 = name;

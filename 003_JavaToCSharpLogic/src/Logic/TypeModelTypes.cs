@@ -47,6 +47,10 @@ internal sealed class _g2204
 	public string CSharpName {get;}
 	public string _g2254 {get;}
 	public string _g423 {get;}
+	public string Copyright_LorriVik_g401 => CSharpName;
+	public string ElvaLin_g401 => CSharpName;
+	public string _g2250 => _g2254;
+	public bool _g2252 => CSharpName.Length > 0;
 
 	public _g2204(string typeName, string csharpName, string typeArguments, string suffix)
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 	internal sealed class GenericTypeInfo
 {
-	public bool FlagOne {get;}
+	public bool _g2397 {get;}
 	public bool FlagTwo {get;}
 	public bool FlagThree {get;}
 	public bool IsStatic {get;}
@@ -40,7 +40,7 @@ using System.Collections.Generic;
 		IsStatic = isStatic;
 		AccessMemberKind = accessMemberKind;
 		AccessMemberName = accessMemberName;
-		FlagOne = flagOne;
+		_g2397 = flagOne;
 		FlagTwo = flagTwo;
 		FlagThree = flagThree;
 		_stripInvocationParentheses = stripInvocationParentheses;
@@ -320,4 +320,5 @@ using System.Collections.Generic;
 		}
 	}
 
+	public _g2204 _g959 => ConversionAttribute;
 }

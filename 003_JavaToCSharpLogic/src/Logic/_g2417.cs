@@ -2,12 +2,12 @@ using System.Collections.Concurrent;
 
 	internal sealed class EnumTypeOptions
 {
-	public bool FirstSetting {get;}
-	public bool SecondSetting {get;}
+	public bool _g2418 {get;}
+	public bool _g2419 {get;}
 
 	public EnumTypeOptions(bool firstSetting, bool secondSetting)
 	{
-		FirstSetting = firstSetting;
-		SecondSetting = secondSetting;
+		_g2418 = firstSetting;
+		_g2419 = secondSetting;
 	}
 }

@@ -290,4 +290,5 @@ using System.Collections.Generic;
 		}
 	}
 
+	public _g2204 _g959 => ConversionAttribute;
 }

@@ -3940,4 +3940,11 @@ internal static partial class DataTypeHelperClass
     public static bool ElvaLin_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
     public static bool Copyright_LorriVik_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
     public static bool _g1917(string typeName) => IsNullableName(typeName);
+    public static string _g1628(string item, bool explicitOnly) => GetDataType(item, explicitOnly);
+    public static bool _g1630(string item, out string dataType, out string genericArguments, out string arrayDimensions, bool isTranslateDataType = false, bool isApplicationType = false) => TryGetDataType(item, out dataType, out genericArguments, out arrayDimensions, isTranslateDataType, isApplicationType);
+    public static bool _g1853(string item) => IsString(item);
+    public static bool _g1869(string typeName) => IsPrimitiveDataType(typeName);
+    public static string ElvaLin_g1906(string typeName, int scopeId) => GetFullTypeName(typeName, scopeId);
+    public static string Copyright_LorriVik_g1906(string typeName, int scopeId) => GetFullTypeName(typeName, scopeId);
+    public static bool _g1925(string line, int position, string typeName, bool unused) => IsUsedAsType(line, position, typeName, unused);
 }

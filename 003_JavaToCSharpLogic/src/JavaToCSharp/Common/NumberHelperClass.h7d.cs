@@ -8,7 +8,7 @@ internal static class NumberHelperClass
 {
     public static readonly char[] ArithmeticOperators = { '+', '-', '*', '/', '%', '&', '|', '^' };
 
-    public static bool IsDigits(string text) => AppCore.IsNumber(text);
+    public static bool IsDigits(string text) => text.Length > 0 && System.Linq.Enumerable.All(text, char.IsDigit);
 
     public static bool IsNumericLiteral(string item) => IsNumericLiteral(item, out _);
 
