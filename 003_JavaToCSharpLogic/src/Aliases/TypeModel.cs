@@ -36,3 +36,5 @@ global using Copyright_LorriVik_g1296 = NumberHelperClass;
 global using _g2003 = JMethodPropertyGetterSetterHelper;
 global using _g2029 = JavaTypeConversion;
 global using _g1069 = Rectangular_Array_Methods;
+global using _g2185 = Java_Member_Method;
+global using _g1369 = Source.Convert.MemberOverloadHelper;

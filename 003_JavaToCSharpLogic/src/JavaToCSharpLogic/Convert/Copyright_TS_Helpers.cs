@@ -528,3 +528,53 @@ internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	//////////////////////////////////////
 	public static DeclarationRegistry Instance { get; } = new();
 }
+
+///<summary>
+///Keeps one record per member signature and matches call arguments against recorded parameter types.
+///</summary>
+internal static class MemberOverloadHelper
+{
+	///<summary>
+	///Removes an earlier record of the same field or method (same name, static-ness and arity) so that gathering a type again does not duplicate it.
+	///</summary>
+	public static void RemovePreviousRecord(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName)
+	{
+		if (records.TryGetValue(ownerName.Length > 0 ? ownerName : item.OwnerName, out List<GenericTypeInfo> list))
+			list.RemoveAll(previous => previous.Declaration._g409 == item.Declaration._g409 && previous.IsStatic == item.IsStatic && previous.Declaration._g415 == item.Declaration._g415 && previous.Declaration.ElvaLin_g416 == item.Declaration.ElvaLin_g416);
+	}
+
+	public static void RemovePreviousRecord(_g2351 constructor, Dictionary<string, List<_g2351>> records)
+	{
+		if (records.TryGetValue(constructor._g2352, out List<_g2351> list))
+			list.RemoveAll(previous => previous._g577 == constructor._g577 && previous._g958._g415 == constructor._g958._g415 && previous._g2353 == constructor._g2353);
+	}
+
+	///<summary>
+	///Do the arguments of a call not fit the member's parameter types? Arguments whose type cannot be found are taken as fitting.
+	///</summary>
+	public static bool IsArgumentMismatch(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<_g2326> parameterTypes)
+	{
+		for (int index = 0; index < arguments.Count; index++)
+		{
+			int parameterIndex = index < parameterTypes.Count ? index : parameterTypes.Count - 1;
+			if (parameterIndex < 0 || (index >= parameterTypes.Count && !member._g414))
+				return true;
+			string argumentType = _g1808._g1628(arguments[index].Trim(), false);
+			if (argumentType.Length == 0 || argumentType == "null")
+				continue;
+			_g2326 parameter = parameterTypes[parameterIndex];
+			string parameterType = parameter._g423;
+			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249._g634))
+				continue;
+			if (_g1808._g1902(_g1808.Copyright_LorriVik_g1871(argumentType), _g1808.Copyright_LorriVik_g1871(parameterType)) && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+				continue;
+			if (_g1808.Copyright_LorriVik_g1871(argumentType) != UnderlyingType.None && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+				return true;
+		}
+		return false;
+	}
+
+	public static void _g1370(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName) => RemovePreviousRecord(item, records, ownerName);
+	public static void Copyright_LorriVik_g1371(_g2351 constructor, Dictionary<string, List<_g2351>> records) => RemovePreviousRecord(constructor, records);
+	public static bool _g1377(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<_g2326> parameterTypes) => IsArgumentMismatch(arguments, member, parameterTypes);
+}
