@@ -38,3 +38,4 @@ global using _g2029 = JavaTypeConversion;
 global using _g1069 = Rectangular_Array_Methods;
 global using _g2185 = Java_Member_Method;
 global using _g1369 = Source.Convert.MemberOverloadHelper;
+global using _g133 = FileConversionReset;

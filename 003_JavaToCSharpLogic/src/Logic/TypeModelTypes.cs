@@ -72,7 +72,8 @@ internal sealed class _g2204
 	}
 }
 
-/// <summary>Type shape of a parameter or type argument.</summary>
+/// <summary>Type of a parameter or type argument and the type parameters it stands for: _g630/_g631 index the method's type
+/// parameters (the type is one, or its element type argument is one), _g632/_g633 the same for the current type's type parameters.</summary>
 internal sealed class _g629
 {
 	public string _g634 {get; private set;}
@@ -81,19 +82,61 @@ internal sealed class _g629
 	public int Copyright_LorriVik_g631 {get; private set;}
 	public int _g632 {get; private set;}
 	public int _g633 {get; private set;}
-	public bool _g635 {get; private set;}
-	public bool Copyright_LorriVik_g636 {get; private set;}
+	public bool _g635 => _g630 > -1 || Copyright_LorriVik_g631 > -1;
+	public bool Copyright_LorriVik_g636 => _g632 > -1 || _g633 > -1;
 
-	public _g629(string fullType, string typeArguments)
+	public _g629(string fullType, string typeArguments, string methodTypeParameters = "")
 	{
 		_g634 = fullType;
 		_g628 = typeArguments;
-		_g635 = typeArguments.Length > 0;
-		_g630 = fullType.IndexOf('<');
-		Copyright_LorriVik_g631 = fullType.IndexOf('[');
-		_g632 = fullType.IndexOf('?');
-		_g633 = fullType.IndexOf("...", StringComparison.Ordinal);
-		Copyright_LorriVik_g636 = _g630 > -1;
+		_g1688._g1732(fullType, out string typeName, out _, out _);
+		List<string> arguments = SplitTypeList(typeArguments);
+		_g1688._g1732(arguments.Count > 0 ? arguments[^1] : "", out string elementTypeName, out _, out _);
+		List<string> methodParameters = TypeParameterNames(methodTypeParameters);
+		List<string> typeParameters = TypeParameterNames(_g2331._g2332._g2344);
+		_g630 = methodParameters.IndexOf(typeName);
+		Copyright_LorriVik_g631 = elementTypeName.Length > 0 ? methodParameters.IndexOf(elementTypeName) : -1;
+		_g632 = typeParameters.IndexOf(typeName);
+		_g633 = elementTypeName.Length > 0 ? typeParameters.IndexOf(elementTypeName) : -1;
+	}
+
+	// "<K extends Comparable<K>, V>" -> K, V
+	private static List<string> TypeParameterNames(string typeParameters)
+	{
+		List<string> names = SplitTypeList(typeParameters);
+		for (int index = 0; index < names.Count; index++)
+		{
+			int space = names[index].IndexOf(' ');
+			if (space > -1)
+				names[index] = names[index].Substring(0, space);
+		}
+		return names;
+	}
+
+	// "<A, Map<B, C>>" -> A, Map<B, C>
+	private static List<string> SplitTypeList(string typeList)
+	{
+		List<string> items = new List<string>();
+		string text = typeList.Trim();
+		if (text.StartsWith('<') && text.EndsWith('>'))
+			text = text.Substring(1, text.Length - 2);
+		int depth = 0;
+		int start = 0;
+		for (int index = 0; index <= text.Length; index++)
+		{
+			char c = index < text.Length ? text[index] : ',';
+			if (c == '<')
+				depth++;
+			else if (c == '>')
+				depth--;
+			else if (c == ',' && depth == 0)
+			{
+				if (text.Substring(start, index - start).Trim().Length > 0)
+					items.Add(text.Substring(start, index - start).Trim());
+				start = index + 1;
+			}
+		}
+		return items;
 	}
 
 	public _g629 _g139 => (_g629)MemberwiseClone();

@@ -135,3 +135,27 @@ public static class MainPass
 			return output.ToString();
 	}
 }
+
+///<summary>
+///Clears the per-file state of the registries before a file is converted.
+///</summary>
+internal static class FileConversionReset
+{
+	public static void ResetImports()
+	{
+		JavaToCSharpLogic.ImportedTypes.ClearKnownNames();
+		JavaToCSharpLogic.ImportedTypes.ClearImportedPackages();
+	}
+
+	public static void ResetHelperClasses()
+	{
+		Rectangular_Array_Methods.Clear();
+		JMethodPropertyGetterSetterHelper.ClearInterfaceContains();
+	}
+
+	public static void ResetTypeCache() => JavaToCSharpLogic.DataTypeHelperClass.ClearCache();
+
+	public static void _g134() => ResetImports();
+	public static void _g135() => ResetHelperClasses();
+	public static void _g137() => ResetTypeCache();
+}
