@@ -1,47 +1,16 @@
 using System;
 using System.Globalization;
 
+namespace JavaToCSharpLogic;
+
 ///<summary>
 ///Numeric literals: recognition, suffix types and values (decimal, hex, octal and binary forms, '_' separators).
 ///</summary>
-internal static class NumberHelperClass
+internal static partial class NumberHelperClass
 {
     public static readonly char[] ArithmeticOperators = { '+', '-', '*', '/', '%', '&', '|', '^' };
 
     public static bool IsDigits(string text) => text.Length > 0 && System.Linq.Enumerable.All(text, char.IsDigit);
-
-    public static bool IsNumericLiteral(string item) => IsNumericLiteral(item, out _);
-
-    ///<summary>
-    ///Is the item a numeric literal? The type is the one its suffix or its size gives (None for an unsuffixed integer too large for int).
-    ///</summary>
-    public static bool IsNumericLiteral(string item, out UnderlyingType type)
-    {
-        type = UnderlyingType.None;
-        if (!TrySplit(item, out var digits, out var radix, out var suffix))
-        {
-            return false;
-        }
-        switch (suffix)
-        {
-            case "l": type = UnderlyingType.Long; return true;
-            case "f": type = UnderlyingType.Float; return true;
-            case "d": type = UnderlyingType.Double; return true;
-            case "m": type = UnderlyingType.Decimal; return true;
-            case "u": type = UnderlyingType.UnsignedInt; return true;
-            case "ul":
-            case "lu": type = UnderlyingType.UnsignedLong; return true;
-        }
-        if (radix == 10 && IsFloatingPointDigits(digits))
-        {
-            type = UnderlyingType.Double;
-        }
-        else if (ToUnsignedLong(item) <= int.MaxValue)
-        {
-            type = UnderlyingType.Int;
-        }
-        return true;
-    }
 
     ///<summary>
     ///Is the item an integer literal that does not fit the given integral type (and so needs a cast)?
@@ -64,78 +33,6 @@ internal static class NumberHelperClass
         };
     }
 
-    public static bool IsFloatingPointLiteral(string item)
-    {
-        return TrySplit(item, out var digits, out var radix, out var suffix)
-            && (suffix == "f" || suffix == "d" || suffix == "m" || (radix == 10 && IsFloatingPointDigits(digits)));
-    }
-
-    ///<summary>
-    ///Is the item an integral literal, optionally with a unary sign or complement?
-    ///</summary>
-    public static bool IsIntegralExpression(string item, out UnderlyingType type)
-    {
-        type = UnderlyingType.None;
-        item = item.Trim();
-        while (item.Length > 1 && (item[0] == '-' || item[0] == '+' || item[0] == '~'))
-        {
-            item = item.Substring(1).TrimStart();
-        }
-        if (!IsNumericLiteral(item, out type) || IsFloatingPointLiteral(item))
-        {
-            type = UnderlyingType.None;
-            return false;
-        }
-        if (type == UnderlyingType.None)
-        {
-            type = ToLong(item) != 0 ? UnderlyingType.Long : UnderlyingType.UnsignedLong;
-        }
-        return true;
-    }
-
-    public static double ToDouble(string item)
-    {
-        if (!TrySplit(item, out var digits, out var radix, out _))
-        {
-            return 0;
-        }
-        if (radix != 10)
-        {
-            return ToUnsignedLong(item);
-        }
-        return double.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : 0;
-    }
-
-    ///<summary>
-    ///The value of an integer literal, or 0 when it is no integer literal or too large.
-    ///</summary>
-    public static ulong ToUnsignedLong(string item)
-    {
-        if (!TrySplit(item, out var digits, out var radix, out _) || (radix == 10 && IsFloatingPointDigits(digits)))
-        {
-            return 0;
-        }
-        try
-        {
-            return radix == 10 ? ulong.Parse(digits, CultureInfo.InvariantCulture) : Convert.ToUInt64(digits, radix);
-        }
-        catch (OverflowException)
-        {
-            return 0;
-        }
-    }
-
-    public static long ToLong(string item)
-    {
-        var value = ToUnsignedLong(item);
-        return value <= long.MaxValue ? (long)value : 0;
-    }
-
-    public static int ToInt(string item)
-    {
-        var value = ToUnsignedLong(item);
-        return value <= int.MaxValue ? (int)value : 0;
-    }
 
     public static bool IsOctalDigit(char c) => c >= '0' && c <= '7';
 
