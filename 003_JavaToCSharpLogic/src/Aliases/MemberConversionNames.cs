@@ -2,3 +2,5 @@
 global using EnumConversionHelper = IdentifierHelper;
 global using AliasTools = IdentifierHelper;
 global using JavaScopeUtilities = JavaTypeConversion;
+global using AccessorPrefix = JMethodTypeEnum;
+global using PropertyNaming = JMethodPropertyGetterSetterHelper;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static class JMethodPropertyGetterSetterHelper
+internal static partial class JMethodPropertyGetterSetterHelper
 {
 	public const string GetIndexerName = "getJavaToCSharpIndexer";
 	public const string SetIndexerName = "setJavaToCSharpIndexer";

@@ -1,0 +1,39 @@
+/// <summary>Checks the parameter list of a Java setter that is to become a property setter (h11c).</summary>
+internal static class JSetterParameterHelper
+{
+	// a setter becomes a property only with exactly one parameter; a 'final' on that parameter is dropped
+	public static bool ParameterListValid(ref string javaCode, string className, string methodName, string javaPropertyName)
+	{
+		if (javaPropertyName.Length == 0)
+		{
+			return false;
+		}
+
+		int nameIndex = StringHelper.IndexOfWord(javaCode, methodName, 0, true);
+		if (nameIndex < 0)
+		{
+			return false;
+		}
+
+		int paramsStart = javaCode.IndexOf('(', nameIndex + methodName.Length);
+		int paramsEnd = paramsStart > -1 ? BracketParser.GetClosingParenthesesOrBracketOrBrace(javaCode, paramsStart) : -1;
+		if (paramsEnd < 0)
+		{
+			return false;
+		}
+
+		string parameterList = BracketParser.GetAreaBetween(javaCode, paramsStart, paramsEnd);
+		if (parameterList.Trim().Length == 0 || TextParser.Split(parameterList, ',', false).Count != 1)
+		{
+			return false;
+		}
+
+		int finalIndex = StringHelper.IndexOfWord(parameterList, "final ", 0, true);
+		if (finalIndex > -1)
+		{
+			javaCode = javaCode.Remove(paramsStart + 1 + finalIndex, "final ".Length);
+		}
+
+		return true;
+	}
+}
