@@ -4,3 +4,5 @@ global using AliasTools = IdentifierHelper;
 global using JavaScopeUtilities = JavaTypeConversion;
 global using AccessorPrefix = JMethodTypeEnum;
 global using PropertyNaming = JMethodPropertyGetterSetterHelper;
+global using SearchScope = _g158;
+global using VariableDeclarationType = CorrespondenceSearch.MetadataType;

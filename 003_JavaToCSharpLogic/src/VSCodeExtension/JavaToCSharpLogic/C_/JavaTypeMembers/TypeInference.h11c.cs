@@ -131,21 +131,6 @@ internal static class TypeInference
 		{
 			return DataKind.Other;
 		}
-		return typeName switch
-		{
-			"string" => DataKind.String,
-			"char" => DataKind.Char,
-			"bool" => DataKind.Boolean,
-			"sbyte" => DataKind.SByte,
-			"byte" => DataKind.Byte,
-			"short" => DataKind.Short,
-			"int" => DataKind.Int,
-			"long" => DataKind.Long,
-			"float" => DataKind.Float,
-			"double" => DataKind.Double,
-			"decimal" => DataKind.Decimal,
-			"object" => DataKind.Object,
-			_ => DataKind.Other
-		};
+		return SyntaxCheckerMethods.ConvertToVariableDeclarationType(typeName);
 	}
 }

@@ -1,0 +1,7 @@
+namespace JavaToCSharpLogic;
+
+/// <summary>The using directives the converted code needs (h11c).</summary>
+internal static class UsingDirectives
+{
+	public static void RequireSystemLinq() => CSTranslator.ImportLinq();
+}
