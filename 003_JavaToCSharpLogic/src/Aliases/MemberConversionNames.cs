@@ -1,0 +1,8 @@
+// Readable names for the type, declaration and member helpers that stand under other names (h11c).
+global using EnumConversionHelper = IdentifierHelper;
+global using AliasTools = IdentifierHelper;
+global using JavaScopeUtilities = JavaTypeConversion;
+global using AccessorPrefix = JMethodTypeEnum;
+global using PropertyNaming = JMethodPropertyGetterSetterHelper;
+global using SearchScope = _g158;
+global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
