@@ -28,6 +28,7 @@ public static class Options
 	public static OptionValues _g2284 => Instance;
 	public static OptionValues _g302 => Instance;
 	public static OptionValues ElvaLin_g506 => Instance;
+	public static readonly JavadocOptions _g1042 = new JavadocOptions();
 
 	// set once the tampered-snippet path has run Undo: later snippet conversions of the session are refused
 	public static bool AvoidStackOverflow { get; private set; }

@@ -79,4 +79,14 @@ internal static class CodeParsing
 		}
 		return true;
 	}
+
+	/// <summary>
+	/// The C# name of a Java type (line index -1: not tied to a line; flags None: plain conversion).
+	/// </summary>
+	public static string ConvertType(string typeName, int lineIndex, TypeConversionFlags flags) => JavaTypeConversion.ConvertTypeName(typeName);
+}
+
+internal enum TypeConversionFlags
+{
+	None
 }

@@ -557,6 +557,7 @@ public static class ConversionUtilities
 	public static bool IsValidCustomer(string key) => IsValidKeyFormat(key);
 	public static string ExtractXmlString(string xml, string tagName, int startIndex, int limit) => GetTagContent(xml, tagName, startIndex, limit);
 	public static string ToSnakeCase(string name) => NormalizeName(name);
+	public static void CleanLine(ref string line) => ReplaceTrickyUnicodeCharacters(ref line);
 
 }
 }

@@ -1,0 +1,14 @@
+// Options, messages and notes under the other names the passes use (h11a).
+global using LanguageOptions = ConversionOptions;
+global using Settings = ConversionOptions;
+global using ConverterOptions = ConversionOptions;
+global using TranslationSettings = ConversionOptions;
+global using UserSettings = ConversionOptions;
+global using Formatting = JavaToCSharp.ConversionUtilities;
+global using UnsupportedFeature = ConversionNote;
+global using MissingFeature = ConversionNote;
+global using UnconvertedCodeIdentifiers = ConversionNote;
+global using ConversionError = ConversionNote;
+global using MessageCalculator = Sharp_Conversion_Logic.Messages;
+global using ConversionReport = Sharp_Conversion_Logic.Messages;
+global using UnconvertedCodeReporter = Sharp_Conversion_Logic.Messages;
