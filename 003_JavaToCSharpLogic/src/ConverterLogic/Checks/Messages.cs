@@ -1,4 +1,7 @@
 global using _g1220 = Sharp_Conversion_Logic.Messages;
+global using MessageCalculator = Sharp_Conversion_Logic.Messages;
+global using ConversionReport = Sharp_Conversion_Logic.Messages;
+global using UnconvertedCodeReporter = Sharp_Conversion_Logic.Messages;
 using System.Text;
 using static Sharp_Conversion_Logic.Logger;
 using static Sharp_Conversion_Logic.Utility;
@@ -400,4 +403,18 @@ public static partial class Messages
     internal static void _g1242(Message passMessage, string extraDetail) => Add_message(passMessage, extraDetail);
     internal static void _g1243(StringBuilder sb, Message passMessage) => Add_message(sb, passMessage);
     internal static void _g1252(StringBuilder sb) => Add_log_only(sb);
+
+    // the names the line passes report by (MessageCalculator, ConversionReport, UnconvertedCodeReporter)
+    internal static void Tick() => Reset_line_conversion_messages();
+    internal static void ReportProgress(StringBuilder sb) => Display_messages(sb);
+    internal static void OutputProcessErrorMessage(Message passMessage) => Add_message(passMessage);
+    internal static void OutputLineErrorMessage(StringBuilder sb, Message passMessage) => Add_message(sb, passMessage);
+    internal static void AddMissingFeature(Message passMessage) => Add_message(passMessage);
+    internal static void Report(Message passMessage) => Add_message(passMessage);
+}
+
+internal static class CommentTextExtensions
+{
+    // true when the comment start is at index (after white space when skipWhitespace)
+    internal static bool IsComment(this string text, int index, string commentStart, bool skipWhitespace, bool caseSensitive) => StringHelper.IsNext(text, index, commentStart, skipWhitespace, caseSensitive);
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharpLogic;
 
-internal static class CodeParsing
+internal static partial class CodeParsing
 {
 	/// <summary>
 	/// Index of the first line at or after startIndex that holds code (not blank, not only a comment), or -1.
@@ -80,13 +80,4 @@ internal static class CodeParsing
 		return true;
 	}
 
-	/// <summary>
-	/// The C# name of a Java type (line index -1: not tied to a line; flags None: plain conversion).
-	/// </summary>
-	public static string ConvertType(string typeName, int lineIndex, TypeConversionFlags flags) => JavaTypeConversion.ConvertTypeName(typeName);
-}
-
-internal enum TypeConversionFlags
-{
-	None
 }

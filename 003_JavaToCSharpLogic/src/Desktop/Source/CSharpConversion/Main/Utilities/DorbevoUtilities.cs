@@ -1,3 +1,4 @@
+global using Formatting = JavaToCSharp.ConversionUtilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
