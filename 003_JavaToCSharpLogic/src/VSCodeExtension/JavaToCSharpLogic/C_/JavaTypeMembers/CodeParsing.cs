@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharpLogic;
 
-internal static class CodeParsing
+internal static partial class CodeParsing
 {
 	/// <summary>
 	/// Index of the first line at or after startIndex that holds code (not blank, not only a comment), or -1.
@@ -79,4 +79,5 @@ internal static class CodeParsing
 		}
 		return true;
 	}
+
 }
