@@ -29,27 +29,11 @@ global using HelperClassConverter = HelperClasses;
 global using LanguageConversion = HelperClasses;
 global using HelperTracker = HelperClasses;
 global using _g2082 = HelperClasses;
-global using ConversionOutput = ConversionState;
-
-
-// conversion notes: the missing and unsupported features are notes
-global using MissingFeature = ConversionNote;
-global using UnsupportedFeature = ConversionNote;
-
-// Java type name conversion (TypeConverter is joined in ReadableHelperNames.cs)
-global using JavaScopeUtilities = JavaTypeConversion;
-
-// identifiers before/after a position
-global using AliasTools = IdentifierHelper;
-global using EnumConversionHelper = IdentifierHelper;
-
-// the type of an expression, the kind of a type name
-global using TypeInference = JavaToCSharpLogic.DataTypeHelperClass;
-global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
-global using ConversionError = ConversionNote;
-global using SyntaxCheckerMethods = JavaToCSharpLogic.DataTypeHelperClass;
-global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
 global using HelperClassName = HelperClassKind;
 global using CSharpOutputHelper = HelperClasses;
-global using UnconvertedCodeReporter = ConversionReport;
-global using UnconvertedCodeIdentifiers = ConversionNote;
+
+global using ConversionOutput = ConversionState;
+
+// the kind of a type name
+global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
+
