@@ -43,12 +43,10 @@ internal sealed partial class ConversionState
 	// number of qualifiers ("a.b.Base" -> 2) of the base class name as written
 	public int BaseClassQualifierCount => BaseClassName.Length == 0 ? 0 : BaseClassName.Split('.').Length - 1;
 	public List<string> BaseTypeNames { get; } = new();
-	public IReadOnlyList<BaseMethod> BaseClassMethods { get; set; } = Array.Empty<BaseMethod>();
 	public bool IsInFinalClass { get; set; }
 	public bool VirtualNotAllowed { get; set; }
 	public bool SuppressLookupCache { get; set; }
 	public List<string> CurrentTypeParameters { get; } = new();
-	public List<CustomExternalMethodReplacement> ExternalMethodReplacements { get; } = new();
 	// the types declared in the converted code (ConversionOutput.Current.Types)
 	public List<TypeDeclaration> Types { get; } = new();
 
@@ -76,25 +74,17 @@ internal sealed partial class ConversionState
 		EnclosingTypeName = OriginalEnclosingTypeName = OriginalMethodName = "";
 		CurrentClassGenericParameterCount = 0;
 		BaseTypeNames.Clear();
-		BaseClassMethods = Array.Empty<BaseMethod>();
 		IsInFinalClass = VirtualNotAllowed = SuppressLookupCache = false;
 		CurrentTypeParameters.Clear();
-		ExternalMethodReplacements.Clear();
+		ResetMethodData();
 	}
+
+	partial void ResetMethodData();
 
 	public void AddTypeParameter(string typeParameter)
 	{
 		if (!CurrentTypeParameters.Contains(typeParameter))
 			CurrentTypeParameters.Add(typeParameter);
-	}
-
-	public void AddExternalMethodReplacements(IReadOnlyList<CustomExternalMethodReplacement> replacements)
-	{
-		foreach (CustomExternalMethodReplacement replacement in replacements)
-		{
-			if (!ExternalMethodReplacements.Contains(replacement))
-				ExternalMethodReplacements.Add(replacement);
-		}
 	}
 
 	// the same type when the names are equal or one is the other qualified by the file's package or an import
