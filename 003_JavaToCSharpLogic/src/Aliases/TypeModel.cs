@@ -39,3 +39,7 @@ global using _g1069 = Rectangular_Array_Methods;
 global using _g2185 = Java_Member_Method;
 global using _g1369 = Source.Convert.MemberOverloadHelper;
 global using _g133 = FileConversionReset;
+global using Replacer = _g408;
+global using ParameterReplacement = _g2326;
+global using _g638 = NameConflictCheck;
+global using Inheritance = _g2331;

@@ -72,7 +72,8 @@ public enum _g160
 {
 	ClassType,
 	InterfaceType,
-	EnumType
+	EnumType,
+	RecordType
 }
 
 public enum _g162

@@ -14,15 +14,17 @@ internal sealed class _g408
 	public bool _g413 {get;}
 	public bool _g417 {get;}
 	public bool _g418 => !_g412 && !ElvaLin_g411;
+	public bool HasVarArgs => _g414;
+	public int VarArgsIndex => _g414 ? _g415 : -1;
 
-	public _g408(string name, bool hasAttribute, bool isMethod, bool isProperty, int minArgumentCount, int maxArgumentCount, bool isVarArgs, bool isStatic, bool isGeneric)
+	public _g408(string name, bool hasAttribute, bool isMethod, bool isProperty, int parameterCount, int firstVarArgIndex, bool isVarArgs, bool isStatic, bool isGeneric)
 	{
 		_g409 = name;
 		_g410 = hasAttribute;
 		ElvaLin_g411 = isMethod;
 		_g412 = isProperty;
-		ElvaLin_g416 = minArgumentCount;
-		_g415 = maxArgumentCount;
+		ElvaLin_g416 = parameterCount;
+		_g415 = firstVarArgIndex;
 		_g414 = isVarArgs;
 		_g413 = isStatic;
 		_g417 = isGeneric;
@@ -142,21 +144,26 @@ internal sealed class _g629
 	public _g629 _g139 => (_g629)MemberwiseClone();
 }
 
-/// <summary>Parameter of a method or constructor.</summary>
+/// <summary>Parameter of a method or constructor: name, Java type, C# type (_g401), array suffix (_g423) and type arguments.</summary>
 internal sealed class _g2326
 {
+	public string ParameterName {get; private set;}
+	public string JavaType {get; private set;}
 	public string Copyright_LorriVik_g401 {get; private set;}
-	public string _g2327 {get; private set;}
 	public _g629 _g2249 {get; private set;}
 	public string _g423 {get; private set;}
 	public bool _g2328 {get; private set;}
+	public string CSharpType => Copyright_LorriVik_g401;
+	public string Suffix => _g423;
+	public ConverterBehavior? Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
 
-	public _g2326(string name, string modifiers, string typeText, string genericText, string arrayText, bool isVarArgs)
+	public _g2326(string name, string javaType, string csharpType, string arraySuffix, string typeArguments, bool isVarArgs)
 	{
-		Copyright_LorriVik_g401 = name;
-		_g2327 = modifiers;
-		_g2249 = new _g629(typeText + genericText + arrayText, genericText);
-		_g423 = typeText;
+		ParameterName = name;
+		JavaType = javaType;
+		Copyright_LorriVik_g401 = csharpType;
+		_g2249 = new _g629(csharpType + typeArguments + arraySuffix, typeArguments);
+		_g423 = arraySuffix;
 		_g2328 = isVarArgs;
 	}
 
@@ -188,11 +195,49 @@ internal sealed class _g2351
 
 	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<_g2326> parameters)
 	{
-		_g958 = new _g408(typeName, false, true, false, firstVarArgIndex, parameterCount, firstVarArgIndex < parameterCount, isStatic, false);
+		_g958 = new _g408(typeName, false, true, false, parameterCount, firstVarArgIndex, firstVarArgIndex < parameterCount, isStatic, false);
 		_g2352 = qualifiedName;
 		_g577 = isStatic;
 		_g2353 = firstVarArgIndex;
 		_g2354 = parameters;
+	}
+
+	/// <summary>A 'this(...)' call at thisIndex inside a constructor of an inner type: passes the constructor's own outer instance on.</summary>
+	public bool Copyright_LorriVik_g2356(ref string text, int thisIndex, bool isStatic)
+	{
+		return !isStatic && InsertOuterInstance(ref text, text.IndexOf('(', thisIndex), "outerInstance");
+	}
+
+	/// <summary>A 'base(...)' call at baseIndex whose base type is an inner type: passes the outer instance on.</summary>
+	public bool _g2357(ref string text, string baseTypeName, bool isStatic, int baseIndex)
+	{
+		return !isStatic && InsertOuterInstance(ref text, text.IndexOf('(', baseIndex), "outerInstance");
+	}
+
+	/// <summary>'new Inner(...)' after nameStart: passes 'this' from the outer type, else the current type's own outer instance.</summary>
+	public bool _g2358(ref string text, string shortName, int nameStart, bool isStatic)
+	{
+		if (isStatic || shortName != _g958._g409)
+			return false;
+		int dotIndex = _g2352.LastIndexOf('.');
+		string outerTypeName = dotIndex > -1 ? _g2352.Substring(0, dotIndex) : "";
+		return InsertOuterInstance(ref text, text.IndexOf('(', nameStart), outerTypeName == _g2331._g2332._g1433 ? "this" : "outerInstance");
+	}
+
+	// Inserts the outer instance as first argument of the call whose '(' is at openIndex, when this constructor takes one and the call's arguments fit the other parameters.
+	private bool InsertOuterInstance(ref string text, int openIndex, string outerInstance)
+	{
+		if (openIndex < 0 || _g2354 == null || _g2354.Count == 0 || _g2354[0].ParameterName != "outerInstance")
+			return false;
+		string argumentText = _g107._g109(text, openIndex);
+		List<string> arguments = argumentText.Trim().Length > 0 ? _g1523._g1559(argumentText, ',', false) : new List<string>();
+		if (arguments.Count > 0 && arguments[0].Trim() == outerInstance)
+			return false;
+		bool countFits = _g958._g414 ? arguments.Count >= _g2353 - 1 : arguments.Count == _g2354.Count - 1;
+		if (!countFits || _g1369._g1377(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
+			return false;
+		text = text.Insert(openIndex + 1, outerInstance + (arguments.Count > 0 ? ", " : ""));
+		return true;
 	}
 }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>The type declarations the converter is currently inside (innermost last), with the file's package.</summary>
-internal sealed class _g2331
+internal sealed partial class _g2331
 {
 	private sealed class TypeScope
 	{

@@ -546,7 +546,7 @@ internal static class MemberOverloadHelper
 	public static void RemovePreviousRecord(_g2351 constructor, Dictionary<string, List<_g2351>> records)
 	{
 		if (records.TryGetValue(constructor._g2352, out List<_g2351> list))
-			list.RemoveAll(previous => previous._g577 == constructor._g577 && previous._g958._g415 == constructor._g958._g415 && previous._g2353 == constructor._g2353);
+			list.RemoveAll(previous => previous._g577 == constructor._g577 && previous._g958.ElvaLin_g416 == constructor._g958.ElvaLin_g416 && previous._g2353 == constructor._g2353);
 	}
 
 	///<summary>
@@ -563,7 +563,7 @@ internal static class MemberOverloadHelper
 			if (argumentType.Length == 0 || argumentType == "null")
 				continue;
 			_g2326 parameter = parameterTypes[parameterIndex];
-			string parameterType = parameter._g423;
+			string parameterType = parameter.Copyright_LorriVik_g401;
 			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249._g634))
 				continue;
 			if (_g1808._g1902(_g1808.Copyright_LorriVik_g1871(argumentType), _g1808.Copyright_LorriVik_g1871(parameterType)) && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
