@@ -246,7 +246,7 @@ internal abstract class _g1592
 			return false;
 		foreach (_g424 parent in type.Copyright_LorriVik_g1471)
 		{
-			if (Derives(parent._g425, SplitTypeList(parent._g429).Count, baseName, baseTypeParameterCount, visited))
+			if (Derives(parent._g425, parent._g429, baseName, baseTypeParameterCount, visited))
 				return true;
 		}
 		return false;
@@ -381,7 +381,7 @@ internal abstract class _g1592
 		HashSet<_g2420> visited = new HashSet<_g2420> {type};
 		for (_g424 baseType = type._g1472; baseType != null; )
 		{
-			_g2420 declaredBase = _g1613(baseType._g425, SplitTypeList(baseType._g429).Count);
+			_g2420 declaredBase = _g1613(baseType._g425, baseType._g429);
 			if (declaredBase == null || !visited.Add(declaredBase))
 				yield break;
 			yield return declaredBase;
@@ -398,7 +398,7 @@ internal abstract class _g1464
 	public _g160 Copyright_LorriVik_g1396 {get;}
 	public IReadOnlyList<string> _g1458 {get;}
 	public bool _g1469 {get;}
-	public bool _g1470 {get;}
+	public bool IsGeneric {get;}
 	public List<_g424> Copyright_LorriVik_g1471 {get;} = new List<_g424>();
 	private readonly List<string> _nestedTypeNames = new List<string>();
 
@@ -430,8 +430,11 @@ internal abstract class _g1464
 		Copyright_LorriVik_g1396 = kind;
 		_g1458 = segments;
 		_g1469 = isNestedNonStatic;
-		_g1470 = isGeneric;
+		IsGeneric = isGeneric;
 	}
+
+	/// <summary>Names of the nested types the type declares.</summary>
+	public IReadOnlyList<string> _g1470 => _nestedTypeNames;
 
 	/// <summary>Whether the type declares a nested type with the name.</summary>
 	public bool _g1460(string nestedTypeName) => _nestedTypeNames.Contains(nestedTypeName);

@@ -256,20 +256,20 @@ internal sealed class _g422
 	}
 }
 
-/// <summary>Implemented/extended type of a type declaration.</summary>
+/// <summary>Implemented/extended type of a type declaration; _g429 is its number of type arguments.</summary>
 internal sealed class _g424
 {
 	public string _g425 {get;}
 	public string Copyright_LorriVik_g426 {get;}
 	public string _g427 {get;}
-	public string _g429 {get;}
+	public int _g429 {get;}
 
 	public _g424(string name, string fullName, string declaringType, string typeArguments)
 	{
 		_g425 = name;
 		Copyright_LorriVik_g426 = fullName;
 		_g427 = declaringType;
-		_g429 = typeArguments;
+		_g429 = _g903._g912(typeArguments);
 	}
 }
 

@@ -640,8 +640,7 @@ internal static partial class GenericTypeHelper
     public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<Copyright_LorriVik_g2326> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
     public static bool _g907(string typeArguments, _g629 typeInfo, string typeParameters, ref string typeName, ref string genericPart, ref string suffix, bool useAlternate = false) => TryApplyTypeArgument(typeArguments, typeInfo, typeParameters, ref typeName, ref genericPart, ref suffix, useAlternate);
     public static int _g912(string typeArguments) => CountTypeArguments(typeArguments);
-    public static string _g918(string typeArguments) => GetTypeArgumentsContent(typeArguments);
-    public static IReadOnlyList<string> _g919(string text) => ParseTypeArgumentList(text);
+    public static string _g919(string typeArguments) => GetTypeArgumentsContent(typeArguments);
 }
 
 public static partial class IdentifierHelper

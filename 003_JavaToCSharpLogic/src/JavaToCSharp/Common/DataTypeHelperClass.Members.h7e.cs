@@ -1,0 +1,6 @@
+namespace JavaToCSharpLogic;
+
+internal static partial class DataTypeHelperClass
+{
+    public static bool IsNumeric(UnderlyingType type) => IsNumericDataType(type);
+}
