@@ -41,5 +41,5 @@ global using _g1369 = Source.Convert.MemberOverloadHelper;
 global using _g133 = FileConversionReset;
 global using Replacer = _g408;
 global using ParameterReplacement = _g2326;
-global using _g638 = NameConflictCheck;
+global using _g638 = Source.Convert.NameConflictCheck;
 global using Inheritance = _g2331;

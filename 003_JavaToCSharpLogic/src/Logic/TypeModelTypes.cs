@@ -116,7 +116,7 @@ internal sealed class _g629
 	}
 
 	// "<A, Map<B, C>>" -> A, Map<B, C>
-	private static List<string> SplitTypeList(string typeList)
+	internal static List<string> SplitTypeList(string typeList)
 	{
 		List<string> items = new List<string>();
 		string text = typeList.Trim();
@@ -184,63 +184,6 @@ internal sealed class _g2326
 	}
 }
 
-/// <summary>Constructor of a type with its parameters.</summary>
-internal sealed class _g2351
-{
-	public _g408 _g958 {get;}
-	public string _g2352 {get;}
-	public bool _g577 {get;}
-	public int _g2353 {get;}
-	public List<_g2326> _g2354 {get;}
-
-	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<_g2326> parameters)
-	{
-		_g958 = new _g408(typeName, false, true, false, parameterCount, firstVarArgIndex, firstVarArgIndex < parameterCount, isStatic, false);
-		_g2352 = qualifiedName;
-		_g577 = isStatic;
-		_g2353 = firstVarArgIndex;
-		_g2354 = parameters;
-	}
-
-	/// <summary>A 'this(...)' call at thisIndex inside a constructor of an inner type: passes the constructor's own outer instance on.</summary>
-	public bool Copyright_LorriVik_g2356(ref string text, int thisIndex, bool isStatic)
-	{
-		return !isStatic && InsertOuterInstance(ref text, text.IndexOf('(', thisIndex), "outerInstance");
-	}
-
-	/// <summary>A 'base(...)' call at baseIndex whose base type is an inner type: passes the outer instance on.</summary>
-	public bool _g2357(ref string text, string baseTypeName, bool isStatic, int baseIndex)
-	{
-		return !isStatic && InsertOuterInstance(ref text, text.IndexOf('(', baseIndex), "outerInstance");
-	}
-
-	/// <summary>'new Inner(...)' after nameStart: passes 'this' from the outer type, else the current type's own outer instance.</summary>
-	public bool _g2358(ref string text, string shortName, int nameStart, bool isStatic)
-	{
-		if (isStatic || shortName != _g958._g409)
-			return false;
-		int dotIndex = _g2352.LastIndexOf('.');
-		string outerTypeName = dotIndex > -1 ? _g2352.Substring(0, dotIndex) : "";
-		return InsertOuterInstance(ref text, text.IndexOf('(', nameStart), outerTypeName == _g2331._g2332._g1433 ? "this" : "outerInstance");
-	}
-
-	// Inserts the outer instance as first argument of the call whose '(' is at openIndex, when this constructor takes one and the call's arguments fit the other parameters.
-	private bool InsertOuterInstance(ref string text, int openIndex, string outerInstance)
-	{
-		if (openIndex < 0 || _g2354 == null || _g2354.Count == 0 || _g2354[0].ParameterName != "outerInstance")
-			return false;
-		string argumentText = _g107._g109(text, openIndex);
-		List<string> arguments = argumentText.Trim().Length > 0 ? _g1523._g1559(argumentText, ',', false) : new List<string>();
-		if (arguments.Count > 0 && arguments[0].Trim() == outerInstance)
-			return false;
-		bool countFits = _g958._g414 ? arguments.Count >= _g2353 - 1 : arguments.Count == _g2354.Count - 1;
-		if (!countFits || _g1369._g1377(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
-			return false;
-		text = text.Insert(openIndex + 1, outerInstance + (arguments.Count > 0 ? ", " : ""));
-		return true;
-	}
-}
-
 /// <summary>Qualifier type found for an expression: type name, generic part, suffix.</summary>
 internal sealed class _g422
 {
@@ -269,7 +212,7 @@ internal sealed class _g424
 		_g425 = name;
 		Copyright_LorriVik_g426 = fullName;
 		_g427 = declaringType;
-		_g429 = _g903._g912(typeArguments);
+		_g429 = _g629.SplitTypeList(typeArguments).Count;
 	}
 }
 

@@ -1,6 +1,0 @@
-namespace JavaToCSharpLogic;
-
-internal static partial class DataTypeHelperClass
-{
-    public static bool IsNumeric(UnderlyingType type) => IsNumericDataType(type);
-}
