@@ -14,15 +14,17 @@ internal sealed class _g408
 	public bool _g413 {get;}
 	public bool _g417 {get;}
 	public bool _g418 => !_g412 && !ElvaLin_g411;
+	public bool HasVarArgs => _g414;
+	public int VarArgsIndex => _g414 ? _g415 : -1;
 
-	public _g408(string name, bool hasAttribute, bool isMethod, bool isProperty, int minArgumentCount, int maxArgumentCount, bool isVarArgs, bool isStatic, bool isGeneric)
+	public _g408(string name, bool hasAttribute, bool isMethod, bool isProperty, int parameterCount, int firstVarArgIndex, bool isVarArgs, bool isStatic, bool isGeneric)
 	{
 		_g409 = name;
 		_g410 = hasAttribute;
 		ElvaLin_g411 = isMethod;
 		_g412 = isProperty;
-		ElvaLin_g416 = minArgumentCount;
-		_g415 = maxArgumentCount;
+		ElvaLin_g416 = parameterCount;
+		_g415 = firstVarArgIndex;
 		_g414 = isVarArgs;
 		_g413 = isStatic;
 		_g417 = isGeneric;
@@ -114,7 +116,7 @@ internal sealed class _g629
 	}
 
 	// "<A, Map<B, C>>" -> A, Map<B, C>
-	private static List<string> SplitTypeList(string typeList)
+	internal static List<string> SplitTypeList(string typeList)
 	{
 		List<string> items = new List<string>();
 		string text = typeList.Trim();
@@ -142,21 +144,26 @@ internal sealed class _g629
 	public _g629 _g139 => (_g629)MemberwiseClone();
 }
 
-/// <summary>Parameter of a method or constructor.</summary>
+/// <summary>Parameter of a method or constructor: name, Java type, C# type (_g401), array suffix (_g423) and type arguments.</summary>
 internal sealed class _g2326
 {
+	public string ParameterName {get; private set;}
+	public string JavaType {get; private set;}
 	public string Copyright_LorriVik_g401 {get; private set;}
-	public string _g2327 {get; private set;}
 	public _g629 _g2249 {get; private set;}
 	public string _g423 {get; private set;}
 	public bool _g2328 {get; private set;}
+	public string CSharpType => Copyright_LorriVik_g401;
+	public string Suffix => _g423;
+	public ConverterBehavior? Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
 
-	public _g2326(string name, string modifiers, string typeText, string genericText, string arrayText, bool isVarArgs)
+	public _g2326(string name, string javaType, string csharpType, string arraySuffix, string typeArguments, bool isVarArgs)
 	{
-		Copyright_LorriVik_g401 = name;
-		_g2327 = modifiers;
-		_g2249 = new _g629(typeText + genericText + arrayText, genericText);
-		_g423 = typeText;
+		ParameterName = name;
+		JavaType = javaType;
+		Copyright_LorriVik_g401 = csharpType;
+		_g2249 = new _g629(csharpType + typeArguments + arraySuffix, typeArguments);
+		_g423 = arraySuffix;
 		_g2328 = isVarArgs;
 	}
 
@@ -177,25 +184,6 @@ internal sealed class _g2326
 	}
 }
 
-/// <summary>Constructor of a type with its parameters.</summary>
-internal sealed class _g2351
-{
-	public _g408 _g958 {get;}
-	public string _g2352 {get;}
-	public bool _g577 {get;}
-	public int _g2353 {get;}
-	public List<_g2326> _g2354 {get;}
-
-	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<_g2326> parameters)
-	{
-		_g958 = new _g408(typeName, false, true, false, firstVarArgIndex, parameterCount, firstVarArgIndex < parameterCount, isStatic, false);
-		_g2352 = qualifiedName;
-		_g577 = isStatic;
-		_g2353 = firstVarArgIndex;
-		_g2354 = parameters;
-	}
-}
-
 /// <summary>Qualifier type found for an expression: type name, generic part, suffix.</summary>
 internal sealed class _g422
 {
@@ -211,20 +199,20 @@ internal sealed class _g422
 	}
 }
 
-/// <summary>Implemented/extended type of a type declaration.</summary>
+/// <summary>Implemented/extended type of a type declaration; _g429 is its number of type arguments.</summary>
 internal sealed class _g424
 {
 	public string _g425 {get;}
 	public string Copyright_LorriVik_g426 {get;}
 	public string _g427 {get;}
-	public string _g429 {get;}
+	public int _g429 {get;}
 
 	public _g424(string name, string fullName, string declaringType, string typeArguments)
 	{
 		_g425 = name;
 		Copyright_LorriVik_g426 = fullName;
 		_g427 = declaringType;
-		_g429 = typeArguments;
+		_g429 = _g629.SplitTypeList(typeArguments).Count;
 	}
 }
 
