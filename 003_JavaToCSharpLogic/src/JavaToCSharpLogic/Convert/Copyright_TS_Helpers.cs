@@ -546,7 +546,7 @@ internal static class MemberOverloadHelper
 	public static void RemovePreviousRecord(_g2351 constructor, Dictionary<string, List<_g2351>> records)
 	{
 		if (records.TryGetValue(constructor._g2352, out List<_g2351> list))
-			list.RemoveAll(previous => previous._g577 == constructor._g577 && previous._g958._g415 == constructor._g958._g415 && previous._g2353 == constructor._g2353);
+			list.RemoveAll(previous => previous._g577 == constructor._g577 && previous._g958.ElvaLin_g416 == constructor._g958.ElvaLin_g416 && previous._g2353 == constructor._g2353);
 	}
 
 	///<summary>
@@ -563,7 +563,7 @@ internal static class MemberOverloadHelper
 			if (argumentType.Length == 0 || argumentType == "null")
 				continue;
 			_g2326 parameter = parameterTypes[parameterIndex];
-			string parameterType = parameter._g423;
+			string parameterType = parameter.Copyright_LorriVik_g401;
 			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249._g634))
 				continue;
 			if (_g1808._g1902(_g1808.Copyright_LorriVik_g1871(argumentType), _g1808.Copyright_LorriVik_g1871(parameterType)) && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
@@ -577,4 +577,61 @@ internal static class MemberOverloadHelper
 	public static void _g1370(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName) => RemovePreviousRecord(item, records, ownerName);
 	public static void Copyright_LorriVik_g1371(_g2351 constructor, Dictionary<string, List<_g2351>> records) => RemovePreviousRecord(constructor, records);
 	public static bool _g1377(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<_g2326> parameterTypes) => IsArgumentMismatch(arguments, member, parameterTypes);
+}
+
+/// <summary>
+/// Name-conflict checks for the C# names of declared members: C# forbids a member named like its enclosing type, a field
+/// named like a method of the type, and a renamed method taking the name of another method. A conflict caused only by the
+/// converted (idiomatic) name is solved by discarding that name; a conflict of the original name is reported.
+/// </summary>
+internal static class NameConflictCheck
+{
+	/// <summary>Whether the member name is the name of the enclosing type (a non-interface type for members with parameters).</summary>
+	public static bool _g640(string name, IReadOnlyList<_g2326>? parameters, bool isInterface)
+	{
+		return (parameters == null || !isInterface) && name == _g2331._g2332._g1424();
+	}
+
+	/// <summary>A local or abbreviated declaration.</summary>
+	public static void Copyright_LorriVik_g641(string name, string? convertedName, out _g2360 conflict, out bool discardConverted)
+	{
+		Check(name, convertedName, n => n == _g2331._g2332._g1424(), _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+	}
+
+	/// <summary>A field: not named like its enclosing type nor like a method of the current type.</summary>
+	public static void _g642(string name, string? convertedName, bool isStatic, bool sameNameAsType, bool isFinal, bool isAbstract, bool allowRename, string innerTypeName, IReadOnlyList<_g2326>? parameters, out _g2360 conflict, out bool discardConverted)
+	{
+		string typeName = innerTypeName.Length > 0 ? innerTypeName : _g2331._g2332._g1424();
+		Check(name, convertedName, n => n == typeName, _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+		if (conflict == _g2360.None && !discardConverted)
+			Check(name, convertedName, n => _g2361._g2332._g1637(n), _g2360.FieldSameNameAsClassMethod, out conflict, out discardConverted);
+		if (conflict != _g2360.None && !allowRename)
+			conflict = _g2360.None;
+	}
+
+	/// <summary>A method or constructor: a method not named like its enclosing type, a renamed method not named like another method.</summary>
+	public static void _g643(string name, string? convertedName, bool isConstructor, string innerTypeName, out _g2360 conflict, out bool discardConverted)
+	{
+		conflict = _g2360.None;
+		discardConverted = false;
+		if (isConstructor)
+			return;
+		string typeName = innerTypeName.Length > 0 ? innerTypeName : _g2331._g2332._g1424();
+		Check(name, convertedName, n => n == typeName, _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+		if (conflict == _g2360.None && !discardConverted && !string.IsNullOrEmpty(convertedName) && convertedName != name && _g2361._g2332._g1637(convertedName))
+		{
+			conflict = _g2360.MethodSameNameAsChangedMethodName;
+			discardConverted = true;
+		}
+	}
+
+	private static void Check(string name, string? convertedName, Func<string, bool> isInConflict, _g2360 kind, out _g2360 conflict, out bool discardConverted)
+	{
+		conflict = _g2360.None;
+		discardConverted = false;
+		if (!string.IsNullOrEmpty(convertedName) && convertedName != name && isInConflict(convertedName))
+			discardConverted = true;
+		if (isInConflict(name) && (discardConverted || string.IsNullOrEmpty(convertedName) || convertedName == name))
+			conflict = kind;
+	}
 }
