@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Source.Convert;
 
-internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
+internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	private readonly List<string> namespaceAliases = new();
 	private readonly List<string> priorityNamespaceAliases = new();
 	public static DeclarationRegistry _g2332 {get;} = new DeclarationRegistry();

@@ -64,4 +64,11 @@ internal static class DeclarationUtils
         }
         return true;
     }
+
+    // makes the declaration the current method's one; its parameters are registered afresh as its locals (h11d)
+    public static void RegisterDeclaration(string line)
+    {
+        CurrentMethodContext.CurrentMethodSignature = line.Trim();
+        MethodSignatureAnalyzer.Instance.ClearLocalVariables();
+    }
 }

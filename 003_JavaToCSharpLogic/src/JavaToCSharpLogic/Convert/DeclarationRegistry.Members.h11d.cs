@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Source.Convert;
+
+internal sealed partial class DeclarationRegistry {
+	/// <summary>Names of the methods, constructors, nested types and fields recorded for a declared type (by qualified name).</summary>
+	public IEnumerable<string> MemberNamesOf(string qualifiedName) {
+		if(Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<_g2433>? items))
+			foreach(_g2433 item in items)
+				yield return item.TypeName;
+		if(_g1597.TryGetValue(qualifiedName, out List<_g2393>? fields))
+			foreach(_g2393 field in fields)
+				yield return field.Declaration._g409;
+	}
+}
