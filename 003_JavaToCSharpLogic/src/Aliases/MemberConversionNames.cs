@@ -6,3 +6,4 @@ global using AccessorPrefix = JMethodTypeEnum;
 global using PropertyNaming = JMethodPropertyGetterSetterHelper;
 global using SearchScope = _g158;
 global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
+global using NamespaceUsage = JavaToCSharpLogic.UsingDirectives;

@@ -4,4 +4,5 @@ namespace JavaToCSharpLogic;
 internal static class UsingDirectives
 {
 	public static void RequireSystemLinq() => CSTranslator.ImportLinq();
+	public static void SetSystemLinqUsed() => RequireSystemLinq();
 }
