@@ -7,3 +7,4 @@ global using PropertyNaming = JMethodPropertyGetterSetterHelper;
 global using SearchScope = _g158;
 global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
 global using NamespaceUsage = JavaToCSharpLogic.UsingDirectives;
+global using BuiltInTypeName = CorrespondenceSearch.MetadataType;
