@@ -8,3 +8,4 @@ global using SearchScope = _g158;
 global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
 global using NamespaceUsage = JavaToCSharpLogic.UsingDirectives;
 global using BuiltInTypeName = CorrespondenceSearch.MetadataType;
+global using CustomMethodInvocationReplacer = MemberReplacements;

@@ -12,4 +12,14 @@ internal sealed partial class DeclarationRegistry {
 			foreach(_g2393 field in fields)
 				yield return field.Declaration._g409;
 	}
+
+	/// <summary>Number of methods (overloads) with the name that the type being converted declares.</summary>
+	public int GetMethodCount(string methodName) {
+		int count = 0;
+		if(Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items))
+			foreach(_g2433 item in items)
+				if(item.TypeName == methodName)
+					count++;
+		return count;
+	}
 }

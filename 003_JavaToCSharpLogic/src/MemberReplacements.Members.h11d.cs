@@ -1,0 +1,5 @@
+public static partial class MemberReplacements
+{
+    // CustomMethodInvocationReplacer.GetExternalMethodReplacements: the member replacements of a type (h11d)
+    public static System.Collections.Generic.IReadOnlyList<MemberReplacement> GetExternalMethodReplacements(string className, string typeArguments) => FindMembers(className, typeArguments);
+}

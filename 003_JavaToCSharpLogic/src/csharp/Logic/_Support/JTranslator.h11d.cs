@@ -1,0 +1,5 @@
+/// <summary>The declarations of the code being translated (h11d).</summary>
+internal static class JTranslator
+{
+    public static Source.Convert.DeclarationRegistry Instance => _g2361._g2332;
+}
