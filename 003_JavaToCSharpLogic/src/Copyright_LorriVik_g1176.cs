@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// This class represents a C++ class member.  For example, a method.
 /// </summary>
-public sealed class MemberReplacement
+public sealed partial class MemberReplacement
 {
     private readonly MethodSignature signature;
     public string Name {get;}
