@@ -1,0 +1,9 @@
+namespace DependencyConverter
+{
+    /// <summary>Type names with a special meaning in member signatures (h11d).</summary>
+    internal static class KnownTypeNames
+    {
+        // the Java wildcard: a signature parameter of this type accepts any reference type
+        public const string AnyType = "?";
+    }
+}

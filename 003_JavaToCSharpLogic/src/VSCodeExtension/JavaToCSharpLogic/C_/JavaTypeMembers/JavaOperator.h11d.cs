@@ -1,0 +1,7 @@
+namespace JavaToCSharpLogic;
+
+/// <summary>Java operators written as words (h11d).</summary>
+internal static class JavaOperator
+{
+	public const string NEW_OPERATOR = JavaKeyword.NEW_KEYWORD;
+}
