@@ -9,3 +9,6 @@ global using VariableDeclarationType = CorrespondenceSearch.MetadataType;
 global using NamespaceUsage = JavaToCSharpLogic.UsingDirectives;
 global using BuiltInTypeName = CorrespondenceSearch.MetadataType;
 global using CustomMethodInvocationReplacer = MemberReplacements;
+global using JavaMethodInvocation = MemberReferenceMatcher;
+global using InvocationScope = _g158;
+global using RunTimeType = CodeOrigin;
