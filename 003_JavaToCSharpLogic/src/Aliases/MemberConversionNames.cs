@@ -12,3 +12,5 @@ global using CustomMethodInvocationReplacer = MemberReplacements;
 global using JavaMethodInvocation = MemberReferenceMatcher;
 global using InvocationScope = _g158;
 global using RunTimeType = CodeOrigin;
+global using ConversionResources = Keywords;
+global using Packages = ConversionNote;

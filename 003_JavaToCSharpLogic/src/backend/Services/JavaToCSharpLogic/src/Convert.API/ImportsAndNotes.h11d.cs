@@ -1,0 +1,11 @@
+/// <summary>The packages the Java file imports with "import package.*;" (h11d).</summary>
+internal static class Imports
+{
+    public static bool IsImplicitImportOfPackage(string packageName) => KnownNamespaces.Contains(packageName);
+}
+
+/// <summary>Java library features the converted code uses, reported as conversion notes (h11d).</summary>
+internal static class AssemblyCharacteristics
+{
+    public static void Uses(ConversionNote note) => ConversionNotes.Add(note);
+}
