@@ -14,3 +14,5 @@ global using InvocationScope = _g158;
 global using RunTimeType = CodeOrigin;
 global using ConversionResources = Keywords;
 global using Packages = ConversionNote;
+global using _g1204 = MemberReplacements;
+global using UnconvertedCodeIdentifiers = ConversionNote;
