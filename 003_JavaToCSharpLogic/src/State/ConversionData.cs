@@ -36,12 +36,6 @@ internal sealed partial class ConversionSettings
 }
 
 // Words written into converted code (h10).
-internal static class ConversionConstants
-{
-	public const string NewKeyword = "new";
-	// an argument boxed to object, e.g. "(object) 3"
-	public const string BoxedValuePrefix = "(object)";
-}
 
 // Java's implicit members of a type (h10).
 internal static class SpecialMembers

@@ -1,26 +1,3 @@
-/// <summary>Types of expressions and names met while converting Java library calls (h11d).</summary>
-internal static class CSharpConversion
-{
-    // the C# keyword of a built-in type ("object" for Object)
-    public static string GetCSharpTypeName(BuiltInTypeName typeName) => JavaToCSharpLogic.DataTypeHelperClass.GetTargetTypeName(typeName);
-
-    // the unqualified name stands for the Java library type: the converted code declares no type of that name
-    public static bool RefersToExternallyMappedType(string typeName, string qualifiedName) => !_g2361._g2332._g1615(typeName);
-
-    // a string literal, or an expression whose type is String
-    public static bool RefersToStringType(string expression)
-    {
-        if (expression.StartsWith('"'))
-            return true;
-        return JavaToCSharpLogic.DataTypeHelperClass.TryGetDataType(expression, out string dataType, out _, out string arrayDimensions, false, true)
-            && arrayDimensions.Length == 0 && (dataType == "String" || dataType == "java.lang.String" || dataType == "string");
-    }
-
-    // the element type, type arguments and array brackets ("[]", "[][]") of the type of an expression
-    public static bool TryGetArrayNameAndLevelsFromFullDeclaration(string expression, out string typeName, out string genericArguments, out string arrayLevels, bool explicitOnly, bool useSourceLanguage) =>
-        JavaToCSharpLogic.DataTypeHelperClass.TryGetDataType(expression, out typeName, out genericArguments, out arrayLevels, explicitOnly, useSourceLanguage);
-}
-
 /// <summary>Warnings met while converting statements (h11d).</summary>
 internal static class StatementConverter
 {
