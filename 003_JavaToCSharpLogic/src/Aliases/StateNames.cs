@@ -37,3 +37,6 @@ global using ConversionOutput = ConversionState;
 // the kind of a type name
 global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
 
+
+// the declaration registry as the source information passes name it (h12)
+global using OuterAcknowledgement = Source.Convert.DeclarationRegistry;

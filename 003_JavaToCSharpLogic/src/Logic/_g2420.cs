@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-	internal sealed class EnumTypeInfo : _g1464
+	internal sealed partial class EnumTypeInfo : _g1464
 {
 	private readonly HashSet<string> _enumConstants = new HashSet<string>();
 	private readonly List<string> _outerTypes = new List<string>();

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 namespace Source.Convert;
 
-internal sealed class DeclarationRegistry : Copyright_LorriVik_g1081 {
+internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	private readonly List<string> namespaceAliases = new();
 	private readonly List<string> priorityNamespaceAliases = new();
-	public static DeclarationRegistry _g2332 {get;} = new DeclarationRegistry();
+	public static DeclarationRegistry _g2332 => Instance;
 	private DeclarationRegistry() { }
 	public void RemoveHiddenItems() {
 		for(int index = 0; index < _g1594.Count; index++) {
