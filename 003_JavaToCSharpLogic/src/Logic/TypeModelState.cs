@@ -143,7 +143,7 @@ internal abstract class _g1592
 			return false;
 		for (int index = 0; index < (first?.Count ?? 0); index++)
 		{
-			if (first[index]._g2249._g634 != second[index]._g2249._g634)
+			if (first[index]._g2249.TypeText != second[index]._g2249.TypeText)
 				return false;
 		}
 		return true;

@@ -78,7 +78,7 @@ internal sealed class _g2204
 /// parameters (the type is one, or its element type argument is one), _g632/_g633 the same for the current type's type parameters.</summary>
 internal sealed class _g629
 {
-	public string _g634 {get; private set;}
+	public string TypeText {get; private set;}
 	public string _g628 {get; private set;}
 	public int _g630 {get; private set;}
 	public int Copyright_LorriVik_g631 {get; private set;}
@@ -89,7 +89,7 @@ internal sealed class _g629
 
 	public _g629(string fullType, string typeArguments, string methodTypeParameters = "")
 	{
-		_g634 = fullType;
+		TypeText = fullType;
 		_g628 = typeArguments;
 		_g1688._g1732(fullType, out string typeName, out _, out _);
 		List<string> arguments = SplitTypeList(typeArguments);
@@ -142,45 +142,14 @@ internal sealed class _g629
 	}
 
 	public _g629 _g139 => (_g629)MemberwiseClone();
-}
 
-/// <summary>Parameter of a method or constructor: name, Java type, C# type (_g401), array suffix (_g423) and type arguments.</summary>
-internal sealed class _g2326
-{
-	public string ParameterName {get; private set;}
-	public string JavaType {get; private set;}
-	public string Copyright_LorriVik_g401 {get; private set;}
-	public _g629 _g2249 {get; private set;}
-	public string _g423 {get; private set;}
-	public bool _g2328 {get; private set;}
-	public string CSharpType => Copyright_LorriVik_g401;
-	public string Suffix => _g423;
-	public ConverterBehavior? Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
-
-	public _g2326(string name, string javaType, string csharpType, string arraySuffix, string typeArguments, bool isVarArgs)
+	/// <summary>The type has been resolved: it no longer stands for a type parameter of the method or of the type.</summary>
+	public void _g634()
 	{
-		ParameterName = name;
-		JavaType = javaType;
-		Copyright_LorriVik_g401 = csharpType;
-		_g2249 = new _g629(csharpType + typeArguments + arraySuffix, typeArguments);
-		_g423 = arraySuffix;
-		_g2328 = isVarArgs;
-	}
-
-	public _g2326 _g139
-	{
-		get
-		{
-			_g2326 copy = (_g2326)MemberwiseClone();
-			copy._g2249 = _g2249._g139;
-			return copy;
-		}
-	}
-
-	/// <summary>Re-reads the type shape from the current type text.</summary>
-	public void _g2329()
-	{
-		_g2249 = new _g629(_g2249._g634, _g2249._g628);
+		_g630 = -1;
+		Copyright_LorriVik_g631 = -1;
+		_g632 = -1;
+		_g633 = -1;
 	}
 }
 
@@ -220,12 +189,12 @@ internal sealed class _g424
 internal sealed class _g757
 {
 	public string _g759 {get;}
-	public string _g760 {get;}
+	public int _g760 {get;}
 
-	public _g757(string typeName, string typeArguments)
+	public _g757(string typeName, int typeArgumentCount)
 	{
 		_g759 = typeName;
-		_g760 = typeArguments;
+		_g760 = typeArgumentCount;
 	}
 }
 

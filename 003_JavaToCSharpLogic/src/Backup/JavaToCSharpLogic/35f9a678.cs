@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class VariableInfo
+internal sealed partial class VariableInfo
 {
     public string Name { get; }
     public bool IsFlagged { get; }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class VariableScopeTracker : _g1439
+internal sealed partial class VariableScopeTracker : _g1439
 {
     private VariableScopeTracker()
     {

@@ -564,7 +564,7 @@ internal static class MemberOverloadHelper
 				continue;
 			_g2326 parameter = parameterTypes[parameterIndex];
 			string parameterType = parameter.Copyright_LorriVik_g401;
-			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249._g634))
+			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249.TypeText))
 				continue;
 			if (_g1808._g1902(_g1808.Copyright_LorriVik_g1871(argumentType), _g1808.Copyright_LorriVik_g1871(parameterType)) && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
 				continue;

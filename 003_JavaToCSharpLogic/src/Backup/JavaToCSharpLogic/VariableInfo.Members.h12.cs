@@ -1,0 +1,16 @@
+// VariableInfo is the parameter/variable record the registries call _g2326: its numbered and readable names (h12).
+internal sealed partial class VariableInfo
+{
+    public string ParameterName => Name;
+    public string JavaType => DisplayType ?? "";
+    public string Copyright_LorriVik_g401 => FullType;
+    public string CSharpType => FullType;
+    public _g629 _g2249 => JavaArgument;
+    public string _g423 => ArrayDimensions;
+    public string Suffix => ArrayDimensions;
+    public bool _g2328 => IsFlagged;
+    public VariableInfo _g139 => Copy;
+    public ConverterBehavior? Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
+
+    public void _g2329() => RefreshFromTypeCode();
+}
