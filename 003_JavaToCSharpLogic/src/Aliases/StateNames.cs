@@ -41,3 +41,4 @@ global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
 // the declaration registry as the source information passes name it (h12)
 global using OuterAcknowledgement = Source.Convert.DeclarationRegistry;
 global using _g2326 = VariableInfo;
+global using ProgramTypes = Source.Convert.DeclarationRegistry;

@@ -38,6 +38,10 @@ internal sealed partial class DeclarationRegistry {
 		bool isAbstract = !isRecordAccessor && SourceTools.IsAbstractMethod(header);
 		bool isInnerType = typeName.Length > 0 && typeName != _g2331.Instance.CurrentTypeName();
 		GatherFieldInfo(header, methodName, typeName, isStatic, isFinal, isAbstract, isInnerType, false, isInterface, !isInterface && !isRecordAccessor, hasDefaultModifier || hasDefaultParameters);
+		string owner = _g2331._g2332._g1433;
+		if(isInnerType)
+			owner += (owner.Length > 0 ? "." : "") + typeName;
+		MarkLastRecordAsMethod(owner, methodName, header);
 	}
 	////////////////////////////////////////////////////////////////////////////
 	/// <summary>Replaces the qualified names that have an alias (simple name -> qualified name) by the alias.</summary>
