@@ -62,7 +62,7 @@ internal sealed partial class EnumTypeInfo
 	/// <summary>The nested types of the declared base classes can be named in this type without qualification.</summary>
 	public void AddPartNames() => SourceTools.ResolveBaseClass(this);
 
-	/// <summary>Records a method: name, whether it returns a value (or an array), its parameter counts (fewer when the last is varargs).</summary>
+	/// <summary>Records a static method (the types pass records them so): name and parameter counts (fewer when the last is varargs).</summary>
 	public void AddMethod(string name, bool returnsValue, int minParameterCount, int parameterCount, bool returnsArray, CodeOrigin origin, bool isDefault, int blockNetCount)
 	{
 		foreach (_g408 member in Members)

@@ -10,7 +10,7 @@ internal sealed partial class VariableInfo
     public string Suffix => ArrayDimensions;
     public bool _g2328 => IsFlagged;
     public VariableInfo _g139 => Copy;
-    public ConverterBehavior? Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
+    public ConverterBehavior Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
 
     public void _g2329() => RefreshFromTypeCode();
 }

@@ -6,9 +6,9 @@ namespace Source.Convert;
 // types, methods, constructors, fields and enum constants (h12).
 internal sealed partial class DeclarationRegistry {
 	/// <summary>The type whose declaration the pass is in.</summary>
-	public _g2420? CurrentClass => _g1614(_g2331.Instance.FullName) ?? Copyright_LorriVik_g1611;
+	public _g2420 CurrentClass => _g1614(_g2331.Instance.FullName) ?? Copyright_LorriVik_g1611;
 	public void LinkTypeToReport(string typeName, _g2420 type) => _g1612(typeName, type);
-	public _g2420? GetParent(string qualifiedName) => _g1614(qualifiedName);
+	public _g2420 GetParent(string qualifiedName) => _g1614(qualifiedName);
 	////////////////////////////////////////////////////////////////////////////
 	public void AddAnnotationInterfaceName(string name) {
 		string packageName = _g2331.Instance.FullName;
@@ -66,7 +66,7 @@ internal sealed partial class DeclarationRegistry {
 	}
 	////////////////////////////////////////////////////////////////////////////
 	/// <summary>The declared type named by typeWithArgs (qualified or not) whose simple name has the id.</summary>
-	public _g2420? FindChildTypeFromParentFullNameIDAndName(string typeWithArgs, int typeNameId) {
+	public _g2420 FindChildTypeFromParentFullNameIDAndName(string typeWithArgs, int typeNameId) {
 		string name = GenericTypeHelper.RemoveTypeArguments(typeWithArgs).Trim();
 		foreach(List<_g2420> types in _g747.Values) {
 			foreach(_g2420 type in types) {
@@ -77,7 +77,7 @@ internal sealed partial class DeclarationRegistry {
 		return null;
 	}
 	/// <summary>Gives the declared type the members (of a type it extends) that it does not have yet.</summary>
-	public void DuplicateType(IReadOnlyList<_g408> members, IReadOnlyDictionary<string, string>? typeArgumentMap, string qualifiedName, string typeName, string outerTypeName, string packageName) {
+	public void DuplicateType(IReadOnlyList<_g408> members, IReadOnlyDictionary<string, string> typeArgumentMap, string qualifiedName, string typeName, string outerTypeName, string packageName) {
 		(_g1614(qualifiedName) ?? _g1613(typeName))?.AddMembers(members);
 	}
 }

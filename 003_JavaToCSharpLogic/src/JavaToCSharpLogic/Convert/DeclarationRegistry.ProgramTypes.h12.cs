@@ -14,12 +14,12 @@ internal sealed partial class DeclarationRegistry {
 
 	// called by AddMethod after the record was gathered
 	private void MarkLastRecordAsMethod(string ownerQualifiedName, string methodName, string header) {
-		if(_g1597.TryGetValue(ownerQualifiedName, out List<GenericTypeInfo>? records) && records.Count > 0 && records[^1].Declaration._g409 == methodName)
+		if(_g1597.TryGetValue(ownerQualifiedName, out List<GenericTypeInfo> records) && records.Count > 0 && records[^1].Declaration._g409 == methodName)
 			methodHeaders.AddOrUpdate(records[^1], header);
 	}
 	////////////////////////////////////////////////////////////////////////////
 	private static bool IsTypeKey(string key, string typeName) => typeName.Length > 0 && (key == typeName || key.EndsWith("." + typeName));
-	private IEnumerable<(string Key, GenericTypeInfo Record)> MemberRecords(string? typeName, bool methods) {
+	private IEnumerable<(string Key, GenericTypeInfo Record)> MemberRecords(string typeName, bool methods) {
 		foreach(KeyValuePair<string, List<GenericTypeInfo>> owner in _g1597) {
 			if(typeName != null && !IsTypeKey(owner.Key, typeName)) continue;
 			foreach(GenericTypeInfo record in owner.Value)
@@ -41,8 +41,8 @@ internal sealed partial class DeclarationRegistry {
 				if(other == r) break;
 				if(other.Declaration._g409 == name && methodHeaders.TryGetValue(other, out _)) overloadIndex++;
 			}
-			methodHeaders.TryGetValue(r, out string? header);
-			_g2420? type = _g1613(typeName);
+			methodHeaders.TryGetValue(r, out string header);
+			_g2420 type = _g1613(typeName);
 			bool isOverride = false, isImplementation = false, isVirtual = false;
 			if(type != null) {
 				foreach(_g2420 baseType in _g1685(type))
@@ -60,7 +60,7 @@ internal sealed partial class DeclarationRegistry {
 		});
 	}
 	private MappedMemberInfo ToMappedInfo(object item, string name, bool isPrivate) => mappedInfos.GetValue(item, _ => new MappedMemberInfo { Name = name, IsPrivate = isPrivate });
-	private List<MethodInfo> Methods(string? typeName, string? methodName) {
+	private List<MethodInfo> Methods(string typeName, string methodName) {
 		List<MethodInfo> methods = new();
 		foreach((string key, GenericTypeInfo record) in MemberRecords(typeName, true))
 			if(methodName == null || record.Declaration._g409 == methodName)
@@ -68,9 +68,9 @@ internal sealed partial class DeclarationRegistry {
 		return methods;
 	}
 	////////////////////////////////////////////////////////////////////////////
-	public ClassInfo? FindClass(string typeName) => _g1615(typeName, out _g2420 type) ? ToClassInfo(type) : null;
+	public ClassInfo FindClass(string typeName) => _g1615(typeName, out _g2420 type) ? ToClassInfo(type) : null;
 	/// <summary>The type being converted, with the names of its nested types.</summary>
-	public ClassInfo? EnclosingTypeNestedClassList => CurrentClass is _g2420 type ? ToClassInfo(type) : null;
+	public ClassInfo EnclosingTypeNestedClassList => CurrentClass is _g2420 type ? ToClassInfo(type) : null;
 	private static ClassInfo ToClassInfo(_g2420 type) {
 		ClassInfo info = new() { ClassName = type._g704, CSharpName = type._g704, TypeParameterCount = type._g429 };
 		info.NestedClassNames.AddRange(type._g1470);
@@ -87,38 +87,38 @@ internal sealed partial class DeclarationRegistry {
 	public bool FindMethod(string methodName) => FindMethod(methodName, out _);
 	public bool FindMethod(string methodName, out MethodInfo methodInfo) {
 		List<MethodInfo> methods = Methods(null, methodName);
-		methodInfo = methods.Count > 0 ? methods[0] : null!;
+		methodInfo = methods.Count > 0 ? methods[0] : null;
 		return methods.Count > 0;
 	}
 	public bool FindMappedMethod(string methodName, string typeName) => FindMappedMethod(methodName, typeName, out _);
 	public bool FindMappedMethod(string methodName, string typeName, out MethodInfo methodInfo) {
 		List<MethodInfo> methods = Methods(typeName, methodName);
-		methodInfo = methods.Count > 0 ? methods[0] : null!;
+		methodInfo = methods.Count > 0 ? methods[0] : null;
 		return methods.Count > 0;
 	}
 	public bool FindMappedField(string fieldName) => FindField(fieldName, null, out _);
 	public bool FindMappedField(string fieldName, string typeName) => FindField(fieldName, typeName, out _);
 	public bool FindMappedField(string fieldName, string typeName, out MappedMemberInfo fieldInfo) => FindField(fieldName, typeName, out fieldInfo);
-	private bool FindField(string fieldName, string? typeName, out MappedMemberInfo fieldInfo) {
+	private bool FindField(string fieldName, string typeName, out MappedMemberInfo fieldInfo) {
 		foreach((string _, GenericTypeInfo record) in MemberRecords(typeName, false)) {
 			if(record.Declaration._g409 == fieldName) {
 				fieldInfo = ToMappedInfo(record, fieldName, false);
 				return true;
 			}
 		}
-		fieldInfo = null!;
+		fieldInfo = null;
 		return false;
 	}
 	public bool FindMappedClass(string typeName) => FindMappedClass(typeName, out _);
 	/// <summary>A declared type (the registry keeps no type modifiers: not taken as private).</summary>
 	public bool FindMappedClass(string typeName, out MappedMemberInfo classInfo) {
-		classInfo = null!;
+		classInfo = null;
 		if(!_g1615(typeName, out _g2420 type)) return false;
 		classInfo = ToMappedInfo(type, type._g704, false);
 		return true;
 	}
 	/// <summary>The method is one of the methods used (no list: all are taken as used).</summary>
-	public bool IsCurrentMethodUsed(IReadOnlyList<MethodReference>? usedMethods, int overloadIndex) {
+	public bool IsCurrentMethodUsed(IReadOnlyList<MethodReference> usedMethods, int overloadIndex) {
 		if(usedMethods == null) return true;
 		foreach(MethodReference method in usedMethods)
 			if(method.OverloadIndex == overloadIndex) return true;
@@ -126,7 +126,7 @@ internal sealed partial class DeclarationRegistry {
 	}
 	/// <summary>The methods the type calls, as the member data recorded them.</summary>
 	public void GetAllCalledMethodNamesInClass(string typeName, string methodName, HashSet<CalledMethod> calledMethods) {
-		foreach(IReadOnlyList<string>? names in new[] { JavaToCSharpLogic.TypeMemberData.Current.CalledMethodNamesOf(typeName), JavaToCSharpLogic.TypeMemberData.Current.CalledStaticMethodNamesOf(typeName) })
+		foreach(IReadOnlyList<string> names in new[] { JavaToCSharpLogic.TypeMemberData.Current.CalledMethodNamesOf(typeName), JavaToCSharpLogic.TypeMemberData.Current.CalledStaticMethodNamesOf(typeName) })
 			if(names != null)
 				foreach(string name in names)
 					calledMethods.Add(new CalledMethod(name));
