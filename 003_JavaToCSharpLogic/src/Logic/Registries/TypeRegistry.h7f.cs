@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using JavaToCSharpLogic;
+
+/// <summary>Type look-ups of the current conversion and the local variables it declares (pattern variables ...) (h7f).</summary>
+internal sealed class TypeRegistry
+{
+	private sealed record LocalVariable(string Name, string TypeName, int ScopeIndex, bool IsFinal, string TypeArguments, string ArraySuffix, string JavaTypeName);
+
+	private readonly List<LocalVariable> _localVariables = new List<LocalVariable>();
+
+	public static TypeRegistry Current { get; private set; } = new TypeRegistry();
+
+	// a new conversion: no local variables
+	public static void Reset() => Current = new TypeRegistry();
+
+	public void AddLocalVariable(string name, string typeName, int scopeIndex, bool isFinal, string typeArguments, string arraySuffix, string javaTypeName)
+	{
+		_localVariables.Add(new LocalVariable(name, typeName, scopeIndex, isFinal, typeArguments, arraySuffix, javaTypeName));
+	}
+
+	// the C# type of the latest local variable with the name
+	public bool TryGetLocalVariableType(string name, out string typeName)
+	{
+		for (int index = _localVariables.Count - 1; index > -1; index--)
+		{
+			if (_localVariables[index].Name == name)
+			{
+				typeName = _localVariables[index].TypeName + _localVariables[index].TypeArguments + _localVariables[index].ArraySuffix;
+				return true;
+			}
+		}
+		typeName = "";
+		return false;
+	}
+
+	public bool IsPrimitive(string typeName) => DataTypeHelperClass.IsPrimitiveDataType(typeName);
+
+	public bool IsValueType(string typeName) => JavaTypeMethods.IsValueType(typeName);
+
+	// a class declared in the converted code or a Java library class the converter maps
+	public bool IsKnownClass(string qualifiedName) => Copyright_LorriVik_g2361._g2332._g1614(qualifiedName) != null || JavaLibraryConversion.GetMappedTypeName(qualifiedName).Length > 0;
+
+	// an annotation type declared in the converted code, converted to an attribute class
+	public bool IsKnownAttribute(string annotationName) => Copyright_LorriVik_g2361._g2332._g1615(annotationName);
+}
