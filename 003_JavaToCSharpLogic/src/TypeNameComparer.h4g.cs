@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>Compares type names written short or qualified, and classifies type arguments (h4g).</summary>
-internal static class TypeNameComparer
+internal static partial class TypeNameComparer
 {
     private static readonly HashSet<string> knownInterfaces = new HashSet<string>
     {

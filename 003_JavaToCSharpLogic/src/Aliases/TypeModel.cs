@@ -43,3 +43,7 @@ global using Replacer = _g408;
 global using ParameterReplacement = _g2326;
 global using _g638 = Source.Convert.NameConflictCheck;
 global using Inheritance = _g2331;
+global using _g933 = JavaToCSharp.CleanupPass;
+global using _g954 = TypeNameComparer;
+global using _g2443 = FieldTools;
+global using _g0 = SourcePassNumber;

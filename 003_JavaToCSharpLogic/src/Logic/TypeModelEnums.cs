@@ -29,6 +29,7 @@ public enum ScopeRelation
 
 public enum SourcePassNumber
 {
+	None,
 	ScopeNames,
 	BaseClasses,
 	TypesAndStaticMembers,

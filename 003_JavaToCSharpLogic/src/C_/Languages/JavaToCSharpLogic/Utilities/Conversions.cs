@@ -4,7 +4,7 @@ using System.Text;
 
 namespace JavaToCSharp
 {
-    public static class CleanupPass
+    public static partial class CleanupPass
     {
         private static readonly Dictionary<string, string> nullableWrapperTypes;
         private static readonly HashSet<string> keywordsToEscape = [];

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Text;
+
+namespace JavaToCSharp
+{
+    // the obfuscated names callers use for CleanupPass (_g933) members (h7f)
+    public static partial class CleanupPass
+    {
+        public static string _g939(string source, out int convertedLineCount, bool stopAtEnd, bool isSnippet, string fileName, bool skipKeywordEscaping = false) => Process(source, out convertedLineCount, stopAtEnd, isSnippet, fileName, skipKeywordEscaping);
+        internal static IEnumerable<string> _g949 => TextBlockKeys;
+        internal static bool _g950(string line, StringBuilder output) => RestoreTextBlocks(line, output);
+    }
+}
