@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// that are being converted.  For members that have overloaded methods, the
 /// names of these methods will appear in multiple MemberReplacement instances.
 /// </summary>
-public static class MemberReplacements
+public static partial class MemberReplacements
 {
     public const string InstancePlaceholder = "instance";
     public const string NameManglePostfix = "ConverterNameManglePostfix";

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal static class LambdaBlockConverter
+internal static partial class LambdaBlockConverter
 {
 	private const string LambdaTokenPrefix = "CaldaVik";
 	private static int lambdaTokenCount;
