@@ -321,4 +321,5 @@ using System.Collections.Generic;
 	}
 
 	public _g2204 _g959 => ConversionAttribute;
+	public _g408 _g958 => Declaration;
 }
