@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using JavaToCSharpLogic;
 
 // Code-text look-ups the passes share: operands around an index, type-name parts, code line navigation.
-internal static class _g1688
+internal static partial class _g1688
 {
 	// true if the argument is made only of literals and operators (it can be passed on as it is)
 	public static bool _g1719(string argument) => CodeParsing.IsConstantExpression(argument);
