@@ -1,0 +1,9 @@
+namespace JavaToCSharpLogic;
+
+// DataTypeHelperClass' members under the names the DotNetTypeRules callers use (h10).
+internal static partial class DataTypeHelperClass
+{
+    public static UnderlyingType GetTypeKind(string typeName) => GetUnderlyingType(typeName);
+    public static bool IsNumericType(UnderlyingType type) => IsNumericDataType(type);
+    public static bool IsIntegralType(UnderlyingType type) => IsIntegralDataType(type);
+}
