@@ -47,5 +47,4 @@ global using _g933 = JavaToCSharp.CleanupPass;
 global using _g954 = TypeNameComparer;
 global using _g2443 = FieldTools;
 global using _g0 = SourcePassNumber;
-global using _g1204 = MemberReplacements;
 global using ElvaLin_g2101 = LambdaBlockConverter;
