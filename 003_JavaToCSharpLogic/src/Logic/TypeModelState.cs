@@ -401,7 +401,6 @@ internal abstract class _g1464
 	public bool IsGeneric {get;}
 	public List<_g424> Copyright_LorriVik_g1471 {get;} = new List<_g424>();
 	private readonly List<string> _nestedTypeNames = new List<string>();
-	public List<string> NestedTypes => _nestedTypeNames;
 
 	/// <summary>Base class named after "extends" in the declaration (null for none or for interfaces).</summary>
 	public _g424 _g1472 {get; private set;}

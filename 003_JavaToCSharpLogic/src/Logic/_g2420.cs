@@ -88,41 +88,4 @@ using System.Collections.Generic;
 
 	public bool HasEnumConstants {get {return _enumConstants.Count > 0;}}
 
-	/// <summary>A method the type declares, with the range of its parameter count.</summary>
-	public sealed record MethodMember(string Name, bool HasReturnType, int MinParameterCount, int MaxParameterCount, bool ReturnsArray, CodeOrigin Origin, bool IsDefault, int BlockLevel);
-
-	private string _baseTypeWithArguments = "";
-
-	public string Name => _g704;
-	public string PackageAndTypeName => _g1459;
-	public _g160 TypeOrigin => Copyright_LorriVik_g1396;
-	public List<MethodMember> Members {get;} = new List<MethodMember>();
-
-	public void AddMethod(string name, bool hasReturnType, int minParameterCount, int maxParameterCount, bool returnsArray, CodeOrigin origin, bool isDefault, int blockLevel)
-	{
-		Members.Add(new MethodMember(name, hasReturnType, minParameterCount, maxParameterCount, returnsArray, origin, isDefault, blockLevel));
-	}
-
-	// records a type named in the extends/implements list of the declaration
-	public void AddName(string declaration, string typeWithArguments, string typeName)
-	{
-		_g1688.Copyright_LorriVik_g1731(typeWithArguments, out _, out string typeArguments);
-		Copyright_LorriVik_g1476(new _g424(typeName, typeWithArguments, _g1459, typeArguments));
-		_baseTypeWithArguments = typeWithArguments;
-	}
-
-	// the type names in the type arguments of the type last recorded by AddName become known names
-	public void AddPartNames()
-	{
-		_g1688.Copyright_LorriVik_g1731(_baseTypeWithArguments, out _, out string typeArguments);
-		if (typeArguments.Length < 2)
-			return;
-		foreach (string argument in _g629.SplitTypeList(typeArguments.Substring(1, typeArguments.Length - 2)))
-		{
-			_g1688._g1732(argument.Replace("? extends ", "").Replace("? super ", ""), out string argumentName, out _, out _);
-			if (argumentName.Length > 0 && argumentName != "?")
-				JavaToCSharpLogic.ImportedTypes.RegisterName(argumentName);
-		}
-	}
-
 }
