@@ -1,6 +1,6 @@
 using System;
 
-public static class ProductDetails
+public static partial class ProductDetails
 {
     public static String GetProductName(ConverterProduct product)
     {

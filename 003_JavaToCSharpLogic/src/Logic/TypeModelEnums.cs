@@ -15,9 +15,13 @@ public enum ResolverResultType
 	MethodSameNameAsChangedMethodName
 }
 
-public enum CodeOrigin
+// where a member comes from; the files also call it CodeOrigin (h13)
+public static class Field
 {
-	UserCode
+	public enum OriginKind
+	{
+		UserCode
+	}
 }
 
 public enum ScopeRelation

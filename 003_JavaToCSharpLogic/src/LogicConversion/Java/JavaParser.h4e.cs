@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>Code-aware (outside literals, whole word) search, replace and argument split on Java code (h4e).</summary>
-public static class JavaParser
+public static partial class JavaParser
 {
     public static List<string> ParameterListBreaker(string parameterList, char delimiter, bool ignoreParenAndChevron) =>
         StringHelper.SplitOutsideBrackets(parameterList, delimiter, ignoreParenAndChevron);

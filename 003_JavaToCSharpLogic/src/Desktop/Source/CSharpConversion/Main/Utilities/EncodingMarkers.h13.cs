@@ -1,0 +1,10 @@
+namespace JavaToCSharp {
+
+/// <summary>The marker that encloses an encoded string (see ConversionUtilities.DecodeMarkedString) (h13).</summary>
+public static class EncodingMarkers
+{
+	private const string Marker = "~#~";
+
+	public static string GetMarker() => Marker;
+}
+}

@@ -1,0 +1,4 @@
+public static partial class ProductDetails
+{
+    public static string GetConsoleExeName(ConverterProduct product) => GetConsoleTitle(product);
+}
