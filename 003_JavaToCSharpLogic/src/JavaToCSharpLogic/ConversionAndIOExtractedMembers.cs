@@ -153,7 +153,7 @@ internal static partial class ConversionAndIOExtractedMembers
 			LanguageConversion.AddImportForHelperClass(HelperClassKind.MathHelper);
 		}
 	}
-	private static void ConvertBigIntegerClassMethods(ref string outputCSCode)
+	internal static void ConvertBigIntegerClassMethods(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{
@@ -182,7 +182,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "java.math.BigInteger.ONE", "System.Numerics.BigInteger.One", true, true);
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "BigInteger.ONE", "System.Numerics.BigInteger.One", true, true);
 	}
-	private static void ConvertBigDecimalClassMethods(ref string outputCSCode)
+	internal static void ConvertBigDecimalClassMethods(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{
@@ -214,7 +214,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "java.math.BigDecimal.ONE", "decimal.One", true, true);
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "BigDecimal.ONE", "decimal.One", true, true);
 	}
-	private static void ConvertDateTimeDayOfWeekMonthCalendarMethods(ref string outputCSCode)
+	internal static void ConvertDateTimeDayOfWeekMonthCalendarMethods(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{
@@ -332,7 +332,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		}
 	}
 
-	private static void ConvertObsoleteDateTimeConversionDurationUsage(ref string outputCSCode)
+	internal static void ConvertObsoleteDateTimeConversionDurationUsage(ref string outputCSCode)
 	{
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "new java.util.Date()", "System.DateTime.Now", true, true);
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "new Date()", "System.DateTime.Now", true, true);
@@ -342,7 +342,7 @@ internal static partial class ConversionAndIOExtractedMembers
 	}
 
 
-	private static void ConvertToHexString(ref string outputCSCode)
+	internal static void ConvertToHexString(ref string outputCSCode)
 	{
 		foreach (string methodName in _g237)
 		{
@@ -368,7 +368,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		}
 	}
 
-	private static void ConvertToBinaryString(ref string outputCSCode)
+	internal static void ConvertToBinaryString(ref string outputCSCode)
 	{
 		foreach (string methodName in _g239)
 		{
@@ -394,7 +394,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		}
 	}
 
-	private static void ConvertToOctalString(ref string outputCSCode)
+	internal static void ConvertToOctalString(ref string outputCSCode)
 	{
 		foreach (string methodName in Copyright_LorriVik_g241)
 		{
@@ -421,7 +421,7 @@ internal static partial class ConversionAndIOExtractedMembers
 	}
 
 
-	private static void ConvertLocalDateTimeParseMethod(ref string outputCSCode)
+	internal static void ConvertLocalDateTimeParseMethod(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{
@@ -434,7 +434,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "Date.parse", "System.DateTime.Parse", true, true);
 	}
 
-	private static void ConvertUnusualToStringMethodsUsage(ref string outputCSCode)
+	internal static void ConvertUnusualToStringMethodsUsage(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{
@@ -608,7 +608,7 @@ internal static partial class ConversionAndIOExtractedMembers
 		}
 	}
 
-	private static void ConvertJavaPrimitivesWrapperClassConstants(ref string outputCSCode)
+	internal static void ConvertJavaPrimitivesWrapperClassConstants(ref string outputCSCode)
 	{
 		if (outputCSCode.IndexOf('.') == -1)
 		{

@@ -41,4 +41,24 @@ internal sealed class ConverterBehavior
     public bool VariableReferencesCorrectType(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
 
     public bool _g2279(ref string code, bool parenthesize) => Apply(ref code, parenthesize);
+
+    // the argument of a wrapper constructor ("new Long(5)"): an int literal gets the long suffix, a narrower integral
+    // expression whose type does not convert implicitly is cast; strings and unknown types are left to the caller
+    public static bool _g2280(ref string code, UnderlyingType targetType)
+    {
+        string text = code.Trim();
+        UnderlyingType sourceType = _g1808.GetExpressionUnderlyingType(text);
+        if (sourceType == targetType || !_g1808.IsIntegralDataType(sourceType) || !_g1808.IsIntegralDataType(targetType))
+            return false;
+        if (_g1808.IsAssignable(sourceType, targetType))
+        {
+            if (targetType != UnderlyingType.Long || !int.TryParse(text, out _))
+                return false;
+            code = text + "L";
+            return true;
+        }
+        string typeName = _g1808.GetTargetTypeName(targetType);
+        code = "(" + typeName + ")" + (text.IndexOf(' ') > -1 ? "(" + text + ")" : text);
+        return true;
+    }
 }
