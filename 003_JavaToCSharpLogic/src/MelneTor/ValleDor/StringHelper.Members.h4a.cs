@@ -84,7 +84,7 @@ public static partial class StringHelper
     public static int IndexOfString(string text, string value) => IndexOfTextOutsideLiterals(text, value);
     public static int IndexOfSubstring(string text, string value, int startIndex = 0) => IndexOfTextOutsideLiterals(text, value, startIndex);
     public static bool ContainsCode(string text, string value) => IndexOfTextOutsideLiterals(text, value) > -1;
-    public static string ReplaceOutsideLiterals(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive = true) => ReplaceText(text, oldValue, newValue, replaceAll, caseSensitive);
+    public static string ReplaceOutsideLiterals(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive = true) => ReplaceWord(text, oldValue, newValue, replaceAll, caseSensitive);
     public static string ReplaceInCode(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive = true) => ReplaceText(text, oldValue, newValue, replaceAll, caseSensitive);
     public static string ReplaceCode(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive = true) => ReplaceText(text, oldValue, newValue, replaceAll, caseSensitive);
 
