@@ -28,7 +28,9 @@ internal sealed partial class ConversionState
 	public string NestedPackage { get; set; } = "";
 	public List<string> AccessibleClassNames { get; } = new();
 	// names declared in the file (types, members and locals) so far
-	public List<string> Declarations { get; } = new();
+	public List<string> DeclaredNames { get; } = new();
+	// the type whose declarations are being converted (the current type of member look-ups)
+	public string Declarations => GetEnclosingTypeName();
 
 	// ---- the type being converted
 	public string CurrentClassName { get; set; } = "";
@@ -57,7 +59,7 @@ internal sealed partial class ConversionState
 
 	public string GetEnclosingTypeName() => EnclosingTypeName.Length > 0 ? EnclosingTypeName : CurrentClassFullName;
 
-	public bool ContainsName(string name) => Declarations.Contains(name);
+	public bool ContainsName(string name) => DeclaredNames.Contains(name);
 
 	// a method of that name is declared in the converted code
 	public bool DeclaresMethod(string name) => JavaToCSharpLogic.TypeMemberData.Current.DeclaresMethod(name);
@@ -68,7 +70,7 @@ internal sealed partial class ConversionState
 		PackageName = ImportedPackage = NestedPackage = "";
 		Imports.Clear();
 		AccessibleClassNames.Clear();
-		Declarations.Clear();
+		DeclaredNames.Clear();
 		Types.Clear();
 		CurrentClassName = CurrentClassFullName = OuterClassName = OuterClassFullName = SuperClassFullName = BaseClassName = "";
 		EnclosingTypeName = OriginalEnclosingTypeName = OriginalMethodName = "";

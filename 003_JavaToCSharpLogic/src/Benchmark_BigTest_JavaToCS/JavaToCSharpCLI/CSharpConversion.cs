@@ -28,7 +28,7 @@ internal static class CSharpConversion
     public static bool RefersToExternallyMappedType(string simpleName, string fullName)
     {
         ConversionState state = ConversionState.Current;
-        if (state.Declarations.Contains(simpleName))
+        if (state.DeclaredNames.Contains(simpleName))
             return false;
         string package = fullName.Substring(0, Math.Max(0, fullName.LastIndexOf('.')));
         return state.Imports.Contains(fullName) || state.Imports.Contains(package + ".*") || state.ImportedPackage == package;

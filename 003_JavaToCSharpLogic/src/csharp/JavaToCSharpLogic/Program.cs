@@ -4,7 +4,7 @@ using TS_Conversion_Console;
 
 namespace JavaToCSharpLogic
 {
-        internal static class ImportedTypes
+        internal static partial class ImportedTypes
         {
             public static void ApplyGenericTypeRules(ref string code, bool option)
             {

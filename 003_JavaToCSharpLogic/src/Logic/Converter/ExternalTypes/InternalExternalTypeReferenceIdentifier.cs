@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 
 namespace DaldeLio
 {
-    public static class InternalExternalTypeReferenceIdentifier
+    public static partial class InternalExternalTypeReferenceIdentifier
     {
         private const string END_CURRENT_TYPE_CHAR = "_northwind_bypass_conversion";
 

@@ -34,15 +34,15 @@ internal sealed class TypeMemberData
 		if (!_fields.TryGetValue(className, out List<FieldData> fields))
 			_fields[className] = fields = new List<FieldData>();
 		fields.Add(new FieldData(name, fullTypeName, isPrivateField || hadPrivateModifier, isStatic || isImplicitlyStatic, isConst, propertyName));
-		if (!ConversionState.Current.Declarations.Contains(name))
-			ConversionState.Current.Declarations.Add(name);
+		if (!ConversionState.Current.DeclaredNames.Contains(name))
+			ConversionState.Current.DeclaredNames.Add(name);
 	}
 
 	public void RegisterLocalVariable(string name, string typeName, int lineIndex, bool isFinal, string genericArguments, string arrayDimensions, string fullTypeName)
 	{
 		_locals.Add(new LocalData(name, fullTypeName.Length > 0 ? fullTypeName : typeName + genericArguments + arrayDimensions, lineIndex, isFinal));
-		if (!ConversionState.Current.Declarations.Contains(name))
-			ConversionState.Current.Declarations.Add(name);
+		if (!ConversionState.Current.DeclaredNames.Contains(name))
+			ConversionState.Current.DeclaredNames.Add(name);
 	}
 
 	// names of the instance and static methods of the current type and of the named type

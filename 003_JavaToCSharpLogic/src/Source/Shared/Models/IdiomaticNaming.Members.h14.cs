@@ -1,0 +1,7 @@
+// the property renames are the idiomatic property names (PropertyNaming option) (h14)
+global using JPropertyRenames = IdiomaticNaming;
+
+public static partial class IdiomaticNaming
+{
+    public static bool TryGetRename(string name, out string renamed) => TryGetPropertyName(name, out renamed);
+}

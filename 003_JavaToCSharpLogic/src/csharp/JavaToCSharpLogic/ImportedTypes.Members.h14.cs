@@ -1,0 +1,10 @@
+// _g830 = ImportedTypes: the final pass ends with the generic type clean-up of the whole converted code (h14)
+global using _g830 = JavaToCSharpLogic.ImportedTypes;
+
+namespace JavaToCSharpLogic
+{
+        internal static partial class ImportedTypes
+        {
+            public static void _g1515(ref string code) => ApplyGenericTypeCleanup(ref code);
+        }
+}
