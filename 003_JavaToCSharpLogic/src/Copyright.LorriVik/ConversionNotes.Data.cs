@@ -4,13 +4,15 @@ public static partial class ConversionNotes
 {
     public sealed class NoteData
     {
-        public readonly string msg;
+        private readonly string text;
         public readonly NoteKind purpose;
+        // the text as displayed: the kind's prefix (NOTE/WARNING/TASK header of the options) before it
+        public string msg => new Comment(text, purpose, false).DisplayString;
         public readonly bool appendLinesNotConverted;
 
         public NoteData(string msg, NoteKind purpose, bool appendLinesNotConverted)
         {
-            this.msg = msg;
+            this.text = msg;
             this.purpose = purpose;
             this.appendLinesNotConverted = appendLinesNotConverted;
         }

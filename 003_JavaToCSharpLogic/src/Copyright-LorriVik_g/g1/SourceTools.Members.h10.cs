@@ -44,7 +44,7 @@ public static partial class SourceTools
 			string name = MethodName(code);
 			if (name.Length == 0 || !(followedByBlock || code.EndsWith(';') || code.EndsWith('{')))
 				return HeaderKind.None;
-			return MethodReturnType(code).Length == 0 || name == currentTypeName ? HeaderKind.ConstructorMethodHeader : HeaderKind.StandardMethodHeader;
+			return MethodReturnType(code).Length == 0 ? HeaderKind.ConstructorMethodHeader : HeaderKind.StandardMethodHeader;
 		}
 		string declaration = equalsIndex > -1 ? code.Substring(0, equalsIndex).Trim() : code.TrimEnd(';', ' ');
 		if ((code.EndsWith(';') || equalsIndex > -1) && GetDeclarationVariableName(declaration).Length > 0 && declaration.IndexOf(' ') > -1)
