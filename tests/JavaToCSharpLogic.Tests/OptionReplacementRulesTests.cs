@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using DaldeLio;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 6: replacements set in the options change the code through the first commit's replacers.
+public class OptionReplacementRulesTests
+{
+    [Fact]
+    public void AStringReplacementChangesWholeWordsOfCodeButNotComments()
+    {
+        OptionsSerializer.SetDefaults();
+        try
+        {
+            DorbevoOptions.SetStringReplacements(new List<StringReplacement>
+            {
+                new StringReplacement("Vector", "List", true, false, true, true, false, false, false),
+                new StringReplacement("IList<", "List<", true, true, true, false, false, false, false),
+            });
+            string line = "Vector v = new Vector(); Vectors w;";
+            Assert.True(CustomReplacements.ApplyPreConversionReplacements(ref line));
+            Assert.Equal("List v = new List(); Vectors w;", line);
+            string comment = "// Vector";
+            Assert.False(CustomReplacements.ApplyPreConversionReplacements(ref comment));
+
+            string converted = "IList<int> a;\r\nVector b;";
+            CustomReplacements.ApplyPostConversionReplacements(ref converted);
+            Assert.Equal("List<int> a;\r\nVector b;", converted);
+        }
+        finally
+        {
+            OptionsSerializer.SetDefaults();
+        }
+    }
+
+    [Fact]
+    public void ATypeReplacementReplacesTheTypeAndKeepsWildcardArguments()
+    {
+        OptionsSerializer.SetDefaults();
+        try
+        {
+            DorbevoOptions.SetTypeReplacements2(new Dictionary<string, string>
+            {
+                { "java.awt.Point", "System.Drawing.Point" },
+                { "Foo<?>", "Bar<?>" },
+            });
+            string line = "java.awt.Point p = new java.awt.Point(1, 2); Foo<String> f; Food g;";
+            CustomExternalTypeReplacer.Replace(ref line);
+            Assert.Equal("System.Drawing.Point p = new System.Drawing.Point(1, 2); Bar<String> f; Food g;", line);
+        }
+        finally
+        {
+            OptionsSerializer.SetDefaults();
+        }
+    }
+}
