@@ -2,7 +2,7 @@
 internal static class _g1932
 {
 	/// <summary>One level of indentation.</summary>
-	public const string _g1947 = "\t";
+	public const string _g1947 = "    ";
 
 	/// <summary>Name of the generated method that references the constants of an enum converted to a class.</summary>
 	public const string _g1952 = "ReferenceEnumConstants";

@@ -120,6 +120,11 @@ internal sealed partial class _g2119
 
 		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock)
 		{
+			if (code.Length > 1 && code.EndsWith('}') && _g107._g113(code, code.Length - 1) == -1)
+			{ // "RED, GREEN }": the enum's closing brace goes on a line of its own
+				lines.Insert(lineIndex + 1, _g1523._g1534(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
+				line = line.Substring(0, line.LastIndexOf('}')).TrimEnd();
+			}
 			ConvertEnumBodyLine(ref line, lines, ref lineIndex, output, ref trailingComment, indent);
 			return;
 		}
@@ -246,14 +251,13 @@ internal sealed partial class _g2119
 			return true;
 
 		CodeBlock block = _g2135.Peek();
-		if (block.BlockType == _g2035.ClassBlock || block.BlockType == _g2035.EnumBlock)
+		int insertionIndex = block.BlockType == _g2035.ClassBlock ? lineIndex - 1 : lineIndex; // before a class's closing brace, after a member's
+		_g1523.SharedText = _g1523._g1534(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
+		if ((block.BlockType == _g2035.ClassBlock || (block.BlockType != _g2035.EnumBlock && _g2135.Count > 1 && _g2135.ToArray()[1].BlockType == _g2035.ClassBlock))
+			&& AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex) && block.BlockType == _g2035.ClassBlock)
 		{
-			int insertionIndex = lineIndex - 1;
-			if (AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex))
-			{
-				lineIndex--;
-				return false;
-			}
+			lineIndex--;
+			return false;
 		}
 
 		if (block == enumBlock)

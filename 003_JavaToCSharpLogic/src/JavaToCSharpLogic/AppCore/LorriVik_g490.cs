@@ -698,7 +698,7 @@ namespace LorriVik.JavaToCSharpLogic
             commentStartLine = -1;
 
             BraceTracker _siteKeeper = new();
-            for (var i = lineNumber + 1; i < _file.Count; i++)
+            for (var i = lineNumber; i < _file.Count; i++)
             {
                 string line = _file[i].Trim();
                 if (line.Length > 0 && !TextUtil.StartsWith(line, Comment.LineStart))

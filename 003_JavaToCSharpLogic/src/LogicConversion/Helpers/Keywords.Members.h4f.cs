@@ -1,10 +1,10 @@
 // Keyword names of ConversionStepStatics, BlockHelper, CustomExternalTypeReplacer and ConvertEscapedKeywords (h4f).
 public static partial class Keywords
 {
-	// the modifier a converted enum class gets ("public" -> "public sealed"), the one used instead of it when
+	// the modifier Java's package access becomes ("protected" -> "protected internal"), the one used instead of it when
 	// static usings are converted, and the Java modifier replaced by it
-	internal static string AnchorModifier => CSharpConstants.PUBLIC;
-	internal static string AddedModifier => CSharpConstants.SEALED;
+	internal static string AnchorModifier => CSharpConstants.PROTECTED;
+	internal static string AddedModifier => CSharpConstants.INTERNAL;
 	internal static string AlternateModifier => CSharpConstants.STATIC;
 	internal static string LegacyModifier => CSharpConstants.FINAL;
 

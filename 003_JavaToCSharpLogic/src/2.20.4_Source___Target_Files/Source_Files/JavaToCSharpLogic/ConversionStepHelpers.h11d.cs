@@ -10,11 +10,12 @@ internal static class TextNormalizer
 /// <summary>Modifiers and imports of converted statements (h11d).</summary>
 internal static class StatementParser
 {
-    // the line already carries the modifier AddModifier would add ("sealed", "static") or "abstract"
+    // the line already carries an access modifier (none is Java's package access)
     public static bool HasModifier(string line) =>
         CodeStringUtils.IndexOfWord(line, Keywords.AddedModifier, 0, true) > -1
-        || CodeStringUtils.IndexOfWord(line, Keywords.AlternateModifier, 0, true) > -1
-        || CodeStringUtils.IndexOfWord(line, "abstract", 0, true) > -1;
+        || CodeStringUtils.IndexOfWord(line, CSharpConstants.PUBLIC, 0, true) > -1
+        || CodeStringUtils.IndexOfWord(line, CSharpConstants.PRIVATE, 0, true) > -1
+        || CodeStringUtils.IndexOfWord(line, Keywords.AnchorModifier, 0, true) > -1;
 
     // "import pkg.Outer.Inner;" of a nested type declared in the converted code: C# cannot import it, so its uses
     // are replaced by the qualified name (the replacement is recorded, the import line is dropped)
