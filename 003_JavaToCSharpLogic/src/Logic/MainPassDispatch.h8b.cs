@@ -173,7 +173,8 @@ internal sealed partial class _g2119
 		if (inTypeBody)
 		{
 			pendingOverride = false;
-			if (code.EndsWith(';'))
+			ConvertAnonymousInnerClass(ref line, lines, lineIndex, (" " + code).Contains(" static "));
+			if (line.TrimEnd().EndsWith(';'))
 			{ // field declaration
 				ConvertField(ref line);
 				ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
@@ -447,9 +448,7 @@ internal sealed partial class _g2119
 	{
 		string indent = _g1523._g1534(line);
 
-		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
-			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, _g2139, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
-			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
+		ConvertAnonymousInnerClass(ref line, lines, lineIndex, _g2139);
 
 		int currentIndex = lineIndex;
 		LambdaBlockConverter.ExtractLambdaBlocks(ref line, lines, lineIndex, ref currentIndex, this, output);
@@ -471,6 +470,14 @@ internal sealed partial class _g2119
 
 		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
 		return true;
+	}
+
+	/// <summary>An anonymous inner class created on the line becomes a nested class (inserted later) and its instantiation.</summary>
+	private static void ConvertAnonymousInnerClass(ref string line, List<string> lines, int lineIndex, bool isStaticContext)
+	{
+		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
+			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, isStaticContext, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
+			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
 	}
 
 	/// <summary>Expressions of a statement or field initializer: 'final' locals, array initializers, substring, instanceof, Java library calls and types.</summary>
