@@ -120,6 +120,11 @@ internal sealed partial class _g2119
 
 		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock)
 		{
+			if (code.Length > 1 && code.EndsWith('}') && _g107._g113(code, code.Length - 1) == -1)
+			{ // "RED, GREEN }": the enum's closing brace goes on a line of its own
+				lines.Insert(lineIndex + 1, _g1523._g1534(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
+				line = line.Substring(0, line.LastIndexOf('}')).TrimEnd();
+			}
 			ConvertEnumBodyLine(ref line, lines, ref lineIndex, output, ref trailingComment, indent);
 			return;
 		}
@@ -168,7 +173,8 @@ internal sealed partial class _g2119
 		if (inTypeBody)
 		{
 			pendingOverride = false;
-			if (code.EndsWith(';'))
+			ConvertAnonymousInnerClass(ref line, lines, lineIndex, (" " + code).Contains(" static "));
+			if (line.TrimEnd().EndsWith(';'))
 			{ // field declaration
 				ConvertField(ref line);
 				ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
@@ -246,14 +252,13 @@ internal sealed partial class _g2119
 			return true;
 
 		CodeBlock block = _g2135.Peek();
-		if (block.BlockType == _g2035.ClassBlock || block.BlockType == _g2035.EnumBlock)
+		int insertionIndex = block.BlockType == _g2035.ClassBlock ? lineIndex - 1 : lineIndex; // before a class's closing brace, after a member's
+		_g1523.SharedText = _g1523._g1534(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
+		if ((block.BlockType == _g2035.ClassBlock || (block.BlockType != _g2035.EnumBlock && _g2135.Count > 1 && _g2135.ToArray()[1].BlockType == _g2035.ClassBlock))
+			&& AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex) && block.BlockType == _g2035.ClassBlock)
 		{
-			int insertionIndex = lineIndex - 1;
-			if (AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex))
-			{
-				lineIndex--;
-				return false;
-			}
+			lineIndex--;
+			return false;
 		}
 
 		if (block == enumBlock)
@@ -443,9 +448,7 @@ internal sealed partial class _g2119
 	{
 		string indent = _g1523._g1534(line);
 
-		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
-			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, _g2139, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
-			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
+		ConvertAnonymousInnerClass(ref line, lines, lineIndex, _g2139);
 
 		int currentIndex = lineIndex;
 		LambdaBlockConverter.ExtractLambdaBlocks(ref line, lines, lineIndex, ref currentIndex, this, output);
@@ -467,6 +470,14 @@ internal sealed partial class _g2119
 
 		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
 		return true;
+	}
+
+	/// <summary>An anonymous inner class created on the line becomes a nested class (inserted later) and its instantiation.</summary>
+	private static void ConvertAnonymousInnerClass(ref string line, List<string> lines, int lineIndex, bool isStaticContext)
+	{
+		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
+			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, isStaticContext, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
+			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
 	}
 
 	/// <summary>Expressions of a statement or field initializer: 'final' locals, array initializers, substring, instanceof, Java library calls and types.</summary>
