@@ -4,8 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// the conversions share static state (options, cancel flag, registries): no two tests run at once
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace JavaToCSharpLogic.Tests;
 
@@ -150,9 +148,10 @@ public class Shapes {
 
         string[] lines = Lines(PassConverter.Convert(source, false, "Unc.java"));
 
-        int note = IndexOf(lines, "// Local classes are not converted by Java to C# Converter:");
+        // a note is the comment header of its kind followed by its text
+        int note = IndexOf(lines, "// JAVA TO C# CONVERTER TASK: Local classes are not converted by Java to C# Converter:");
         Assert.Equal(new[] { "//class Local", "//{", "//int x;", "//}" }, lines.Skip(note + 1).Take(4));
-        int library = IndexOf(lines, "// The library is specified in the 'DllImport' attribute for C#:");
+        int library = Array.FindIndex(lines, line => line.StartsWith("// JAVA TO C# CONVERTER") && line.EndsWith("The library is specified in the 'DllImport' attribute for C#:"));
         Assert.Equal("//System.loadLibrary(\"native\");", lines[library + 1]);
     }
 

@@ -15,6 +15,7 @@ public class LicenceAndMessagesRulesTests
     public void LinesOverTheLimitOrATamperedLimitCountAsExceeded()
     {
         FieldInfo cachedLimit = typeof(AppCore).GetField("cachedMaxLines", BindingFlags.NonPublic | BindingFlags.Static);
+        CodeInserter.LineLimitExceeded = false;
         try
         {
             Assert.False(AppCore.ExceedsLineLimit(249));

@@ -12,6 +12,7 @@ public class TypeModelRulesTests
     private static DeclarationRegistry RunInformationPasses()
     {
         OptionsSerializer.SetDefaults();
+        ApplicationLifecycle.Reset();
         string code = PassConverter.Convert(Java, out _, true, false, "Box.java", false);
         bool hasTopLevelStatements = PassConverter.HasTopLevelStatements(code);
         for (ConversionPass pass = ConversionPass.First; pass <= ConversionPass.Sixth; pass++)
