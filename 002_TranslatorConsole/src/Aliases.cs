@@ -22,3 +22,8 @@ global using ConverterInfo = JavaToCSharp.ConversionUtilities;
 global using ListHelper = JavaToCSharp.ConversionUtilities;
 global using TranslationRules = JavaToCSharp.ConversionUtilities;
 global using ConversionSetup = ApplicationLifecycle;
+
+// the conversion steps: the library's one entry point (JavaToCSharpConverter.Convert forwards to it)
+global using CSharpCleanupPart = PassConverter;
+global using CodeCommon = PassConverter;
+global using PostProcessing = PassConverter;

@@ -4,8 +4,8 @@ using System.Net.Http;
 using System.Threading.Tasks;
 
 // Client of the licence/update server: latest version, licence terms, renewals and blocked users.
-// The address is the environment variable JAVATOCSHARP_SERVER, else the setting "server_address" of the settings store,
-// else http://127.0.0.1:8080/. Each page is plain text, one entry a line, fields separated by '|':
+// The address is the setting "server_address" of the settings store, by default http://127.0.0.1:8080/.
+// Each page is plain text, one entry a line, fields separated by '|':
 //   version.txt   version|<latest version>          term|<first code>|<last code>|<months>
 //   renewals.txt  <user>|<renewal ticks>|<perpetual, cancelled, fixed or empty>|<lowest code>|<highest code>
 //   blocked.txt   <user>   or   <user>|<code>
@@ -15,7 +15,6 @@ internal static class ServerData
 {
     public const string UnknownVersion = "unknown";
     private const string AddressKey = "server_address";
-    private const string AddressVariable = "JAVATOCSHARP_SERVER";
     private const string DefaultAddress = "http://127.0.0.1:8080/";
 
     private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
@@ -30,9 +29,7 @@ internal static class ServerData
     {
         get
         {
-            var address = Environment.GetEnvironmentVariable(AddressVariable);
-            if (string.IsNullOrWhiteSpace(address))
-                address = SettingsStore.GetString(AddressKey, DefaultAddress);
+            var address = SettingsStore.GetString(AddressKey, DefaultAddress);
             return address.EndsWith('/') ? address : address + "/";
         }
     }

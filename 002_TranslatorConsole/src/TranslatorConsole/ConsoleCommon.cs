@@ -35,6 +35,13 @@ static class ConsoleCommon
             return false;
         }
 
+        return InitializeLicensedConsole(args);
+    }
+
+    // The initialization the licence guards: encodings, the options, and the options file named on the command line.
+    internal static bool InitializeLicensedConsole(string[] args)
+    {
+        _importedOptions = false;
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         OptionsFile.InitializeOptions();
 

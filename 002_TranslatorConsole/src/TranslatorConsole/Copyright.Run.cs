@@ -66,9 +66,9 @@ internal static class Statistics
     public static void Add(string convertedCode)
     {
         FileCount++;
-        NoteCount += Count(convertedCode, Options.BaseOptions.NoteMessage);
-        WarningCount += Count(convertedCode, Options.BaseOptions.WarningMessage);
-        TaskCount += Count(convertedCode, Options.BaseOptions.TaskMessage);
+        NoteCount += Count(convertedCode, OptionDeclarations.BaseOptions.NoteMessage);
+        WarningCount += Count(convertedCode, OptionDeclarations.BaseOptions.WarningMessage);
+        TaskCount += Count(convertedCode, OptionDeclarations.BaseOptions.TaskMessage);
     }
 
     private static int Count(string text, string marker)
