@@ -175,7 +175,9 @@ public sealed class ConsoleJobsTests : IDisposable
         var withoutOptions = Path.Combine(_folder, "WithoutOptions.cs");
 
         await Run(source, withOptions, options);
-        await Run(source, withoutOptions);
+        // a line typed after a start with options runs with its own arguments (no options file here)
+        Console.SetIn(new StringReader("\"" + source + "\" \"" + withoutOptions + "\"\n"));
+        await ConsoleCommon.ConsoleLoop();
 
         Assert.StartsWith("// Options imported", File.ReadAllText(withOptions));
         Assert.DoesNotContain("// Options imported", File.ReadAllText(withoutOptions));

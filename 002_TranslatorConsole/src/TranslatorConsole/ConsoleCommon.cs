@@ -104,7 +104,9 @@ static class ConsoleCommon
                 if (input == null || input.ToLower() == "exit")
                     break;
 
-                await JavaToCSharpConsole.Program.PerformCommandLineConversion(SplitArguments(input));
+                var arguments = SplitArguments(input);
+                if (InitializeLicensedConsole(arguments))
+                    await JavaToCSharpConsole.Program.PerformCommandLineConversion(arguments);
             }
         }
     }
