@@ -35,6 +35,13 @@ static class ConsoleCommon
             return false;
         }
 
+        return InitializeLicensedConsole(args);
+    }
+
+    // The initialization the licence guards: encodings, the options, and the options file named on the command line.
+    internal static bool InitializeLicensedConsole(string[] args)
+    {
+        _importedOptions = false;
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         OptionsFile.InitializeOptions();
 
@@ -97,7 +104,9 @@ static class ConsoleCommon
                 if (input == null || input.ToLower() == "exit")
                     break;
 
-                await JavaToCSharpConsole.Program.PerformCommandLineConversion(SplitArguments(input));
+                var arguments = SplitArguments(input);
+                if (InitializeLicensedConsole(arguments))
+                    await JavaToCSharpConsole.Program.PerformCommandLineConversion(arguments);
             }
         }
     }
