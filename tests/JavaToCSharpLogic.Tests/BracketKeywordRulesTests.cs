@@ -1,24 +1,41 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Keyword rules of the first commit that the passes rely on (CSharpConstants is the keyword table of _g542).
-// PatternMatchingHelperMethods, Keywords and LineFormatting are not in the build yet, so their rules cannot be tested here.
+// Bracket, keyword and line-formatting rules of the first commit that the passes rely on.
 public class BracketKeywordRulesTests
 {
     [Fact]
-    public void KeywordConstantsHoldTheKeywordTextItself()
+    public void MatchingBracketsSkipNestingAndLiterals()
     {
-        Assert.Equal("static", CSharpConstants.STATIC);
-        Assert.Equal("extends", CSharpConstants.EXTENDS);
-        Assert.Equal("implements", CSharpConstants.IMPLEMENTS);
-        Assert.Equal("sealed", CSharpConstants.SEALED);
-        Assert.Equal("default", CSharpConstants.DEFAULT);
+        string code = "f(a(b), \")(\", ')', c[1]) + g()";
+        Assert.Equal(23, PatternMatchingHelperMethods.FindClosingBracket(code, 1));
+        Assert.Equal(1, PatternMatchingHelperMethods.FindOpeningBracket(code, 23));
+        Assert.Equal("a(b), \")(\", ')', c[1]", PatternMatchingHelperMethods.GetBracketContents(code, 1));
+        Assert.Equal(-1, PatternMatchingHelperMethods.FindClosingBracket("f(a(b)", 1));
     }
 
     [Fact]
-    public void CompoundKeywordConstantsAreSpaceSeparated()
+    public void KeywordsOfOneLanguageOnlyAreTheOnesToEscape()
     {
-        Assert.Equal(CSharpConstants.ELSE + " " + CSharpConstants.IF, CSharpConstants.ELSE_IF);
+        Assert.True(Keywords.IsJavaKeyword("synchronized"));
+        Assert.False(Keywords.IsCSharpKeyword("synchronized"));
+        Assert.True(Keywords.IsReservedCSharpKeyword("string"));
+        Assert.False(Keywords.IsJavaKeyword("string"));
+        Assert.True(Keywords.IsJavaKeyword("int") && Keywords.IsCSharpKeyword("int"));
+    }
+
+    [Fact]
+    public void LineFormattingFindsBlocksAndSplitsHeaders()
+    {
+        var lines = new List<string> { "if (a)", "{", "    x();", "    {", "    }", "}", "y();" };
+        Assert.Equal(5, LineFormatting.FindBlockEnd(lines, 0));
+        // the first pass puts braces on lines of their own: a header line ends with its condition
+        Assert.True(LineFormatting.IsElseIfLine("else if (b)"));
+        Assert.False(LineFormatting.IsIfLine("if (a) x();"));
+
+        LineFormatting.SplitForHeader("for (int i = 0; i < n; i++)", out string initializer, out string condition, out string iterator);
+        Assert.Equal(("int i = 0", "i < n", "i++"), (initializer.Trim(), condition.Trim(), iterator.Trim()));
     }
 }
