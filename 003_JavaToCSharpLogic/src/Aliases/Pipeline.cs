@@ -29,6 +29,7 @@ public static class PassConverter
 	/// <summary>Converts Java source to C#: first pass, the six information passes, main pass, final pass, post-conversion replacements; "" when cancelled.</summary>
 	public static string Convert(string source, bool isSnippet, string fileName)
 	{
+		ApplicationLifecycle.Reset(); // a new conversion starts with empty type, member and local registries
 		string code = Convert(source, out _, true, isSnippet, fileName, false);
 		bool hasTopLevelStatements = HasTopLevelStatements(code);
 		for (ConversionPass pass = ConversionPass.First; pass <= ConversionPass.Sixth && !AppCore._g43 && code.Length > 0; pass++)

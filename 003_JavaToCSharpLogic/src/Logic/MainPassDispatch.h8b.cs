@@ -35,11 +35,10 @@ internal sealed partial class _g2119
 	public void ElvaLin_g2146(ref string line, List<string> lines, ref int lineIndex, bool isFragment, bool isNested, StringBuilder output, string fileName, bool packageAdded)
 	{
 		if (!isFragment && !fileStarted)
-		{ // first line of a file: converters start afresh, Javadoc comments are converted for the whole file
+		{ // first line of a file: converters start afresh (Javadoc comments were converted by the first pass)
 			fileStarted = true;
 			AnonymousInnerClassConverter.Reset();
 			LambdaBlockConverter.Reset();
-			JavadocCommentConverter.ConvertComments(lines);
 			line = lines[lineIndex];
 			if (line == "ignore")
 				return;
@@ -191,6 +190,7 @@ internal sealed partial class _g2119
 	public void _g2150(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
 	{
 		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
+		MarkPropertyCandidate(line, JMethodKindEnum.NormalMethod, ref trailingComment);
 	}
 
 	/// <summary>Converts a constructor header; a constructor that starts by calling another one is marked for the final pass.</summary>
@@ -214,6 +214,8 @@ internal sealed partial class _g2119
 	{
 		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
 		line = _g1523._g1558(line, "native", "extern", false, true);
+		if (!line.Contains("extern "))
+			MarkPropertyCandidate(line, line.Contains("abstract ") ? JMethodKindEnum.AbstractMethod : JMethodKindEnum.InterfaceMethod, ref trailingComment);
 	}
 
 	private void ConvertImport(string line, string trailingComment, StringBuilder output, string indent)

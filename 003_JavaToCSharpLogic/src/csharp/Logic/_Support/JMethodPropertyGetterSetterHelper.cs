@@ -890,7 +890,7 @@ internal static partial class JMethodPropertyGetterSetterHelper
 						{
 							if (variableToReplace.Length > 0 && variableToReplace != "value")
 							{
-								methodCode[i] = TextParser.ReplaceWholeWord(methodCode[i], variableToReplace, "value", true, true);
+								methodCode[i] = StringHelper.ReplaceNonMemberWord(methodCode[i], variableToReplace, "value", true, true);
 							}
 
 							setterBody.Add(methodCode[i]);
@@ -1023,7 +1023,7 @@ internal static partial class JMethodPropertyGetterSetterHelper
 
 								if (tempString.Length > 0 && tempString != "value")
 								{
-									methodCode[i] = TextParser.ReplaceWholeWord(methodCode[i], tempString, "value", true, true);
+									methodCode[i] = StringHelper.ReplaceNonMemberWord(methodCode[i], tempString, "value", true, true);
 								}
 							}
 

@@ -57,7 +57,7 @@ namespace JavaToCSharp
     /// <summary>Prepares the line list before the cleanup pass (h13).</summary>
     internal static class TextPreprocessor
     {
-        // code after the end of a block comment goes on a line of its own, as the main pass does first too
-        public static void Process(List<string> lines) => LineFormatting.SplitAfterBlockCommentEnds(lines);
+        // block and Javadoc comments become line and XML doc comments first (code after a comment end goes on a line of its own)
+        public static void Process(List<string> lines) => JavadocCommentConverter.ConvertComments(lines);
     }
 }
