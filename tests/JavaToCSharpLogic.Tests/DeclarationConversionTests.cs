@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 10 (part B): the declaration and member converters, through the library's one entry point.
+[Collection("PassConverter")]
+public class DeclarationConversionTests
+{
+    // the converted lines, trimmed, without empty lines
+    private static string[] Convert(string java) =>
+        PassConverter.Convert(java, false, "Test.java").Split('\n').Select(line => line.Trim()).Where(line => line.Length > 0).ToArray();
+
+    private static void AssertSequence(string[] lines, params string[] expected)
+    {
+        int start = Array.IndexOf(lines, expected[0]);
+        Assert.True(start > -1, "missing: " + expected[0] + "\n" + string.Join("\n", lines));
+        Assert.Equal(expected, lines.Skip(start).Take(expected.Length).ToArray());
+    }
+
+    // getters/setters -> properties (JMethodPropertyGetterSetterHelper, marked from the method headers, made in the final pass)
+
+    [Fact]
+    public void GetterAndSetterBecomeOneProperty()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n\n    public void setAge(int age) {\n        this.age = age;\n    }\n}\n");
+        AssertSequence(lines, "public int Age", "{", "get", "{", "return age;", "}", "set", "{", "this.age = value;", "}", "}");
+        Assert.DoesNotContain(lines, line => line.Contains("getAge") || line.Contains("setAge"));
+    }
+
+    [Fact]
+    public void IsGetterBecomesReadOnlyProperty()
+    {
+        string[] lines = Convert("public class Box {\n    private boolean open;\n\n    public boolean isOpen() {\n        return open;\n    }\n}\n");
+        AssertSequence(lines, "public bool Open", "{", "get", "{", "return open;", "}", "}");
+    }
+
+    [Fact]
+    public void AbstractGetterAndSetterBecomeAbstractProperty()
+    {
+        string[] lines = Convert("public abstract class Shape {\n    public abstract double getArea();\n\n    public abstract void setArea(double area);\n}\n");
+        Assert.Contains("public abstract double Area {get;set;}", lines);
+        Assert.DoesNotContain(lines, line => line.Contains("setArea"));
+    }
+
+    // Javadoc -> XML doc comments (JavadocCommentConverter, run first in the first pass)
+
+    [Fact]
+    public void JavadocBecomesXmlDocComment()
+    {
+        string[] lines = Convert("public class Calc {\n    /**\n     * Adds one.\n     * @param x the value\n     * @return the sum\n     */\n    public int add(int x) {\n        return x + 1;\n    }\n}\n");
+        AssertSequence(lines, "/// <summary>", "/// Adds one. </summary>", "/// <param name=\"x\"> the value </param>", "/// <returns> the sum </returns>", "public int add(int x)");
+    }
+
+    // fields of several kinds (the main pass's field declarations)
+
+    [Fact]
+    public void FieldModifiersAreConverted()
+    {
+        string[] lines = Convert("public class Shape {\n    private transient int cache;\n    public static final int SIDES = 3;\n    private final int corners = 4;\n    protected boolean visible;\n}\n");
+        AssertSequence(lines, "private int cache;", "public const int SIDES = 3;", "private readonly int corners = 4;", "protected bool visible;");
+    }
+
+    // type conversion of declarations (JavaTypeConversion: primitive types; imported library types)
+
+    [Fact]
+    public void DeclarationTypesAreConverted()
+    {
+        string[] lines = Convert("import java.util.List;\nimport java.util.ArrayList;\n\npublic class Bag {\n    public void fill(byte b) {\n        List<Item> items = new ArrayList<Item>();\n        final boolean done = true;\n    }\n}\n");
+        AssertSequence(lines, "public void fill(sbyte b)", "{", "System.Collections.Generic.IList<Item> items = new System.Collections.Generic.List<Item>();", "bool done = true;", "}");
+    }
+
+    // ApplicationLifecycle.Reset at the start of a conversion: the registries of an earlier conversion are gone
+
+    [Fact]
+    public void ConversionStartsWithEmptyRegistries()
+    {
+        Convert("package first;\n\npublic class Earlier {\n    private int size;\n\n    public int getSize() {\n        return size;\n    }\n}\n");
+        Assert.NotEmpty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+        Convert("public class Later {\n}\n");
+        Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+    }
+}
