@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using Xunit;
 
+// the conversion keeps its state in static registries: conversions in tests must not run at the same time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace JavaToCSharpLogic.Tests;
 
 // Issue 10 (part B): the declaration and member converters, through the library's one entry point.
-[Collection("PassConverter")]
 public class DeclarationConversionTests
 {
     // the converted lines, trimmed, without empty lines
