@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Xunit;
 
-// the conversion keeps its state in static registries: conversions in tests must not run at the same time
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace JavaToCSharpLogic.Tests;
 
