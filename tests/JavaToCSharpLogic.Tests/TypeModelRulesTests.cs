@@ -9,10 +9,10 @@ public class TypeModelRulesTests
 {
     private const string Java = "package p;\n\npublic class Box {\n    static class Inner {\n        int x;\n    }\n    enum Color { RED, GREEN }\n    int Box() { return 0; }\n    public int get(int key) { return key; }\n}\n";
 
-    private static DeclarationRegistry RunInformationPasses()
+    private static DeclarationRegistry RunInformationPasses(string java = Java)
     {
         OptionsSerializer.SetDefaults();
-        string code = PassConverter.Convert(Java, out _, true, false, "Box.java", false);
+        string code = PassConverter.Convert(java, out _, true, false, "Box.java", false);
         bool hasTopLevelStatements = PassConverter.HasTopLevelStatements(code);
         for (ConversionPass pass = ConversionPass.First; pass <= ConversionPass.Sixth; pass++)
             SourceInfoAcquirer.AcquireSourceInfoPass(code, (SourcePassNumber)pass, hasTopLevelStatements, "Box.java");
@@ -34,6 +34,21 @@ public class TypeModelRulesTests
         Assert.Equal((_g160.EnumType, "p.Box.Color"), (color.Copyright_LorriVik_g1396, color._g1459));
         Assert.True(color._g2427);                    // stays an enum
         Assert.False(box._g2427);
+    }
+
+    [Fact]
+    public void ADeclaredGenericTypeAndItsArgumentsAreFoundAgainByName()
+    {
+        DeclarationRegistry registry = RunInformationPasses("package p;\n\npublic class Pair<K, V extends Number> {\n    static class Entry {\n        int count;\n    }\n    Pair<K, V> next;\n}\n");
+        EnumTypeInfo pair = registry._g1613("Pair", 2);
+
+        Assert.Equal("p.Pair", pair._g1459);
+        Assert.Equal(new[] {"K", "V extends Number"}, pair._g1458);
+        Assert.Equal(new[] {new _g1482("K", ""), new _g1482("V", "Number")}, pair.Copyright_LorriVik_g706);
+        Assert.Null(registry._g1613("Pair", 0));
+        Assert.Empty(registry._g1613("Entry")._g1458);  // a nested type does not take its container's name as type parameter
+        Assert.Equal(("Pair", "<K, V>"), (registry._g1683("next").ConversionAttribute._g2253, registry._g1683("next").ConversionAttribute._g2254));
+        Assert.Equal("count", registry._g1683("count").Declaration._g409);
     }
 
     [Fact]

@@ -20,8 +20,8 @@ internal sealed partial class _g2331
 	/// <summary>Package-qualified name of the type enclosing the current one.</summary>
 	public string ParentFullName => string.Join(".", new[] {_g1430}.Concat(_scopes.Take(_scopes.Count - 1).Select(scope => scope.Name)).Where(part => part.Length > 0));
 
-	/// <summary>Names of the types enclosing the current one, outermost first.</summary>
-	public IReadOnlyList<string> ParentType => _scopes.Take(_scopes.Count - 1).Select(scope => scope.Name).ToList();
+	/// <summary>Type parameters of the current type ("K", "V extends Number"), as the declared type records them.</summary>
+	public IReadOnlyList<string> ParentType => _g629.SplitTypeList(_g2344);
 
 	/// <summary>Kind of the current type (a class outside any type).</summary>
 	public _g160 TargetProgBaseClassType => _scopes.Count > 0 ? _scopes[^1].Kind : _g160.ClassType;
@@ -43,10 +43,13 @@ internal sealed partial class _g2331
 
 	public void EndType() => _g1419();
 
-	/// <summary>Enters a class, interface or record declaration.</summary>
+	/// <summary>Enters a class, interface or record declaration with the type parameters that follow its name in the header line being read.</summary>
 	public void RecordHeader(string name, List<string> interfaces, Dictionary<string, List<string>> permittedClasses, _g160 kind)
 	{
-		_g1455(name, "", "", kind);
+		string header = gCurrentInputLine.ExcludingComments;
+		int open = gUtil.Find(header, name, 0, true) + name.Length;
+		int close = open >= name.Length && open < header.Length && header[open] == '<' ? AngleBracket.FindClosing(header, open) : -1;
+		_g1455(name, close > -1 ? header.Substring(open, close - open + 1) : "", "", kind);
 	}
 
 	public void RecordBaseClass(string baseTypeWithArguments, string baseTypeName)
