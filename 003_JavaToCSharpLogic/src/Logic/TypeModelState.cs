@@ -282,7 +282,7 @@ internal abstract class _g1592
 	}
 
 	/// <summary>Whether the current type declares a method with the name.</summary>
-	public bool _g1637(string name)
+	public virtual bool _g1637(string name)
 	{
 		if (!Copyright_LorriVik_g1596.TryGetValue(_g2331._g2332._g1433, out List<_g2433> members))
 			return false;
