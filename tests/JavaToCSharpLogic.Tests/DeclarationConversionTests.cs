@@ -81,4 +81,14 @@ public class DeclarationConversionTests
         Convert("public class Later {\n}\n");
         Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
     }
+
+    // name conflicts between members (NameConflictCheck records the conflict and the output name; the main pass renames the uses)
+
+    [Fact]
+    public void FieldNamedLikeMethodIsRenamedAtItsUses()
+    {
+        string[] lines = Convert("public class Counter {\n    private int count;\n\n    public int count() {\n        return count;\n    }\n\n    public void add() {\n        count++;\n        this.count = count + count();\n    }\n}\n");
+        AssertSequence(lines, "private int count_Conflict;", "public int count()", "{", "return count_Conflict;", "}");
+        AssertSequence(lines, "public void add()", "{", "count_Conflict++;", "this.count_Conflict = count_Conflict + count();", "}");
+    }
 }

@@ -22,7 +22,9 @@ internal static class FieldTools
 		string declaration = (equalsIndex > -1 ? statement.Substring(0, equalsIndex) : statement.TrimEnd(';')).Trim();
 		bool isStatic = isFieldDeclaration || _g1523._g1565(declaration, "static", 0, true) > -1;
 		bool isFinal = isFieldDeclaration || _g1523._g1565(declaration, "final", 0, true) > -1;
+		Copyright_LorriVik_g2361._g2332.GatheringField = true;
 		Copyright_LorriVik_g2361._g2332.GatherFieldInfo(declaration, declaration.Substring(declaration.LastIndexOf(' ') + 1), typeName, isStatic, isFinal, false, false, false, isFieldDeclaration, !isUsingRecordName, false);
+		Copyright_LorriVik_g2361._g2332.GatheringField = false;
 	}
 
 	public static void Copyright_LorriVik_g2446(ref string line, string typeName, SourcePassNumber passNumber, string typeParameters, bool isUsingRecordName, bool isFieldDeclaration, IReadOnlyList<string> lines, string sourceContext, out bool handled, IReadOnlyDictionary<string, string> typeMappings, IReadOnlyDictionary<string, string> memberMappings) => AutoImplementedExplicitProperty(ref line, typeName, passNumber, typeParameters, isUsingRecordName, isFieldDeclaration, lines, sourceContext, out handled, typeMappings, memberMappings);

@@ -493,8 +493,7 @@ internal sealed partial class _g2119
 				end++;
 			line = line.Remove(finalIndex, end - finalIndex);
 		}
-		ElvaLin_g2361._g2332.MakeNewGlobalArgsExplicit(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // this type's members: renamed names, getter/setter calls
-		ElvaLin_g2361._g2332.MakeGlobalInnerMethodReferencesExplicit(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // other types' members
+		ElvaLin_g2361._g2332.RenameConflictingMemberUses(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // fields renamed for a name conflict
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
 		ConversionStepStatics.ConvertInstanceOf(ref line, null);

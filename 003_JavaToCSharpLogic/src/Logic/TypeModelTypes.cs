@@ -22,7 +22,7 @@ internal sealed class _g408
 		_g409 = name;
 		_g410 = hasAttribute;
 		ElvaLin_g411 = isMethod;
-		_g412 = isProperty;
+		_g412 = isProperty || _g2361._g2332.GatheringField; // a field's record (methods are recorded the same way)
 		ElvaLin_g416 = parameterCount;
 		_g415 = firstVarArgIndex;
 		_g414 = isVarArgs;
@@ -66,7 +66,7 @@ internal sealed class _g2204
 	/// <summary>Replaces text[start..end) with the C# name of the attribute (with its type arguments and suffix); end is moved accordingly.</summary>
 	public static void Copyright_LorriVik_g2266(_g2204 attribute, ref string text, ref int start, ref int end)
 	{
-		if (attribute == null || start < 0 || end < start || end > text.Length)
+		if (attribute == null || start < 0 || end < start || end > text.Length || (!attribute._g2249._g635 && !attribute._g2249.Copyright_LorriVik_g636)) // only a value whose type is a type parameter is converted
 			return;
 		string replacement = attribute.CSharpName + attribute._g2254 + attribute._g423;
 		text = text.Substring(0, start) + replacement + text.Substring(end);

@@ -540,7 +540,7 @@ internal static class MemberOverloadHelper
 	public static void RemovePreviousRecord(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName)
 	{
 		if (records.TryGetValue(ownerName.Length > 0 ? ownerName : item.OwnerName, out List<GenericTypeInfo> list))
-			list.RemoveAll(previous => previous.Declaration._g409 == item.Declaration._g409 && previous.IsStatic == item.IsStatic && previous.Declaration._g415 == item.Declaration._g415 && previous.Declaration.ElvaLin_g416 == item.Declaration.ElvaLin_g416);
+			list.RemoveAll(previous => previous.Declaration._g409 == item.Declaration._g409 && previous.IsStatic == item.IsStatic && previous.Declaration._g415 == item.Declaration._g415 && previous.Declaration.ElvaLin_g416 == item.Declaration.ElvaLin_g416 && previous.Declaration._g412 == item.Declaration._g412);
 	}
 
 	public static void RemovePreviousRecord(_g2351 constructor, Dictionary<string, List<_g2351>> records)
