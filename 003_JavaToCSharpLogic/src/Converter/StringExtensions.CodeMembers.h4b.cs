@@ -22,7 +22,7 @@ public static partial class StringExtensions
 
 	public static string SpecialReplaceOf(string str, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringHelper.ReplaceNonMemberWord(str, oldValue, newValue, replaceAll, caseSensitive);
 	public static string ReplaceWholeWord(string str, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringHelper.ReplaceWord(str, oldValue, newValue, replaceAll, caseSensitive);
-	public static string ReplaceAppearancesOutsideStringAndCharLiterals(string str, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringHelper.ReplaceText(str, oldValue, newValue, replaceAll, caseSensitive);
+	public static string ReplaceAppearancesOutsideStringAndCharLiterals(string str, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringHelper.ReplaceNonMemberWord(str, oldValue, newValue, replaceAll, caseSensitive);
 	public static string ReplaceOutsideStringAndCharLiterals(string str, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringHelper.ReplaceText(str, oldValue, newValue, replaceAll, caseSensitive);
 
 	public static List<string> Split(string str, char delimiter, bool ignoreParenAndChevron) => StringHelper.SplitOutsideBrackets(str, delimiter, ignoreParenAndChevron);

@@ -37,8 +37,8 @@ public static partial class StringExtensions
 	[DebuggerStepThrough]
 	public static int IIndexOf(this string str, string value) => IndexOfIgnoreCase(str, value);
 	[DebuggerStepThrough]
-	public static int IndexOfIgnoreCase(string str, string value, int startIndex, bool ignoreCase) =>
-		ignoreCase ? IndexOfIgnoreCase(str, value, startIndex) : IndexOfOrdinal(str, value, startIndex);
+	public static int IndexOfIgnoreCase(string str, string value, int startIndex, bool caseSensitive) =>
+		caseSensitive ? IndexOfOrdinal(str, value, startIndex) : IndexOfIgnoreCase(str, value, startIndex);
 	[DebuggerStepThrough]
 	public static int LastIndexOfText(string str, string value) => LastIndexOfOrdinal(str, value);
 	[DebuggerStepThrough]

@@ -420,6 +420,7 @@ internal sealed partial class _g2119
 			line += ";";
 
 		JavaLibraryConversion._g209(ref line, lineType);
+		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
 		ApplyImportReplacements(ref line);
 	}
 
@@ -490,6 +491,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
+		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
 		JavaLibraryConversion.ConvertClassLiterals(ref line);
 		JavaLibraryConversion.ConvertReflectionCalls(ref line);
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);

@@ -31,6 +31,8 @@ public static void AcquireSourceInfoPass(string input, SourcePassNumber passNumb
 	System.Collections.Generic.Stack<System.Collections.Generic.List<string>> typeNamesInScopeStack = new System.Collections.Generic.Stack<System.Collections.Generic.List<string>>();
 
 	LocalDeclarations.Reset();
+	if (passNumber == SourcePassNumber.Members) // the locals of this conversion are recorded afresh
+		TypeRegistry.Reset();
 	string currInterfaceName = "";
 	ScopeTypeNames.Reset();
 
@@ -244,6 +246,8 @@ public static void AcquireSourceInfoPass(string input, SourcePassNumber passNumb
 						continue;
 					}
 				}
+				else if (inMethodBody && passNumber == SourcePassNumber.Members && declaredType.Length > 0) // a local declared on one line
+					LocalDeclarations.Register(line, true, methodIsStatic, decTypeOuterAliases, decTypeInnerAliases, declaredType, src, srcIndex, srcIndex);
 
 				if (inMethodBody)
 					continue;

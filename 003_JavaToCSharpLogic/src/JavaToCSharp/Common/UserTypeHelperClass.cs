@@ -37,11 +37,11 @@ internal sealed class UserTypeHelperClass
         return false;
     }
 
-    /// <summary>The Java type of a declared field.</summary>
+    /// <summary>The Java type of a declared field or local variable.</summary>
     public bool TryGetSourceDataType(string name, out string dataType, out string genericArguments, out string arrayDimensions) =>
         TryGetFieldType(name, true, out dataType, out genericArguments, out arrayDimensions);
 
-    /// <summary>The C# type of a declared field.</summary>
+    /// <summary>The C# type of a declared field or local variable.</summary>
     public bool TryGetDataType(string name, out string dataType, out string genericArguments, out string arrayDimensions) =>
         TryGetFieldType(name, false, out dataType, out genericArguments, out arrayDimensions);
 
@@ -51,6 +51,6 @@ internal sealed class UserTypeHelperClass
         dataType = fieldType == null ? "" : source ? fieldType._g2253 : fieldType.CSharpName;
         genericArguments = fieldType?._g2254 ?? "";
         arrayDimensions = fieldType?._g423 ?? "";
-        return dataType.Length > 0;
+        return dataType.Length > 0 || TypeRegistry.Current.TryGetLocalVariable(name, source, out dataType, out genericArguments, out arrayDimensions);
     }
 }

@@ -33,6 +33,16 @@ internal sealed class TypeRegistry
 		return false;
 	}
 
+	// the latest local variable with the name: its Java (source) or C# type, type arguments and array suffix
+	public bool TryGetLocalVariable(string name, bool source, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		LocalVariable variable = _localVariables.FindLast(local => local.Name == name);
+		typeName = variable == null ? "" : source ? variable.JavaTypeName : variable.TypeName;
+		typeArguments = variable?.TypeArguments ?? "";
+		arraySuffix = variable?.ArraySuffix ?? "";
+		return variable != null;
+	}
+
 	public bool IsPrimitive(string typeName) => DataTypeHelperClass.IsPrimitiveDataType(typeName);
 
 	public bool IsValueType(string typeName) => JavaTypeMethods.IsValueType(typeName);

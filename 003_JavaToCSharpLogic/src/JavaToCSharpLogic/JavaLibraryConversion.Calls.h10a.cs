@@ -1,0 +1,157 @@
+/// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type (h10a).</summary>
+internal static partial class JavaLibraryConversion
+{
+	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
+	{
+		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
+		ConvertVariableMemberCalls(ref line);
+		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, false));
+	}
+
+	/// <summary>Each "name." whose name is a field or local variable of a known type: the member call after it goes to the converter of that type.</summary>
+	private static void ConvertVariableMemberCalls(ref string line)
+	{
+		for (int pos = 0; pos < line.Length; pos++)
+		{
+			char c = line[pos];
+			if (c == '"' || c == '\'')
+			{ // skip the literal
+				int end = pos + 1;
+				while (end < line.Length && line[end] != c)
+					end += line[end] == '\\' ? 2 : 1;
+				pos = end;
+				continue;
+			}
+			if (!(char.IsLetter(c) || c == '_' || c == '$') || (pos > 0 && (char.IsLetterOrDigit(line[pos - 1]) || line[pos - 1] == '_' || line[pos - 1] == '$' || line[pos - 1] == '.')))
+				continue;
+			int endPos = pos;
+			while (endPos < line.Length && (char.IsLetterOrDigit(line[endPos]) || line[endPos] == '_' || line[endPos] == '$'))
+				endPos++;
+			string name = line.Substring(pos, endPos - pos);
+			if (endPos < line.Length && line[endPos] == '.' && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
+				ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+			pos = endPos - 1;
+		}
+	}
+
+	private static void ConvertMemberCall(ref string line, string name, string typeName, string typeArguments, string arrayDimensions, ref int pos, ref int endPos)
+	{
+		if (arrayDimensions.Length > 0)
+		{
+			StringsAndArraysMethodIfChain(ref line, name, typeName + arrayDimensions, ref pos, ref endPos);
+			return;
+		}
+		string fullType = typeName + typeArguments;
+		string before = line;
+		switch (typeName.Substring(typeName.LastIndexOf('.') + 1))
+		{
+			case "string":
+			case "String":
+				StringMethodIfChain(ref line, name, ref pos, ref endPos);
+				if (line == before)
+					StringsAndArraysMethodIfChain(ref line, name, fullType, ref pos, ref endPos);
+				break;
+			case "StringBuilder":
+			case "StringBuffer":
+				_g267(ref line, name, pos, endPos);
+				break;
+			case "List":
+			case "IList":
+			case "ArrayList":
+			case "Vector":
+				JavaCollectionMethodsHandler.ConvertListMethods(ref line, name, ref pos, ref endPos, typeArguments, false);
+				if (line == before)
+					_g219(ref line, name, fullType, pos, endPos);
+				if (line == before)
+					ArrayListMethodIfChain(ref line, name, fullType, ref pos, ref endPos);
+				break;
+			case "LinkedList":
+			case "Queue":
+			case "Deque":
+			case "ArrayDeque":
+				LinkedListMethodIfChain(ref line, name, ref pos, ref endPos, fullType);
+				break;
+			case "Stack":
+			case "PriorityQueue":
+				JavaCollectionMethodsHandler.ConvertStackAndQueueMethods(ref line, name, typeArguments, ref pos, ref endPos);
+				break;
+			case "Dictionary":
+			case "IDictionary":
+			case "SortedDictionary":
+			case "ConcurrentDictionary":
+			case "Map":
+			case "HashMap":
+			case "TreeMap":
+				JavaCollectionMethodsHandler.ConvertMapMethods(ref line, name, ref pos, ref endPos, false, false, typeName.EndsWith("ConcurrentDictionary"));
+				if (line == before)
+					MapMethodIfChain(ref line, name, fullType, ref pos, ref endPos);
+				break;
+			case "ICollection":
+			case "ISet":
+			case "HashSet":
+			case "SortedSet":
+			case "Collection":
+			case "Set":
+				if (!JavaCollectionMethodsHandler.ConvertCollectionAndPriorityQueueMethods(ref line, name, ref pos, ref endPos))
+					CollectionMethodIfChain(ref line, name, ref pos, ref endPos);
+				break;
+			case "KeyValuePair":
+				Copyright_LorriVik_g271(ref line, endPos);
+				break;
+			case "DateTime":
+			case "Date":
+				DateMethodIfChain(ref line, name, ref pos, ref endPos);
+				break;
+			case "LocalDateTime":
+				_g273(ref line, name, pos, endPos);
+				break;
+			case "BigInteger":
+				ConvertBigIntegerMethodCall(ref line, name, ref pos, ref endPos);
+				break;
+			case "decimal":
+			case "BigDecimal":
+				ConvertBigDecimalMethodCall(ref line, name, ref pos, ref endPos);
+				break;
+			case "BitArray":
+			case "BitSet":
+				_g270(ref line, name, ref pos, ref endPos);
+				break;
+			case "Type":
+			case "Class":
+				_g265(ref line, name, ref pos, ref endPos);
+				break;
+			case "ConstructorInfo":
+				ExternalMethodsPhase2.TryConvertNewInstanceMethodCall(ref line, pos, endPos);
+				break;
+			case "Random":
+				ExternalMethodsPhase2.TryConvertRandomClassExpressions(ref line, endPos);
+				break;
+			case "Thread":
+				Copyright_LorriVik_g266(ref line, endPos);
+				break;
+			case "CountdownEvent":
+				_g269(ref line, name, ref pos, ref endPos);
+				break;
+			case "Guid":
+				_g268(ref line, name, ref pos, ref endPos);
+				break;
+			default:
+				if (typeName.EndsWith("Exception") || typeName.EndsWith("Error") || typeName.EndsWith("Throwable"))
+					ExceptionMethodIfChain(ref line, name, ref pos, ref endPos);
+				else if (typeName.StartsWith("System.IO."))
+					ConversionAndIOExtractedMembers.FindAndConvertAsAppropriateJavaIOClassUsage(ref line, pos, endPos, false);
+				break;
+		}
+	}
+}
+
+internal static partial class ConversionAndIOExtractedMembers
+{
+	/// <summary>The Math, Thread and enum values()/valueOf calls of a statement.</summary>
+	public static void ConvertStaticClassMethods(ref string line, TokenContext tokenContext)
+	{
+		ConvertMathClassMethods(ref line, tokenContext);
+		ConvertThreadClassMethods(ref line, tokenContext);
+		ConvertValueOfMethodsOnEnums(ref line, false);
+	}
+}

@@ -1,0 +1,87 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 10 part A: the Java library-call converters, reached through the library's one entry point.
+public class LibraryCallConversionTests
+{
+    private static string[] Convert(string java) =>
+        PassConverter.Convert(java, true, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // collection methods: JavaCollectionMethodsHandler + _g219 / CollectionMethodIfChain, by the local's recorded type
+    [Fact]
+    public void ListMethodsOfALocal()
+    {
+        string[] lines = Convert("java.util.List<String> list = new java.util.ArrayList<>();\nlist.add(\"a\");\nint k = list.size();");
+        Assert.Contains("list.Add(\"a\");", lines);
+        Assert.Contains("int k = list.Count;", lines);
+    }
+
+    [Fact]
+    public void MapMethodsOfALocal()
+    {
+        string[] lines = Convert("java.util.Map<String, Integer> map = new java.util.HashMap<>();\nmap.put(\"a\", 1);\nboolean has = map.containsKey(\"a\");");
+        Assert.Contains("map[\"a\"] = 1;", lines);
+        Assert.Contains("bool has = map.ContainsKey(\"a\");", lines);
+    }
+
+    [Fact]
+    public void StackMethodsOfALocal()
+    {
+        string[] lines = Convert("java.util.Stack<Integer> st = new java.util.Stack<>();\nst.push(1);");
+        Assert.Contains("st.Push(1);", lines);
+    }
+
+    // String methods: StringMethodIfChain / StringsAndArraysMethodIfChain / _g209
+    [Fact]
+    public void StringMethodsOfALocal()
+    {
+        string[] lines = Convert("int z = 0;\nString s = \"abc\";\nint n = s.length();\nString up = s.toUpperCase();");
+        Assert.Contains("string s = \"abc\";", lines);
+        Assert.Contains("int n = s.Length;", lines);
+        Assert.Contains("string up = s.ToUpper();", lines);
+    }
+
+    [Fact]
+    public void ArrayLength()
+    {
+        string[] lines = Convert("int[] arr = new int[3];\nint len = arr.length;");
+        Assert.Contains("int len = arr.Length;", lines);
+    }
+
+    [Fact]
+    public void StringBuilderMethods()
+    {
+        string[] lines = Convert("StringBuilder sb = new StringBuilder();\nsb.append(\"x\");");
+        Assert.Contains("sb.Append(\"x\");", lines);
+    }
+
+    // System.out / System.err / System.exit: ExternalMethodsPhase2.TryConvertOtherExpressions
+    [Fact]
+    public void SystemOutPrintln()
+    {
+        string[] lines = Convert("int n = 1;\nSystem.out.println(n);\nSystem.err.println(n);\nSystem.exit(0);");
+        Assert.Contains("System.Console.WriteLine(n);", lines);
+        Assert.Contains("System.Console.Error.WriteLine(n);", lines);
+        Assert.Contains("System.Environment.Exit(0);", lines);
+    }
+
+    // Math and Thread: ConversionAndIOExtractedMembers
+    [Fact]
+    public void MathAndThreadMethods()
+    {
+        string[] lines = Convert("int z = 0;\nlong r = Math.round(2.5);\nThread.sleep(10);");
+        Assert.Contains("long r = (long)Math.Round(2.5, System.MidpointRounding.AwayFromZero);", lines);
+        Assert.Contains("System.Threading.Thread.Sleep(10);", lines);
+    }
+
+    // Random, Exception: the per-type converters of a local
+    [Fact]
+    public void RandomAndExceptionMethods()
+    {
+        string[] lines = Convert("java.util.Random rnd = new java.util.Random();\nint x = rnd.nextInt(5);\nException ex = new Exception(\"m\");\nString m = ex.getMessage();");
+        Assert.Contains("int x = rnd.Next(5);", lines);
+        Assert.Contains("string m = ex.Message;", lines);
+    }
+}
