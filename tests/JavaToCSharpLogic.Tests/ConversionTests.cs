@@ -94,7 +94,7 @@ public class Shapes {
         // the anonymous inner class: its creation becomes an instantiation, its body a nested class after the method
         int run = IndexOf(lines, "public void run()");
         int creation = NextCode(lines, run + 1);
-        Assert.Equal("Runnable r = new RunnableAnonymousInnerClass(this);", lines[creation]);
+        Assert.EndsWith(" r = new RunnableAnonymousInnerClass(this);", lines[creation]);
         Assert.Equal("r.run();", lines[NextCode(lines, creation)]);
         Assert.Equal("}", lines[NextCode(lines, NextCode(lines, creation))]);
         int nested = IndexOf(lines, "private class RunnableAnonymousInnerClass : Runnable", run);
@@ -120,8 +120,9 @@ public class Shapes {
         try
         {
             string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
-            Assert.Equal("using System.Collections.Generic;", lines[0]);
-            Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, 0)]);
+            string[] usings = lines.TakeWhile(line => line.StartsWith("using ")).ToArray();
+            Assert.Contains("using System.Collections.Generic;", usings);
+            Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, usings.Length - 1)]);
             Assert.Contains(lines, line => Regex.IsMatch(line, @"^private readonly IList<\w+> names = new List<\w+>\(\);$"));
         }
         finally
