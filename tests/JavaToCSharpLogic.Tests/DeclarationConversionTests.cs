@@ -77,8 +77,8 @@ public class DeclarationConversionTests
     public void ConversionStartsWithEmptyRegistries()
     {
         Convert("package first;\n\npublic class Earlier {\n    private int size;\n\n    public int getSize() {\n        return size;\n    }\n}\n");
-        Assert.NotEmpty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+        Assert.NotEmpty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("first.Earlier"));
         Convert("public class Later {\n}\n");
-        Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+        Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("first.Earlier"));
     }
 }

@@ -253,6 +253,8 @@ internal static partial class JavaConstructConversion
 				handled = true;
 			}
 		}
+		else
+			lineKind = _g987.MemberDeclaration;
 	}
 
 	public static bool TryExtractAnonymousClass(System.Collections.Generic.List<string> lines, int lineIndex, int endIndex, out string arguments)

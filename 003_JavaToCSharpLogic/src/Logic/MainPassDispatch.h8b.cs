@@ -108,7 +108,7 @@ internal sealed partial class _g2119
 			return;
 		}
 
-		bool inTypeBody = _g2135.Count > 0 && (_g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock);
+		bool inTypeBody = _g2135.Count > 0 ? _g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock : isFragment && !_g2146IsFragment; // a fragment converted as class-level code (no statements)
 
 		if (inTypeBody && code == _g542._g413 && JavaConstructConversion.ConvertStaticInitializer(ref line, lines, lineIndex))
 		{
@@ -303,6 +303,8 @@ internal sealed partial class _g2119
 
 		foreach (string relatedLine in relatedLines)
 			Write(relatedLine, "", output, indent);
+		if (enumConverter.IsConvertingToClass && lineType == _g987.FieldDeclaration)
+			ConvertField(ref line);
 		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
 			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
 		Write(line, trailingComment, output, indent);
@@ -338,6 +340,7 @@ internal sealed partial class _g2119
 		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
 
 		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		ConversionStepStatics._g2195(ref line, true); // package access -> internal
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)

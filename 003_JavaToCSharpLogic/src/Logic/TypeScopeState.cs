@@ -68,7 +68,7 @@ internal sealed partial class _g2331
 	}
 
 	/// <summary>Qualified name of the current type: the key of its members in the registries.</summary>
-	public string _g1433 => _g1425;
+	public string _g1433 => FullName;
 
 	/// <summary>Base type named in the current type's declaration.</summary>
 	public string _g1449 => _scopes.Count > 0 ? _scopes[^1].BaseTypeName : "";

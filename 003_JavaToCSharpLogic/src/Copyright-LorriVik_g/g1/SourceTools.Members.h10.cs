@@ -35,7 +35,7 @@ public static partial class SourceTools
 			return HeaderKind.RecordHeader;
 
 		string firstWord = StringHelper.FirstWord(code);
-		if (s_statementKeywords.Contains(firstWord) || IsExpressionStatement(code))
+		if (s_statementKeywords.Contains(firstWord) || (!followedByBlock && IsExpressionStatement(code)))
 			return HeaderKind.None;
 		int openParen = code.IndexOf('(');
 		int equalsIndex = StringHelper.IndexOfOutsideLiterals(code, '=');

@@ -76,7 +76,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	////////////////////////////////////////////////////////////////////////////////////
 	public bool IsNonStubType(string typeName) {
-		_g2420? type = _g1613(typeName, 0);
+		_g1615(typeName, 0, out _g2420? type);
 		return type != null && type._g2427;
 	}
 	////////////////////////////////////////////////////////////////////////////////////
@@ -515,7 +515,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		return IsStructType(typeName, out _, out _);
 	}
 	public bool IsStructType(string typeName, out bool firstFlag, out bool secondFlag) {
-		_g2420? type = _g1613(typeName, 0);
+		_g1615(typeName, 0, out _g2420? type);
 		if(type != null && type._g2423 && type._g2424 != null) {
 			firstFlag = type._g2424._g2418;
 			secondFlag = type._g2424._g2419;

@@ -123,7 +123,8 @@ using System.Text;
                     {
                         if (lineType == _g987.MemberDeclaration)
                         {
-                            ConvertMemberToField(line, output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
+                            foreach (string member in _g1523._g1559(line, ',', false)) // one field per constant of the line
+                                ConvertMemberToField(_g1523._g1534(line) + member.Trim(), output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
                             appendedToOutput = true;
 
                             return;
