@@ -29,6 +29,7 @@ internal sealed partial class _g2119
 	private bool fileStarted;
 	private bool inBlockComment;
 	private bool pendingOverride;
+	private bool atNamespaceStart;
 	private string pendingAttributes = "";
 
 	/// <summary>Converts one Java line of the main pass and appends the C# to the output (or lets a converter do it).</summary>
@@ -48,6 +49,10 @@ internal sealed partial class _g2119
 		_g5._g8 = line;
 		string indent = _g1523._g1534(line);
 		string code = line.Trim();
+
+		if (code.Length == 0 && atNamespaceStart)
+			return; // no blank lines between the namespace's brace and its first line
+		atNamespaceStart &= code.StartsWith("import "); // imports mapped to .NET types write nothing
 
 		if (inBlockComment || code.StartsWith("/*"))
 		{
@@ -75,6 +80,10 @@ internal sealed partial class _g2119
 				_g2143 = indent;
 				Write(indent + "namespace " + package.Groups["name"].Value, trailingComment, output, indent);
 				output.Append("\r\n" + indent + "{");
+				for (int index = lineIndex + 1; index < lines.Count; index++)
+					if (lines[index].Trim().Length > 0 && lines[index] != "ignore")
+						lines[index] = _g1932._g1947 + lines[index]; // the namespace's contents are indented
+				atNamespaceStart = true;
 			}
 			return;
 		}
