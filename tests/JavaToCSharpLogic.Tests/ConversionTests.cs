@@ -156,6 +156,44 @@ public class Shapes {
     }
 
     [Fact]
+    public void AnEnumWithAConstructorAFieldAndAMethodBecomesAClass()
+    {
+        string source = "package p;\n\npublic class Anon2 {\n    enum Mode {\n        ON(1), OFF(0);\n        private final int v;\n        Mode(int v) {\n            this.v = v;\n        }\n        int value() {\n            return v;\n        }\n    }\n}\n";
+
+        string[] lines = Lines(PassConverter.Convert(source, false, "Anon2.java"));
+
+        int header = IndexOf(lines, "internal sealed class Mode");
+        Assert.Equal(new[] { "{", "public static readonly Mode ON = new Mode(\"ON\", InnerEnum.ON, 1);", "public static readonly Mode OFF = new Mode(\"OFF\", InnerEnum.OFF, 0);" }, lines.Skip(header + 1).Take(3));
+        int inner = IndexOf(lines, "public enum InnerEnum", header);
+        Assert.Equal(new[] { "{", "ON,", "OFF", "}" }, lines.Skip(inner + 1).Take(4));
+        IndexOf(lines, "private readonly int v;", inner);
+        int constructor = IndexOf(lines, "Mode(string name, InnerEnum innerEnum, int v)", inner);
+        Assert.Equal(new[] { "{", "this.v = v;" }, lines.Skip(constructor + 1).Take(2));
+        IndexOf(lines, "int value()", constructor);
+        IndexOf(lines, "public static Mode[] values()", constructor);
+        IndexOf(lines, "public static Mode valueOf(string name)", constructor);
+        Assert.Equal(lines.Count(line => line == "{"), lines.Count(line => line == "}"));
+    }
+
+    [Fact]
+    public void ANestedClassWithPackageAccessIsInternal()
+    {
+        string[] lines = Lines(PassConverter.Convert("public class Outer {\n    class Inner {\n    }\n    private class Hidden {\n    }\n}\n", false, "Outer.java"));
+
+        IndexOf(lines, "internal class Inner");
+        IndexOf(lines, "private class Hidden");
+    }
+
+    [Fact]
+    public void TheNamespaceContentsAreIndentedWithoutLeadingBlankLines()
+    {
+        string[] lines = PassConverter.Convert(Shapes, false, "Shapes.java").Replace("\r\n", "\n").Split('\n');
+
+        Assert.Equal(new[] { "namespace com.example.shapes", "{", "\tpublic class Shapes", "\t{" }, lines.Take(4));
+        Assert.Equal("\t\tprivate int count;", lines[5]);
+    }
+
+    [Fact]
     public void TheFreeEditionStopsOver250LinesWithItsBanner()
     {
         Assert.True(AppCore.IsFreeEdition);
