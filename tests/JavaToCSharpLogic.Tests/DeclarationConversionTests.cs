@@ -77,9 +77,9 @@ public class DeclarationConversionTests
     public void ConversionStartsWithEmptyRegistries()
     {
         Convert("package first;\n\npublic class Earlier {\n    private int size;\n\n    public int getSize() {\n        return size;\n    }\n}\n");
-        Assert.NotEmpty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+        Assert.NotEmpty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("first.Earlier"));
         Convert("public class Later {\n}\n");
-        Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("Earlier"));
+        Assert.Empty(Source.Convert.DeclarationRegistry.Instance.MemberNamesOf("first.Earlier"));
     }
 
     // name conflicts between members (NameConflictCheck records the conflict and the output name; the main pass renames the uses)

@@ -29,6 +29,7 @@ internal sealed partial class _g2119
 	private bool fileStarted;
 	private bool inBlockComment;
 	private bool pendingOverride;
+	private bool atNamespaceStart;
 	private string pendingAttributes = "";
 
 	/// <summary>Converts one Java line of the main pass and appends the C# to the output (or lets a converter do it).</summary>
@@ -48,6 +49,10 @@ internal sealed partial class _g2119
 		_g5._g8 = line;
 		string indent = _g1523._g1534(line);
 		string code = line.Trim();
+
+		if (code.Length == 0 && atNamespaceStart)
+			return; // no blank lines between the namespace's brace and its first line
+		atNamespaceStart &= code.StartsWith("import "); // imports mapped to .NET types write nothing
 
 		if (inBlockComment || code.StartsWith("/*"))
 		{
@@ -75,6 +80,10 @@ internal sealed partial class _g2119
 				_g2143 = indent;
 				Write(indent + "namespace " + package.Groups["name"].Value, trailingComment, output, indent);
 				output.Append("\r\n" + indent + "{");
+				for (int index = lineIndex + 1; index < lines.Count; index++)
+					if (lines[index].Trim().Length > 0 && lines[index] != "ignore")
+						lines[index] = _g1932._g1947 + lines[index]; // the namespace's contents are indented
+				atNamespaceStart = true;
 			}
 			return;
 		}
@@ -108,7 +117,7 @@ internal sealed partial class _g2119
 			return;
 		}
 
-		bool inTypeBody = _g2135.Count > 0 && (_g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock);
+		bool inTypeBody = _g2135.Count > 0 ? _g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock : isFragment && !_g2146IsFragment; // a fragment converted as class-level code (no statements)
 
 		if (inTypeBody && code == _g542._g413 && JavaConstructConversion.ConvertStaticInitializer(ref line, lines, lineIndex))
 		{
@@ -303,6 +312,8 @@ internal sealed partial class _g2119
 
 		foreach (string relatedLine in relatedLines)
 			Write(relatedLine, "", output, indent);
+		if (enumConverter.IsConvertingToClass && lineType == _g987.FieldDeclaration)
+			ConvertField(ref line);
 		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
 			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
 		Write(line, trailingComment, output, indent);
@@ -338,6 +349,7 @@ internal sealed partial class _g2119
 		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
 
 		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		ConversionStepStatics._g2195(ref line, true); // package access -> internal
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)
