@@ -59,7 +59,7 @@ public class DeclarationConversionTests
     public void FieldModifiersAreConverted()
     {
         string[] lines = Convert("public class Shape {\n    private transient int cache;\n    public static final int SIDES = 3;\n    private final int corners = 4;\n    protected boolean visible;\n}\n");
-        AssertSequence(lines, "private int cache;", "public const int SIDES = 3;", "private readonly int corners = 4;", "protected bool visible;");
+        AssertSequence(lines, "private int cache;", "public const int SIDES = 3;", "private readonly int corners = 4;", "protected internal bool visible;"); // Java's protected also gives package access
     }
 
     // type conversion of declarations (JavaTypeConversion: primitive types; imported library types)
@@ -90,5 +90,21 @@ public class DeclarationConversionTests
         string[] lines = Convert("public class Counter {\n    private int count;\n\n    public int count() {\n        return count;\n    }\n\n    public void add() {\n        count++;\n        this.count = count + count();\n    }\n}\n");
         AssertSequence(lines, "private int count_Conflict;", "public int count()", "{", "return count_Conflict;", "}");
         AssertSequence(lines, "public void add()", "{", "count_Conflict++;", "this.count_Conflict = count_Conflict + count();", "}");
+    }
+
+    // first-commit converters joined to the main pass (issue 10 part D)
+
+    [Fact]
+    public void FieldsGoThroughJavaTypeMember()
+    {
+        string[] lines = Convert("public class Pool {\n    static int a, b = 3;\n    public static final int[] SIZES = {1, 2};\n}\n");
+        AssertSequence(lines, "internal static int a, b = 3;", "public static readonly int[] SIZES = {1, 2};");
+    }
+
+    [Fact]
+    public void ClassHeaderGoesThroughClassHeaderConversion()
+    {
+        string[] lines = Convert("final class Pair<T extends Comparable<T>> extends Base<T> implements java.io.Serializable, Cloneable {\n}\n");
+        AssertSequence(lines, "[Serializable]", "internal sealed class Pair<T> : Base<T>, Cloneable where T : Comparable<T>");
     }
 }

@@ -12,8 +12,6 @@ internal sealed partial class _g2119
 	private static readonly Regex packageDeclaration = new Regex(@"^package\s+(?<name>[\w.]+)\s*;$");
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
 	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
-	private static readonly Regex fieldModifiers = new Regex(@"^(?<modifiers>((public|protected|private|static|final|transient|volatile)\s+)*)(?<rest>.*)$");
-	private static readonly Regex literalInitializer = new Regex(@"=\s*(-?[\d.]+[LlFfDd]?|""[^""]*""|'[^']*'|true|false)\s*;$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
@@ -338,6 +336,13 @@ internal sealed partial class _g2119
 		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
 
 		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		if (kind == "class" && !rest.Contains("permits"))
+		{ // the first-commit class header converter: modifiers, 'extends', 'implements' (Serializable becomes an attribute)
+			string classHeader = header.Groups["modifiers"].Value + "class " + name + " " + rest; // type parameters apart: their "extends" is a bound
+			List<string> implementedTypes = new List<string>();
+			JavaToCSharpLogic.ClassHeaderConversion.ProcessClassHeader(ref classHeader, implementedTypes, out string convertedBase, out bool isSerializable, out _, out _);
+			line = indent + (isSerializable ? "[Serializable]\r\n" + indent : "") + classHeader.TrimEnd() + typeParameters + (convertedBase.Length + implementedTypes.Count > 0 ? " : " + string.Join(", ", new[] {convertedBase}.Concat(implementedTypes).Where(part => part.Length > 0)) : "");
+		}
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)
@@ -430,20 +435,9 @@ internal sealed partial class _g2119
 		ApplyImportReplacements(ref line);
 	}
 
-	/// <summary>Field modifiers: 'static final' with a literal value becomes 'const', other 'final' fields 'readonly'; 'transient' goes.</summary>
-	private static void ConvertField(ref string line)
-	{
-		string indent = _g1523._g1534(line);
-		Match field = fieldModifiers.Match(line.Trim());
-		string modifiers = " " + field.Groups["modifiers"].Value;
-		if (!modifiers.Contains(" final ") && !modifiers.Contains(" transient "))
-			return;
-		if (modifiers.Contains(" static ") && modifiers.Contains(" final ") && literalInitializer.IsMatch(line))
-			modifiers = modifiers.Replace(" static ", " ").Replace(" final ", " const ");
-		else
-			modifiers = modifiers.Replace(" final ", " readonly ");
-		line = indent + modifiers.Replace(" transient ", " ").TrimStart() + field.Groups["rest"].Value;
-	}
+	/// <summary>A field declaration goes to the first-commit field converter (modifiers, const/readonly, initializers).</summary>
+	private static void ConvertField(ref string line) =>
+		JavaToCSharpLogic.JavaTypeMember.ProcessFieldOrPropertyNonStatic(ref line, ElvaLin_g2331._g2332._g1424(), JavaToCSharpLogic.JavaTypeMemberProcessType.Unknown, null, false, false, new List<string>(), ElvaLin_g2331._g2332._g1430, out _, null, null);
 
 	/// <summary>A statement line: anonymous inner classes, lambda blocks, loops and switch expressions go to their converters. False when the lines were rewritten and the loop goes back.</summary>
 	private bool ConvertStatement(ref string line, List<string> lines, ref int lineIndex, StringBuilder output)
