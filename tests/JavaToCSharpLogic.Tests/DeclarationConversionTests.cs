@@ -107,4 +107,11 @@ public class DeclarationConversionTests
         string[] lines = Convert("final class Pair<T extends Comparable<T>> extends Base<T> implements java.io.Serializable, Cloneable {\n}\n");
         AssertSequence(lines, "[Serializable]", "internal sealed class Pair<T> : Base<T>, Cloneable where T : Comparable<T>");
     }
+
+    [Fact]
+    public void InheritedCollectionCallsAreQualified()
+    {
+        string[] lines = Convert("public class Names extends ArrayList<String> {\n    public void fill() {\n        add(\"a\");\n    }\n}\n");
+        Assert.Contains("this.add(\"a\");", lines);
+    }
 }
