@@ -114,4 +114,11 @@ public class DeclarationConversionTests
         string[] lines = Convert("public class Names extends ArrayList<String> {\n    public void fill() {\n        add(\"a\");\n    }\n}\n");
         Assert.Contains("this.add(\"a\");", lines);
     }
+
+    [Fact]
+    public void InterfaceHeaderGoesThroughProcessInterfaceHeader()
+    {
+        string[] lines = Convert("interface Shape<T> extends Comparable<T>, java.io.Serializable {\n}\n");
+        Assert.Contains("internal interface Shape<T> : Comparable<T>", lines);
+    }
 }

@@ -354,6 +354,12 @@ internal sealed partial class _g2119
 			JavaToCSharpLogic.ClassHeaderConversion.ProcessClassHeader(ref classHeader, implementedTypes, out string convertedBase, out bool isSerializable, out _, out _);
 			line = indent + (isSerializable ? "[Serializable]\r\n" + indent : "") + classHeader.TrimEnd() + typeParameters + (convertedBase.Length + implementedTypes.Count > 0 ? " : " + string.Join(", ", new[] {convertedBase}.Concat(implementedTypes).Where(part => part.Length > 0)) : "");
 		}
+		else if (kind == "interface" && !rest.Contains("permits"))
+		{ // the first-commit interface header converter: modifiers, 'extends' (Serializable dropped)
+			string interfaceHeader = header.Groups["modifiers"].Value + "interface " + name + " " + rest;
+			JavaToCSharpLogic.ClassHeaderConversion.ProcessInterfaceHeader(ref interfaceHeader, out string extendedTypes);
+			line = indent + interfaceHeader.TrimEnd() + typeParameters + (extendedTypes.Length > 0 ? " : " + extendedTypes : "");
+		}
 		else
 			ConversionStepStatics._g2195(ref line, true); // package access -> internal
 		List<string> constraints = null;
