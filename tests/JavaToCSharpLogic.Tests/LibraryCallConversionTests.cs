@@ -84,4 +84,24 @@ public class LibraryCallConversionTests
         Assert.Contains("int x = rnd.Next(5);", lines);
         Assert.Contains("string m = ex.Message;", lines);
     }
+
+    // list and Optional method calls (JavaFileProcessing)
+
+    [Fact]
+    public void ListRemoveByIndexOrByObject()
+    {
+        string[] lines = Convert("java.util.List<Integer> list = new java.util.ArrayList<>();\nint i = 0;\nlist.remove(i);\nlist.remove(Integer.valueOf(4));\nint ix = list.indexOf(5);");
+        Assert.Contains("list.RemoveAt(i);", lines);
+        Assert.Contains("list.Remove(System.Convert.ToInt32(4));", lines);
+        Assert.Contains("int ix = list.IndexOf(5);", lines);
+    }
+
+    [Fact]
+    public void OptionalOfValueTypeBecomesNullable()
+    {
+        string[] lines = Convert("java.util.Optional<Integer> opt = java.util.Optional.of(3);\nboolean b = opt.isPresent();\nint v = opt.get();");
+        Assert.Contains("int? opt = 3;", lines);
+        Assert.Contains("bool b = opt.HasValue;", lines);
+        Assert.Contains("int v = opt.Value;", lines);
+    }
 }

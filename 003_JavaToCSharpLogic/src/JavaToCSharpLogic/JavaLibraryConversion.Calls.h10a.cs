@@ -61,6 +61,8 @@ internal static partial class JavaLibraryConversion
 			case "Vector":
 				JavaCollectionMethodsHandler.ConvertListMethods(ref line, name, ref pos, ref endPos, typeArguments, false);
 				if (line == before)
+					JavaToCSharpLogic.JavaFileProcessing.ConvertListMethodCall(ref line, name, fullType.Replace("System.Nullable<", "Nullable<"), ref pos, ref endPos); // its remove(int) check expects "<Nullable<int>>"
+				if (line == before)
 					_g219(ref line, name, fullType, pos, endPos);
 				if (line == before)
 					ArrayListMethodIfChain(ref line, name, fullType, ref pos, ref endPos);
@@ -93,7 +95,13 @@ internal static partial class JavaLibraryConversion
 			case "Collection":
 			case "Set":
 				if (!JavaCollectionMethodsHandler.ConvertCollectionAndPriorityQueueMethods(ref line, name, ref pos, ref endPos))
-					CollectionMethodIfChain(ref line, name, ref pos, ref endPos);
+					JavaToCSharpLogic.JavaFileProcessing.ConvertCollectionMethods(ref line, name, ref pos, ref endPos);
+				break;
+			case "Optional":
+			case "OptionalInt":
+			case "OptionalLong":
+			case "OptionalDouble":
+				JavaToCSharpLogic.JavaFileProcessing.ConvertOptionalMethods(ref line, fullType, name, ref pos, ref endPos);
 				break;
 			case "KeyValuePair":
 				Copyright_LorriVik_g271(ref line, endPos);

@@ -452,6 +452,7 @@ internal sealed partial class _g2119
 
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
+		JavaToCSharpLogic.JavaFileProcessing.ConvertOptionalTypes(ref line); // Optional of a value type -> Nullable
 		ApplyImportReplacements(ref line);
 	}
 
@@ -524,6 +525,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion.ConvertClassLiterals(ref line);
 		JavaLibraryConversion.ConvertReflectionCalls(ref line);
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
+		JavaToCSharpLogic.JavaFileProcessing.ConvertOptionalTypes(ref line);
 		line = _g1523._g1558(line, "super", _g542._g545, false, true);
 		ConversionStepStatics.ConvertTypes(ref line);
 		ApplyImportReplacements(ref line);
