@@ -121,4 +121,11 @@ public class DeclarationConversionTests
         string[] lines = Convert("interface Shape<T> extends Comparable<T>, java.io.Serializable {\n}\n");
         Assert.Contains("internal interface Shape<T> : Comparable<T>", lines);
     }
+
+    [Fact]
+    public void AssignmentToParameterGoesThroughItsVariableTypeConverter()
+    {
+        string[] lines = Convert("public class Box {\n    void reset(java.util.List<String> items) {\n        items = new java.util.ArrayList<>();\n    }\n}\n");
+        Assert.Contains("items = new System.Collections.Generic.List<string>();", lines);
+    }
 }

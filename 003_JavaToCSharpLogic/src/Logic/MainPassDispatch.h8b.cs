@@ -380,6 +380,7 @@ internal sealed partial class _g2119
 		bool isConstructor = member.Groups["type"].Value.Length == 0;
 		bool isStatic = (" " + member.Groups["modifiers"].Value).Contains(" static ");
 		List<string> relatedLines = new List<string>();
+		GatherMethodParameters(line, isConstructor);
 		if (!hasBody)
 			_g2159(ref line, lines, lineIndex, relatedLines, ref trailingComment);
 		else if (isConstructor)
@@ -511,6 +512,8 @@ internal sealed partial class _g2119
 		ElvaLin_g2361._g2332.RenameConflictingMemberUses(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // fields renamed for a name conflict
 		if (lineType == _g987.MethodLogic)
 			InheritedCollectionMethods.QualifyInheritedMethods(ref line, ElvaLin_g2331._g2332._g1449.Split('<')[0]); // calls of methods inherited from a Java collection base type
+		if (lineType == _g987.MethodLogic)
+			AdjustParameterAssignments(ref line); // assignments to the method's parameters
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
 		ConversionStepStatics.ConvertInstanceOf(ref line, null);

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+/// <summary>The parameters of the method being converted (VariableInfo, gathered as the declaration registry gathers them): assignments to them get their value adjusted to the parameter's type by its VariableTypeConverter (integer and char casts, unwrapped nullables, diamond type arguments).</summary>
+internal sealed partial class _g2119
+{
+	private List<_g2326> methodParameters;
+
+	private void GatherMethodParameters(string header, bool isConstructor) =>
+		Source.Convert.DeclarationRegistry.Instance.GatherParameterInfo(header, ElvaLin_g2331._g2332._g1424(), isConstructor, out _, out _, out _, out methodParameters);
+
+	/// <summary>"parameter = value;" at the start of a statement.</summary>
+	private void AdjustParameterAssignments(ref string line)
+	{
+		if (methodParameters == null)
+			return;
+		foreach (_g2326 parameter in methodParameters)
+		{
+			int startIndex = line.Length - line.TrimStart().Length;
+			int endIndex = startIndex + parameter.Name.Length;
+			if (_g1523._g1539(line, startIndex, parameter.Name, false, true))
+				parameter.Converter.AdjustAssignment(ref line, ref startIndex, ref endIndex);
+		}
+	}
+}
