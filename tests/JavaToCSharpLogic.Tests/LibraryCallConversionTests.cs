@@ -84,4 +84,12 @@ public class LibraryCallConversionTests
         Assert.Contains("int x = rnd.Next(5);", lines);
         Assert.Contains("string m = ex.Message;", lines);
     }
+
+    // issue 10 part E: the for-each variable is recorded as a local (Members info pass), so its calls reach the String converter
+    [Fact]
+    public void ForEachVariableMethodCall()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.List<String> names = new java.util.ArrayList<>();\nfor (String name : names) {\n    int n = name.length();\n}");
+        Assert.Contains("int n = name.Length;", lines);
+    }
 }
