@@ -92,4 +92,28 @@ public class LibraryCallConversionTests
         string[] lines = Convert("int z = 0;\njava.util.List<String> names = new java.util.ArrayList<>();\nfor (String name : names) {\n    int n = name.length();\n}");
         Assert.Contains("int n = name.Length;", lines);
     }
+
+    // Objects.equals qualified by its package: the glue passes the static class's simple name to TryConvertObjectsClassMethodCalls
+    [Fact]
+    public void QualifiedObjectsEquals()
+    {
+        string[] lines = Convert("int z = 0;\nString s = \"b\";\nboolean e = java.util.Objects.equals(s, \"a\");");
+        Assert.Contains("bool e = s == \"a\";", lines);
+    }
+
+    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299._g300)
+    [Fact]
+    public void ListInitialization()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.List<String> l = java.util.Arrays.asList(\"a\", \"b\");");
+        Assert.Contains("System.Collections.Generic.IList<string> l = new System.Collections.Generic.List<string> {\"a\", \"b\"};", lines);
+    }
+
+    // the diamond is filled from the declared type: VariableTypeConverter.AdjustValue
+    [Fact]
+    public void DiamondTakesTheDeclaredTypeArguments()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> map = new java.util.HashMap<>();");
+        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> map = new System.Collections.Generic.Dictionary<string, int?>();", lines);
+    }
 }

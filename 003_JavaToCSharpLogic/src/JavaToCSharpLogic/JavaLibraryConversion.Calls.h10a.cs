@@ -1,8 +1,12 @@
 /// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type (h10a).</summary>
 internal static partial class JavaLibraryConversion
 {
+	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Arrays", "java.util.Optional", "java.lang.Math", "java.lang.Thread" };
+
 	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
 	{
+		foreach (string qualifiedName in staticClassNames) // the converters match the static classes by their imported (simple) names
+			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1), true, true);
 		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
 		ConvertVariableMemberCalls(ref line);
 		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, false));
@@ -28,8 +32,13 @@ internal static partial class JavaLibraryConversion
 			while (endPos < line.Length && (char.IsLetterOrDigit(line[endPos]) || line[endPos] == '_' || line[endPos] == '$'))
 				endPos++;
 			string name = line.Substring(pos, endPos - pos);
-			if (endPos < line.Length && line[endPos] == '.' && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
-				ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
+			{
+				if (line[endPos] == '.')
+					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+				else // a value assigned to the variable is adjusted to its declared type (diamond, collection initialization ...)
+					new VariableTypeConverter(typeName, typeArguments, arrayDimensions).AdjustAssignment(ref line, ref pos, ref endPos);
+			}
 			pos = endPos - 1;
 		}
 	}
