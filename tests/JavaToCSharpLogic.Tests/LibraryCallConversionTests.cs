@@ -116,4 +116,22 @@ public class LibraryCallConversionTests
         string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> map = new java.util.HashMap<>();");
         Assert.Contains("System.Collections.Generic.IDictionary<string, int?> map = new System.Collections.Generic.Dictionary<string, int?>();", lines);
     }
+
+    // BigDecimal/BigInteger methods that become operators: JavaLibraryConversion._g183 = MethodNameModification.MethodCallReplacement
+    [Fact]
+    public void BigDecimalMethodsBecomeOperators()
+    {
+        string[] lines = Convert("int z = 0;\njava.math.BigDecimal a = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal b = a.add(a);\njava.math.BigDecimal c = a.negate();");
+        Assert.Contains("decimal b = a + a;", lines);
+        Assert.Contains("decimal c = -a;", lines);
+    }
+
+    // rectangular arrays: the final pass's _g1069 (Rectangular_Array_Methods) helper call; a literal first size up to 3 becomes an initializer
+    [Fact]
+    public void RectangularArrays()
+    {
+        string[] lines = Convert("int z = 0;\nint n = 2;\nint[][] a = new int[3][4];\nint[][] c = new int[n][n];");
+        Assert.Contains("int[][] a = {new int[4], new int[4], new int[4]};", lines);
+        Assert.Contains("int[][] c = RectangularArrays.RectangularIntArray(n, n);", lines);
+    }
 }

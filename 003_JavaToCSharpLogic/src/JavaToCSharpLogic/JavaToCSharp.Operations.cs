@@ -2,48 +2,15 @@ using System;
 
 static partial class JavaLibraryConversion
 {
-	/// <summary>BigDecimal method call that becomes an operator.</summary>
+	/// <summary>BigDecimal method call that becomes an operator: MethodNameModification's replacement (its fields are _g184-_g186).</summary>
 	internal class _g183
 	{
-		private readonly string javaMethod;
-		private readonly string op;
-		private readonly int argCount;
+		private readonly MethodNameModification.MethodCallReplacement replacement;
 
-		public _g183(string javaMethod, string op, int argCount)
-		{
-			this.javaMethod = javaMethod;
-			this.op = op;
-			this.argCount = argCount;
-		}
+		public _g183(string javaMethod, string op, int argCount) => replacement = new MethodNameModification.MethodCallReplacement(javaMethod, op, argCount);
 
 		/// <summary>Rewrites "expr.method(arg)" following the expression into "expr op arg" ("op expr" for no argument).</summary>
-		public void _g187(ref string line, string expression, ref int expressionStart, ref int expressionEnd)
-		{
-			string call = "." + javaMethod + "(";
-			if (expressionEnd + call.Length > line.Length || string.CompareOrdinal(line, expressionEnd, call, 0, call.Length) != 0)
-				return;
-			int openIndex = expressionEnd + call.Length - 1;
-			int depth = 0;
-			int closeIndex = -1;
-			for (int index = openIndex; index < line.Length; index++)
-			{
-				if (line[index] == '(')
-					depth++;
-				else if (line[index] == ')' && --depth == 0)
-				{
-					closeIndex = index;
-					break;
-				}
-			}
-			if (closeIndex == -1)
-				return;
-			string argument = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
-			if ((argCount == 0) != (argument.Length == 0))
-				return;
-			string replacement = argCount == 0 ? "(" + op + expression + ")" : "(" + expression + " " + op + " " + argument + ")";
-			line = line.Substring(0, expressionStart) + replacement + line.Substring(closeIndex + 1);
-			expressionEnd = expressionStart + replacement.Length;
-		}
+		public void _g187(ref string line, string expression, ref int expressionStart, ref int expressionEnd) => replacement.ReplaceMethodCall(ref line, expressionEnd, expression, ref expressionStart, ref expressionEnd);
 	}
 
 	/// <summary>BigInteger method call that becomes an operator.</summary>

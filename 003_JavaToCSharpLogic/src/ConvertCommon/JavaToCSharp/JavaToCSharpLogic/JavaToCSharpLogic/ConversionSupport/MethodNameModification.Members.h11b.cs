@@ -1,7 +1,7 @@
 internal static partial class MethodNameModification
 {
     // "expr.javaMethod(args)" that becomes the operator: method name, operator, argument count
-    private sealed partial class MethodCallReplacement
+    internal sealed partial class MethodCallReplacement
     {
         private readonly string _g184;
         private readonly string _g185;

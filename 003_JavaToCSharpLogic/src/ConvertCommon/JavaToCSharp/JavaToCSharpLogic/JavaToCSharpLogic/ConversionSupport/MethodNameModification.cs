@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 internal static partial class MethodNameModification
 {
-    private sealed partial class MethodCallReplacement
+    internal sealed partial class MethodCallReplacement
     {
         public void ReplaceMethodCall(ref string line, int position, string extra, ref int start, ref int end)
         {
