@@ -134,4 +134,14 @@ public class LibraryCallConversionTests
         Assert.Contains("int[][] a = {new int[4], new int[4], new int[4]};", lines);
         Assert.Contains("int[][] c = RectangularArrays.RectangularIntArray(n, n);", lines);
     }
+
+    // member calls at a position: _g1275 = ObjectInvocations (ConvertSetterToAssignment, ConvertToIndexer, ConvertToIndexerAssignment)
+    [Fact]
+    public void StringBuilderSetterAndIndexerCalls()
+    {
+        string[] lines = Convert("int z = 0;\nStringBuilder sb = new StringBuilder();\nsb.setLength(0);\nchar c = sb.charAt(0);\nsb.setCharAt(0, 'a');");
+        Assert.Contains("sb.Length = 0;", lines);
+        Assert.Contains("char c = (char)sb[0];", lines);
+        Assert.Contains("sb[0] = 'a';", lines);
+    }
 }

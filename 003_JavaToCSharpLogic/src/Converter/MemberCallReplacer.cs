@@ -1,5 +1,4 @@
 // The names the files use for this class.
-global using _g1275 = MemberCallReplacer;
 global using ConversionMethods = MemberCallReplacer;
 global using MethodConversion = MemberCallReplacer;
 global using MethodCallConverter = MemberCallReplacer;
@@ -129,11 +128,4 @@ internal static class MemberCallReplacer
 		string arguments = line.Substring(open + 1, close - open - 1);
 		return arguments.Trim().Length == 0 ? new List<string>() : StringHelper.SplitOutsideBrackets(arguments, ',');
 	}
-
-	// obfuscated names (_g1275 = this class)
-	public static bool _g1277(ref string line, int position, string javaMember, string replacement) => ReplaceMethodWithExpression(ref line, position, javaMember, replacement);
-	public static bool _g1278(ref string line, int position, string javaMethod, string csMethod, int argumentCount) => ReplaceMethod(ref line, position, javaMethod, csMethod, argumentCount);
-	public static bool _g1289(ref string line, string name, int position, string javaMethod) => ReplaceMethodWithIndexOperator(ref line, name, position, javaMethod);
-	public static bool _g1290(ref string line, string name, string javaMethod, string csProperty) => ReplaceMethodWithPropertyAssignment(ref line, name, javaMethod, csProperty);
-	public static bool Copyright_LorriVik_g1291(ref string line, string name, string javaMethod) => ReplaceMethodWithIndexAssignment(ref line, name, javaMethod);
 }

@@ -1,6 +1,6 @@
 using System;
 
-internal static class ObjectInvocations
+internal static partial class ObjectInvocations
 {
     public const string AnyValue = "<any>";
     public static bool ReplaceMemberAt(ref string line, int dotIndex, string javaMember, string csharpMember)
