@@ -144,4 +144,13 @@ public class LibraryCallConversionTests
         Assert.Contains("char c = (char)sb[0];", lines);
         Assert.Contains("sb[0] = 'a';", lines);
     }
+
+    // BigInteger methods: JavaLibraryConversion._g188 = FunctionReplacement; the arguments are converted first and parenthesized
+    [Fact]
+    public void BigIntegerMethodsBecomeOperators()
+    {
+        string[] lines = Convert("int z = 0;\njava.math.BigInteger i = java.math.BigInteger.ONE;\njava.math.BigInteger m = i.multiply(i.add(i));\njava.math.BigDecimal d = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal e = d.multiply(d.subtract(d));");
+        Assert.Contains("System.Numerics.BigInteger m = i * (i + i);", lines);
+        Assert.Contains("decimal e = d * (d - d);", lines);
+    }
 }

@@ -35,12 +35,29 @@ internal static partial class JavaLibraryConversion
 			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
 			{
 				if (line[endPos] == '.')
+				{
+					ConvertCallArguments(ref line, endPos);
 					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+				}
 				else // a value assigned to the variable is adjusted to its declared type (diamond, collection initialization ...)
 					new VariableTypeConverter(typeName, typeArguments, arrayDimensions).AdjustAssignment(ref line, ref pos, ref endPos);
 			}
 			pos = endPos - 1;
 		}
+	}
+
+	/// <summary>The calls inside the arguments of ".method(...)" at the dot are converted first, so the method's converter sees (and parenthesizes) converted arguments.</summary>
+	private static void ConvertCallArguments(ref string line, int dotIndex)
+	{
+		int open = dotIndex + 1;
+		while (open < line.Length && (char.IsLetterOrDigit(line[open]) || line[open] == '_' || line[open] == '$'))
+			open++;
+		int close = open < line.Length && line[open] == '(' ? PatternMatchingHelperMethods.FindClosingBracket(line, open) : -1;
+		if (close == -1)
+			return;
+		string arguments = line.Substring(open + 1, close - open - 1);
+		ConvertVariableMemberCalls(ref arguments);
+		line = line.Substring(0, open + 1) + arguments + line.Substring(close);
 	}
 
 	private static void ConvertMemberCall(ref string line, string name, string typeName, string typeArguments, string arrayDimensions, ref int pos, ref int endPos)

@@ -13,21 +13,20 @@ static partial class JavaLibraryConversion
 		public void _g187(ref string line, string expression, ref int expressionStart, ref int expressionEnd) => replacement.ReplaceMethodCall(ref line, expressionEnd, expression, ref expressionStart, ref expressionEnd);
 	}
 
-	/// <summary>BigInteger method call that becomes an operator.</summary>
-	internal sealed class _g188 : _g183
+	/// <summary>BigInteger method call that becomes an operator: the functional conversion's FunctionReplacement.</summary>
+	internal sealed class _g188
 	{
-		public _g188(string javaMethod, string op, int argCount) : base(javaMethod, op, argCount)
-		{
-		}
+		private readonly FunctionReplacement replacement;
 
-		/// <summary>As _g187, with the member call starting at memberStart (after an inserted ".Value").</summary>
+		public _g188(string javaMethod, string op, int argCount) => replacement = new FunctionReplacement(javaMethod, op, argCount);
+
+		/// <summary>Rewrites "expr.method(arg)" with the member call starting at memberStart (after an inserted ".Value").</summary>
 		public void _g189(ref string line, int memberStart, string expression, ref int expressionStart, ref int expressionEnd)
 		{
 			string original = line;
-			int end = memberStart;
-			_g187(ref line, expression, ref expressionStart, ref end);
+			replacement.Apply(ref line, expression, ref expressionStart, ref memberStart);
 			if (!ReferenceEquals(original, line))
-				expressionEnd = end;
+				expressionEnd = memberStart;
 		}
 	}
 }

@@ -38,10 +38,10 @@ internal static class DotNetBaseTypeRules
         suffix = typeText.Substring(suffixStart);
     }
 
-    // "Integer.valueOf(s)"
+    // "Integer.valueOf(s)", or an expression of several operands ("a + b"): the operand of an operator needs parentheses
     public static bool IsBaseTypeMethodCall(string expression)
     {
         int dot = expression.IndexOf('.');
-        return dot > 0 && expression.IndexOf('(', dot) > -1 && System.Array.IndexOf(s_wrapperTypes, expression.Substring(0, dot)) > -1;
+        return (dot > 0 && expression.IndexOf('(', dot) > -1 && System.Array.IndexOf(s_wrapperTypes, expression.Substring(0, dot)) > -1) || Expressions.NeedsParentheses(expression);
     }
 }
