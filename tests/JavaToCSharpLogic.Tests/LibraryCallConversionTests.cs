@@ -153,4 +153,15 @@ public class LibraryCallConversionTests
         Assert.Contains("System.Numerics.BigInteger m = i * (i + i);", lines);
         Assert.Contains("decimal e = d * (d - d);", lines);
     }
+
+    // calls on fields (declared after their use, or qualified by "this."): the field's recorded type
+    [Fact]
+    public void FieldMethodCalls()
+    {
+        string[] lines = PassConverter.Convert("public class A {\n    public void f() {\n        int c = items.size();\n        int d = this.items.size();\n        int n = name.length();\n    }\n    private final java.util.List<String> items = new java.util.ArrayList<>();\n    private static String name;\n}", false, "A.java")
+            .Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+        Assert.Contains("int c = items.Count;", lines);
+        Assert.Contains("int d = this.items.Count;", lines);
+        Assert.Contains("int n = name.Length;", lines);
+    }
 }

@@ -26,7 +26,7 @@ internal static partial class JavaLibraryConversion
 				pos = end;
 				continue;
 			}
-			if (!(char.IsLetter(c) || c == '_' || c == '$') || (pos > 0 && (char.IsLetterOrDigit(line[pos - 1]) || line[pos - 1] == '_' || line[pos - 1] == '$' || line[pos - 1] == '.')))
+			if (!(char.IsLetter(c) || c == '_' || c == '$') || (pos > 0 && (char.IsLetterOrDigit(line[pos - 1]) || line[pos - 1] == '_' || line[pos - 1] == '$' || (line[pos - 1] == '.' && !IsThisQualified(line, pos)))))
 				continue;
 			int endPos = pos;
 			while (endPos < line.Length && (char.IsLetterOrDigit(line[endPos]) || line[endPos] == '_' || line[endPos] == '$'))
@@ -45,6 +45,9 @@ internal static partial class JavaLibraryConversion
 			pos = endPos - 1;
 		}
 	}
+
+	/// <summary>"this.name": a field of the current type.</summary>
+	private static bool IsThisQualified(string line, int pos) => pos >= 5 && string.CompareOrdinal(line, pos - 5, "this.", 0, 5) == 0 && (pos == 5 || !char.IsLetterOrDigit(line[pos - 6]));
 
 	/// <summary>The calls inside the arguments of ".method(...)" at the dot are converted first, so the method's converter sees (and parenthesizes) converted arguments.</summary>
 	private static void ConvertCallArguments(ref string line, int dotIndex)
