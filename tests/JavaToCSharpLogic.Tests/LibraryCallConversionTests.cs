@@ -164,4 +164,13 @@ public class LibraryCallConversionTests
         Assert.Contains("int d = this.items.Count;", lines);
         Assert.Contains("int n = name.Length;", lines);
     }
+
+    // functional interfaces: JavaLibraryConversion.ConvertFunctionalInterfaces (_g5.cs), reached from the final pass as _g293
+    [Fact]
+    public void FunctionalInterfacesBecomeDelegates()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.function.Consumer<String> c = s -> System.out.println(s);\njava.util.function.Supplier<String> g = () -> \"a\";");
+        Assert.Contains("System.Action<string> c = s => System.Console.WriteLine(s);", lines);
+        Assert.Contains("System.Func<string> g = () => \"a\";", lines);
+    }
 }
