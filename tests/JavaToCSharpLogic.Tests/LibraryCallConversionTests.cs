@@ -173,4 +173,12 @@ public class LibraryCallConversionTests
         Assert.Contains("System.Action<string> c = s => System.Console.WriteLine(s);", lines);
         Assert.Contains("System.Func<string> g = () => \"a\";", lines);
     }
+
+    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299.Copyright_LorriVik_g301)
+    [Fact]
+    public void MapInitialization()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> m = java.util.Map.of(\"a\", 1, \"b\", 2);");
+        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> m = new System.Collections.Generic.Dictionary<string, int?> {{\"a\", 1}, {\"b\", 2}};", lines);
+    }
 }

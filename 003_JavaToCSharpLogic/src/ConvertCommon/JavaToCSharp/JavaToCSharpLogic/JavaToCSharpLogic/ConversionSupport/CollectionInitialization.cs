@@ -319,6 +319,11 @@ internal static partial class CollectionInitialization
                 }
             }
         }
+        // Java to C# mapping fix, as for Map.ofEntries (h10e):
+        if (Language.ToCSharp && collectionType == "System.Collections.Generic.IDictionary")
+        {
+            collectionType = "System.Collections.Generic.Dictionary";
+        }
         //java:
         expression = StringFunctions.ReplaceWholeWord(expression, "java.util.Map.of", "Map.of", true, true);
         args = "";
