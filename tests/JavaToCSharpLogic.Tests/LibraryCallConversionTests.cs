@@ -104,4 +104,101 @@ public class LibraryCallConversionTests
         Assert.Contains("bool b = opt.HasValue;", lines);
         Assert.Contains("int v = opt.Value;", lines);
     }
+
+    // issue 10 part E: the for-each variable is recorded as a local (Members info pass), so its calls reach the String converter
+    [Fact]
+    public void ForEachVariableMethodCall()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.List<String> names = new java.util.ArrayList<>();\nfor (String name : names) {\n    int n = name.length();\n}");
+        Assert.Contains("int n = name.Length;", lines);
+    }
+
+    // Objects.equals qualified by its package: the glue passes the static class's simple name to TryConvertObjectsClassMethodCalls
+    [Fact]
+    public void QualifiedObjectsEquals()
+    {
+        string[] lines = Convert("int z = 0;\nString s = \"b\";\nboolean e = java.util.Objects.equals(s, \"a\");");
+        Assert.Contains("bool e = s == \"a\";", lines);
+    }
+
+    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299._g300)
+    [Fact]
+    public void ListInitialization()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.List<String> l = java.util.Arrays.asList(\"a\", \"b\");");
+        Assert.Contains("System.Collections.Generic.IList<string> l = new System.Collections.Generic.List<string> {\"a\", \"b\"};", lines);
+    }
+
+    // the diamond is filled from the declared type: VariableTypeConverter.AdjustValue
+    [Fact]
+    public void DiamondTakesTheDeclaredTypeArguments()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> map = new java.util.HashMap<>();");
+        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> map = new System.Collections.Generic.Dictionary<string, int?>();", lines);
+    }
+
+    // BigDecimal/BigInteger methods that become operators: JavaLibraryConversion._g183 = MethodNameModification.MethodCallReplacement
+    [Fact]
+    public void BigDecimalMethodsBecomeOperators()
+    {
+        string[] lines = Convert("int z = 0;\njava.math.BigDecimal a = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal b = a.add(a);\njava.math.BigDecimal c = a.negate();");
+        Assert.Contains("decimal b = a + a;", lines);
+        Assert.Contains("decimal c = -a;", lines);
+    }
+
+    // rectangular arrays: the final pass's _g1069 (Rectangular_Array_Methods) helper call; a literal first size up to 3 becomes an initializer
+    [Fact]
+    public void RectangularArrays()
+    {
+        string[] lines = Convert("int z = 0;\nint n = 2;\nint[][] a = new int[3][4];\nint[][] c = new int[n][n];");
+        Assert.Contains("int[][] a = {new int[4], new int[4], new int[4]};", lines);
+        Assert.Contains("int[][] c = RectangularArrays.RectangularIntArray(n, n);", lines);
+    }
+
+    // member calls at a position: _g1275 = ObjectInvocations (ConvertSetterToAssignment, ConvertToIndexer, ConvertToIndexerAssignment)
+    [Fact]
+    public void StringBuilderSetterAndIndexerCalls()
+    {
+        string[] lines = Convert("int z = 0;\nStringBuilder sb = new StringBuilder();\nsb.setLength(0);\nchar c = sb.charAt(0);\nsb.setCharAt(0, 'a');");
+        Assert.Contains("sb.Length = 0;", lines);
+        Assert.Contains("char c = (char)sb[0];", lines);
+        Assert.Contains("sb[0] = 'a';", lines);
+    }
+
+    // BigInteger methods: JavaLibraryConversion._g188 = FunctionReplacement; the arguments are converted first and parenthesized
+    [Fact]
+    public void BigIntegerMethodsBecomeOperators()
+    {
+        string[] lines = Convert("int z = 0;\njava.math.BigInteger i = java.math.BigInteger.ONE;\njava.math.BigInteger m = i.multiply(i.add(i));\njava.math.BigDecimal d = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal e = d.multiply(d.subtract(d));");
+        Assert.Contains("System.Numerics.BigInteger m = i * (i + i);", lines);
+        Assert.Contains("decimal e = d * (d - d);", lines);
+    }
+
+    // calls on fields (declared after their use, or qualified by "this."): the field's recorded type
+    [Fact]
+    public void FieldMethodCalls()
+    {
+        string[] lines = PassConverter.Convert("public class A {\n    public void f() {\n        int c = items.size();\n        int d = this.items.size();\n        int n = name.length();\n    }\n    private final java.util.List<String> items = new java.util.ArrayList<>();\n    private static String name;\n}", false, "A.java")
+            .Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+        Assert.Contains("int c = items.Count;", lines);
+        Assert.Contains("int d = this.items.Count;", lines);
+        Assert.Contains("int n = name.Length;", lines);
+    }
+
+    // functional interfaces: JavaLibraryConversion.ConvertFunctionalInterfaces (_g5.cs), reached from the final pass as _g293
+    [Fact]
+    public void FunctionalInterfacesBecomeDelegates()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.function.Consumer<String> c = s -> System.out.println(s);\njava.util.function.Supplier<String> g = () -> \"a\";");
+        Assert.Contains("System.Action<string> c = s => System.Console.WriteLine(s);", lines);
+        Assert.Contains("System.Func<string> g = () => \"a\";", lines);
+    }
+
+    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299.Copyright_LorriVik_g301)
+    [Fact]
+    public void MapInitialization()
+    {
+        string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> m = java.util.Map.of(\"a\", 1, \"b\", 2);");
+        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> m = new System.Collections.Generic.Dictionary<string, int?> {{\"a\", 1}, {\"b\", 2}};", lines);
+    }
 }

@@ -1,8 +1,12 @@
 /// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type (h10a).</summary>
 internal static partial class JavaLibraryConversion
 {
+	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Arrays", "java.util.Optional", "java.lang.Math", "java.lang.Thread" };
+
 	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
 	{
+		foreach (string qualifiedName in staticClassNames) // the converters match the static classes by their imported (simple) names
+			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1), true, true);
 		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
 		ConvertVariableMemberCalls(ref line);
 		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, false));
@@ -22,16 +26,41 @@ internal static partial class JavaLibraryConversion
 				pos = end;
 				continue;
 			}
-			if (!(char.IsLetter(c) || c == '_' || c == '$') || (pos > 0 && (char.IsLetterOrDigit(line[pos - 1]) || line[pos - 1] == '_' || line[pos - 1] == '$' || line[pos - 1] == '.')))
+			if (!(char.IsLetter(c) || c == '_' || c == '$') || (pos > 0 && (char.IsLetterOrDigit(line[pos - 1]) || line[pos - 1] == '_' || line[pos - 1] == '$' || (line[pos - 1] == '.' && !IsThisQualified(line, pos)))))
 				continue;
 			int endPos = pos;
 			while (endPos < line.Length && (char.IsLetterOrDigit(line[endPos]) || line[endPos] == '_' || line[endPos] == '$'))
 				endPos++;
 			string name = line.Substring(pos, endPos - pos);
-			if (endPos < line.Length && line[endPos] == '.' && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
-				ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
+			{
+				if (line[endPos] == '.')
+				{
+					ConvertCallArguments(ref line, endPos);
+					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
+				}
+				else // a value assigned to the variable is adjusted to its declared type (diamond, collection initialization ...)
+					new VariableTypeConverter(typeName, typeArguments, arrayDimensions).AdjustAssignment(ref line, ref pos, ref endPos);
+			}
 			pos = endPos - 1;
 		}
+	}
+
+	/// <summary>"this.name": a field of the current type.</summary>
+	private static bool IsThisQualified(string line, int pos) => pos >= 5 && string.CompareOrdinal(line, pos - 5, "this.", 0, 5) == 0 && (pos == 5 || !char.IsLetterOrDigit(line[pos - 6]));
+
+	/// <summary>The calls inside the arguments of ".method(...)" at the dot are converted first, so the method's converter sees (and parenthesizes) converted arguments.</summary>
+	private static void ConvertCallArguments(ref string line, int dotIndex)
+	{
+		int open = dotIndex + 1;
+		while (open < line.Length && (char.IsLetterOrDigit(line[open]) || line[open] == '_' || line[open] == '$'))
+			open++;
+		int close = open < line.Length && line[open] == '(' ? PatternMatchingHelperMethods.FindClosingBracket(line, open) : -1;
+		if (close == -1)
+			return;
+		string arguments = line.Substring(open + 1, close - open - 1);
+		ConvertVariableMemberCalls(ref arguments);
+		line = line.Substring(0, open + 1) + arguments + line.Substring(close);
 	}
 
 	private static void ConvertMemberCall(ref string line, string name, string typeName, string typeArguments, string arrayDimensions, ref int pos, ref int endPos)
