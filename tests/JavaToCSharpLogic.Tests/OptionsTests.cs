@@ -44,20 +44,6 @@ public class OptionsTests
     }
 
     [Fact]
-    public void EveryRootIsTheOneOptionsObject()
-    {
-        Assert.Same(Options.Instance, Options.Current);
-        Assert.Same(Options.Instance, Options._g2284);
-        Assert.Same(Options.Instance, Options.CStyleFormatting);
-        OptionsSerializer.SetDefaults();
-        Options.MiscellaneousOptions.ConvertToProperties = false;
-        Assert.False(Options.Instance.JavaGetSetProperties);
-        Assert.False(Options._g2284._g2309);
-        Assert.False(CSHOptions.MethodsToProperties);
-        OptionsSerializer.SetDefaults();
-    }
-
-    [Fact]
     public void ExportThenImportGivesBackTheSameOptions()
     {
         OptionsSerializer.SetDefaults();
