@@ -128,4 +128,20 @@ public class DeclarationConversionTests
         string[] lines = Convert("public class Box {\n    void reset(java.util.List<String> items) {\n        items = new java.util.ArrayList<>();\n    }\n}\n");
         Assert.Contains("items = new System.Collections.Generic.List<string>();", lines);
     }
+
+    // 'synchronized' is dropped from a method header, as C# has no such modifier
+    [Fact]
+    public void SynchronizedMethodLosesModifier()
+    {
+        string[] lines = Convert("public class A {\n    public synchronized void f() {\n    }\n}\n");
+        Assert.Contains("public void f()", lines);
+    }
+
+    // an interface field is implicitly public static final: a constant
+    [Fact]
+    public void InterfaceFieldBecomesConstant()
+    {
+        string[] lines = Convert("interface I {\n    int SIZE = 3;\n    void h();\n}\n");
+        Assert.Contains("public const int SIZE = 3;", lines);
+    }
 }

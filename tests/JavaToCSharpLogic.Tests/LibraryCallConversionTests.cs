@@ -117,7 +117,8 @@ public class LibraryCallConversionTests
     [Fact]
     public void QualifiedObjectsEquals()
     {
-        string[] lines = Convert("int z = 0;\nString s = \"b\";\nboolean e = java.util.Objects.equals(s, \"a\");");
+        string[] lines = Convert("String s = \"b\";\nboolean e = java.util.Objects.equals(s, \"a\");");
+        Assert.Contains("string s = \"b\";", lines);
         Assert.Contains("bool e = s == \"a\";", lines);
     }
 
@@ -200,5 +201,14 @@ public class LibraryCallConversionTests
     {
         string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> m = java.util.Map.of(\"a\", 1, \"b\", 2);");
         Assert.Contains("System.Collections.Generic.IDictionary<string, int?> m = new System.Collections.Generic.Dictionary<string, int?> {{\"a\", 1}, {\"b\", 2}};", lines);
+    }
+
+    // method parameters are recorded as locals when the main pass gathers them: calls on them are converted by their type
+    [Fact]
+    public void ParameterMethodCalls()
+    {
+        string[] lines = Convert("public class A {\n    public int f(java.util.List<String> items, String s) {\n        boolean e = s.isEmpty();\n        return items.size();\n    }\n}\n");
+        Assert.Contains("bool e = s.Length == 0;", lines);
+        Assert.Contains("return items.Count;", lines);
     }
 }

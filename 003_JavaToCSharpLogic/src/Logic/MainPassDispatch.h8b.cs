@@ -182,6 +182,8 @@ internal sealed partial class _g2119
 			ConvertAnonymousInnerClass(ref line, lines, lineIndex, (" " + code).Contains(" static "));
 			if (line.TrimEnd().EndsWith(';'))
 			{ // field declaration
+				if (ElvaLin_g2331._g2332.TargetProgBaseClassType == _g160.InterfaceType) // an interface field is implicitly public static final: a constant
+					line = indent + "public static final " + Regex.Replace(line.Trim(), @"^((public|static|final)\s+)*", "");
 				ConvertField(ref line);
 				ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
 			}
@@ -431,7 +433,7 @@ internal sealed partial class _g2119
 		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
 
 		string modifiers = " " + header.Groups["modifiers"].Value;
-		foreach (string javaOnly in new[] {"final", "default", "strictfp"})
+		foreach (string javaOnly in new[] {"final", "default", "strictfp", "synchronized"})
 			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
 		modifiers = modifiers.TrimStart();
 		if (pendingOverride && lineType == _g987.StandardMethodHeader)

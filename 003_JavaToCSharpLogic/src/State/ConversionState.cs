@@ -36,7 +36,7 @@ internal sealed partial class ConversionState
 	public string CurrentClassName { get; set; } = "";
 	public string CurrentClassFullName { get; set; } = "";
 	public int CurrentClassGenericParameterCount { get; set; }
-	public TypeCategory Kind { get; set; } = TypeCategory.ClassType;
+	public TypeCategory Kind => ElvaLin_g2331._g2332.TargetProgBaseClassType == _g160.InterfaceType ? TypeCategory.InterfaceType : TypeCategory.ClassType; // the kind of the type being converted
 	public string OuterClassName { get; set; } = "";
 	public string OuterClassFullName { get; set; } = "";
 	public string OuterTypeName => OuterClassName;
