@@ -269,7 +269,7 @@ public static partial class AppCore
     // the console writes no conversion log
     public static bool NoConversionLog => Kind == ApplicationKind.Console;
 
-    public static bool UseSourceLanguage { get; set; }
+    public static bool UseSourceLanguage { get; set; } = true; // the Java (source) types of variables are kept beside their C# types
 
     public static void SetConverterType(ConverterType converterType)
     {

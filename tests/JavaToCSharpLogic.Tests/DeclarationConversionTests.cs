@@ -29,6 +29,21 @@ public class DeclarationConversionTests
         Assert.DoesNotContain(lines, line => line.Contains("getAge") || line.Contains("setAge"));
     }
 
+    // calls of a getter that became a property (GenericTypeInfo.ConvertUsage -> JMethodPropertyGetterSetterHelper, from the registry's method records)
+    [Fact]
+    public void GetterCallInSameClassBecomesPropertyAccess()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n\n    public int next() {\n        return getAge() + this.getAge();\n    }\n}\n");
+        Assert.Contains("return this.Age + this.Age;", lines);
+    }
+
+    [Fact]
+    public void GetterCallOnVariableOfTypeInFileBecomesPropertyAccess()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n}\n\nclass Club {\n    private Person boss;\n\n    int sum(Person p) {\n        Person q = new Person();\n        return p.getAge() + q.getAge() + boss.getAge();\n    }\n}\n");
+        Assert.Contains("return p.Age + q.Age + boss.Age;", lines);
+    }
+
     [Fact]
     public void IsGetterBecomesReadOnlyProperty()
     {

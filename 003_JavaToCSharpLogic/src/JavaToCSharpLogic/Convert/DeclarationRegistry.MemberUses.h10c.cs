@@ -10,7 +10,7 @@ internal sealed partial class DeclarationRegistry {
 	public void RenameConflictingMemberUses(ref string text, string typeName, bool isStatic) {
 		if(_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2393>? fields))
 			foreach(_g2393 field in fields)
-				if(field.AccessMemberName.Length > 0 && !field.Declaration.ElvaLin_g411)
+				if((field.AccessMemberName.Length > 0 || field.HasPropertyName) && !field.Declaration.ElvaLin_g411) // and the calls of getters and setters that became properties
 					field.ConvertClassLevelUsages(ref text, typeName, isStatic);
 	}
 	public override bool _g1637(string name) => base._g1637(name) || DeclaresMethod(Copyright_LorriVik_g2331._g2332._g1433, name);
