@@ -45,6 +45,21 @@ public class DeclarationConversionTests
     }
 
     [Fact]
+    public void SetterCallInSameClassBecomesPropertyAssignment()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public void setAge(int age) {\n        this.age = age;\n    }\n\n    public void reset() {\n        setAge(0);\n        this.setAge(1);\n    }\n}\n");
+        AssertSequence(lines, "public void reset()", "{", "this.Age = 0;", "this.Age = 1;", "}");
+    }
+
+    [Fact]
+    public void SetterCallOnVariableOfTypeInFileBecomesPropertyAssignment()
+    {
+        string[] lines = Convert("public class Item {\n    private double price;\n\n    public void setPrice(double price) {\n        this.price = price;\n    }\n\n    public void rename(String a, int b) {\n    }\n}\n\nclass Shop {\n    private Item last;\n\n    void sell(Item item) {\n        Item copy = new Item();\n        item.setPrice(2);\n        copy.setPrice(3);\n        last.setPrice(4);\n        item.rename(\"x\", 1);\n    }\n\n    static void clear(Item item) {\n        item.setPrice(0);\n    }\n}\n");
+        AssertSequence(lines, "void sell(Item item)", "{", "Item copy = new Item();", "item.Price = 2;", "copy.Price = 3;", "last.Price = 4;", "item.rename(\"x\", 1);", "}");
+        Assert.Contains("item.Price = 0;", lines);
+    }
+
+    [Fact]
     public void IsGetterBecomesReadOnlyProperty()
     {
         string[] lines = Convert("public class Box {\n    private boolean open;\n\n    public boolean isOpen() {\n        return open;\n    }\n}\n");

@@ -343,7 +343,7 @@ internal static partial class MemberReferenceMatcher
                 return true;
             }
         }
-        if (!member._g414)
+        if (!member._g414 && member._g415 == 0) // a member without parameters (_g415: the parameter count before any varargs)
         {
             if (nextChar == '(')
             {

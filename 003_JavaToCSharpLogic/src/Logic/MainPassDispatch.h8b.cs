@@ -512,7 +512,7 @@ internal sealed partial class _g2119
 			line = line.Remove(finalIndex, end - finalIndex);
 		}
 		ElvaLin_g2361._g2332.RenameConflictingMemberUses(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // fields renamed for a name conflict
-		ElvaLin_g2361._g2332.MakeGlobalInnerMethodReferencesExplicit(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // calls of getters and setters (now properties) on variables of a type declared in the file
+		ElvaLin_g2361._g2332.ConvertPropertyAccessorUses(ref line, ElvaLin_g2331._g2332._g1424()); // calls of getters and setters (now properties) on variables of a type declared in the file
 		if (lineType == _g987.MethodLogic)
 			InheritedCollectionMethods.QualifyInheritedMethods(ref line, ElvaLin_g2331._g2332._g1449.Split('<')[0]); // calls of methods inherited from a Java collection base type
 		if (lineType == _g987.MethodLogic)

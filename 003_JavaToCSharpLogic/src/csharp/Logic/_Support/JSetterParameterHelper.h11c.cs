@@ -1,7 +1,7 @@
 /// <summary>Checks the parameter list of a Java setter that is to become a property setter (h11c).</summary>
 internal static class JSetterParameterHelper
 {
-	// a setter becomes a property only with exactly one parameter; a 'final' on that parameter is dropped
+	// a setter call becomes a property assignment only with exactly one argument
 	public static bool ParameterListValid(ref string javaCode, string className, string methodName, string javaPropertyName)
 	{
 		if (javaPropertyName.Length == 0)
@@ -28,12 +28,8 @@ internal static class JSetterParameterHelper
 			return false;
 		}
 
-		int finalIndex = StringHelper.IndexOfWord(parameterList, "final ", 0, true);
-		if (finalIndex > -1)
-		{
-			javaCode = javaCode.Remove(paramsStart + 1 + finalIndex, "final ".Length);
-		}
-
+		// the call "setName(value)" becomes the assignment "Name = value" (the caller renames the property)
+		javaCode = javaCode.Substring(0, nameIndex) + javaPropertyName + " = " + parameterList.Trim() + javaCode.Substring(paramsEnd + 1);
 		return true;
 	}
 }
