@@ -29,6 +29,36 @@ public class DeclarationConversionTests
         Assert.DoesNotContain(lines, line => line.Contains("getAge") || line.Contains("setAge"));
     }
 
+    // calls of a getter that became a property (GenericTypeInfo.ConvertUsage -> JMethodPropertyGetterSetterHelper, from the registry's method records)
+    [Fact]
+    public void GetterCallInSameClassBecomesPropertyAccess()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n\n    public int next() {\n        return getAge() + this.getAge();\n    }\n}\n");
+        Assert.Contains("return this.Age + this.Age;", lines);
+    }
+
+    [Fact]
+    public void GetterCallOnVariableOfTypeInFileBecomesPropertyAccess()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n}\n\nclass Club {\n    private Person boss;\n\n    int sum(Person p) {\n        Person q = new Person();\n        return p.getAge() + q.getAge() + boss.getAge();\n    }\n}\n");
+        Assert.Contains("return p.Age + q.Age + boss.Age;", lines);
+    }
+
+    [Fact]
+    public void SetterCallInSameClassBecomesPropertyAssignment()
+    {
+        string[] lines = Convert("public class Person {\n    private int age;\n\n    public void setAge(int age) {\n        this.age = age;\n    }\n\n    public void reset() {\n        setAge(0);\n        this.setAge(1);\n    }\n}\n");
+        AssertSequence(lines, "public void reset()", "{", "this.Age = 0;", "this.Age = 1;", "}");
+    }
+
+    [Fact]
+    public void SetterCallOnVariableOfTypeInFileBecomesPropertyAssignment()
+    {
+        string[] lines = Convert("public class Item {\n    private double price;\n\n    public void setPrice(double price) {\n        this.price = price;\n    }\n\n    public void rename(String a, int b) {\n    }\n}\n\nclass Shop {\n    private Item last;\n\n    void sell(Item item) {\n        Item copy = new Item();\n        item.setPrice(2);\n        copy.setPrice(3);\n        last.setPrice(4);\n        item.rename(\"x\", 1);\n    }\n\n    static void clear(Item item) {\n        item.setPrice(0);\n    }\n}\n");
+        AssertSequence(lines, "void sell(Item item)", "{", "Item copy = new Item();", "item.Price = 2;", "copy.Price = 3;", "last.Price = 4;", "item.rename(\"x\", 1);", "}");
+        Assert.Contains("item.Price = 0;", lines);
+    }
+
     [Fact]
     public void IsGetterBecomesReadOnlyProperty()
     {
