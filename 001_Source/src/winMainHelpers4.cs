@@ -15,7 +15,7 @@ using Avalonia.VisualTree;
 
 namespace Dorbevo
 {
-internal sealed class TextBoxFinder : FindBase
+internal sealed partial class TextBoxFinder : FindBase
 {
 	private readonly TextBox textBox;
 	private readonly Window ownerWindow;

@@ -22,10 +22,5 @@ namespace Dorbevo
 		private static System.Action<object> callback;
 
 		public DialogResult DialogResult { get; private set; } = DialogResult.Cancel;
-
-		public winWhiteSpaceFormatting()
-		{
-			this.InitializeComponent(true);
-		}
 	}
 }

@@ -1,6 +1,6 @@
 namespace Avalonia.Controls.CalnoTia.CodeConverter;
 
-using AvaloniaCodeConverter;
+using Dorbevo;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -10,27 +10,13 @@ using Avalonia.Controls.Primitives;
 
 namespace Dorbevo
 {
-    internal class winSimpleStringList : Window, IDialogOutcomeWindow
+    internal partial class winSimpleStringList : Window, IDialogOutcomeWindow
     {
         #pragma warning disable IDE1006
         //========================
         #pragma warning disable IDE0090
         readonly StringListDialogDetails _dialogDetails = null;
         #pragma warning disable 0169, 649 // Disable unused and unassigned form field warnings in InitializeComponent.
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Button cmdHelp;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Button cmdOK;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Button cmdCancel;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Button cmdAdd;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Button cmdDelete;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal Label lblBoxLabel;
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        internal ListBox lsbStrings;
         #pragma warning restore 0169, 649 
         #pragma warning restore IDE1006
         #pragma warning restore IDE0090
@@ -189,22 +175,5 @@ namespace Dorbevo
         }
 
 
-        [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
-        [ExcludeFromCodeCoverage]
-        public void InitializeComponent([System.Diagnostics.CodeAnalysis.SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "Generated code.")]bool loadXaml = true)
-        {
-            if (loadXaml)
-            {
-                global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
-            }                   
-            var nameScope = global::Avalonia.Controls.NameScopeExtensions.FindNameScope(this);
-            cmdHelp = nameScope?.Find<global::Avalonia.Controls.Button>("cmdHelp")!;
-            cmdOK = nameScope?.Find<global::Avalonia.Controls.Button>("cmdOK")!;
-            cmdCancel = nameScope?.Find<global::Avalonia.Controls.Button>("cmdCancel")!;
-            cmdAdd = nameScope?.Find<global::Avalonia.Controls.Button>("cmdAdd")!;
-            cmdDelete = nameScope?.Find<global::Avalonia.Controls.Button>("cmdDelete")!;
-            lblBoxLabel = nameScope?.Find<global::Avalonia.Controls.Label>("lblBoxLabel")!;
-            lsbStrings = nameScope?.Find<global::Avalonia.Controls.ListBox>("lsbStrings")!;
-        }    
     }
 }

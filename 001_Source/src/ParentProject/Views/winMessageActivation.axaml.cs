@@ -4,7 +4,6 @@ using Avalonia.Threading;
 
 using AvaloniaMVVM.ViewModels;
 using System;
-using Dorbevo.Models;
 
 namespace Dorbevo
 {

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using Avalonia.VisualTree;
 using Avalonia.Platform.Storage;
 using AvaloniaMVVM.ViewModels;
-using AvaloniaMVVM.Views;
 using AvaloniaMVVM;
 using Avalonia.Media;
 using Avalonia.Controls.Primitives;

@@ -1,0 +1,35 @@
+// The desktop's names for classes that stand under another name in 001 or in the library.
+
+// dialog results
+global using DialogOutcome = DialogResult;
+global using OKOrCancel = DialogResult;
+global using _RegDetailsResult = DialogResult;
+global using DorbevoDialogResult = DialogResult;
+global using IDialogWindow = IDialogResultWindow;
+global using IDialogOutcomeWindow = IDialogResultWindow;
+global using IResultDialog = IDialogResultWindow;
+global using IOKOrCancelDialog = IDialogResultWindow;
+global using IRegDetailsWindow = IDialogResultWindow;
+global using DorbevoIDialog = IDialogResultWindow;
+global using _g2695 = IDialogResultWindow;
+
+// the finder of the code boxes (winMainHelpers4.cs) and its shared state
+global using TextBoxSearch = Dorbevo.TextBoxFinder;
+global using SnippetSearch = Dorbevo.TextBoxFinder;
+global using SearchTextBox = Dorbevo.TextBoxFinder;
+global using FindReplaceTextBox = Dorbevo.TextBoxFinder;
+global using SearchSettings = Dorbevo.FindBase;
+global using FindAllResults = Dorbevo.FindBase;
+global using SearchTarget = Dorbevo.CodeType;
+global using DropDownFlags = Dorbevo.CodeType;
+
+// the simple string list dialog's details
+global using StringListDialogDetails = SimpleStringListInfo;
+
+// a custom string replacement of the options (the library's)
+global using ConversionString = StringReplacement;
+
+// the conversion message kinds (the library's)
+global using Messages = ConversionNote;
+
+global using Avalonia.Input;

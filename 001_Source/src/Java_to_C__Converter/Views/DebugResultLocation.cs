@@ -1,0 +1,9 @@
+namespace Dorbevo;
+
+// Where a changed conversion result shown in winDebugMessage comes from.
+internal enum DebugResultLocation
+{
+	FileLocation,
+	SampleLocation,
+	TestLocation
+}

@@ -1,0 +1,4 @@
+// The program item a NameValuePair belongs to.
+internal sealed class Programming
+{
+}
