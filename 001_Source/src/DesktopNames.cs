@@ -33,3 +33,22 @@ global using ConversionString = StringReplacement;
 global using Messages = ConversionNote;
 
 global using Avalonia.Input;
+
+// the edition state (Desktop/EditionInfo.cs)
+global using Edition = EditionInfo;
+global using AppEdition = EditionInfo;
+global using Licensing = EditionInfo;
+
+// the message boxes: AppWindows (winMainHelpers2.cs) under every name the windows call it by
+global using MyMessageBox = Dorbevo.AppWindows;
+global using MessageBoxes = Dorbevo.AppWindows;
+global using MessageBoxHelper = Dorbevo.AppWindows;
+global using MessageDialogs = Dorbevo.AppWindows;
+global using UC = Dorbevo.AppWindows;
+global using DorbevoDialogs = Dorbevo.AppWindows;
+global using CallMsgbox = Dorbevo.AppWindows;
+global using ErrorBox = Dorbevo.AppWindows;
+global using _g2452 = Dorbevo.AppWindows;
+
+// string helpers of the library
+global using StringFunctions = StringExtensions;

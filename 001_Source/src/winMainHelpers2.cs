@@ -15,7 +15,7 @@ using Avalonia.VisualTree;
 
 namespace Dorbevo
 {
-internal static class AppWindows
+internal static partial class AppWindows
 {
 	private static winMain PrivateWindow;
 
