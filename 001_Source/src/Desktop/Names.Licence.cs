@@ -1,0 +1,7 @@
+// The licence and Help windows' names for classes that stand under another name in the library (issue 20).
+
+// the license agreement text
+global using EUAText = TS_Conversion_Console.EUAText;
+
+// the key format, the store-app check and the command line examples (the console's name for them)
+global using ConverterInfo = JavaToCSharp.ConversionUtilities;
