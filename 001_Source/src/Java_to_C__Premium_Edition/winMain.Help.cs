@@ -35,6 +35,7 @@ namespace Dorbevo
             License.Initialize(out string rejectedKey);
             if (rejectedKey.Length > 0)
                 await UC.MsgBoxAsync(this, RegMessages.getInvalidRegistrationCodeFormatMessage() + " (" + rejectedKey + "). " + RegMessages.getToCheckCodeMessage() + ".");
+            LicenseInfo.LoadRegistration(out _); // the console's reading of the same registration (the renewal notice's expiration date)
 
             CustomizeMenuForEdition();
             SetMainCaption();
