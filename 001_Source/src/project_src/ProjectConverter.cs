@@ -89,7 +89,7 @@ internal static class OptionsFileManager
         return false;
     }
 
-    private static void MakeOptionsFileBackup()
+    public static void MakeOptionsFileBackup()
     {
         Logging.LogLine("+ MakeOptionsFileBackup");
 

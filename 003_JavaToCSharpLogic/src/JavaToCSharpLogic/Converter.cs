@@ -1,5 +1,5 @@
 // The current conversion's target language and per-conversion state (non-generic; System.Converter<,> is unaffected).
-public static class Converter
+public static partial class Converter
 {
     public static string TargetLanguageName => ProductInfo.TargetLanguageName;
 

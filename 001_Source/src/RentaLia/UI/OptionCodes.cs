@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using static UIGlobals;
 
-internal static class OptionCodes
+internal static partial class OptionCodes
 {
     public const string CUSTOM_STRING_REPLACEMENTS_GROUP = "Custom String Replacements";
     public const string WHITE_SPACE_FORMATTING_OPTIONS = "White Space Formatting Options";

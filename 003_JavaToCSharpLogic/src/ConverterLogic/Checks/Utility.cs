@@ -10,6 +10,6 @@ internal static class Utility
 
     internal static bool Task_enabled(string parameterName, bool defaultValue)
     {
-        return TaskSettings.TryGetValue(parameterName, out bool enabled) ? enabled : defaultValue;
+        return TaskSettings.TryGetValue(parameterName, out bool enabled) ? enabled : AppCore.OptionsSettings.ReadBoolValue(parameterName, defaultValue);
     }
 }

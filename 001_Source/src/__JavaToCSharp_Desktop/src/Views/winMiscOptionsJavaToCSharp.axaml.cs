@@ -33,7 +33,7 @@ namespace Dorbevo
             else
             { this.optConflictRenamingPrefix.IsChecked = true; }
 
-            if (Dorbevo.Options.StringOptions.StringConversionOption == Dorbevo.StringLiteralOption.VerbatimStrings)
+            if (Options.StringOptions.StringConversionOption == Dorbevo.StringLiteralOption.VerbatimStrings)
             { this.optVerbatimStrings.IsChecked = true; }
             else
             { this.optRawStringLiterals.IsChecked = true; }
@@ -76,9 +76,9 @@ namespace Dorbevo
             Options.MiscellaneousOptions.IncludeMethodsStartingWithIs = this.chkIncludeMethodsStartingWithIs.IsChecked.Value;
             Options.MiscellaneousOptions.ConvertToAutomaticProperties = this.chkConvertMethodsToAutoProperties.IsChecked.Value;
 
-            if (!Dorbevo.Options.OtherOptions.IsValidRenamingTag(txtConflictRenamingTag.Text.Trim()))
+            if (!Options.OtherOptions.IsValidRenamingTag(txtConflictRenamingTag.Text.Trim()))
             {
-                await Dorbevo.ErrorBox.Show(this, "Enter a conflict renaming tag.");
+                await ErrorBox.Show(this, "Enter a conflict renaming tag.");
                 txtConflictRenamingTag.Focus();
                 return;
             }

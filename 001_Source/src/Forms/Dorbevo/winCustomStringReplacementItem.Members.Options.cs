@@ -1,0 +1,6 @@
+namespace Dorbevo;
+
+internal partial class winCustomStringReplacementItem
+{
+    public DialogResult OKOrCancel => DialogResult;
+}

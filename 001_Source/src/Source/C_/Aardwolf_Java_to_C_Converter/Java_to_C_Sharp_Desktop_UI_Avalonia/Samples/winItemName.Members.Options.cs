@@ -1,0 +1,6 @@
+namespace Dorbevo;
+
+internal partial class winItemName
+{
+    public DialogResult DialogOutcome => DialogResult;
+}
