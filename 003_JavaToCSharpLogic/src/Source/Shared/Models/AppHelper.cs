@@ -1,21 +1,19 @@
 using System;
 using System.Collections.Generic;
 
-// The user's settings by key, as the option properties read and write them (h10).
+// The user's settings by key, as the option properties read and write them (h10): kept in the options (the options file).
 internal static class AppHelper
 {
-    private static readonly Dictionary<string, string> s_settings = new();
+    public static bool GetBoolSetting(string key, bool defaultValue) => AppCore.OptionsSettings.ReadBoolValue(key, defaultValue);
 
-    public static bool GetBoolSetting(string key, bool defaultValue) =>
-        s_settings.TryGetValue(key, out string value) && bool.TryParse(value, out bool result) ? result : defaultValue;
-
-    public static void SetBoolSetting(string key, bool value) => s_settings[key] = value.ToString();
+    public static void SetBoolSetting(string key, bool value) => AppCore.OptionsSettings.WriteValue(key, value);
 
     // the value stored under the key by its name in names; the value named defaultName when none is stored
     public static T GetEnumSetting<T>(string key, string defaultName, IReadOnlyDictionary<string, T> names) where T : struct, Enum
     {
-        if (s_settings.TryGetValue(key, out string name))
+        if (DorbevoOptions.ContainsKey(key))
         {
+            string name = AppCore.OptionsSettings.ReadStringValue(key, defaultName);
             if (names.TryGetValue(name, out T named))
                 return named;
             if (Enum.TryParse(name, out T parsed))
@@ -24,5 +22,5 @@ internal static class AppHelper
         return names.TryGetValue(defaultName, out T defaultValue) ? defaultValue : default;
     }
 
-    public static void SetEnumSetting<T>(string key, T value) where T : struct, Enum => s_settings[key] = value.ToString();
+    public static void SetEnumSetting<T>(string key, T value) where T : struct, Enum => AppCore.OptionsSettings.WriteValue(key, value.ToString());
 }
