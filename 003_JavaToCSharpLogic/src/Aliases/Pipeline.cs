@@ -1,6 +1,10 @@
 global using _g163 = JavaLibraryConversion;
 global using _g599 = CSTranslatorLog;
 global using ProcessLog = CSTranslatorLog;
+// the snippet conversion's names for the passes (SnippetConversionLogic)
+global using CSharpCleanupPart = PassConverter;
+global using CodeCommon = PassConverter;
+global using PostProcessing = PassConverter;
 
 using System.Text.RegularExpressions;
 

@@ -1,4 +1,4 @@
-sealed class SnippetConversionLogic
+public sealed partial class SnippetConversionLogic
 {
     private readonly string _sourceCode;
     private readonly bool _snippetMode;
