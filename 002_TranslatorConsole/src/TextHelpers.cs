@@ -4,10 +4,6 @@ using System.Collections.Generic;
 internal static class TextHelper
 {
     public static bool EndsWith(string text, string value) => StringExtensions.EndsWith(text, value);
-    public static bool Contains(string text, string value) => StringExtensions.Contains(text, value);
-    public static string ReplaceFirst(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringExtensions.ReplaceString(text, oldValue, newValue, replaceAll, caseSensitive);
-    public static string Replace(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive) => StringExtensions.ReplaceString(text, oldValue, newValue, replaceAll, caseSensitive);
-    public static List<string> Split(string text, char separator) => [.. text.Split(separator, System.StringSplitOptions.RemoveEmptyEntries)];
 }
 
 internal static class StringLogic

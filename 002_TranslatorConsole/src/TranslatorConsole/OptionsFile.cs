@@ -15,6 +15,7 @@ static partial class OptionsFile
 
         var fileName = AppCore.CurrentProductName.Replace('/', ' ') + OptionsExtension;
         _optionsFileName = FileHelper.AppDataFolder + Path.DirectorySeparatorChar + fileName;
+        PseudoMigration.DefaultsLoaded = true;
         _tempOptionsFileName = FileHelper.AppDataFolder + Path.DirectorySeparatorChar + "temp.opt";
 
         if (File.Exists(_optionsFileName))

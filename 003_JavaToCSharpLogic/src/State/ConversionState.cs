@@ -18,7 +18,7 @@ internal sealed partial class ConversionState
 	public static string CurrentFile { get; set; }
 	public static bool IsConverting { get; set; }
 	public static bool IsConvertingSnippet { get; set; }
-	public static bool LicenseRequired { get; set; }
+	public static bool LicenseRequired { get; set; } = true; // until LicenseInfo.LoadRegistration finds a valid registration
 
 	// ---- the file being converted
 	public string PackageName { get; set; } = "";

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 //   blocked.txt   <user>   or   <user>|<code>
 // Where nothing answers the program runs offline: no latest version, no licence terms (so no registration is valid),
 // no renewals and no blocked users.
-internal static class ServerData
+public static class ServerData
 {
     public const string UnknownVersion = "unknown";
     private const string AddressKey = "server_address";

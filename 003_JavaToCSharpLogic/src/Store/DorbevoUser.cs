@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-internal static partial class DorbevoUser
+public static partial class DorbevoUser
 {
     #region Inner Classes
 

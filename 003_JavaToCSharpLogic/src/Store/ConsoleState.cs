@@ -1,16 +1,7 @@
 using System.Collections.Generic;
 
-// What the console is doing now. The licence is required until LicenseInfo.LoadRegistration finds a valid registration.
-internal static class ConversionState
-{
-    public static bool LicenseRequired { get; set; } = true;
-    public static bool IsConverting { get; set; }
-    public static bool IsConvertingSnippet { get; set; }
-    public static string CurrentFile { get; set; }
-}
-
 // Keys of the registration in the settings store, and the licence messages.
-internal static class ProductStrings
+public static class ProductStrings
 {
     public static string UserNameKey() => "user_name";
     public static string LicenseCodeKey() => "license_code";
@@ -31,29 +22,19 @@ internal static class LanguageNames
     public static string TargetLanguage => ProductInfo.TargetLanguageName;
 }
 
-internal static class Constants
-{
-    public static string DotAppendingPattern => ProductInfo.SourceFileExtension;
-    public static string NewLineMarker => ProductInfo.TargetFileExtension;
-}
-
 internal static class PseudoMigration
 {
     public static string inputFileDescription => ProductInfo.SourceLanguageName;
     public static string inputFileExtension => ProductInfo.SourceFileExtension;
     public static bool CommandLineConverter => AppCore.Kind == ApplicationKind.Console;
-    public static bool DefaultsNotLoaded => !OptionsFile.DefaultsLoaded;
+    public static bool DefaultsNotLoaded => !DefaultsLoaded;
+    // Set by the program once its options defaults are loaded (the console's OptionsFile.InitializeOptions).
+    public static bool DefaultsLoaded { get; set; }
 }
 
 internal static class CommonFunctions
 {
     public static int ConvertToInt(string text) => ConversionHelper.ToInteger(text);
-}
-
-// Resets the conversion data before a folder conversion.
-internal static class AdcCatalog
-{
-    public static void LoadCore() => ConversionSetup.Reset();
 }
 
 // The debug log under the names the settings store uses.

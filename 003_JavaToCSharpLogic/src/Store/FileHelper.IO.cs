@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 
 // FileHelper members under the names the console files call them (FileIO is FileHelper).
-internal static partial class FileHelper
+public static partial class FileHelper
 {
     public static string UserFilesBackupFolder => AppDataFolder;
 

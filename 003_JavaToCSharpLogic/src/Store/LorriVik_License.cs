@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-static class LicenseInfo
+public static partial class LicenseInfo
 {
     private const string MissingUserName = "missing";
 

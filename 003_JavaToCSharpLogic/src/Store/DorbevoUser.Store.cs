@@ -1,6 +1,6 @@
 // The user's settings store (SettingsStore, AppSettings): the simple settings of the .usr file.
 // A change is written to the file at once.
-internal static partial class DorbevoUser
+public static partial class DorbevoUser
 {
     public static string GetString(string key, string defaultValue) => GetSimpleSetting(key, defaultValue);
     public static bool GetBool(string key, bool defaultValue) => GetBoolSimpleSetting(key, defaultValue);
