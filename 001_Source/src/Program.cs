@@ -4,7 +4,7 @@ using Avalonia;
 namespace Dorbevo
 {
 
-class Program
+partial class Program
 {
 	// Initialization code. Don't use any Avalonia, third-party APIs or any
 	// SynchronizationContext-reliant code before AppMain is called: things aren't initialized
