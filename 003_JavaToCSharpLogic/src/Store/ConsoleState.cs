@@ -22,13 +22,13 @@ internal static class LanguageNames
     public static string TargetLanguage => ProductInfo.TargetLanguageName;
 }
 
-internal static class PseudoMigration
+public static class PseudoMigration
 {
     public static string inputFileDescription => ProductInfo.SourceLanguageName;
     public static string inputFileExtension => ProductInfo.SourceFileExtension;
     public static bool CommandLineConverter => AppCore.Kind == ApplicationKind.Console;
     public static bool DefaultsNotLoaded => !DefaultsLoaded;
-    // Set by the program once its options defaults are loaded (the console's OptionsFile.InitializeOptions).
+    // Set by the program once its options defaults are loaded (the console's OptionsFile.InitializeOptions; the desktop's options file).
     public static bool DefaultsLoaded { get; set; }
 }
 
