@@ -11,7 +11,7 @@ using Avalonia.VisualTree;
 
 namespace Dorbevo
 {
-internal static class WindowUtilities
+internal static partial class WindowUtilities
 {
 	// Static helper to load a bitmap from the image assets.
 	public static Bitmap LoadImage(string path)

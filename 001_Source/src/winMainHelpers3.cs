@@ -11,7 +11,7 @@ using Avalonia.VisualTree;
 
 namespace Dorbevo
 {
-internal static class WindowPlacement
+internal static partial class WindowPlacement
 {
 	private const string MainWindowStateKey = "main_window_state";
 	// Whether the main window was maximized before it was minimized.

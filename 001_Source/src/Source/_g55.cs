@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
 
-internal static class UserSettings
+internal static partial class UserSettings
 {
 	private const string SettingsFileExtension = ".usr";
 	private const int MaxRecentFolders = 10; // recent history size.

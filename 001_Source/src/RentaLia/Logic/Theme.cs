@@ -1,7 +1,7 @@
 using System;
 using Dorbevo;
 
-internal static class Theme
+internal static partial class Theme
 {
     private static string defaultMonoFontFamily;
     private const float defaultMonoFontSize = 14;
