@@ -30,6 +30,7 @@ internal partial class winMain
             return;
 
         WindowPlacement.RestoreMainWindow(this);
+        SetTextboxScrollViewers();
 
         chkSyncScrolling.IsChecked = UserSettings.GetBool(SYNC_SNIPPET_CONVERSION_SCROLLING, false);
 
@@ -208,6 +209,10 @@ internal partial class winMain
     }
 
     #endregion
+
+    // Where the folder conversion sends the user when a folder is missing or wrong.
+    public void FocusOnFolderSource() => this.FindControl<ComboBox>("cboFolderSource").Focus();
+    public void FocusOnTarget() => this.FindControl<TextBox>("txtTarget").Focus();
 
     private void mnuExit_Click(object sender, RoutedEventArgs e) => Close();
 }
