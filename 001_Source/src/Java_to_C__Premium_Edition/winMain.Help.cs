@@ -10,12 +10,8 @@ namespace Dorbevo
     {
         // At the start: the license agreement until it is accepted once (declining ends the program), the stored
         // registration read through the licence logic the console uses, and the renewal notice when it has expired.
-        protected override async void OnOpened(EventArgs e)
+        private async void RunStartupLicenceChecks()
         {
-            base.OnOpened(e);
-            if (Design.IsDesignMode)
-                return;
-
             if (!UserSettings.GetBool(FIRST_USE_EULA, false))
             {
                 winEUA eua = new(false);

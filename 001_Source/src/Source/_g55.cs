@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
 
-internal static partial class UserSettings
+internal static class UserSettings
 {
 	private const string SettingsFileExtension = ".usr";
 	private const int MaxRecentFolders = 10; // recent history size.

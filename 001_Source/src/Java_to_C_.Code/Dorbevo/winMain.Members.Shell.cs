@@ -40,6 +40,8 @@ internal partial class winMain
         global::Theme.RetrieveFontSettingsForSnippetTarget(out fontFamily, out fontSize);
         txtSnippetOutput.FontFamily = new FontFamily(fontFamily);
         txtSnippetOutput.FontSize = fontSize;
+
+        RunStartupLicenceChecks();
     }
 
     protected override void OnClosing(WindowClosingEventArgs e)
