@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Dorbevo;
 
-internal class Globals
+internal partial class Globals
 {
     protected static Regex _regex { get; private set; } = null;
 
