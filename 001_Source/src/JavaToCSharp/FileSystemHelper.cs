@@ -6,7 +6,7 @@ using Avalonia.Platform.Storage;
 using System.Text;
 using System;
 
-internal static class FileSystem
+internal static partial class FileSystem
 {
     /// <summary>
     /// Gets the company folder in the application data folder. If the folder does not exist, it is created.

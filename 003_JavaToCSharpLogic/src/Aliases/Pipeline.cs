@@ -22,7 +22,7 @@ public enum ConversionPass
 }
 
 /// <summary>The conversion passes in order, under the names the console and the desktop call them by.</summary>
-public static class PassConverter
+public static partial class PassConverter
 {
 	private static readonly Regex typeDeclaration = new Regex(@"^((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*(class|interface|enum|record|@@?interface)\b");
 

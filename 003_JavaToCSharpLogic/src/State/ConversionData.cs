@@ -17,8 +17,12 @@ public static class ConversionData
 	// the parameter list of the declaration being converted
 	public static string GetParameterList() => DeclarationUtils.GetParameterList(ConversionState.CurrentLine);
 
-	// clear the data of the last conversion
-	public static void Reset() => ConversionState.Current.Reset();
+	// clear the data of the last conversion: the type, member and local registries (as the console's folder conversion does) and the state
+	public static void Reset()
+	{
+		ApplicationLifecycle.Reset();
+		ConversionState.Current.Reset();
+	}
 }
 
 // Settings of the conversion being done (h10).

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace AvaloniaMVVM.ViewModels;
 
-public class MainWindowHistoryViewModel : ViewModelBase
+public partial class MainWindowHistoryViewModel : ViewModelBase
 {
 	public ObservableCollection<HistoryItem> _historyItemList { get; }
 
@@ -20,7 +20,7 @@ public class MainWindowHistoryViewModel : ViewModelBase
 	}
 }
 
-public class HistoryItem
+public partial class HistoryItem
 {
 	public string _sourceLocation { get; }
 	public string _targetLocation { get; }
