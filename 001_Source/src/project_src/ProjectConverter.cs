@@ -520,6 +520,7 @@ internal sealed class ConversionLogic
                 ConversionStatus.CurrentlyConvertingFile = workingFile.DisplayName;
 
                 var returnData = CommentProcessing.ProcessComments(workingFile.CreatedContent, workingFile.ShortConvertedFileName, false).TrimStart('\n', '\r');
+                Statistics.Add(returnData);
                 ExportFiles.Add(new ExportFile(returnData, workingFile.FileEncoding, workingFile.ConvertedFileName));
             }
         }
@@ -557,65 +558,10 @@ internal sealed class WorkingFiles
         ConversionStatus.PerformingConversion = true;
         try
         {
-            var createdContent = SharedLogic.PerformConversion(_sourceCode, out int _, true, _ignoreComments, _fileName, false);
-
-            if (AppCore.IsCancelled || createdContent.Length == 0)
-            {
-                return;
-            }
-
-            var isSnippet = PostProcessing.IsCodeSnippet(createdContent);
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.NullableValueTypes, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.Attributes, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.Validations, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.Normalizations, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.Unknowns, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            PostProcessing.DoPerFileConversions(createdContent, PostProcessingStep.Cleanup, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            createdContent = CommentOutUnconvertedCode.DoPerFileConversions(createdContent, false, false, isSnippet, _fileName);
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            createdContent = CommentProcessing.ProcessComments(createdContent, _fileName, _ignoreComments).TrimStart('\n', '\r').TrimEnd();
-            if (AppCore.IsCancelled)
-            {
-                return;
-            }
-
-            ProgramComments.AppendComments(ref createdContent);
-            CreatedContent = createdContent;
+            // the one snippet conversion (the console's, in the library)
+            var snippetConversion = new SnippetConversionLogic(_sourceCode, _ignoreComments, _fileName);
+            snippetConversion.Convert();
+            CreatedContent = snippetConversion.ConvertedCode;
         }
         finally
         {
