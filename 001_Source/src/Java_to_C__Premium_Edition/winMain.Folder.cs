@@ -36,7 +36,9 @@ namespace Dorbevo
             txtTarget.Text = FolderSettings.LastTargetFolder;
             cboFolderSource.SelectionChanged += cboFolderSource_SelectionChanged;
 
-            ShowConversionHistory();
+            _historyViewModel = new MainWindowHistoryViewModel();
+            grdHistory.DataContext = _historyViewModel;
+            grdHistory.Loaded += grdHistory_Loaded;
         }
 
         private void FillRecentFolders()
@@ -53,11 +55,19 @@ namespace Dorbevo
             }
         }
 
+        // The rows are replaced in place, so the grid keeps its sort.
         private void ShowConversionHistory()
         {
-            _historyViewModel = new MainWindowHistoryViewModel();
-            grdHistory.DataContext = _historyViewModel;
+            _historyViewModel._historyItemList.Clear();
+            foreach (HistoryItem item in new MainWindowHistoryViewModel()._historyItemList)
+            {
+                _historyViewModel._historyItemList.Add(item);
+            }
+        }
 
+        // The sort of the last start (the column headers exist once the grid is loaded).
+        private void grdHistory_Loaded(object sender, RoutedEventArgs e)
+        {
             _sortingHistoryByCode = true;
             grdHistory.Columns[FolderSettings.PreferredHistorySortColumn].Sort(FolderSettings.PreferHistorySortDescending ? ListSortDirection.Descending : ListSortDirection.Ascending);
             _sortingHistoryByCode = false;
