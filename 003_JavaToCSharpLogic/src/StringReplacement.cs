@@ -1,4 +1,4 @@
-public sealed class StringReplacement
+public sealed partial class StringReplacement
 {
 	public readonly string _find;
 	public readonly string _replace;

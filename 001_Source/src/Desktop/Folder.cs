@@ -54,6 +54,6 @@ namespace Avalonia.Controls.CalnoTia.CodeConverter
 	// ProjectConverter.cs's trace (its namespace would otherwise take Logging for Avalonia.Logging).
 	internal static class Logging
 	{
-		public static void LogLine(string line) => Logger.Log(line);
+		public static void LogLine(string line) => global::System.Diagnostics.Trace.WriteLine(line);
 	}
 }

@@ -213,8 +213,6 @@ internal partial class winMain
     #endregion
 
     // Where the folder conversion sends the user when a folder is missing or wrong.
-    public void FocusOnFolderSource() => this.FindControl<ComboBox>("cboFolderSource").Focus();
-    public void FocusOnTarget() => this.FindControl<TextBox>("txtTarget").Focus();
 
     private void mnuExit_Click(object sender, RoutedEventArgs e) => Close();
 }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace AvaloniaMVVM.ViewModels;
 
-public class MessageActivationViewModel : ViewModelBase
+public partial class MessageActivationViewModel : ViewModelBase
 {
 	public ObservableCollection<SingleMessage> _messages { get; }
 
@@ -28,7 +28,7 @@ public class MessageActivationViewModel : ViewModelBase
 	}
 }
 
-public class SingleMessage
+public partial class SingleMessage
 {
 	public Messages _messageEnum { get; }
 	public string _text { get; }

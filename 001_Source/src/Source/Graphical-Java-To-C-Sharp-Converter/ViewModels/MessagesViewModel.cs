@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace AvaloniaMVVM.ViewModels;
 
-public class MessagesViewModel : ViewModelBase
+public partial class MessagesViewModel : ViewModelBase
 {
 	public ObservableCollection<Message> _messageList { get; }
 
@@ -55,7 +55,7 @@ public class MessagesViewModel : ViewModelBase
 	}
 }
 
-public class Message
+public partial class Message
 {
 	public string _file { get; }
 	public int _lineNumber { get; }
