@@ -196,12 +196,14 @@ internal static partial class JavaConstructConversion
 								{
 									if (Copyright_LorriVik_g1491._g1498(argumentList[0].TrimStart(), "\""))
 									{
+										lineKind = _g987.MemberDeclaration; // constants with a string argument: the enum's converter reads them as members
 										handled = true;
 										return;
 									}
 								}
 								else
 								{
+									lineKind = _g987.MemberDeclaration; // and with several arguments
 									handled = true;
 									return;
 								}

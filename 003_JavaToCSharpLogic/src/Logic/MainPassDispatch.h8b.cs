@@ -313,7 +313,10 @@ internal sealed partial class _g2119
 		foreach (string relatedLine in relatedLines)
 			Write(relatedLine, "", output, indent);
 		if (enumConverter.IsConvertingToClass && lineType == _g987.FieldDeclaration)
+		{ // as a class's field: modifiers, then its types and initializer
 			ConvertField(ref line);
+			ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
+		}
 		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
 			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
 		Write(line, trailingComment, output, indent);

@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using Xunit;
+
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 13 (part B): type declarations and expressions whose rules the first commit holds, through the library's one entry point.
+public class TypeDeclarationConversionTests
+{
+    // the converted lines, trimmed, without empty lines
+    private static string[] Convert(string java, bool isSnippet = false) =>
+        PassConverter.Convert(java, isSnippet, isSnippet ? "" : "Test.java").Split('\n').Select(line => line.Trim()).Where(line => line.Length > 0).ToArray();
+
+    private static void AssertSequence(string[] lines, params string[] expected)
+    {
+        int start = Array.IndexOf(lines, expected[0]);
+        Assert.True(start > -1, "missing: " + expected[0] + "\n" + string.Join("\n", lines));
+        Assert.Equal(expected, lines.Skip(start).Take(expected.Length).ToArray());
+    }
+
+    // enums (JavaEnumConverter): constants with a string argument or several arguments are members too (ClassifyClassLevelLine)
+
+    [Fact]
+    public void EnumConstantsWithStringOrSeveralArgumentsBecomeFields()
+    {
+        string[] lines = Convert("public enum Planet {\n    MERCURY(\"Mercury\", 1), VENUS(\"Venus\", 2);\n    private final String label;\n    Planet(String label, int rank) {\n        this.label = label;\n    }\n}\n");
+        AssertSequence(lines, "public sealed class Planet", "{", "public static readonly Planet MERCURY = new Planet(\"MERCURY\", InnerEnum.MERCURY, \"Mercury\", 1);", "public static readonly Planet VENUS = new Planet(\"VENUS\", InnerEnum.VENUS, \"Venus\", 2);");
+        Assert.Contains("private readonly string label;", lines);
+        Assert.DoesNotContain(lines, line => line.Contains("MERCURY(\""));
+    }
+}
