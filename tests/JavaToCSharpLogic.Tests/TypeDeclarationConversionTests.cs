@@ -29,4 +29,13 @@ public class TypeDeclarationConversionTests
         Assert.Contains("private readonly string label;", lines);
         Assert.DoesNotContain(lines, line => line.Contains("MERCURY(\""));
     }
+
+    // records: the header keeps its components as the C# record's primary constructor (the main pass's type header)
+
+    [Fact]
+    public void RecordHeaderKeepsItsComponents()
+    {
+        string[] lines = Convert("public record Laptop(String brand, int memory) implements Comparable<Laptop> {\n    public String lowerCaseBrand() {\n        return brand;\n    }\n}\n");
+        Assert.Matches(@"^public record class Laptop\(string brand, int memory\) : \S*Comparable<Laptop>$", lines[0]);
+    }
 }

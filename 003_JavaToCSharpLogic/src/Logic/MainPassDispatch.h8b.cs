@@ -340,6 +340,13 @@ internal sealed partial class _g2119
 			}
 		}
 
+		string components = "";
+		if (kind == "record" && rest.StartsWith('(') && _g107._g112(rest, 0) > 0)
+		{ // a record's components: its C# primary constructor
+			components = rest.Substring(0, _g107._g112(rest, 0) + 1);
+			rest = rest.Substring(components.Length).Trim();
+		}
+
 		Match clauses = Regex.Match(rest, @"^(extends\s+(?<extends>.+?))?\s*(implements\s+(?<implements>.+?))?\s*(permits\s+.+?)?\s*$");
 		string extendsList = clauses.Groups["extends"].Value.Trim();
 		string bases = extendsList;
@@ -351,7 +358,7 @@ internal sealed partial class _g2119
 			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
 		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
 
-		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		line = indent + modifiers + (kind == "record" ? "record class" : kind) + " " + name + typeParameters + components + (bases.Length > 0 ? " : " + bases : "");
 		if (kind == "class" && !rest.Contains("permits"))
 		{ // the first-commit class header converter: modifiers, 'extends', 'implements' (Serializable becomes an attribute)
 			string classHeader = header.Groups["modifiers"].Value + "class " + name + " " + rest; // type parameters apart: their "extends" is a bound
@@ -367,6 +374,8 @@ internal sealed partial class _g2119
 		}
 		else
 			ConversionStepStatics._g2195(ref line, true); // package access -> internal
+		if (components.Length > 0)
+			JavaLibraryConversion.ConvertJavaTypeNames(ref line);
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)
