@@ -38,4 +38,15 @@ public class TypeDeclarationConversionTests
         string[] lines = Convert("public record Laptop(String brand, int memory) implements Comparable<Laptop> {\n    public String lowerCaseBrand() {\n        return brand;\n    }\n}\n");
         Assert.Matches(@"^public record class Laptop\(string brand, int memory\) : \S*Comparable<Laptop>$", lines[0]);
     }
+
+    // pattern matching: a type pattern's variable (ConversionStepStatics.ConvertInstanceOf with the method's context) and arrow-form
+    // case labels (SwitchConverter.FixLine in the first pass)
+
+    [Fact]
+    public void TypePatternsOfWrapperTypesAreUnwrapped()
+    {
+        string[] lines = Convert("void m(Object obj) {\n    if (obj instanceof Integer n) {\n    }\n    switch (obj) {\n        case Integer i -> System.out.println(i);\n        case String s -> {\n            System.out.println(s);\n        }\n        default -> System.out.println(0);\n    }\n}\n", true);
+        Assert.Contains("if (obj is int n)", lines);
+        AssertSequence(lines, "case int i:", "System.Console.WriteLine(i);", "break;", "case string s:", "{", "System.Console.WriteLine(s);", "}", "break;", "default:", "System.Console.WriteLine(0);", "break;");
+    }
 }

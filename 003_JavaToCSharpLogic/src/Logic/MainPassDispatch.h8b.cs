@@ -13,6 +13,7 @@ internal sealed partial class _g2119
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
 	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
+	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*case\s+)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*:)");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
 	private const string ChainedConstructorCallNote = "Dorbevo note: chained constructor call";
@@ -22,6 +23,7 @@ internal sealed partial class _g2119
 	private readonly ComponentNames importedNames = new ComponentNames();
 	private readonly Dictionary<CodeBlock, int> blockDepths = new Dictionary<CodeBlock, int>();
 	private readonly HashSet<CodeBlock> staticBlocks = new HashSet<CodeBlock>();
+	private readonly ConverterCommenter methodContext = new ConverterCommenter();
 	private CodeBlock enumBlock;
 	private int braceDepth;
 	private bool fileStarted;
@@ -531,7 +533,8 @@ internal sealed partial class _g2119
 			AdjustParameterAssignments(ref line); // assignments to the method's parameters
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
-		ConversionStepStatics.ConvertInstanceOf(ref line, null);
+		ConversionStepStatics.ConvertInstanceOf(ref line, methodContext); // pattern variables: recorded as locals, a wrapper type unwrapped
+		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a case label's type pattern, as instanceof's
 		JavaLibraryConversion._g204(ref line);
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion._g210(ref line);

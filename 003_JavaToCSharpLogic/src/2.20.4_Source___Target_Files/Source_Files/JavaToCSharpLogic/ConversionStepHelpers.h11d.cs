@@ -50,6 +50,6 @@ internal static class JavaConverter
         return true;
     }
 
-    // "<int>" of System.Nullable<int> -> "int?"
-    public static string ConvertGenericArgument(string genericArguments) => GenericArguments.InnerType(genericArguments).Trim() + "?";
+    // "<int>" of System.Nullable<int> -> "int": the type of a pattern variable (C# allows no nullable type in a pattern)
+    public static string ConvertGenericArgument(string genericArguments) => GenericArguments.InnerType(genericArguments).Trim();
 }

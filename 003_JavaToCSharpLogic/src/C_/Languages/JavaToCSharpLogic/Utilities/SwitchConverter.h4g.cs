@@ -54,11 +54,20 @@ namespace JavaToCSharp
 
             string caseLabels = isDefault ? "default:" : string.Join(" ", values.ConvertAll(value => "case " + value.Trim() + ":"));
             if (body.StartsWith('{') || body.Length == 0)
+            {
+                int blockStart = body.StartsWith('{') ? lineIndex : lineIndex + 1; // the brace may have been split onto the next line
+                int blockEnd = blockStart < lines.Count && (blockStart == lineIndex || lines[blockStart].Trim().StartsWith('{')) ? BracketNavigator.FindBlockEnd(lines, blockStart) : -1;
+                if (blockEnd > lineIndex) // a block does not fall through in Java: C# needs the break
+                    lines.Insert(blockEnd + 1, indentation + Indentation.IndentUnit + "break;");
                 line = indentation + caseLabels + (body.Length > 0 ? " " + body : "");
-            else if (body.StartsWith("return ") || body.StartsWith("throw ") || body.StartsWith("break") || body.StartsWith("continue") || body.StartsWith("yield "))
-                line = indentation + caseLabels + " " + body;
+            }
             else
-                line = indentation + caseLabels + " " + body + " break;";
+            { // the statement (and the break that ends the section unless it jumps) on lines of their own
+                line = indentation + caseLabels;
+                if (!(body.StartsWith("return ") || body.StartsWith("throw ") || body.StartsWith("break") || body.StartsWith("continue") || body.StartsWith("yield ")))
+                    lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + "break;");
+                lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + body);
+            }
         }
 
         // the innermost block around the line is the body of a switch used as a value
