@@ -49,4 +49,13 @@ public class TypeDeclarationConversionTests
         Assert.Contains("if (obj is int n)", lines);
         AssertSequence(lines, "case int i:", "System.Console.WriteLine(i);", "break;", "case string s:", "{", "System.Console.WriteLine(s);", "}", "break;", "default:", "System.Console.WriteLine(0);", "break;");
     }
+
+    // switch expressions: the first pass (withinSwitchExpression) writes the C# form, "subject switch { pattern => value, ... }"
+    [Fact]
+    public void SwitchExpressionBecomesCSharpSwitchExpression()
+    {
+        string[] lines = Convert("void m(Object obj, int x) {\n    String t = switch (x) {\n        case 1, 2 -> \"a\";\n        default -> \"b\";\n    };\n    String u = switch (obj) {\n        case Integer i -> \"i\";\n        case String s -> s;\n        default -> \"o\";\n    };\n}\n", true);
+        AssertSequence(lines, "string t = x switch", "{", "1 or 2 => \"a\",", "_ => \"b\"", "};");
+        AssertSequence(lines, "string u = obj switch", "{", "int i => \"i\",", "string s => s,", "_ => \"o\"", "};");
+    }
 }

@@ -13,7 +13,7 @@ internal sealed partial class _g2119
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
 	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
-	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*case\s+)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*:)");
+	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*(case\s+)?)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*(:|=>))");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
 	private const string ChainedConstructorCallNote = "Dorbevo note: chained constructor call";
@@ -534,7 +534,7 @@ internal sealed partial class _g2119
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
 		ConversionStepStatics.ConvertInstanceOf(ref line, methodContext); // pattern variables: recorded as locals, a wrapper type unwrapped
-		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a case label's type pattern, as instanceof's
+		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a type pattern of a case label or switch expression arm, as instanceof's
 		JavaLibraryConversion._g204(ref line);
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion._g210(ref line);

@@ -259,7 +259,10 @@ namespace JavaToCSharp
                                     }
                                 }
                                 else if (Statements.IsValueOrPatternSwitch(line) && BracketNavigator.HasOpenBracketAhead(line, lines, lineIndex))
+                                {
                                     withinSwitchExpression = true;
+                                    SwitchConverter.FixExpressionHeader(ref line, lines, lineIndex);
+                                }
 
                                 CurrentLine.Converted = line;
                                 if (!(line.Trim() == "{" || line.Trim() == "}"))
@@ -906,7 +909,7 @@ namespace JavaToCSharp
                 }
 
                 List<string> caseEvaluations = StringHelper.SplitOutsideBrackets(line, ',', false);
-                if (caseEvaluations.Count > 1)
+                if (caseEvaluations.Count > 1 && !currentTrimmed.StartsWith("case ")) // a Java arm's labels are joined by SwitchConverter.FixLine
                 {
                     int indexOfNextComma = line.IndexOf(',', caseEvaluations[0].Length);
                     splitIndex = indexOfNextComma;

@@ -48,6 +48,8 @@ namespace JavaToCSharp
             if (IsInSwitchExpression(lines, lineIndex))
             {
                 string pattern = isDefault ? "_" : string.Join(" or ", values.ConvertAll(value => value.Trim()));
+                if (body.EndsWith(';')) // arms are separated by commas, the last one ends the list
+                    body = body.Substring(0, body.Length - 1).TrimEnd() + (NextCodeLine(lines, lineIndex).StartsWith('}') ? "" : ",");
                 line = indentation + pattern + " => " + body;
                 return;
             }
@@ -68,6 +70,32 @@ namespace JavaToCSharp
                     lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + "break;");
                 lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + body);
             }
+        }
+
+        // "x = switch (y)" -> "x = y switch": the header of a switch expression whose arms are expressions (arms with blocks stay for the note)
+        public static void FixExpressionHeader(ref string line, List<string> lines, int lineIndex)
+        {
+            int end = BracketNavigator.FindBlockEnd(lines, lineIndex);
+            for (int i = lineIndex + 1; i <= end; i++)
+            {
+                if (StringHelper.IndexOfWord(lines[i], "yield", 0, true) > -1 || StringExtensions.EndsWithText(lines[i].Trim(), "-> {"))
+                    return;
+            }
+            int switchIndex = StringHelper.IndexOfWord(line, "switch", 0, true);
+            int open = line.IndexOf('(', switchIndex);
+            int close = open > -1 && line.Substring(switchIndex + "switch".Length, open - switchIndex - "switch".Length).Trim().Length == 0 ? Brackets.FindClosing(line, open) : -1;
+            if (close > -1)
+                line = line.Substring(0, switchIndex) + line.Substring(open + 1, close - open - 1).Trim() + " switch" + line.Substring(close + 1);
+        }
+
+        private static string NextCodeLine(List<string> lines, int lineIndex)
+        {
+            for (int i = lineIndex + 1; i < lines.Count; i++)
+            {
+                if (lines[i].Trim().Length > 0 && lines[i] != "ignore")
+                    return lines[i].Trim();
+            }
+            return "";
         }
 
         // the innermost block around the line is the body of a switch used as a value
