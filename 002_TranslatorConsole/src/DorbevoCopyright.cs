@@ -13,6 +13,14 @@ internal static class DorbevoCopyright
         }
     }
 
+    // the helper class the converted code calls (RectangularArrays): written beside the converted files when they use it
+    public static void SaveHelperFiles(string targetFolder, Encoding encoding)
+    {
+        string helperClass = Rectangular_Array_Methods.GetFileContents;
+        if (helperClass.Length > 0)
+            FileIO.saveFileFromString(Path.Combine(targetFolder, Rectangular_Array_Methods.GetHelperFilenameWithExtension), helperClass, encoding);
+    }
+
     public static async System.Threading.Tasks.Task<bool> ConvertFolderAsync(string sourceFolderName, string targetFolderName,
         bool aspect, bool unused = false)
     {
@@ -65,6 +73,7 @@ internal static class DorbevoCopyright
         }
 
         SaveMigratedFile(copyrightRemover);
+        SaveHelperFiles(targetFolderName, new UTF8Encoding(DorbevoUser.IncludeUTF8BOM));
 
         FileIO.removeObsoleteFilesInFolder(targetFolderName, obsoleteFiles);
 

@@ -148,6 +148,22 @@ public sealed class ConsoleJobsTests : IDisposable
         Assert.Contains("2 files converted", _output.ToString());
     }
 
+    // issue 13: a conversion whose code calls the RectangularArrays helper class writes its file (Rectangular_Array_Methods) beside the converted files
+    [Fact]
+    public async Task C3b_FolderConversionThatUsesTheRectangularArrayHelperWritesIt()
+    {
+        WriteFile(Path.Combine("src", "Grid.java"), "package demo;\n\npublic class Grid {\n    public int[][] make(int n) {\n        return new int[n][n];\n    }\n}\n");
+        WriteFile(Path.Combine("src", "Other.java"), OtherJava);
+        var target = Path.Combine(_folder, "dst");
+
+        await Run(Path.Combine(_folder, "src"), target);
+
+        Assert.Contains("RectangularArrays.RectangularIntArray(n, n)", File.ReadAllText(Path.Combine(target, "Grid.cs")));
+        var helper = File.ReadAllText(Path.Combine(target, "ExamplesoftRectangularArrays.cs"));
+        Assert.Contains("internal static class RectangularArrays", helper);
+        Assert.Contains("public static int[][] RectangularIntArray(int size1, int size2)", helper);
+    }
+
     [Fact]
     public async Task C4_LoopAnswersHelpVersionAndExitAndRunsATypedConversionWithAQuotedPath()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace JavaToCSharpConsole
@@ -44,7 +45,10 @@ namespace JavaToCSharpConsole
                     FileHelper.ReadSourceFile(sourceFile, out var sourceCode);
                     var result = await SnippetConversion.ConvertSnippetAsync(sourceCode, Path.GetFileName(sourceFile), false);
                     if (result.ConvertedCode.Length > 0)
+                    {
                         SnippetConversion.SaveResult(targetFile, result.ConvertedCode);
+                        DorbevoCopyright.SaveHelperFiles(Path.GetDirectoryName(targetFile), new UTF8Encoding(SettingsStore.UseByteOrderMark));
+                    }
                 }
                 else
                 {
