@@ -17,13 +17,13 @@ public class SamplesTests
     // needs part A (issue 13's other half): the default options (usings, short names, List<int>) and virtual/internal methods
     // Collections: usings, short names and List<int> (the wrapper type argument default)
     // Enums: the order of the usings, 'internal' on the enum class's constructor
-    // GenericMethods, Inheritance, Interfaces: 'virtual' and 'internal' on methods
-    private static readonly string[] NeedsPartA = { "Collections", "Enums", "GenericMethods", "Inheritance", "Interfaces" };
+    // GenericMethods, Inheritance, Interfaces, PatternMatching: 'virtual' and 'internal' on methods (PatternMatching: and the using)
+    private static readonly string[] NeedsPartA = { "Collections", "Enums", "GenericMethods", "Inheritance", "Interfaces", "PatternMatching" };
 
     // not converted to their targets (README, known limits): Annotations (annotation type members), AnonymousInnerClasses and
     // FunctionalInterfaces (functional interfaces to delegates), Records (record accessor calls), SwitchExpressions (enum labels
-    // unqualified), FileHandling (java.io types and calls), PatternMatching (case labels of an arrow-form switch stay one level
-    // deeper than the target's)
+    // unqualified), FileHandling (java.io types and calls: needs part A's
+    // wildcard imports, and with single-type imports the java.io types still come out wrong)
 
     private static readonly Dictionary<string, (string Source, string Target)> samples = new Dictionary<string, (string, string)>
     {
@@ -237,6 +237,63 @@ public class SamplesTests
             "\tinternal virtual void InterfaceMethod()\r" +
             "\t{\r" +
             "\t}\r" +
+            "}"),
+        ["PatternMatching"] = (
+            "public void PatternMatching(Object obj)\r" +
+            "{\r" +
+            "\t// with 'instanceof' expression:\r" +
+            "\tif (obj instanceof String stringVar)\r" +
+            "\t{\r" +
+            "\t\t// use stringVar\r" +
+            "\t}\r" +
+            "\r" +
+            "\t// in switch statement:\r" +
+            "\tswitch (obj)\r" +
+            "\t{\r" +
+            "\t\tcase String s -> System.out.println(stringMessage);\r" +
+            "\t\tcase Integer i -> System.out.println(intMessage);\r" +
+            "\t\tcase Object o -> System.out.println(objectMessage);\r" +
+            "\t}\r" +
+            "\r" +
+            "\t// in switch expression:\r" +
+            "\tString message = switch(obj)\r" +
+            "\t{\r" +
+            "\t\tcase String s -> stringMessage;\r" +
+            "\t\tcase Integer i -> intMessage;\r" +
+            "\t\tcase Object o -> objectMessage;\r" +
+            "\t};\r" +
+            "}",
+            "using System;\r" +
+            "\r" +
+            "public virtual void PatternMatching(object obj)\r" +
+            "{\r" +
+            "\t// with 'instanceof' expression:\r" +
+            "\tif (obj is string stringVar)\r" +
+            "\t{\r" +
+            "\t\t// use stringVar\r" +
+            "\t}\r" +
+            "\r" +
+            "\t// in switch statement:\r" +
+            "\tswitch (obj)\r" +
+            "\t{\r" +
+            "\tcase string s:\r" +
+            "\t\tConsole.WriteLine(stringMessage);\r" +
+            "\t\tbreak;\r" +
+            "\tcase int i:\r" +
+            "\t\tConsole.WriteLine(intMessage);\r" +
+            "\t\tbreak;\r" +
+            "\tcase object o:\r" +
+            "\t\tConsole.WriteLine(objectMessage);\r" +
+            "\t\tbreak;\r" +
+            "\t}\r" +
+            "\r" +
+            "\t// in switch expression:\r" +
+            "\tstring message = obj switch\r" +
+            "\t{\r" +
+            "\t\tstring s => stringMessage,\r" +
+            "\t\tint i => intMessage,\r" +
+            "\t\tobject o => objectMessage\r" +
+            "\t};\r" +
             "}"),
     };
 

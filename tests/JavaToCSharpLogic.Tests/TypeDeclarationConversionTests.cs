@@ -45,9 +45,11 @@ public class TypeDeclarationConversionTests
     [Fact]
     public void TypePatternsOfWrapperTypesAreUnwrapped()
     {
-        string[] lines = Convert("void m(Object obj) {\n    if (obj instanceof Integer n) {\n    }\n    switch (obj) {\n        case Integer i -> System.out.println(i);\n        case String s -> {\n            System.out.println(s);\n        }\n        default -> System.out.println(0);\n    }\n}\n", true);
+        string source = "void m(Object obj) {\n    if (obj instanceof Integer n) {\n    }\n    switch (obj) {\n        case Integer i -> System.out.println(i);\n        case String s -> {\n            System.out.println(s);\n        }\n        default -> System.out.println(0);\n    }\n}\n";
+        string[] lines = Convert(source, true);
         Assert.Contains("if (obj is int n)", lines);
         AssertSequence(lines, "case int i:", "System.Console.WriteLine(i);", "break;", "case string s:", "{", "System.Console.WriteLine(s);", "}", "break;", "default:", "System.Console.WriteLine(0);", "break;");
+        Assert.Contains("\tswitch (obj)\r\n\t{\r\n\tcase int i:\r\n\t\tSystem.Console.WriteLine(i);", PassConverter.Convert(source, true, "")); // the labels at the switch's level
     }
 
     // switch expressions: the first pass (withinSwitchExpression) writes the C# form, "subject switch { pattern => value, ... }"

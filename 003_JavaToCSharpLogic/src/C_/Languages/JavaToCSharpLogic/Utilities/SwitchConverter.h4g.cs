@@ -55,20 +55,23 @@ namespace JavaToCSharp
             }
 
             string caseLabels = isDefault ? "default:" : string.Join(" ", values.ConvertAll(value => "case " + value.Trim() + ":"));
+            string labelIndentation = indentation.EndsWith(Formatting.Indent) ? indentation[..^Formatting.Indent.Length] : indentation; // the labels at the switch's level, the statements at the arrow label's
             if (body.StartsWith('{') || body.Length == 0)
             {
                 int blockStart = body.StartsWith('{') ? lineIndex : lineIndex + 1; // the brace may have been split onto the next line
                 int blockEnd = blockStart < lines.Count && (blockStart == lineIndex || lines[blockStart].Trim().StartsWith('{')) ? BracketNavigator.FindBlockEnd(lines, blockStart) : -1;
+                for (int i = lineIndex + 1; i <= blockEnd; i++) // the block one level out, with its label
+                    lines[i] = lines[i].StartsWith('\t') ? lines[i].Substring(1) : lines[i].StartsWith(Formatting.Indent, System.StringComparison.Ordinal) ? lines[i].Substring(Formatting.Indent.Length) : lines[i];
                 if (blockEnd > lineIndex) // a block does not fall through in Java: C# needs the break
-                    lines.Insert(blockEnd + 1, indentation + Indentation.IndentUnit + "break;");
-                line = indentation + caseLabels + (body.Length > 0 ? " " + body : "");
+                    lines.Insert(blockEnd + 1, indentation + "break;");
+                line = labelIndentation + caseLabels + (body.Length > 0 ? " " + body : "");
             }
             else
             { // the statement (and the break that ends the section unless it jumps) on lines of their own
-                line = indentation + caseLabels;
+                line = labelIndentation + caseLabels;
                 if (!(body.StartsWith("return ") || body.StartsWith("throw ") || body.StartsWith("break") || body.StartsWith("continue") || body.StartsWith("yield ")))
-                    lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + "break;");
-                lines.Insert(lineIndex + 1, indentation + Indentation.IndentUnit + body);
+                    lines.Insert(lineIndex + 1, indentation + "break;");
+                lines.Insert(lineIndex + 1, indentation + body);
             }
         }
 
