@@ -13,6 +13,7 @@ internal sealed partial class _g2119
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
 	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
+	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*(case\s+)?)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*(:|=>))");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
 	private const string ChainedConstructorCallNote = "Dorbevo note: chained constructor call";
@@ -22,6 +23,7 @@ internal sealed partial class _g2119
 	private readonly ComponentNames importedNames = new ComponentNames();
 	private readonly Dictionary<CodeBlock, int> blockDepths = new Dictionary<CodeBlock, int>();
 	private readonly HashSet<CodeBlock> staticBlocks = new HashSet<CodeBlock>();
+	private readonly ConverterCommenter methodContext = new ConverterCommenter();
 	private CodeBlock enumBlock;
 	private int braceDepth;
 	private bool fileStarted;
@@ -313,7 +315,10 @@ internal sealed partial class _g2119
 		foreach (string relatedLine in relatedLines)
 			Write(relatedLine, "", output, indent);
 		if (enumConverter.IsConvertingToClass && lineType == _g987.FieldDeclaration)
+		{ // as a class's field: modifiers, then its types and initializer
 			ConvertField(ref line);
+			ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
+		}
 		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
 			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
 		Write(line, trailingComment, output, indent);
@@ -337,6 +342,13 @@ internal sealed partial class _g2119
 			}
 		}
 
+		string components = "";
+		if (kind == "record" && rest.StartsWith('(') && _g107._g112(rest, 0) > 0)
+		{ // a record's components: its C# primary constructor
+			components = rest.Substring(0, _g107._g112(rest, 0) + 1);
+			rest = rest.Substring(components.Length).Trim();
+		}
+
 		Match clauses = Regex.Match(rest, @"^(extends\s+(?<extends>.+?))?\s*(implements\s+(?<implements>.+?))?\s*(permits\s+.+?)?\s*$");
 		string extendsList = clauses.Groups["extends"].Value.Trim();
 		string bases = extendsList;
@@ -348,7 +360,7 @@ internal sealed partial class _g2119
 			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
 		modifiers = modifiers.Replace(" final ", " sealed ").TrimStart();
 
-		line = indent + modifiers + (kind == "record" ? "class" : kind) + " " + name + typeParameters + (bases.Length > 0 ? " : " + bases : "");
+		line = indent + modifiers + (kind == "record" ? "record class" : kind) + " " + name + typeParameters + components + (bases.Length > 0 ? " : " + bases : "");
 		if (kind == "class" && !rest.Contains("permits"))
 		{ // the first-commit class header converter: modifiers, 'extends', 'implements' (Serializable becomes an attribute)
 			string classHeader = header.Groups["modifiers"].Value + "class " + name + " " + rest; // type parameters apart: their "extends" is a bound
@@ -364,6 +376,8 @@ internal sealed partial class _g2119
 		}
 		else
 			ConversionStepStatics._g2195(ref line, true); // package access -> internal
+		if (components.Length > 0)
+			JavaLibraryConversion.ConvertJavaTypeNames(ref line);
 		List<string> constraints = null;
 		ConversionStepStatics.ConvertGenerics(ref line, ref constraints);
 		if (constraints != null)
@@ -519,7 +533,8 @@ internal sealed partial class _g2119
 			AdjustParameterAssignments(ref line); // assignments to the method's parameters
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
-		ConversionStepStatics.ConvertInstanceOf(ref line, null);
+		ConversionStepStatics.ConvertInstanceOf(ref line, methodContext); // pattern variables: recorded as locals, a wrapper type unwrapped
+		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a type pattern of a case label or switch expression arm, as instanceof's
 		JavaLibraryConversion._g204(ref line);
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion._g210(ref line);

@@ -48,17 +48,57 @@ namespace JavaToCSharp
             if (IsInSwitchExpression(lines, lineIndex))
             {
                 string pattern = isDefault ? "_" : string.Join(" or ", values.ConvertAll(value => value.Trim()));
+                if (body.EndsWith(';')) // arms are separated by commas, the last one ends the list
+                    body = body.Substring(0, body.Length - 1).TrimEnd() + (NextCodeLine(lines, lineIndex).StartsWith('}') ? "" : ",");
                 line = indentation + pattern + " => " + body;
                 return;
             }
 
             string caseLabels = isDefault ? "default:" : string.Join(" ", values.ConvertAll(value => "case " + value.Trim() + ":"));
+            string labelIndentation = indentation.EndsWith(Formatting.Indent) ? indentation[..^Formatting.Indent.Length] : indentation; // the labels at the switch's level, the statements at the arrow label's
             if (body.StartsWith('{') || body.Length == 0)
-                line = indentation + caseLabels + (body.Length > 0 ? " " + body : "");
-            else if (body.StartsWith("return ") || body.StartsWith("throw ") || body.StartsWith("break") || body.StartsWith("continue") || body.StartsWith("yield "))
-                line = indentation + caseLabels + " " + body;
+            {
+                int blockStart = body.StartsWith('{') ? lineIndex : lineIndex + 1; // the brace may have been split onto the next line
+                int blockEnd = blockStart < lines.Count && (blockStart == lineIndex || lines[blockStart].Trim().StartsWith('{')) ? BracketNavigator.FindBlockEnd(lines, blockStart) : -1;
+                for (int i = lineIndex + 1; i <= blockEnd; i++) // the block one level out, with its label
+                    lines[i] = lines[i].StartsWith('\t') ? lines[i].Substring(1) : lines[i].StartsWith(Formatting.Indent, System.StringComparison.Ordinal) ? lines[i].Substring(Formatting.Indent.Length) : lines[i];
+                if (blockEnd > lineIndex) // a block does not fall through in Java: C# needs the break
+                    lines.Insert(blockEnd + 1, indentation + "break;");
+                line = labelIndentation + caseLabels + (body.Length > 0 ? " " + body : "");
+            }
             else
-                line = indentation + caseLabels + " " + body + " break;";
+            { // the statement (and the break that ends the section unless it jumps) on lines of their own
+                line = labelIndentation + caseLabels;
+                if (!(body.StartsWith("return ") || body.StartsWith("throw ") || body.StartsWith("break") || body.StartsWith("continue") || body.StartsWith("yield ")))
+                    lines.Insert(lineIndex + 1, indentation + "break;");
+                lines.Insert(lineIndex + 1, indentation + body);
+            }
+        }
+
+        // "x = switch (y)" -> "x = y switch": the header of a switch expression whose arms are expressions (arms with blocks stay for the note)
+        public static void FixExpressionHeader(ref string line, List<string> lines, int lineIndex)
+        {
+            int end = BracketNavigator.FindBlockEnd(lines, lineIndex);
+            for (int i = lineIndex + 1; i <= end; i++)
+            {
+                if (StringHelper.IndexOfWord(lines[i], "yield", 0, true) > -1 || StringExtensions.EndsWithText(lines[i].Trim(), "-> {"))
+                    return;
+            }
+            int switchIndex = StringHelper.IndexOfWord(line, "switch", 0, true);
+            int open = line.IndexOf('(', switchIndex);
+            int close = open > -1 && line.Substring(switchIndex + "switch".Length, open - switchIndex - "switch".Length).Trim().Length == 0 ? Brackets.FindClosing(line, open) : -1;
+            if (close > -1)
+                line = line.Substring(0, switchIndex) + line.Substring(open + 1, close - open - 1).Trim() + " switch" + line.Substring(close + 1);
+        }
+
+        private static string NextCodeLine(List<string> lines, int lineIndex)
+        {
+            for (int i = lineIndex + 1; i < lines.Count; i++)
+            {
+                if (lines[i].Trim().Length > 0 && lines[i] != "ignore")
+                    return lines[i].Trim();
+            }
+            return "";
         }
 
         // the innermost block around the line is the body of a switch used as a value
