@@ -12,6 +12,9 @@ namespace Dorbevo
         // registration read through the licence logic the console uses, and the renewal notice when it has expired.
         private async void RunStartupLicenceChecks()
         {
+            CustomizeMenuForEdition();
+            SetMainCaption();
+
             if (!UserSettings.GetBool(FIRST_USE_EULA, false))
             {
                 winEUA eua = new(false);

@@ -1,0 +1,29 @@
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Dorbevo;
+using Xunit;
+
+namespace JavaToCSharpDesktop.Tests;
+
+// Issue 14 (D1): the start opens winMain with its tabs, menus and toolbar, as the Free Edition, at the tab last used.
+public class StartTests
+{
+    [AvaloniaFact]
+    public void TheStartOpensTheMainWindowAsTheFreeEditionAtTheLastTab()
+    {
+        UserSettings.SetBool("first_use_eula", true);
+        UserSettings.SetInt("last_main_tab", 1);
+
+        var window = new winMain();
+        window.Show();
+
+        var tabs = window.FindControl<TabControl>("tabMain");
+        Assert.Equal(2, tabs.ItemCount);
+        Assert.Equal(1, tabs.SelectedIndex);
+        Assert.Equal("Folder Converter", ((TabItem)tabs.Items[0]).Header);
+        Assert.NotNull(window.FindControl<MenuItem>("mnuUpgrade"));
+        Assert.NotNull(window.FindControl<Button>("tbConvert"));
+        Assert.EndsWith("Free Edition", window.Title);
+        window.Close();
+    }
+}
