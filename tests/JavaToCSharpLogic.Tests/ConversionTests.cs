@@ -72,7 +72,9 @@ public class Shapes {
     [Fact]
     public void AClassConvertsToItsCSharpStructure()
     {
+        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = false; // the library types keep their namespaces
         string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
+        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = true;
 
         // package -> namespace around the class; the imports of mapped library types go, their uses are qualified
         Assert.Equal("namespace com.example.shapes", lines[0]);
@@ -114,21 +116,13 @@ public class Shapes {
     }
 
     [Fact]
-    public void WithTheUsingOptionTheLibraryTypesKeepShortNames()
+    public void ByDefaultTheLibraryTypesKeepShortNames()
     {
-        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = true;
-        try
-        {
-            string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
-            string[] usings = lines.TakeWhile(line => line.StartsWith("using ")).ToArray();
-            Assert.Contains("using System.Collections.Generic;", usings);
-            Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, usings.Length - 1)]);
-            Assert.Contains(lines, line => Regex.IsMatch(line, @"^private readonly IList<\w+> names = new List<\w+>\(\);$"));
-        }
-        finally
-        {
-            Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = false;
-        }
+        string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
+        string[] usings = lines.TakeWhile(line => line.StartsWith("using ")).ToArray();
+        Assert.Equal(new[] { "using System;", "using System.Collections.Generic;", "using System.Threading;" }, usings); // in order, as in the samples
+        Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, usings.Length - 1)]);
+        Assert.Contains(lines, line => Regex.IsMatch(line, @"^private readonly IList<\w+> names = new List<\w+>\(\);$"));
     }
 
     [Fact]
@@ -188,7 +182,7 @@ public class Shapes {
     [Fact]
     public void TheNamespaceContentsAreIndentedWithoutLeadingBlankLines()
     {
-        string[] lines = PassConverter.Convert(Shapes, false, "Shapes.java").Replace("\r\n", "\n").Split('\n');
+        string[] lines = PassConverter.Convert(Shapes, false, "Shapes.java").Replace("\r\n", "\n").Split('\n').SkipWhile(line => line.StartsWith("using ") || line.Length == 0).ToArray();
 
         Assert.Equal(new[] { "namespace com.example.shapes", "{", "\tpublic class Shapes", "\t{" }, lines.Take(4));
         Assert.Equal("\t\tprivate int count;", lines[5]);

@@ -98,7 +98,7 @@ public class DeclarationConversionTests
     public void DeclarationTypesAreConverted()
     {
         string[] lines = Convert("import java.util.List;\nimport java.util.ArrayList;\n\npublic class Bag {\n    public void fill(byte b) {\n        List<Item> items = new ArrayList<Item>();\n        final boolean done = true;\n    }\n}\n");
-        AssertSequence(lines, "public void fill(sbyte b)", "{", "System.Collections.Generic.IList<Item> items = new System.Collections.Generic.List<Item>();", "bool done = true;", "}");
+        AssertSequence(lines, "public void fill(sbyte b)", "{", "IList<Item> items = new List<Item>();", "bool done = true;", "}");
     }
 
     // ApplicationLifecycle.Reset at the start of a conversion: the registries of an earlier conversion are gone
@@ -156,7 +156,7 @@ public class DeclarationConversionTests
     public void AssignmentToParameterGoesThroughItsVariableTypeConverter()
     {
         string[] lines = Convert("public class Box {\n    void reset(java.util.List<String> items) {\n        items = new java.util.ArrayList<>();\n    }\n}\n");
-        Assert.Contains("items = new System.Collections.Generic.List<string>();", lines);
+        Assert.Contains("items = new List<string>();", lines);
     }
 
     // 'synchronized' is dropped from a method header, as C# has no such modifier

@@ -62,9 +62,9 @@ public class LibraryCallConversionTests
     public void SystemOutPrintln()
     {
         string[] lines = Convert("int n = 1;\nSystem.out.println(n);\nSystem.err.println(n);\nSystem.exit(0);");
-        Assert.Contains("System.Console.WriteLine(n);", lines);
-        Assert.Contains("System.Console.Error.WriteLine(n);", lines);
-        Assert.Contains("System.Environment.Exit(0);", lines);
+        Assert.Contains("Console.WriteLine(n);", lines);
+        Assert.Contains("Console.Error.WriteLine(n);", lines);
+        Assert.Contains("Environment.Exit(0);", lines);
     }
 
     // Math and Thread: ConversionAndIOExtractedMembers
@@ -72,8 +72,8 @@ public class LibraryCallConversionTests
     public void MathAndThreadMethods()
     {
         string[] lines = Convert("int z = 0;\nlong r = Math.round(2.5);\nThread.sleep(10);");
-        Assert.Contains("long r = (long)Math.Round(2.5, System.MidpointRounding.AwayFromZero);", lines);
-        Assert.Contains("System.Threading.Thread.Sleep(10);", lines);
+        Assert.Contains("long r = (long)Math.Round(2.5, MidpointRounding.AwayFromZero);", lines);
+        Assert.Contains("Thread.Sleep(10);", lines);
     }
 
     // Random, Exception: the per-type converters of a local
@@ -90,9 +90,11 @@ public class LibraryCallConversionTests
     [Fact]
     public void ListRemoveByIndexOrByObject()
     {
+        Options.Instance.ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes = false; // the overloads are told apart for a list of int?
         string[] lines = Convert("java.util.List<Integer> list = new java.util.ArrayList<>();\nint i = 0;\nlist.remove(i);\nlist.remove(Integer.valueOf(4));\nint ix = list.indexOf(5);");
+        Options.Instance.ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes = true;
         Assert.Contains("list.RemoveAt(i);", lines);
-        Assert.Contains("list.Remove(System.Convert.ToInt32(4));", lines);
+        Assert.Contains("list.Remove(Convert.ToInt32(4));", lines);
         Assert.Contains("int ix = list.IndexOf(5);", lines);
     }
 
@@ -127,7 +129,7 @@ public class LibraryCallConversionTests
     public void ListInitialization()
     {
         string[] lines = Convert("int z = 0;\njava.util.List<String> l = java.util.Arrays.asList(\"a\", \"b\");");
-        Assert.Contains("System.Collections.Generic.IList<string> l = new System.Collections.Generic.List<string> {\"a\", \"b\"};", lines);
+        Assert.Contains("IList<string> l = new List<string> {\"a\", \"b\"};", lines);
     }
 
     // the diamond is filled from the declared type: VariableTypeConverter.AdjustValue
@@ -135,7 +137,7 @@ public class LibraryCallConversionTests
     public void DiamondTakesTheDeclaredTypeArguments()
     {
         string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> map = new java.util.HashMap<>();");
-        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> map = new System.Collections.Generic.Dictionary<string, int?>();", lines);
+        Assert.Contains("IDictionary<string, int> map = new Dictionary<string, int>();", lines);
     }
 
     // BigDecimal/BigInteger methods that become operators: JavaLibraryConversion._g183 = MethodNameModification.MethodCallReplacement
@@ -171,7 +173,7 @@ public class LibraryCallConversionTests
     public void BigIntegerMethodsBecomeOperators()
     {
         string[] lines = Convert("int z = 0;\njava.math.BigInteger i = java.math.BigInteger.ONE;\njava.math.BigInteger m = i.multiply(i.add(i));\njava.math.BigDecimal d = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal e = d.multiply(d.subtract(d));");
-        Assert.Contains("System.Numerics.BigInteger m = i * (i + i);", lines);
+        Assert.Contains("BigInteger m = i * (i + i);", lines);
         Assert.Contains("decimal e = d * (d - d);", lines);
     }
 
@@ -191,8 +193,8 @@ public class LibraryCallConversionTests
     public void FunctionalInterfacesBecomeDelegates()
     {
         string[] lines = Convert("int z = 0;\njava.util.function.Consumer<String> c = s -> System.out.println(s);\njava.util.function.Supplier<String> g = () -> \"a\";");
-        Assert.Contains("System.Action<string> c = s => System.Console.WriteLine(s);", lines);
-        Assert.Contains("System.Func<string> g = () => \"a\";", lines);
+        Assert.Contains("Action<string> c = s => Console.WriteLine(s);", lines);
+        Assert.Contains("Func<string> g = () => \"a\";", lines);
     }
 
     // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299.Copyright_LorriVik_g301)
@@ -200,7 +202,7 @@ public class LibraryCallConversionTests
     public void MapInitialization()
     {
         string[] lines = Convert("int z = 0;\njava.util.Map<String, Integer> m = java.util.Map.of(\"a\", 1, \"b\", 2);");
-        Assert.Contains("System.Collections.Generic.IDictionary<string, int?> m = new System.Collections.Generic.Dictionary<string, int?> {{\"a\", 1}, {\"b\", 2}};", lines);
+        Assert.Contains("IDictionary<string, int> m = new Dictionary<string, int> {{\"a\", 1}, {\"b\", 2}};", lines);
     }
 
     // method parameters are recorded as locals when the main pass gathers them: calls on them are converted by their type

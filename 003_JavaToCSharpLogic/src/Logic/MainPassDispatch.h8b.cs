@@ -615,25 +615,16 @@ internal sealed partial class _g2119
 
 internal sealed partial class _g619
 {
-	private static readonly Regex systemQualifiedName = new Regex(@"\bSystem(\.[A-Z]\w*)+");
+	private readonly CSTranslator translator = new CSTranslator();
 
-	/// <summary>With the option to add using statements, a System-qualified name in a generated line loses its namespace, which is recorded for a using.</summary>
+	/// <summary>With the option to add using statements, the known .NET types in a generated line lose their namespace (the first-commit CSTranslator), which is recorded for a using.</summary>
 	public void ElvaLin_g626(ref string line)
 	{
 		if (!Options._g2284.ElvaLin_g2301)
 			return;
-		string text = line;
-		line = systemQualifiedName.Replace(text, match =>
-		{
-			List<string> segments = new List<string>(match.Value.Split('.'));
-			int end = match.Index + match.Length;
-			bool isCall = end < text.Length && text[end] == '(' && !text.Substring(0, match.Index).TrimEnd().EndsWith("new");
-			int typeIndex = isCall ? segments.Count - 2 : segments.Count - 1;
-			if (typeIndex < 1)
-				return match.Value;
-			_g628.Add(string.Join(".", segments.GetRange(0, typeIndex)));
-			return string.Join(".", segments.GetRange(typeIndex, segments.Count - typeIndex));
-		});
+		translator.UpdateNamespaceInfo(ref line);
+		foreach (string namespaceName in translator.NamespaceImports)
+			_g628.Add(namespaceName);
 	}
 }
 

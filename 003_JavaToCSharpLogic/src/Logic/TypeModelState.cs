@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>Namespaces in use by the converted file.</summary>
 internal sealed partial class _g619
 {
-	public HashSet<string> _g628 {get;} = new HashSet<string>();
+	public SortedSet<string> _g628 {get;} = new SortedSet<string>(StringComparer.Ordinal); // the usings in alphabetical order, as in the samples
 }
 
 /// <summary>State of the main pass over one file.</summary>

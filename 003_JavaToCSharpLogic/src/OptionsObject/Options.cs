@@ -133,7 +133,7 @@ namespace OptionDeclarations
 		public bool ImportJavaUtilStream => AssumeImportJavaUtilStreamSnippetConversions;
 
 		// Java wrapper types (Integer, ...) as generic type arguments become the primitive types
-		public bool ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes { get => AppCore.OptionsSettings.ReadBoolValue("wrapper_type_arguments_to_primitives", false); set => AppCore.OptionsSettings.WriteValue("wrapper_type_arguments_to_primitives", value); }
+		public bool ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes { get => AppCore.OptionsSettings.ReadBoolValue("wrapper_type_arguments_to_primitives", true); set => AppCore.OptionsSettings.WriteValue("wrapper_type_arguments_to_primitives", value); }
 		public bool MapWrapperTypes => ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes;
 		public bool UseAliases => ConvertGenericTypeArgumentsForJavaWrapperTypesToPrimitiveTypes;
 

@@ -127,7 +127,7 @@ public static class CSHOptions
 	{
 		get
 		{
-			return GeneralOptions.GetGeneralValue(AddUsingStatementsToLimitDotsName, false);
+			return GeneralOptions.GetGeneralValue(AddUsingStatementsToLimitDotsName, true);
 		}
 		set
 		{

@@ -16,6 +16,7 @@ public static class _g2079
         int joinLineIndex = -1;
 
         HashSet<string> usingStatements = new HashSet<string>();
+        _g619 finalPassNamespaces = new _g619(); // the .NET types the final pass names (functional interfaces ...)
 
         int statementCount = 0;
         bool phaseTiming = _g599._g610;
@@ -94,6 +95,7 @@ public static class _g2079
 
                         _g163._g195(ref statement);
                         _g163._g293(ref statement);
+                        finalPassNamespaces.ElvaLin_g626(ref statement);
 
                         //add scope operator
                         ElvaLin_g2361._g2332.AddPriorityNamespaceUsings(ref statement, usingStatements);
@@ -417,6 +419,7 @@ public static class _g2079
         if (Options._g2284.ElvaLin_g2301)
         {
             string usings = "";
+            usingStatements.UnionWith(finalPassNamespaces._g628.Select(namespaceName => "using " + namespaceName + ";"));
             foreach (string usingStatement in usingStatements)
             {
                 if (ElvaLin_g1491._g1502(result, usingStatement) == -1)
