@@ -88,13 +88,13 @@ public class Shapes {
         int constructor = IndexOf(lines, "public Shapes(int count)");
         Assert.Equal(new[] { "{", "this.count = count;", "}" }, lines.Skip(constructor + 1).Take(3));
 
-        int total = IndexOf(lines, "public int total()");
+        int total = IndexOf(lines, "public virtual int total()");
         Assert.Equal("int sum = 0;", lines[total + 2]);
         Assert.Matches(@"^foreach \(\w+ name in names\)$", lines[total + 3]);
         Assert.Equal("return sum;", lines[IndexOf(lines, "}", total + 4) + 1]);
 
         // the anonymous inner class: its creation becomes an instantiation, its body a nested class after the method
-        int run = IndexOf(lines, "public void run()");
+        int run = IndexOf(lines, "public virtual void run()");
         int creation = NextCode(lines, run + 1);
         Assert.EndsWith(" r = new RunnableAnonymousInnerClass(this);", lines[creation]);
         Assert.Equal("r.run();", lines[NextCode(lines, creation)]);
@@ -162,9 +162,9 @@ public class Shapes {
         int inner = IndexOf(lines, "public enum InnerEnum", header);
         Assert.Equal(new[] { "{", "ON,", "OFF", "}" }, lines.Skip(inner + 1).Take(4));
         IndexOf(lines, "private readonly int v;", inner);
-        int constructor = IndexOf(lines, "Mode(string name, InnerEnum innerEnum, int v)", inner);
+        int constructor = IndexOf(lines, "internal Mode(string name, InnerEnum innerEnum, int v)", inner);
         Assert.Equal(new[] { "{", "this.v = v;" }, lines.Skip(constructor + 1).Take(2));
-        IndexOf(lines, "int value()", constructor);
+        IndexOf(lines, "internal int value()", constructor);
         IndexOf(lines, "public static Mode[] values()", constructor);
         IndexOf(lines, "public static Mode valueOf(string name)", constructor);
         Assert.Equal(lines.Count(line => line == "{"), lines.Count(line => line == "}"));

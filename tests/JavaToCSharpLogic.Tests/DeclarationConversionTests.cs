@@ -25,7 +25,7 @@ public class DeclarationConversionTests
     public void GetterAndSetterBecomeOneProperty()
     {
         string[] lines = Convert("public class Person {\n    private int age;\n\n    public int getAge() {\n        return age;\n    }\n\n    public void setAge(int age) {\n        this.age = age;\n    }\n}\n");
-        AssertSequence(lines, "public int Age", "{", "get", "{", "return age;", "}", "set", "{", "this.age = value;", "}", "}");
+        AssertSequence(lines, "public virtual int Age", "{", "get", "{", "return age;", "}", "set", "{", "this.age = value;", "}", "}");
         Assert.DoesNotContain(lines, line => line.Contains("getAge") || line.Contains("setAge"));
     }
 
@@ -48,14 +48,14 @@ public class DeclarationConversionTests
     public void SetterCallInSameClassBecomesPropertyAssignment()
     {
         string[] lines = Convert("public class Person {\n    private int age;\n\n    public void setAge(int age) {\n        this.age = age;\n    }\n\n    public void reset() {\n        setAge(0);\n        this.setAge(1);\n    }\n}\n");
-        AssertSequence(lines, "public void reset()", "{", "this.Age = 0;", "this.Age = 1;", "}");
+        AssertSequence(lines, "public virtual void reset()", "{", "this.Age = 0;", "this.Age = 1;", "}");
     }
 
     [Fact]
     public void SetterCallOnVariableOfTypeInFileBecomesPropertyAssignment()
     {
         string[] lines = Convert("public class Item {\n    private double price;\n\n    public void setPrice(double price) {\n        this.price = price;\n    }\n\n    public void rename(String a, int b) {\n    }\n}\n\nclass Shop {\n    private Item last;\n\n    void sell(Item item) {\n        Item copy = new Item();\n        item.setPrice(2);\n        copy.setPrice(3);\n        last.setPrice(4);\n        item.rename(\"x\", 1);\n    }\n\n    static void clear(Item item) {\n        item.setPrice(0);\n    }\n}\n");
-        AssertSequence(lines, "void sell(Item item)", "{", "Item copy = new Item();", "item.Price = 2;", "copy.Price = 3;", "last.Price = 4;", "item.rename(\"x\", 1);", "}");
+        AssertSequence(lines, "internal virtual void sell(Item item)", "{", "Item copy = new Item();", "item.Price = 2;", "copy.Price = 3;", "last.Price = 4;", "item.rename(\"x\", 1);", "}");
         Assert.Contains("item.Price = 0;", lines);
     }
 
@@ -63,7 +63,7 @@ public class DeclarationConversionTests
     public void IsGetterBecomesReadOnlyProperty()
     {
         string[] lines = Convert("public class Box {\n    private boolean open;\n\n    public boolean isOpen() {\n        return open;\n    }\n}\n");
-        AssertSequence(lines, "public bool Open", "{", "get", "{", "return open;", "}", "}");
+        AssertSequence(lines, "public virtual bool Open", "{", "get", "{", "return open;", "}", "}");
     }
 
     [Fact]
@@ -80,7 +80,7 @@ public class DeclarationConversionTests
     public void JavadocBecomesXmlDocComment()
     {
         string[] lines = Convert("public class Calc {\n    /**\n     * Adds one.\n     * @param x the value\n     * @return the sum\n     */\n    public int add(int x) {\n        return x + 1;\n    }\n}\n");
-        AssertSequence(lines, "/// <summary>", "/// Adds one. </summary>", "/// <param name=\"x\"> the value </param>", "/// <returns> the sum </returns>", "public int add(int x)");
+        AssertSequence(lines, "/// <summary>", "/// Adds one. </summary>", "/// <param name=\"x\"> the value </param>", "/// <returns> the sum </returns>", "public virtual int add(int x)");
     }
 
     // fields of several kinds (the main pass's field declarations)
@@ -98,7 +98,7 @@ public class DeclarationConversionTests
     public void DeclarationTypesAreConverted()
     {
         string[] lines = Convert("import java.util.List;\nimport java.util.ArrayList;\n\npublic class Bag {\n    public void fill(byte b) {\n        List<Item> items = new ArrayList<Item>();\n        final boolean done = true;\n    }\n}\n");
-        AssertSequence(lines, "public void fill(sbyte b)", "{", "IList<Item> items = new List<Item>();", "bool done = true;", "}");
+        AssertSequence(lines, "public virtual void fill(sbyte b)", "{", "IList<Item> items = new List<Item>();", "bool done = true;", "}");
     }
 
     // ApplicationLifecycle.Reset at the start of a conversion: the registries of an earlier conversion are gone
@@ -118,8 +118,8 @@ public class DeclarationConversionTests
     public void FieldNamedLikeMethodIsRenamedAtItsUses()
     {
         string[] lines = Convert("public class Counter {\n    private int count;\n\n    public int count() {\n        return count;\n    }\n\n    public void add() {\n        count++;\n        this.count = count + count();\n    }\n}\n");
-        AssertSequence(lines, "private int count_Conflict;", "public int count()", "{", "return count_Conflict;", "}");
-        AssertSequence(lines, "public void add()", "{", "count_Conflict++;", "this.count_Conflict = count_Conflict + count();", "}");
+        AssertSequence(lines, "private int count_Conflict;", "public virtual int count()", "{", "return count_Conflict;", "}");
+        AssertSequence(lines, "public virtual void add()", "{", "count_Conflict++;", "this.count_Conflict = count_Conflict + count();", "}");
     }
 
     // first-commit converters joined to the main pass (issue 10 part D)
@@ -164,7 +164,7 @@ public class DeclarationConversionTests
     public void SynchronizedMethodLosesModifier()
     {
         string[] lines = Convert("public class A {\n    public synchronized void f() {\n    }\n}\n");
-        Assert.Contains("public void f()", lines);
+        Assert.Contains("public virtual void f()", lines);
     }
 
     // an interface field is implicitly public static final: a constant

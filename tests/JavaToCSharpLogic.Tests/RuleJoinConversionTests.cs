@@ -19,4 +19,18 @@ public class RuleJoinConversionTests
         Assert.Contains("List<int> list = new List<int>();", lines);
         Assert.Contains("Console.Error.WriteLine(list.Count);", lines);
     }
+
+    // method modifiers: package access -> internal (ConversionStepStatics.AddModifier), virtual unless final, static or private (Java_Member_Method.Convert_Method_Modifiers)
+    [Fact]
+    public void MethodsBecomeVirtualAndPackageAccessInternal()
+    {
+        string[] lines = Convert("class Foo extends FooBase {\n    public final void sealedMethod() {\n    }\n    public void virtualMethod() {\n    }\n    void method() {\n    }\n    static void helper() {\n    }\n    private void own() {\n    }\n    public String toString() {\n        return \"\";\n    }\n}\nfinal class Leaf {\n    public void leaf() {\n    }\n}\n");
+        Assert.Contains("public void sealedMethod()", lines);
+        Assert.Contains("public virtual void virtualMethod()", lines);
+        Assert.Contains("internal virtual void method()", lines);
+        Assert.Contains("internal static void helper()", lines);
+        Assert.Contains("private void own()", lines);
+        Assert.Contains("public override string ToString()", lines);
+        Assert.Contains("public void leaf()", lines);
+    }
 }

@@ -11,7 +11,7 @@ internal sealed partial class _g2119
 {
 	private static readonly Regex packageDeclaration = new Regex(@"^package\s+(?<name>[\w.]+)\s*;$");
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
-	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
+	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp|internal|virtual|override|sealed)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
@@ -22,6 +22,7 @@ internal sealed partial class _g2119
 	private readonly ComponentNames importedNames = new ComponentNames();
 	private readonly Dictionary<CodeBlock, int> blockDepths = new Dictionary<CodeBlock, int>();
 	private readonly HashSet<CodeBlock> staticBlocks = new HashSet<CodeBlock>();
+	private readonly HashSet<string> finalTypes = new HashSet<string>(); // qualified names of the final classes (no virtual methods)
 	private CodeBlock enumBlock;
 	private int braceDepth;
 	private bool fileStarted;
@@ -372,6 +373,8 @@ internal sealed partial class _g2119
 		ApplyImportReplacements(ref line);
 
 		PushBlock(_g2035.ClassBlock, false);
+		if ((" " + header.Groups["modifiers"].Value).Contains(" final "))
+			finalTypes.Add(string.Join(".", new[] {ElvaLin_g2331._g2332._g1425, name}.Where(part => part.Length > 0)));
 		string baseType = kind == "interface" || extendsList.Contains(',') ? "" : extendsList;
 		ElvaLin_g2331._g2332._g1455(name, typeParameters, baseType, kind == "interface" ? _g160.InterfaceType : _g160.ClassType);
 	}
@@ -433,12 +436,22 @@ internal sealed partial class _g2119
 		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
 
 		string modifiers = " " + header.Groups["modifiers"].Value;
+		if (pendingOverride && lineType == _g987.StandardMethodHeader && ElvaLin_g2331._g2332._g1449.Length > 0) // override is for a base class's method, not an interface's
+			modifiers += "override ";
+		pendingOverride = false;
+		if (ElvaLin_g2331._g2332.TargetProgBaseClassType != _g160.InterfaceType)
+		{ // the first-commit modifier rules: package access -> internal; a method with a body is virtual unless final, static or private
+			ConversionStepStatics._g2195(ref modifiers, true);
+			ConversionState.Instance.VirtualNotAllowed = ElvaLin_g2331._g2332._g1424().Contains("AnonymousInnerClass");
+			ConversionState.Instance.IsInFinalClass = finalTypes.Contains(ElvaLin_g2331._g2332._g1425) || (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock); // an enum class is sealed
+			CurrentLine.Original = line.Trim();
+			if (lineType == _g987.StandardMethodHeader && !header.Groups["semicolon"].Success && !(" " + modifiers + " ").Contains(" static "))
+				_g2185.Convert_Method_Modifiers(ref modifiers, header.Groups["name"].Value, false);
+			modifiers = " " + modifiers.Trim() + " ";
+		}
 		foreach (string javaOnly in new[] {"final", "default", "strictfp", "synchronized"})
 			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
 		modifiers = modifiers.TrimStart();
-		if (pendingOverride && lineType == _g987.StandardMethodHeader)
-			modifiers += "override ";
-		pendingOverride = false;
 
 		string returnType = header.Groups["type"].Value;
 		string name = header.Groups["name"].Value;
