@@ -33,4 +33,17 @@ public class RuleJoinConversionTests
         Assert.Contains("public override string ToString()", lines);
         Assert.Contains("public void leaf()", lines);
     }
+
+    // imports: the package of "import java.util.*;" (KnownNamespaces, recorded by ConversionStepStatics.ConvertImport) is read by the type name conversion
+    [Fact]
+    public void WildcardImportConvertsAsSingleTypeImports()
+    {
+        const string body = "\npublic class Inventory {\n    private Map<String, Integer> stock = new TreeMap<>();\n\n    public int count() {\n        List<String> names = new ArrayList<>();\n        return stock.size() + names.size();\n    }\n}\n";
+        string[] wildcard = Convert("import java.util.*;\n" + body);
+        Assert.Equal(Convert("import java.util.Map;\nimport java.util.TreeMap;\nimport java.util.List;\nimport java.util.ArrayList;\n" + body), wildcard);
+        Assert.Equal("using System.Collections.Generic;", wildcard[0]);
+        Assert.Contains("private IDictionary<string, int> stock = new SortedDictionary<string, int>();", wildcard);
+        Assert.Contains("IList<string> names = new List<string>();", wildcard);
+        Assert.Contains("return stock.Count + names.Count;", wildcard);
+    }
 }

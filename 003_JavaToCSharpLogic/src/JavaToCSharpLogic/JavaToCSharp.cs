@@ -312,8 +312,9 @@ static partial class JavaLibraryConversion
 			if (AppCore._g43)
 				return;
 			javaTypeMappings[javaTypeName]._g2114(ref code);
-			if (javaTypeName.StartsWith("java.lang.") && javaTypeName.LastIndexOf('.') == "java.lang".Length && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring("java.lang.".Length))) // java.lang is imported implicitly
-				code = _g1523.ReplaceNonMemberWord(code, javaTypeName.Substring("java.lang.".Length), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
+			int lastDot = javaTypeName.LastIndexOf('.');
+			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || Imports.IsImplicitImportOfPackage(javaTypeName.Substring(0, lastDot))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;"
+				code = _g1523.ReplaceNonMemberWord(code, javaTypeName.Substring(lastDot + 1), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
 		}
 		ConvertRawCollectionTypes(ref code);
 		AddObjectTypeArgumentToSets(ref code);

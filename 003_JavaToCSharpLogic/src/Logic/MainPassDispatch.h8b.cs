@@ -249,8 +249,8 @@ internal sealed partial class _g2119
 		}
 
 		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
-		if (skip)
-			return;
+		if (skip || (qualifiedName.StartsWith("java.") && qualifiedName.EndsWith(".*")))
+			return; // a Java library package imported whole: its types are converted by name (KnownNamespaces), no using
 		if (Options._g2284._g2289 && line.TrimStart().StartsWith("using "))
 			_g2144.Add(line.Trim());
 		else

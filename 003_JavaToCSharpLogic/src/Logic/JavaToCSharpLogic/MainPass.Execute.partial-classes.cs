@@ -145,6 +145,7 @@ internal static class FileConversionReset
 	{
 		JavaToCSharpLogic.ImportedTypes.ClearKnownNames();
 		JavaToCSharpLogic.ImportedTypes.ClearImportedPackages();
+		KnownNamespaces.Clear(); // the packages of the last file's "import package.*;" lines
 	}
 
 	public static void ResetHelperClasses()

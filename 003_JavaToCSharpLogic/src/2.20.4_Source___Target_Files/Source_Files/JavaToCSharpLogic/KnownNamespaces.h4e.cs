@@ -11,6 +11,8 @@ internal static class KnownNamespaces
 
     public static void Add(string name, out bool alreadyAdded) => alreadyAdded = !names.Add(name);
 
+    public static void Clear() => names.Clear();
+
     // the longest known namespace that qualifies the name ("java.util.Arrays.asList" -> "java.util")
     public static bool TryGetNamespace(string qualifiedName, out string namespaceName)
     {
