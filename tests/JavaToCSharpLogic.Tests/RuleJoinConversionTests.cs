@@ -46,4 +46,14 @@ public class RuleJoinConversionTests
         Assert.Contains("IList<string> names = new List<string>();", wildcard);
         Assert.Contains("return stock.Count + names.Count;", wildcard);
     }
+
+    // line splitting of the first pass (SwitchConverter.SplitLine): "} else {" at the closing brace's level, a one-line body one level in
+    [Fact]
+    public void SplitLinesKeepTheBlockIndentation()
+    {
+        string[] lines = PassConverter.Convert("public class Acc {\n    private int total;\n\n    void add(int amount) {\n        if (amount <= 0) return;\n        if (amount > 10) {\n            total++;\n        } else if (amount < 5) {\n            total--;\n        } else {\n            total = 0;\n        }\n        try {\n            total = 1;\n        } catch (Exception e) {\n            total = 2;\n        } finally {\n            total = 3;\n        }\n    }\n}\n", false, "Acc.java").Replace("\r", "").Split('\n');
+        int body = Array.IndexOf(lines, "\t\tif (amount <= 0)");
+        Assert.Equal(new[] { "\t\tif (amount <= 0)", "\t\t\treturn;", "\t\tif (amount > 10)", "\t\t{", "\t\t\ttotal++;", "\t\t}", "\t\telse if (amount < 5)", "\t\t{", "\t\t\ttotal--;", "\t\t}", "\t\telse", "\t\t{", "\t\t\ttotal = 0;", "\t\t}",
+            "\t\ttry", "\t\t{", "\t\t\ttotal = 1;", "\t\t}", "\t\tcatch (Exception e)", "\t\t{", "\t\t\ttotal = 2;", "\t\t}", "\t\tfinally", "\t\t{", "\t\t\ttotal = 3;", "\t\t}", "\t}" }, lines.Skip(body).Take(27));
+    }
 }

@@ -15,8 +15,10 @@ namespace JavaToCSharp
             if (rest.Length == 0)
                 return;
             string indentation = indentStack.Count > 0 ? indentStack.Peek() : StringHelper.GetLeftWhitespace(line);
-            if (line.TrimEnd().EndsWith('{') || line.Substring(0, splitIndex + 1).TrimEnd().EndsWith('{'))
+            if ((line.TrimEnd().EndsWith('{') && !line.Substring(0, splitIndex + 1).TrimEnd().EndsWith('}')) || line.Substring(0, splitIndex + 1).TrimEnd().EndsWith('{')) // "} else {": the rest stays at the closing brace's level
                 indentation += Indentation.IndentUnit;
+            else if (System.Text.RegularExpressions.Regex.IsMatch(line.Substring(0, splitIndex + 1).Trim(), @"^(if|for|while|else|do)\b")) // the one-line body of "if (x) return;"
+                indentation = StringHelper.GetLeftWhitespace(line) + Indentation.IndentUnit;
             line = line.Substring(0, splitIndex + 1).TrimEnd();
             if (trailingComment.Length > 0)
             {
