@@ -99,7 +99,7 @@ public class Shapes {
         Assert.EndsWith(" r = new RunnableAnonymousInnerClass(this);", lines[creation]);
         Assert.Equal("r.run();", lines[NextCode(lines, creation)]);
         Assert.Equal("}", lines[NextCode(lines, NextCode(lines, creation))]);
-        int nested = IndexOf(lines, "private class RunnableAnonymousInnerClass : Runnable", run);
+        int nested = IndexOf(lines, "private class RunnableAnonymousInnerClass : System.Threading.ThreadStart", run);
         Assert.Equal(new[] { "{", "private readonly Shapes outerInstance;", "", "public RunnableAnonymousInnerClass(Shapes outerInstance)", "{", "this.outerInstance = outerInstance;", "}", "" },
             lines.Skip(nested + 1).Take(8));
         Assert.Equal("public void run()", lines[nested + 9]);

@@ -135,7 +135,7 @@ public class DeclarationConversionTests
     public void ClassHeaderGoesThroughClassHeaderConversion()
     {
         string[] lines = Convert("final class Pair<T extends Comparable<T>> extends Base<T> implements java.io.Serializable, Cloneable {\n}\n");
-        AssertSequence(lines, "[Serializable]", "internal sealed class Pair<T> : Base<T>, Cloneable where T : Comparable<T>");
+        AssertSequence(lines, "[Serializable]", "internal sealed class Pair<T> : Base<T>, ICloneable where T : IComparable<T>");
     }
 
     [Fact]
@@ -149,7 +149,7 @@ public class DeclarationConversionTests
     public void InterfaceHeaderGoesThroughProcessInterfaceHeader()
     {
         string[] lines = Convert("interface Shape<T> extends Comparable<T>, java.io.Serializable {\n}\n");
-        Assert.Contains("internal interface Shape<T> : Comparable<T>", lines);
+        Assert.Contains("internal interface Shape<T> : IComparable<T>", lines);
     }
 
     [Fact]

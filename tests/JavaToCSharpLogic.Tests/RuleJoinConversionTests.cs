@@ -56,4 +56,17 @@ public class RuleJoinConversionTests
         Assert.Equal(new[] { "\t\tif (amount <= 0)", "\t\t\treturn;", "\t\tif (amount > 10)", "\t\t{", "\t\t\ttotal++;", "\t\t}", "\t\telse if (amount < 5)", "\t\t{", "\t\t\ttotal--;", "\t\t}", "\t\telse", "\t\t{", "\t\t\ttotal = 0;", "\t\t}",
             "\t\ttry", "\t\t{", "\t\t\ttotal = 1;", "\t\t}", "\t\tcatch (Exception e)", "\t\t{", "\t\t\ttotal = 2;", "\t\t}", "\t\tfinally", "\t\t{", "\t\t\ttotal = 3;", "\t\t}", "\t}" }, lines.Skip(body).Take(27));
     }
+
+    // class headers: base types and constraints through the mapping table; the outer instance's type without the bounds; @Override
+    [Fact]
+    public void ClassHeadersUseTheMappingTableAndOverrideIsForBaseClassMethods()
+    {
+        string[] lines = Convert("public class A implements Comparable<A> {\n    int v;\n\n    @Override\n    public int compareTo(A o) {\n        return v - o.v;\n    }\n}\n\nclass B extends A {\n    @Override\n    public int compareTo(A o) {\n        return 0;\n    }\n}\n\nclass G<T extends Comparable<T>> {\n    T best;\n\n    void run() {\n        Object o = new Object() {\n            public String toString() {\n                return \"\" + best;\n            }\n        };\n    }\n}\n");
+        Assert.Contains("public class A : IComparable<A>", lines);
+        Assert.Contains("public virtual int compareTo(A o)", lines);
+        Assert.Contains("public override int compareTo(A o)", lines);
+        Assert.Contains("internal class G<T> where T : IComparable<T>", lines);
+        Assert.Contains("private readonly G<T> outerInstance;", lines);
+        Assert.Contains("public ObjectAnonymousInnerClass(G<T> outerInstance)", lines);
+    }
 }

@@ -370,6 +370,7 @@ internal sealed partial class _g2119
 		if (constraints != null)
 			line += " " + string.Join(" ", constraints);
 		ConversionStepStatics.ConvertTypes(ref line);
+		JavaLibraryConversion.ConvertJavaTypeNames(ref line); // base types and constraints through the mapping table (Comparable -> System.IComparable)
 		ApplyImportReplacements(ref line);
 
 		PushBlock(_g2035.ClassBlock, false);

@@ -81,7 +81,7 @@ internal sealed partial class _g2331
 	}
 
 	/// <summary>Type parameters ("&lt;T&gt;") of the current type.</summary>
-	public string _g1452 => _g2344;
+	public string _g1452 => _g2344.Length == 0 ? "" : "<" + string.Join(", ", ParentType.Select(parameter => parameter.Trim().Split(' ')[0])) + ">"; // without the bounds ("T extends X")
 
 	/// <summary>Type parameters of the type enclosing the current one.</summary>
 	public string _g1453 => _scopes.Count > 1 ? _scopes[^2].TypeParameters : "";
