@@ -69,4 +69,29 @@ public class RuleJoinConversionTests
         Assert.Contains("private readonly G<T> outerInstance;", lines);
         Assert.Contains("public ObjectAnonymousInnerClass(G<T> outerInstance)", lines);
     }
+
+    // Character methods: JavaLibraryConversion's characterMethodNames (Copyright_LorriVik_g226), from the dispatcher's ConvertCode
+    [Fact]
+    public void CharacterMethodsBecomeCharMethods()
+    {
+        string[] lines = Convert("char c = 'a';\nboolean d = Character.isDigit(c) || Character.isUpperCase(c);", true);
+        Assert.Contains("bool d = char.IsDigit(c) || char.IsUpper(c);", lines);
+    }
+
+    // functional interfaces imported one by one: the imported classes are recorded in KnownNamespaces, which ConvertFunctionalInterfaces (_g5) reads
+    [Fact]
+    public void SingleTypeImportOfFunctionalInterfacesConverts()
+    {
+        string[] lines = Convert("import java.util.function.Predicate;\nimport java.util.function.Function;\n\npublic class P {\n    boolean check(Predicate<String> p, Function<String, Integer> f) {\n        return true;\n    }\n}\n");
+        Assert.Equal("using System;", lines[0]);
+        Assert.Contains("internal virtual bool check(Predicate<string> p, Func<string, int> f)", lines);
+    }
+
+    // a catch clause's parameter is gathered as a local (as the method parameters are), so calls on it are converted by its type
+    [Fact]
+    public void CallOnCatchParameterIsConverted()
+    {
+        string[] lines = Convert("public class R {\n    String run() {\n        try {\n            return \"\";\n        } catch (Exception e) {\n            return e.getMessage();\n        }\n    }\n}\n");
+        Assert.Contains("return e.Message;", lines);
+    }
 }

@@ -6,6 +6,7 @@ internal static partial class JavaLibraryConversion
 	public static string _g192(string javaTypeName) => GetMappedTypeName(javaTypeName);
 	public static void _g195(ref string code) => RestoreStreamTypeNames(ref code);
 	public static void _g293(ref string statement) => ConvertFunctionalInterfaces(ref statement);
+	public static void ConvertCharacterMethods(ref string line) => Copyright_LorriVik_g226(ref line, new _g758()); // Character.isDigit -> char.IsDigit (no static import of Character's methods)
 	private static Dictionary<string, string> _g180 => characterMethodNames;
 	private static Dictionary<string, string> _g205 => objectMethodNames;
 	private static Dictionary<string, string> Copyright_LorriVik_g206 => stringMethodNames;

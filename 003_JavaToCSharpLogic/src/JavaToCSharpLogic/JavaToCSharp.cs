@@ -313,7 +313,7 @@ static partial class JavaLibraryConversion
 				return;
 			javaTypeMappings[javaTypeName]._g2114(ref code);
 			int lastDot = javaTypeName.LastIndexOf('.');
-			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || Imports.IsImplicitImportOfPackage(javaTypeName.Substring(0, lastDot))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;"
+			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || KnownNamespaces.Contains(javaTypeName.Substring(0, lastDot))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;"
 				code = _g1523.ReplaceNonMemberWord(code, javaTypeName.Substring(lastDot + 1), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
 		}
 		ConvertRawCollectionTypes(ref code);

@@ -5,10 +5,12 @@ internal sealed partial class _g2119
 {
 	private List<_g2326> methodParameters;
 
-	private void GatherMethodParameters(string header, bool isConstructor)
+	private void GatherMethodParameters(string header, bool isConstructor, bool isCatchClause = false)
 	{
-		Source.Convert.DeclarationRegistry.Instance.GatherParameterInfo(header, ElvaLin_g2331._g2332._g1424(), isConstructor, out _, out _, out _, out methodParameters);
-		foreach (_g2326 parameter in methodParameters ?? new List<_g2326>()) // the calls on a parameter are converted by its type, as a local's
+		Source.Convert.DeclarationRegistry.Instance.GatherParameterInfo(header, ElvaLin_g2331._g2332._g1424(), isConstructor, out _, out _, out _, out List<_g2326> parameters);
+		if (!isCatchClause) // a catch clause's parameter ("catch (Exception e)") is a local of the method
+			methodParameters = parameters;
+		foreach (_g2326 parameter in parameters ?? new List<_g2326>()) // the calls on a parameter are converted by its type, as a local's
 			TypeRegistry.Current.AddLocalVariable(parameter.Name, JavaTypeConversion.ConvertTypeName(parameter.FullType), 0, false, parameter.TypeArguments, parameter.ArrayDimensions, parameter.FullType);
 	}
 

@@ -248,6 +248,8 @@ internal sealed partial class _g2119
 			}
 		}
 
+		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
+			KnownNamespaces.Add(qualifiedName); // the imported class (IdentifierHelper.IsImportedTypeName, Imports)
 		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
 		if (skip || (qualifiedName.StartsWith("java.") && qualifiedName.EndsWith(".*")))
 			return; // a Java library package imported whole: its types are converted by name (KnownNamespaces), no using
@@ -501,6 +503,8 @@ internal sealed partial class _g2119
 			IteratorLoopConverter.ConvertWhileLoop(ref line, lines, lineIndex);
 		else if (Regex.IsMatch(code, @"^synchronized\s*\("))
 			line = indent + "lock" + code.Substring("synchronized".Length);
+		else if (Regex.IsMatch(code, @"^catch\s*\("))
+			GatherMethodParameters(code, false, true);
 
 		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
 		return true;
@@ -540,6 +544,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion._g213(ref line);
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
+		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
 		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
 		JavaLibraryConversion.ConvertClassLiterals(ref line);

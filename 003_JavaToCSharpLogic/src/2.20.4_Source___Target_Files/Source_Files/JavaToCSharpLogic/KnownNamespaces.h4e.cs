@@ -13,6 +13,15 @@ internal static class KnownNamespaces
 
     public static void Clear() => names.Clear();
 
+    // a class of the package was imported by "import package.Class;"
+    public static bool ContainsTypeOf(string packageName)
+    {
+        foreach (string name in names)
+            if (name.Length > packageName.Length + 1 && name.StartsWith(packageName + ".") && name.IndexOf('.', packageName.Length + 1) == -1 && char.IsUpper(name[packageName.Length + 1]))
+                return true;
+        return false;
+    }
+
     // the longest known namespace that qualifies the name ("java.util.Arrays.asList" -> "java.util")
     public static bool TryGetNamespace(string qualifiedName, out string namespaceName)
     {

@@ -1,7 +1,7 @@
-/// <summary>The packages the Java file imports with "import package.*;" (h11d).</summary>
+/// <summary>The packages the Java file imports with "import package.*;" or a type of which it imports (h11d).</summary>
 internal static class Imports
 {
-    public static bool IsImplicitImportOfPackage(string packageName) => KnownNamespaces.Contains(packageName);
+    public static bool IsImplicitImportOfPackage(string packageName) => KnownNamespaces.Contains(packageName) || KnownNamespaces.ContainsTypeOf(packageName);
 }
 
 /// <summary>Java library features the converted code uses, reported as conversion notes (h11d).</summary>
