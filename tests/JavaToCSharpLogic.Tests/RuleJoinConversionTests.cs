@@ -68,6 +68,7 @@ public class RuleJoinConversionTests
         Assert.Contains("internal class G<T> where T : IComparable<T>", lines);
         Assert.Contains("private readonly G<T> outerInstance;", lines);
         Assert.Contains("public ObjectAnonymousInnerClass(G<T> outerInstance)", lines);
+        Assert.Contains("public override void Describe()", Convert("@Override\npublic void Describe() {\n}\n", true)); // a snippet's method: no class to tell
     }
 
     // Character methods: JavaLibraryConversion's characterMethodNames (Copyright_LorriVik_g226), from the dispatcher's ConvertCode

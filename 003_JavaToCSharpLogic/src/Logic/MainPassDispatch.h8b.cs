@@ -439,7 +439,7 @@ internal sealed partial class _g2119
 		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
 
 		string modifiers = " " + header.Groups["modifiers"].Value;
-		if (pendingOverride && lineType == _g987.StandardMethodHeader && ElvaLin_g2331._g2332._g1449.Length > 0) // override is for a base class's method, not an interface's
+		if (pendingOverride && lineType == _g987.StandardMethodHeader && (ElvaLin_g2331._g2332._g1449.Length > 0 || ElvaLin_g2331._g2332._g1424().Length == 0)) // override is for a base class's method, not an interface's (a snippet's method keeps it)
 			modifiers += "override ";
 		pendingOverride = false;
 		if (ElvaLin_g2331._g2332.TargetProgBaseClassType != _g160.InterfaceType)
