@@ -72,7 +72,9 @@ public class Shapes {
     [Fact]
     public void AClassConvertsToItsCSharpStructure()
     {
+        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = false; // the library types keep their namespaces
         string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
+        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = true;
 
         // package -> namespace around the class; the imports of mapped library types go, their uses are qualified
         Assert.Equal("namespace com.example.shapes", lines[0]);
@@ -86,18 +88,18 @@ public class Shapes {
         int constructor = IndexOf(lines, "public Shapes(int count)");
         Assert.Equal(new[] { "{", "this.count = count;", "}" }, lines.Skip(constructor + 1).Take(3));
 
-        int total = IndexOf(lines, "public int total()");
+        int total = IndexOf(lines, "public virtual int total()");
         Assert.Equal("int sum = 0;", lines[total + 2]);
         Assert.Matches(@"^foreach \(\w+ name in names\)$", lines[total + 3]);
         Assert.Equal("return sum;", lines[IndexOf(lines, "}", total + 4) + 1]);
 
         // the anonymous inner class: its creation becomes an instantiation, its body a nested class after the method
-        int run = IndexOf(lines, "public void run()");
+        int run = IndexOf(lines, "public virtual void run()");
         int creation = NextCode(lines, run + 1);
         Assert.EndsWith(" r = new RunnableAnonymousInnerClass(this);", lines[creation]);
         Assert.Equal("r.run();", lines[NextCode(lines, creation)]);
         Assert.Equal("}", lines[NextCode(lines, NextCode(lines, creation))]);
-        int nested = IndexOf(lines, "private class RunnableAnonymousInnerClass : Runnable", run);
+        int nested = IndexOf(lines, "private class RunnableAnonymousInnerClass : System.Threading.ThreadStart", run);
         Assert.Equal(new[] { "{", "private readonly Shapes outerInstance;", "", "public RunnableAnonymousInnerClass(Shapes outerInstance)", "{", "this.outerInstance = outerInstance;", "}", "" },
             lines.Skip(nested + 1).Take(8));
         Assert.Equal("public void run()", lines[nested + 9]);
@@ -114,21 +116,13 @@ public class Shapes {
     }
 
     [Fact]
-    public void WithTheUsingOptionTheLibraryTypesKeepShortNames()
+    public void ByDefaultTheLibraryTypesKeepShortNames()
     {
-        Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = true;
-        try
-        {
-            string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
-            string[] usings = lines.TakeWhile(line => line.StartsWith("using ")).ToArray();
-            Assert.Contains("using System.Collections.Generic;", usings);
-            Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, usings.Length - 1)]);
-            Assert.Contains(lines, line => Regex.IsMatch(line, @"^private readonly IList<\w+> names = new List<\w+>\(\);$"));
-        }
-        finally
-        {
-            Options.Instance.AddUsingStatementsToMinimizeNamespaceReferences = false;
-        }
+        string[] lines = Lines(PassConverter.Convert(Shapes, false, "Shapes.java"));
+        string[] usings = lines.TakeWhile(line => line.StartsWith("using ")).ToArray();
+        Assert.Equal(new[] { "using System;", "using System.Collections.Generic;", "using System.Threading;" }, usings); // in order, as in the samples
+        Assert.Equal("namespace com.example.shapes", lines[NextCode(lines, usings.Length - 1)]);
+        Assert.Contains(lines, line => Regex.IsMatch(line, @"^private readonly IList<\w+> names = new List<\w+>\(\);$"));
     }
 
     [Fact]
@@ -168,9 +162,9 @@ public class Shapes {
         int inner = IndexOf(lines, "public enum InnerEnum", header);
         Assert.Equal(new[] { "{", "ON,", "OFF", "}" }, lines.Skip(inner + 1).Take(4));
         IndexOf(lines, "private readonly int v;", inner);
-        int constructor = IndexOf(lines, "Mode(string name, InnerEnum innerEnum, int v)", inner);
+        int constructor = IndexOf(lines, "internal Mode(string name, InnerEnum innerEnum, int v)", inner);
         Assert.Equal(new[] { "{", "this.v = v;" }, lines.Skip(constructor + 1).Take(2));
-        IndexOf(lines, "int value()", constructor);
+        IndexOf(lines, "internal int value()", constructor);
         IndexOf(lines, "public static Mode[] values()", constructor);
         IndexOf(lines, "public static Mode valueOf(string name)", constructor);
         Assert.Equal(lines.Count(line => line == "{"), lines.Count(line => line == "}"));
@@ -188,7 +182,7 @@ public class Shapes {
     [Fact]
     public void TheNamespaceContentsAreIndentedWithoutLeadingBlankLines()
     {
-        string[] lines = PassConverter.Convert(Shapes, false, "Shapes.java").Replace("\r\n", "\n").Split('\n');
+        string[] lines = PassConverter.Convert(Shapes, false, "Shapes.java").Replace("\r\n", "\n").Split('\n').SkipWhile(line => line.StartsWith("using ") || line.Length == 0).ToArray();
 
         Assert.Equal(new[] { "namespace com.example.shapes", "{", "\tpublic class Shapes", "\t{" }, lines.Take(4));
         Assert.Equal("\t\tprivate int count;", lines[5]);

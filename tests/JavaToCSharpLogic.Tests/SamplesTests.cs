@@ -12,18 +12,11 @@ namespace JavaToCSharpLogic.Tests;
 public class SamplesTests
 {
     // the samples whose rules the library converts to their targets
-    private static readonly string[] Converted = { "GenericClasses" };
-
-    // needs part A (issue 13's other half): the default options (usings, short names, List<int>) and virtual/internal methods
-    // Collections: usings, short names and List<int> (the wrapper type argument default)
-    // Enums: the order of the usings, 'internal' on the enum class's constructor
-    // GenericMethods, Inheritance, Interfaces, PatternMatching: 'virtual' and 'internal' on methods (PatternMatching: and the using)
-    private static readonly string[] NeedsPartA = { "Collections", "Enums", "GenericMethods", "Inheritance", "Interfaces", "PatternMatching" };
+    private static readonly string[] Converted = { "GenericClasses", "Collections", "Enums", "GenericMethods", "Inheritance", "Interfaces", "PatternMatching" };
 
     // not converted to their targets (README, known limits): Annotations (annotation type members), AnonymousInnerClasses and
     // FunctionalInterfaces (functional interfaces to delegates), Records (record accessor calls), SwitchExpressions (enum labels
-    // unqualified), FileHandling (java.io types and calls: needs part A's
-    // wildcard imports, and with single-type imports the java.io types still come out wrong)
+    // unqualified), FileHandling (the java.io stream constructors and calls)
 
     private static readonly Dictionary<string, (string Source, string Target)> samples = new Dictionary<string, (string, string)>
     {

@@ -36,7 +36,7 @@ public class TypeDeclarationConversionTests
     public void RecordHeaderKeepsItsComponents()
     {
         string[] lines = Convert("public record Laptop(String brand, int memory) implements Comparable<Laptop> {\n    public String lowerCaseBrand() {\n        return brand;\n    }\n}\n");
-        Assert.Matches(@"^public record class Laptop\(string brand, int memory\) : \S*Comparable<Laptop>$", lines[0]);
+        Assert.Contains(lines, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"^public record class Laptop\(string brand, int memory\) : \S*Comparable<Laptop>$"));
     }
 
     // pattern matching: a type pattern's variable (ConversionStepStatics.ConvertInstanceOf with the method's context) and arrow-form
@@ -48,8 +48,8 @@ public class TypeDeclarationConversionTests
         string source = "void m(Object obj) {\n    if (obj instanceof Integer n) {\n    }\n    switch (obj) {\n        case Integer i -> System.out.println(i);\n        case String s -> {\n            System.out.println(s);\n        }\n        default -> System.out.println(0);\n    }\n}\n";
         string[] lines = Convert(source, true);
         Assert.Contains("if (obj is int n)", lines);
-        AssertSequence(lines, "case int i:", "System.Console.WriteLine(i);", "break;", "case string s:", "{", "System.Console.WriteLine(s);", "}", "break;", "default:", "System.Console.WriteLine(0);", "break;");
-        Assert.Contains("\tswitch (obj)\r\n\t{\r\n\tcase int i:\r\n\t\tSystem.Console.WriteLine(i);", PassConverter.Convert(source, true, "")); // the labels at the switch's level
+        AssertSequence(lines, "case int i:", "Console.WriteLine(i);", "break;", "case string s:", "{", "Console.WriteLine(s);", "}", "break;", "default:", "Console.WriteLine(0);", "break;");
+        Assert.Contains("\tswitch (obj)\r\n\t{\r\n\tcase int i:\r\n\t\tConsole.WriteLine(i);", PassConverter.Convert(source, true, "")); // the labels at the switch's level
     }
 
     // switch expressions: the first pass (withinSwitchExpression) writes the C# form, "subject switch { pattern => value, ... }"

@@ -11,7 +11,7 @@ internal sealed partial class _g2119
 {
 	private static readonly Regex packageDeclaration = new Regex(@"^package\s+(?<name>[\w.]+)\s*;$");
 	private static readonly Regex typeHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*)(?<kind>class|interface|enum|record)\s+(?<name>\w+)(?<rest>.*)$");
-	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
+	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp|internal|virtual|override|sealed)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
 	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*(case\s+)?)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*(:|=>))");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
@@ -24,6 +24,7 @@ internal sealed partial class _g2119
 	private readonly Dictionary<CodeBlock, int> blockDepths = new Dictionary<CodeBlock, int>();
 	private readonly HashSet<CodeBlock> staticBlocks = new HashSet<CodeBlock>();
 	private readonly ConverterCommenter methodContext = new ConverterCommenter();
+	private readonly HashSet<string> finalTypes = new HashSet<string>(); // qualified names of the final classes (no virtual methods)
 	private CodeBlock enumBlock;
 	private int braceDepth;
 	private bool fileStarted;
@@ -249,9 +250,11 @@ internal sealed partial class _g2119
 			}
 		}
 
+		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
+			KnownNamespaces.Add(qualifiedName); // the imported class (IdentifierHelper.IsImportedTypeName, Imports)
 		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
-		if (skip)
-			return;
+		if (skip || (qualifiedName.StartsWith("java.") && qualifiedName.EndsWith(".*")))
+			return; // a Java library package imported whole: its types are converted by name (KnownNamespaces), no using
 		if (Options._g2284._g2289 && line.TrimStart().StartsWith("using "))
 			_g2144.Add(line.Trim());
 		else
@@ -383,9 +386,12 @@ internal sealed partial class _g2119
 		if (constraints != null)
 			line += " " + string.Join(" ", constraints);
 		ConversionStepStatics.ConvertTypes(ref line);
+		JavaLibraryConversion.ConvertJavaTypeNames(ref line); // base types and constraints through the mapping table (Comparable -> System.IComparable)
 		ApplyImportReplacements(ref line);
 
 		PushBlock(_g2035.ClassBlock, false);
+		if ((" " + header.Groups["modifiers"].Value).Contains(" final "))
+			finalTypes.Add(string.Join(".", new[] {ElvaLin_g2331._g2332._g1425, name}.Where(part => part.Length > 0)));
 		string baseType = kind == "interface" || extendsList.Contains(',') ? "" : extendsList;
 		ElvaLin_g2331._g2332._g1455(name, typeParameters, baseType, kind == "interface" ? _g160.InterfaceType : _g160.ClassType);
 	}
@@ -447,12 +453,22 @@ internal sealed partial class _g2119
 		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
 
 		string modifiers = " " + header.Groups["modifiers"].Value;
+		if (pendingOverride && lineType == _g987.StandardMethodHeader && (ElvaLin_g2331._g2332._g1449.Length > 0 || ElvaLin_g2331._g2332._g1424().Length == 0)) // override is for a base class's method, not an interface's (a snippet's method keeps it)
+			modifiers += "override ";
+		pendingOverride = false;
+		if (ElvaLin_g2331._g2332.TargetProgBaseClassType != _g160.InterfaceType)
+		{ // the first-commit modifier rules: package access -> internal; a method with a body is virtual unless final, static or private
+			ConversionStepStatics._g2195(ref modifiers, true);
+			ConversionState.Instance.VirtualNotAllowed = ElvaLin_g2331._g2332._g1424().Contains("AnonymousInnerClass");
+			ConversionState.Instance.IsInFinalClass = finalTypes.Contains(ElvaLin_g2331._g2332._g1425) || (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock); // an enum class is sealed
+			CurrentLine.Original = line.Trim();
+			if (lineType == _g987.StandardMethodHeader && !header.Groups["semicolon"].Success && !(" " + modifiers + " ").Contains(" static "))
+				_g2185.Convert_Method_Modifiers(ref modifiers, header.Groups["name"].Value, false);
+			modifiers = " " + modifiers.Trim() + " ";
+		}
 		foreach (string javaOnly in new[] {"final", "default", "strictfp", "synchronized"})
 			modifiers = modifiers.Replace(" " + javaOnly + " ", " ");
 		modifiers = modifiers.TrimStart();
-		if (pendingOverride && lineType == _g987.StandardMethodHeader)
-			modifiers += "override ";
-		pendingOverride = false;
 
 		string returnType = header.Groups["type"].Value;
 		string name = header.Groups["name"].Value;
@@ -501,6 +517,8 @@ internal sealed partial class _g2119
 			IteratorLoopConverter.ConvertWhileLoop(ref line, lines, lineIndex);
 		else if (Regex.IsMatch(code, @"^synchronized\s*\("))
 			line = indent + "lock" + code.Substring("synchronized".Length);
+		else if (Regex.IsMatch(code, @"^catch\s*\("))
+			GatherMethodParameters(code, false, true);
 
 		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
 		return true;
@@ -541,6 +559,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion._g213(ref line);
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
+		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
 		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
 		JavaLibraryConversion.ConvertClassLiterals(ref line);
@@ -630,25 +649,16 @@ internal sealed partial class _g2119
 
 internal sealed partial class _g619
 {
-	private static readonly Regex systemQualifiedName = new Regex(@"\bSystem(\.[A-Z]\w*)+");
+	private readonly CSTranslator translator = new CSTranslator();
 
-	/// <summary>With the option to add using statements, a System-qualified name in a generated line loses its namespace, which is recorded for a using.</summary>
+	/// <summary>With the option to add using statements, the known .NET types in a generated line lose their namespace (the first-commit CSTranslator), which is recorded for a using.</summary>
 	public void ElvaLin_g626(ref string line)
 	{
 		if (!Options._g2284.ElvaLin_g2301)
 			return;
-		string text = line;
-		line = systemQualifiedName.Replace(text, match =>
-		{
-			List<string> segments = new List<string>(match.Value.Split('.'));
-			int end = match.Index + match.Length;
-			bool isCall = end < text.Length && text[end] == '(' && !text.Substring(0, match.Index).TrimEnd().EndsWith("new");
-			int typeIndex = isCall ? segments.Count - 2 : segments.Count - 1;
-			if (typeIndex < 1)
-				return match.Value;
-			_g628.Add(string.Join(".", segments.GetRange(0, typeIndex)));
-			return string.Join(".", segments.GetRange(typeIndex, segments.Count - typeIndex));
-		});
+		translator.UpdateNamespaceInfo(ref line);
+		foreach (string namespaceName in translator.NamespaceImports)
+			_g628.Add(namespaceName);
 	}
 }
 
