@@ -15,6 +15,7 @@ using AvaloniaMVVM;
 using Avalonia.Media;
 using Avalonia.Controls.Primitives;
 using Avalonia.Threading;
+using Avalonia.Controls.CalnoTia.CodeConverter;
 
 namespace Dorbevo
 {
@@ -72,6 +73,7 @@ namespace Dorbevo
             Diagnostics.Trace("+ main window constructor");
 
             AppCore.SetConverterType(ConverterType.Snippet);
+            OptionsFileManager.InitializeOptions(); // the user's saved options (or the defaults), and the temporary options file's place
 
             MainWindow._sMainWindow = this;
 

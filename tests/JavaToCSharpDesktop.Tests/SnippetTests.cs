@@ -1,0 +1,233 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.Threading;
+using Dorbevo;
+using Xunit;
+
+namespace JavaToCSharpDesktop.Tests;
+
+// Issue 15 (D2): the Snippet Converter tab converts its source box into its output box (QuickConvert.ConvertSnippet), from its
+// commands and its samples menu, with the Free Edition's limits.
+public class SnippetTests
+{
+    private const string HelloMethod = "public void hello()\n{\n\tSystem.out.println(\"Hello\");\n}";
+
+    private static winMain OpenOnTheSnippetTab()
+    {
+        UserSettings.SetBool("first_use_eula", true);
+        UserSettings.SetInt("last_main_tab", 1);
+        var window = new winMain();
+        window.Show();
+        return window;
+    }
+
+    private static TextBox Box(winMain window, string name) => window.FindControl<TextBox>(name);
+
+    // Runs the UI thread's jobs until the condition holds (the conversion itself runs on a worker thread).
+    private static void RunUntil(System.Func<bool> condition)
+    {
+        var until = System.DateTime.Now.AddSeconds(60);
+        while (!condition() && System.DateTime.Now < until)
+        {
+            Dispatcher.UIThread.RunJobs();
+            Thread.Sleep(20);
+        }
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    private static void Click(Control control)
+    {
+        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    [AvaloniaFact]
+    public void JavaTypedIntoTheSourceBoxIsConvertedIntoTheOutputBoxByEachConvertCommand()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = false;
+        var window = OpenOnTheSnippetTab();
+        try
+        {
+            Box(window, "txtSnippetSource").Text = HelloMethod;
+            foreach (string command in new[] { "cmdConvertSnippet", "tbConvert", "ctxConvertSnippet" })
+            {
+                Box(window, "txtSnippetOutput").Text = "";
+                Click(window.FindControl<Control>(command));
+                RunUntil(() => window.OutputCode.Length > 0);
+
+                Assert.Contains("Console.WriteLine(\"Hello\");", window.OutputCode);
+                Assert.DoesNotContain("System.out", window.OutputCode);
+                Assert.True(window.FindControl<Button>("cmdConvertSnippet").IsEnabled);
+            }
+        }
+        finally
+        {
+            Editions.highlightFreeEditionLimitations = nag;
+            window.Close();
+        }
+    }
+
+    [AvaloniaFact]
+    public void ConvertUsingDefaultOptionsIgnoresTheUsersOptionsAndKeepsThem()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = false;
+        var window = OpenOnTheSnippetTab();
+        DorbevoOptions.SetStringReplacements(new List<StringReplacement> { new StringReplacement("Hello", "Bye", true, true, true, false, false, true, false) });
+        try
+        {
+            window.SourceCode = HelloMethod;
+            Click(window.FindControl<MenuItem>("ctxConvertSnippetUsingDefaultOptions"));
+            RunUntil(() => window.OutputCode.Length > 0);
+            Assert.Contains("Console.WriteLine(\"Hello\");", window.OutputCode);
+
+            window.OutputCode = "";
+            Click(window.FindControl<MenuItem>("ctxConvertSnippet"));
+            RunUntil(() => window.OutputCode.Length > 0);
+            Assert.Contains("Console.WriteLine(\"Bye\");", window.OutputCode);
+        }
+        finally
+        {
+            DorbevoOptions.ClearAllOptions();
+            Editions.highlightFreeEditionLimitations = nag;
+            window.Close();
+        }
+    }
+
+    [AvaloniaFact]
+    public void AnEmptySourceBoxGivesItsMessageAndConvertsNothing()
+    {
+        var window = OpenOnTheSnippetTab();
+        Box(window, "txtSnippetSource").Text = "  \n ";
+        Box(window, "txtSnippetOutput").Text = "earlier output";
+
+        Click(window.FindControl<Button>("cmdConvertSnippet"));
+
+        var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
+        Assert.Equal("Enter some Java code to convert.", message.FindControl<TextBlock>("lblMessage").Text);
+        message.Close();
+        RunUntil(() => window.OwnedWindows.Count == 0);
+        Assert.Equal("earlier output", window.OutputCode);
+        Assert.True(Box(window, "txtSnippetSource").IsFocused);
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void ASampleChosenFromTheMenuFillsTheSourceBoxAndItsConversionTheOutputBox()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = false;
+        var window = OpenOnTheSnippetTab();
+        try
+        {
+            var samples = window.FindControl<MenuItem>("ctxSamples").Items.OfType<MenuItem>().ToList();
+            Assert.Equal(System.Enum.GetValues<Sample>().Length, samples.Count);
+            Assert.False(window.FindControl<MenuItem>("ctxTests1").IsVisible);
+
+            var records = samples.Single(item => (string)item.Header == Samples.DisplayedName(Sample.Records));
+            Click(records);
+            RunUntil(() => window.OutputCode.Length > 0);
+
+            Samples.GetSourceAndTarget(Sample.Records, out string source, out _);
+            Assert.Equal(source, window.SourceCode);
+            Assert.Contains("record", window.OutputCode);
+        }
+        finally
+        {
+            Editions.highlightFreeEditionLimitations = nag;
+            window.Close();
+        }
+    }
+
+    [AvaloniaFact]
+    public void OverTheLimitTheOutputHasTheFreeEditionBannerAndTheNagOpensOnceASession()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = true;
+        var window = OpenOnTheSnippetTab();
+        try
+        {
+            window.SourceCode = "class Big\n{\n" + string.Concat(Enumerable.Range(0, 300).Select(i => "\tprivate int f" + i + " = " + i + ";\n")) + "}";
+            Click(window.FindControl<Button>("cmdConvertSnippet"));
+            RunUntil(() => window.OwnedWindows.OfType<winFreeEditionNag>().Any());
+
+            Assert.Contains("End of the allowed output for the Free Edition of Java to C# Converter.", window.OutputCode);
+            Assert.DoesNotContain("f260", window.OutputCode);
+            var nagWindow = window.OwnedWindows.OfType<winFreeEditionNag>().Single();
+            Assert.StartsWith(AppCore.CurrentProductName, nagWindow.Title);
+            Assert.Equal(AppCore._g33, nagWindow.FindControl<Label>("lblMessage").Content);
+            nagWindow.Close();
+            RunUntil(() => window.OwnedWindows.Count == 0);
+
+            window.OutputCode = "";
+            Click(window.FindControl<Button>("cmdConvertSnippet"));
+            RunUntil(() => window.OutputCode.Length > 0);
+            Assert.Contains("End of the allowed output", window.OutputCode);
+            Assert.Empty(window.OwnedWindows);
+        }
+        finally
+        {
+            Editions.highlightFreeEditionLimitations = nag;
+            window.Close();
+        }
+    }
+
+    [AvaloniaFact]
+    public void ALongSnippetConvertsBehindTheWaitWindowWhoseCancelStopsIt()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = false;
+        var window = OpenOnTheSnippetTab();
+        window.SourceCode = "class Long\n{\n" + string.Concat(Enumerable.Range(0, 60).Select(i => "\tprivate int field" + i + " = " + i + ";\n")) + "}";
+        window.OutputCode = "earlier output";
+        try
+        {
+            Click(window.FindControl<Button>("cmdConvertSnippet"));
+            RunUntil(() => window.OwnedWindows.OfType<winWait>().Any());
+            Click(window.OwnedWindows.OfType<winWait>().Single().FindControl<Button>("cmdCancel"));
+            RunUntil(() => window.OwnedWindows.OfType<winMessageBoxSimple>().Any());
+
+            var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
+            Assert.Equal(UIGlobals.conversionStopped, message.FindControl<TextBlock>("lblMessage").Text);
+            message.Close();
+            RunUntil(() => window.OwnedWindows.Count == 0);
+            Assert.Equal("", window.OutputCode);
+            Assert.True(window.FindControl<Button>("cmdConvertSnippet").IsEnabled);
+        }
+        finally
+        {
+            AppCore.CancelRequested = false;
+            Editions.highlightFreeEditionLimitations = nag;
+            window.Close();
+        }
+    }
+
+    [AvaloniaFact]
+    public void WhileAConversionRunsAnotherIsRefusedWithTheBusyMessage()
+    {
+        var window = OpenOnTheSnippetTab();
+        window.SourceCode = HelloMethod;
+        window.OutputCode = "";
+        Editions.appIsBusy = true;
+        try
+        {
+            Click(window.FindControl<Button>("cmdConvertSnippet"));
+
+            var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
+            Assert.Equal(UIGlobals.NOT_FREE_EDITION_MSG, message.FindControl<TextBlock>("lblMessage").Text);
+            message.Close();
+            RunUntil(() => window.OwnedWindows.Count == 0);
+            Assert.Equal("", window.OutputCode);
+        }
+        finally
+        {
+            Editions.appIsBusy = false;
+            window.Close();
+        }
+    }
+}
