@@ -100,6 +100,26 @@ public class SnippetTests
     }
 
     [AvaloniaFact]
+    public void OnTheFolderTabTheToolbarConvertConvertsTheFolderNotTheSnippet()
+    {
+        var window = OpenOnTheSnippetTab();
+        window.SourceCode = HelloMethod;
+        window.OutputCode = "";
+        window.FindControl<TabControl>("tabMain").SelectedIndex = 0;
+        window.FindControl<ComboBox>("cboFolderSource").Text = "";
+
+        Click(window.FindControl<Button>("tbConvert"));
+
+        var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
+        Assert.Equal("Select a folder for the Java source files.", message.FindControl<TextBlock>("lblMessage").Text);
+        message.Close();
+        RunUntil(() => window.OwnedWindows.Count == 0);
+        Assert.Equal("", window.OutputCode);
+        window.FindControl<TabControl>("tabMain").SelectedIndex = 1;
+        window.Close();
+    }
+
+    [AvaloniaFact]
     public void AnEmptySourceBoxGivesItsMessageAndConvertsNothing()
     {
         var window = OpenOnTheSnippetTab();
@@ -205,6 +225,24 @@ public class SnippetTests
             Editions.highlightFreeEditionLimitations = nag;
             window.Close();
         }
+    }
+
+    [AvaloniaFact]
+    public void TheDemoCompileSnippetIsAnsweredInsteadOfConverted()
+    {
+        bool nag = Editions.highlightFreeEditionLimitations;
+        Editions.highlightFreeEditionLimitations = false;
+        var window = OpenOnTheSnippetTab();
+        window.SourceCode = DemoSnippets.DemoCompileJavaSnippet();
+        window.OutputCode = "";
+
+        Click(window.FindControl<Button>("cmdConvertSnippet"));
+        RunUntil(() => window.OutputCode.Length > 0);
+
+        Assert.Equal(DemoSnippets.DemoBugDirectoryException(), window.OutputCode);
+        Assert.True(AppCore.IsFreeEdition && !Options.AvoidStackOverflow);
+        Editions.highlightFreeEditionLimitations = nag;
+        window.Close();
     }
 
     [AvaloniaFact]
