@@ -32,7 +32,7 @@ internal abstract class FindBase
 		UseRegex = useRegex;
 	}
 
-	// The index of the next match of LastFind at or after startIndex, or -1.
+	// The index of the next match of LastFind at or after startIndex, or -1 (-2 for an invalid regex: its own message, not "not found").
 	protected static int FindIndex(string text, int startIndex, out Match regexMatch, out bool regexException)
 	{
 		regexMatch = null;
@@ -49,7 +49,7 @@ internal abstract class FindBase
 			catch (ArgumentException)
 			{
 				regexException = true;
-				return -1;
+				return -2;
 			}
 			return regexMatch.Success ? regexMatch.Index : -1;
 		}
