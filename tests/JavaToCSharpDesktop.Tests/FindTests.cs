@@ -59,6 +59,7 @@ public class FindTests
     {
         var window = OpenSnippetTab(Source);
         var box = window.FindControl<TextBox>("txtSnippetSource");
+
         var find = Find(window, "count", by: "tbFind");
         Assert.False(find.IsVisible);
         Assert.Equal((4, 9), (box.SelectionStart, box.SelectionEnd));
@@ -66,6 +67,14 @@ public class FindTests
 
         Click(window, "mnuFindAgain");
         Assert.Equal((15, 20), (box.SelectionStart, box.SelectionEnd));
+
+        // The next Find starts with the text selected.
+        box.SelectionStart = 0;
+        box.SelectionEnd = 3;
+        Click(window, "mnuFind");
+        find = window.OwnedWindows.OfType<winFind>().Single();
+        Assert.Equal("int", find.FindControl<TextBox>("txtFindTerm").Text);
+        find.Close();
         window.Close();
     }
 
@@ -104,6 +113,7 @@ public class FindTests
         Assert.Empty(window.OwnedWindows);
         window.Close();
     }
+
     [AvaloniaFact]
     public void TheCompareWindowFindsAndFindsAgainInTheBoxThatHadTheFocus()
     {
