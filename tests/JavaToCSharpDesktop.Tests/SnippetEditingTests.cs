@@ -4,6 +4,7 @@ using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.Input.Platform;
 using Avalonia.Input.Raw;
 using Avalonia.Interactivity;
 using Avalonia.Platform.Storage;
@@ -94,7 +95,7 @@ public class SnippetEditingTests
         window.SourceCode = "class A {}";
         window.SetConvertedCode("public class A\n{\n}");
         Click(window, "cmdOutputCopyAll");
-        Assert.Equal("public class A\n{\n}", await window.Clipboard.GetTextAsync());
+        Assert.Equal("public class A\n{\n}", await window.Clipboard.TryGetTextAsync());
 
         Click(window, "tbErase");
         Assert.Equal("", window.SourceCode);
@@ -115,7 +116,7 @@ public class SnippetEditingTests
         source.SelectAll();
         Click(window, "mnuCut");
         Assert.Equal("", window.SourceCode);
-        Assert.Equal("class A {}", await window.Clipboard.GetTextAsync());
+        Assert.Equal("class A {}", await window.Clipboard.TryGetTextAsync());
 
         window.KeyPress(Key.V, RawInputModifiers.Control, PhysicalKey.V, "v");
         Dispatcher.UIThread.RunJobs();
