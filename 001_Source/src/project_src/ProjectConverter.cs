@@ -239,6 +239,7 @@ internal static class ProjectConversion // Logic to support converting a whole p
             ConversionHistory.CurrentProjectSource = source;
 
             // Clear data for next conversion
+            AppCore.CancelRequested = false;
             Statistics.InitializeStatistics();
             ConversionData.Reset();
 
