@@ -132,6 +132,7 @@ internal static class winSettings
 	{
 		UserSettings.RecordConversionProcess = recordConversionProcess;
 		UserSettings.RecordLastLinesParsed = recordLastFewLinesParsed;
+		DiagnosticsRecord.SetRecordingOptions(recordConversionProcess, recordLastFewLinesParsed);
 		UserSettings.Save();
 	}
 }

@@ -25,6 +25,7 @@ internal sealed class VM
 	public Task CancelConversion()
 	{
 		AppCore.CancelRequested = true;
+		DiagnosticsRecord.WriteCancelledConversion();
 		return Task.CompletedTask;
 	}
 }

@@ -20,6 +20,7 @@ public static class ApplicationLifecycle
 		TypeRegistry.Reset();
 		MemberRegistry.Reset();
 		LocalRegistry.Reset();
+		DiagnosticsRecord.Reset();
 	}
 
 	internal static void ResetOptions()

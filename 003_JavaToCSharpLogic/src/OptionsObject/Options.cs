@@ -33,7 +33,9 @@ public static class Options
 	// set once the tampered-snippet path has run Undo: later snippet conversions of the session are refused
 	public static bool AvoidStackOverflow { get; private set; }
 
-	public static bool IsDebugMode { get; set; }
+	// the information passes report each line and each file's time while debugging or while a diagnostics record is kept
+	private static bool isDebugMode;
+	public static bool IsDebugMode { get => isDebugMode || DiagnosticsRecord.IsRecording; set => isDebugMode = value; }
 
 	// Puts every option back to its default (the empty store) and latches AvoidStackOverflow.
 	public static void Undo()
@@ -44,13 +46,15 @@ public static class Options
 
 	public static void DisplayDebugOutput(string line, string passName, string fileName, bool isError)
 	{
-		if (IsDebugMode)
+		DiagnosticsRecord.LineParsed(passName + " " + fileName + ": " + line);
+		if (isDebugMode)
 			System.Diagnostics.Trace.WriteLine((isError ? "ERROR " : "") + passName + " " + fileName + ": " + line);
 	}
 
 	public static void DisplayDebugOutput(string fileName, int elapsedTicks, string passTag)
 	{
-		if (IsDebugMode)
+		DiagnosticsRecord.FileProcessed(passTag + " " + fileName + ": " + elapsedTicks + " ms");
+		if (isDebugMode)
 			System.Diagnostics.Trace.WriteLine(passTag + " " + fileName + ": " + elapsedTicks + " ms");
 	}
 }

@@ -41,5 +41,9 @@ internal static class CommonFunctions
 internal static class JavaCore
 {
     public static void consoleOutput(string message) => DebugLog.Write(message);
-    public static void setRecordingOptions(bool recordConversionProcess, bool recordLastLinesParsed) => DebugLog.Recording = recordConversionProcess || recordLastLinesParsed;
+    public static void setRecordingOptions(bool recordConversionProcess, bool recordLastLinesParsed)
+    {
+        DebugLog.Recording = recordConversionProcess || recordLastLinesParsed;
+        DiagnosticsRecord.SetRecordingOptions(recordConversionProcess, recordLastLinesParsed);
+    }
 }

@@ -1,0 +1,198 @@
+using System.Diagnostics;
+using System.Text;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.Threading;
+using Dorbevo;
+using Xunit;
+
+namespace JavaToCSharpDesktop.Tests;
+
+// Issue 20 (D7): the Help menu and the licence windows, each from where the main window offers it; the licence checks stay in force.
+public class HelpAndLicenceTests
+{
+    private static winMain Start()
+    {
+        UserSettings.SetBool("first_use_eula", true);
+        var window = new winMain();
+        window.Show();
+        Dispatcher.UIThread.RunJobs();
+        return window;
+    }
+
+    private static void Click(Control control)
+    {
+        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    // Runs the dispatcher (and the tasks it waits for) until the condition holds.
+    private static void RunUntil(Func<bool> condition, int milliseconds = 20000)
+    {
+        var watch = Stopwatch.StartNew();
+        while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+        {
+            Dispatcher.UIThread.RunJobs();
+            Thread.Sleep(10);
+        }
+        Assert.True(condition());
+    }
+
+    private static T Owned<T>(Window owner) where T : Window
+    {
+        RunUntil(() => owner.OwnedWindows.OfType<T>().Any());
+        return owner.OwnedWindows.OfType<T>().Single();
+    }
+
+    // The message the window shows, closed with OK.
+    private static string Message(Window owner)
+    {
+        var box = Owned<winMessageBoxSimple>(owner);
+        string text = box.FindControl<TextBlock>("lblMessage").Text;
+        Click(box.FindControl<Button>("cmdOK"));
+        return text;
+    }
+
+    private static string Unlock(winRegDetails registration, string orderNumber, string regCode)
+    {
+        registration.FindControl<MaskedTextBox>("mskOrderNumber").Text = orderNumber;
+        registration.FindControl<TextBox>("txtRegCode").Text = regCode;
+        Click(registration.FindControl<Button>("cmdUnlock"));
+        return Message(registration);
+    }
+
+    [AvaloniaFact]
+    public void UpgradeRefusesAWellFormedOrderAndCodeAndTheEditionStaysFree()
+    {
+        var window = Start();
+        Click(window.FindControl<MenuItem>("mnuUpgrade"));
+        var registration = Owned<winRegDetails>(window);
+
+        Assert.Equal("The registration of Java to C# Converter is not valid (ABCDE-12345-FGHIJ). Please contact support.", Unlock(registration, "12345", "ABCDE-12345-FGHIJ"));
+        registration.Close();
+        Dispatcher.UIThread.RunJobs();
+
+        Assert.True(EditionInfo.IsFreeEdition);
+        Assert.EndsWith("Free Edition", window.Title);
+        Assert.True(window.FindControl<MenuItem>("mnuUpgrade").IsVisible);
+        Assert.Equal("", UserSettings.GetString(ProductStrings.LicenseCodeKey(), ""));
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void TheRegistrationFormChecksTheOrderNumberRangeAndAnEmptyCode()
+    {
+        var window = Start();
+        Click(window.FindControl<Button>("tbUpgrade"));
+        var registration = Owned<winRegDetails>(window);
+
+        Assert.Equal("Please check the order number you received after purchasing.", Unlock(registration, "99999", "ABCDE"));
+        Assert.Equal("Enter your registration code.", Unlock(registration, "12345", " \n "));
+        Assert.Equal("Enter your order number.", Unlock(registration, "", "ABCDE"));
+        registration.Close();
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void AboutShowsTheFreeEditionWithoutRegistrationDetails()
+    {
+        var window = Start();
+        Click(window.FindControl<MenuItem>("mnuAbout"));
+        var about = Owned<winAbout>(window);
+
+        Assert.StartsWith("Java to C# Converter - Free Edition", (string)about.FindControl<Label>("lblProductAndVersionNumber").Content);
+        Assert.False(about.FindControl<TextBox>("txtRegCode").IsVisible);
+        Assert.False(about.FindControl<TextBox>("txtOrderNumber").IsVisible);
+        about.Close();
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void TheCommandLineHelpSaysTheConsoleNeedsThePremiumEdition()
+    {
+        var window = Start();
+        Click(window.FindControl<MenuItem>("mnuCommandLineConversion"));
+        var help = Owned<winHelp>(window);
+
+        string text = help.FindControl<TextBox>("txtHelp").Text;
+        Assert.StartsWith("Command line conversion is only available with the Premium Edition of Java to C# Converter.", text);
+        Assert.Contains("the path of the converted C# file", text);
+        help.Close();
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void TheFirstStartAsksForTheAgreementDecliningEndsTheProgramAcceptingIsRemembered()
+    {
+        UserSettings.SetBool("first_use_eula", false);
+        try
+        {
+            var declined = new winMain();
+            bool closed = false;
+            declined.Closed += (_, _) => closed = true;
+            declined.Show();
+            var agreement = Owned<winEUA>(declined);
+            Assert.True(agreement.FindControl<RadioButton>("optDeclineAgreement").IsChecked);
+            Click(agreement.FindControl<Button>("cmdClose"));
+            RunUntil(() => closed);
+            Assert.False(UserSettings.GetBool("first_use_eula", false));
+
+            var accepted = new winMain();
+            accepted.Show();
+            agreement = Owned<winEUA>(accepted);
+            agreement.FindControl<RadioButton>("optAcceptAgreement").IsChecked = true;
+            Click(agreement.FindControl<Button>("cmdClose"));
+            RunUntil(() => UserSettings.GetBool("first_use_eula", false));
+            Assert.True(accepted.IsVisible);
+            accepted.Close();
+        }
+        finally
+        {
+            UserSettings.SetBool("first_use_eula", true);
+        }
+    }
+
+    [AvaloniaFact]
+    public void WithRecordTheLastLinesTickedACancelledConversionLeavesItsLastLinesForTheDiagnosticsWindow()
+    {
+        var window = Start();
+        Click(window.FindControl<MenuItem>("mnuDiagnostics"));
+        var diagnostics = Owned<winDiagnostics>(window);
+        diagnostics.FindControl<CheckBox>("chkRecordLastLinesParsed").IsChecked = true;
+        Click(diagnostics.FindControl<Button>("cmdClose"));
+
+        try
+        {
+            var source = new StringBuilder("public class Big {\n");
+            for (int i = 0; i < 4000; i++)
+                source.Append("    public int method" + i + "(int value) { int local" + i + " = value + " + i + "; return local" + i + "; }\n");
+            window.SourceCode = source.Append("}\n").ToString();
+            window.FindControl<TabControl>("tabMain").SelectedIndex = 1;
+            Click(window.FindControl<Button>("tbConvert"));
+
+            var wait = Owned<winWait>(window);
+            RunUntil(() => wait.IsVisible);
+            var parsing = Stopwatch.StartNew();
+            RunUntil(() => parsing.ElapsedMilliseconds > 1500);
+            Assert.True(wait.IsVisible); // still converting
+            Click(wait.FindControl<Button>("cmdCancel"));
+            Assert.Equal("The conversion was cancelled.", Message(window));
+
+            Click(window.FindControl<MenuItem>("mnuDiagnostics"));
+            diagnostics = Owned<winDiagnostics>(window);
+            var lastLines = diagnostics.FindControl<TextBox>("txtLastCancelledConversionLinesParsed");
+            Assert.True(lastLines.IsEnabled);
+            Assert.Contains("public int method", lastLines.Text);
+            Assert.Equal(50, lastLines.Text.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
+            Assert.Equal("", diagnostics.FindControl<TextBox>("txtLastConversionProcess").Text ?? "");
+        }
+        finally
+        {
+            diagnostics.FindControl<CheckBox>("chkRecordLastLinesParsed").IsChecked = false;
+            Click(diagnostics.FindControl<Button>("cmdClose"));
+            AppCore.CancelRequested = false;
+            window.Close();
+        }
+    }
+}
