@@ -183,9 +183,11 @@ public class HelpAndLicenceTests
             diagnostics = Owned<winDiagnostics>(window);
             var lastLines = diagnostics.FindControl<TextBox>("txtLastCancelledConversionLinesParsed");
             Assert.True(lastLines.IsEnabled);
-            Assert.Contains("public int method", lastLines.Text);
-            Assert.Equal(50, lastLines.Text.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
-            Assert.Equal("", diagnostics.FindControl<TextBox>("txtLastConversionProcess").Text ?? "");
+            string[] lines = lastLines.Text.Split("\r\n");
+            Assert.Equal(51, lines.Length); // the last 50 lines, then where they were parsed
+            Assert.Contains("return local", lastLines.Text);
+            Assert.StartsWith("Error while converting: ", lines[50]);
+            Assert.False(File.Exists(Program.ConversionProcessFile)); // its box is not ticked
         }
         finally
         {

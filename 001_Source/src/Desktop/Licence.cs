@@ -132,7 +132,7 @@ internal static class winSettings
 	{
 		UserSettings.RecordConversionProcess = recordConversionProcess;
 		UserSettings.RecordLastLinesParsed = recordLastFewLinesParsed;
-		DiagnosticsRecord.SetRecordingOptions(recordConversionProcess, recordLastFewLinesParsed);
+		CSTranslatorLog.InitializeLogging(recordConversionProcess, recordLastFewLinesParsed);
 		UserSettings.Save();
 	}
 }

@@ -25,7 +25,6 @@ internal sealed class VM
 	public Task CancelConversion()
 	{
 		AppCore.CancelRequested = true;
-		DiagnosticsRecord.WriteCancelledConversion();
 		return Task.CompletedTask;
 	}
 }

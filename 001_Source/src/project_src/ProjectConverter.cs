@@ -271,6 +271,7 @@ internal static class ProjectConversion // Logic to support converting a whole p
 
             if (AppCore.IsCancelled)
             {
+                CSTranslatorLog.WriteMostRecentLogs();
                 await MainWindow.ShowMessageAsync(CommonStrings.ConversionCancelled);
 
                 return false;

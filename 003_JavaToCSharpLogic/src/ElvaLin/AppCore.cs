@@ -20,7 +20,8 @@ public static class ApplicationLifecycle
 		TypeRegistry.Reset();
 		MemberRegistry.Reset();
 		LocalRegistry.Reset();
-		DiagnosticsRecord.Reset();
+		CSTranslatorLog.ClearMostRecentFileLog();
+		CSTranslatorLog.ClearMostRecentSnippetLog();
 	}
 
 	internal static void ResetOptions()

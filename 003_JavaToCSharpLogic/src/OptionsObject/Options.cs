@@ -33,9 +33,9 @@ public static class Options
 	// set once the tampered-snippet path has run Undo: later snippet conversions of the session are refused
 	public static bool AvoidStackOverflow { get; private set; }
 
-	// the information passes report each line and each file's time while debugging or while a diagnostics record is kept
+	// the information passes report each line and each file's time while debugging or while the conversion log keeps them
 	private static bool isDebugMode;
-	public static bool IsDebugMode { get => isDebugMode || DiagnosticsRecord.IsRecording; set => isDebugMode = value; }
+	public static bool IsDebugMode { get => isDebugMode || CSTranslatorLog.IsLoggingEnabled || CSTranslatorLog.IsSnippetLoggingEnabled; set => isDebugMode = value; }
 
 	// Puts every option back to its default (the empty store) and latches AvoidStackOverflow.
 	public static void Undo()
@@ -46,14 +46,14 @@ public static class Options
 
 	public static void DisplayDebugOutput(string line, string passName, string fileName, bool isError)
 	{
-		DiagnosticsRecord.LineParsed(passName + " " + fileName + ": " + line);
+		CSTranslatorLog.LogLine(line, passName, fileName, isError);
 		if (isDebugMode)
 			System.Diagnostics.Trace.WriteLine((isError ? "ERROR " : "") + passName + " " + fileName + ": " + line);
 	}
 
 	public static void DisplayDebugOutput(string fileName, int elapsedTicks, string passTag)
 	{
-		DiagnosticsRecord.FileProcessed(passTag + " " + fileName + ": " + elapsedTicks + " ms");
+		CSTranslatorLog.LogDuration(fileName, elapsedTicks, passTag);
 		if (isDebugMode)
 			System.Diagnostics.Trace.WriteLine(passTag + " " + fileName + ": " + elapsedTicks + " ms");
 	}

@@ -44,6 +44,6 @@ internal static class JavaCore
     public static void setRecordingOptions(bool recordConversionProcess, bool recordLastLinesParsed)
     {
         DebugLog.Recording = recordConversionProcess || recordLastLinesParsed;
-        DiagnosticsRecord.SetRecordingOptions(recordConversionProcess, recordLastLinesParsed);
+        CSTranslatorLog.InitializeLogging(recordConversionProcess, recordLastLinesParsed);
     }
 }

@@ -104,6 +104,7 @@ internal static class QuickConvert
                     await waitWindow.ShowDialog(MyMessageBox.mainWindow);
                     if (AppCore.appHasTerminated)
                     {
+                        CSTranslatorLog.WriteMostRecentLogs();
                         result.warnings = UIGlobals.conversionStopped;
                         return result;
                     }
