@@ -110,6 +110,7 @@ internal static partial class AppWindows
 		{
 			ExceptionString += "\r\n\r\nStartup sequence:\r\n" + startupSequence;
 		}
+		System.IO.File.WriteAllText(Program.TraceFile, ExceptionString + "\r\n\r\n" + e); // the last trace, for the Diagnostics window
 
 		var messageBox = new winMessageBoxSimple(ExceptionString, WindowUtilities.LoadImage("icons8-cancel-48.png"));
 		await messageBox.ShowDialog(owner);
