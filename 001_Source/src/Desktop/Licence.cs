@@ -132,6 +132,7 @@ internal static class winSettings
 	{
 		UserSettings.RecordConversionProcess = recordConversionProcess;
 		UserSettings.RecordLastLinesParsed = recordLastFewLinesParsed;
+		CSTranslatorLog.InitializeLogging(recordConversionProcess, recordLastFewLinesParsed);
 		UserSettings.Save();
 	}
 }
