@@ -21,7 +21,7 @@ internal partial class winMain
 
     private async void mnuFileEncoding_Click(object sender, RoutedEventArgs e)
     {
-        var fileEncoding = new winFileEncoding();
+        var fileEncoding = new winFileEncoding(false);
         await fileEncoding.ShowDialog(this);
         if (fileEncoding.DorbevoDialogResult == global::DialogResult.OK)
             UserSettings.Save();

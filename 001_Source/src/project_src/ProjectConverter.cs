@@ -24,6 +24,7 @@ internal static class OptionsFileManager
 
         var _optionsFileName = AppCore.CurrentProductName.Replace('/', ' ') + OptionsFile;
         _optionsFilePath = FileNameManipulations.SettingsFolder + Path.DirectorySeparatorChar + _optionsFileName;
+        PseudoMigration.DefaultsLoaded = true;
         OptionsTempFilePath = FileNameManipulations.SettingsFolder + Path.DirectorySeparatorChar + "temp.opt";
 
         if (File.Exists(_optionsFilePath))

@@ -72,6 +72,7 @@ namespace Dorbevo
             Diagnostics.Trace("+ main window constructor");
 
             AppCore.SetConverterType(ConverterType.Snippet);
+            Avalonia.Controls.CalnoTia.CodeConverter.OptionsFileManager.InitializeOptions();
 
             MainWindow._sMainWindow = this;
 
