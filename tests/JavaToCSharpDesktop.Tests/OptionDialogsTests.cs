@@ -119,20 +119,20 @@ public class OptionDialogsTests
         try
         {
             string before = await ConvertSnippet(window, java);
-            Assert.Contains("ArrayList<int?>", before);
+            Assert.Contains("ArrayList<int> list", before);
 
             foreach (string button in new[] { "cmdCancel", "cmdOK" })
             {
                 var misc = (winMiscOptions)AppWindows.GetConfigWindow(OptionCodes.MISCELLANEOUS_GROUP);
                 _ = misc.ShowDialog(window);
-                misc.FindControl<CheckBox>("chkConvertGenericTypeArgsToPrimitiveTypes").IsChecked = true;
+                misc.FindControl<CheckBox>("chkConvertGenericTypeArgsToPrimitiveTypes").IsChecked = false;
                 Click(misc.FindControl<Button>(button));
 
                 string after = await ConvertSnippet(window, java);
                 if (button == "cmdCancel")
                     Assert.Equal(before, after);
                 else
-                    Assert.Contains("ArrayList<int> list", after);
+                    Assert.Contains("ArrayList<int?> list", after);
             }
         }
         finally
