@@ -4,6 +4,7 @@ using Avalonia.Interactivity;
 using Avalonia.Threading;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
@@ -14,21 +15,13 @@ public class FindTests
 
     private static winMain OpenSnippetTab(string source)
     {
-        UserSettings.SetBool("first_use_eula", true);
-        var window = new winMain();
-        window.Show();
+        var window = OpenMainWindow();
         window.FindControl<TabControl>("tabMain").SelectedIndex = 1;
         var box = window.FindControl<TextBox>("txtSnippetSource");
         box.Text = source;
         box.Focus();
         Dispatcher.UIThread.RunJobs();
         return window;
-    }
-
-    private static void Click(Window window, string name)
-    {
-        window.FindControl<Control>(name).RaiseEvent(new RoutedEventArgs(name.StartsWith("tb") ? Button.ClickEvent : MenuItem.ClickEvent));
-        Dispatcher.UIThread.RunJobs();
     }
 
     // Find opens winFind over the window; its Find Next searches with the term and options given.
@@ -42,16 +35,6 @@ public class FindTests
         find.FindControl<Button>("cmdFind").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Dispatcher.UIThread.RunJobs();
         return find;
-    }
-
-    // The text of the message box open over owner, which is then closed.
-    private static string Message(Window owner)
-    {
-        var box = owner.OwnedWindows.OfType<winMessageBoxSimple>().Single();
-        string text = box.FindControl<TextBlock>("lblMessage").Text;
-        box.Close();
-        Dispatcher.UIThread.RunJobs();
-        return text;
     }
 
     [AvaloniaFact]

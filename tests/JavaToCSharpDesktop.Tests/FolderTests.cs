@@ -6,6 +6,7 @@ using Avalonia.Threading;
 using AvaloniaMVVM.ViewModels;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
@@ -29,14 +30,6 @@ public class FolderTests : IDisposable
         File.WriteAllText(Path.Combine(folder, "First.java"), "public class First {\n    public int twice(int x) throws Exception {\n        return x * 2;\n    }\n}\n");
         File.WriteAllText(Path.Combine(folder, "sub", "Second.java"), "public class Second {\n    private String name = \"second\";\n}\n");
         return folder;
-    }
-
-    private static winMain OpenMainWindow()
-    {
-        UserSettings.SetBool("first_use_eula", true);
-        var window = new winMain();
-        window.Show();
-        return window;
     }
 
     // Runs the UI until the conversion's task ends, answering its messages and the nag (as "(nag)") with their OK, pressing the wait

@@ -2,58 +2,16 @@ using System.Diagnostics;
 using System.Text;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
-using Avalonia.Interactivity;
 using Avalonia.Threading;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
 // Issue 20 (D7): the Help menu and the licence windows, each from where the main window offers it; the licence checks stay in force.
 public class HelpAndLicenceTests
 {
-    private static winMain Start()
-    {
-        UserSettings.SetBool("first_use_eula", true);
-        var window = new winMain();
-        window.Show();
-        Dispatcher.UIThread.RunJobs();
-        return window;
-    }
-
-    private static void Click(Control control)
-    {
-        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
-        Dispatcher.UIThread.RunJobs();
-    }
-
-    // Runs the dispatcher (and the tasks it waits for) until the condition holds.
-    private static void RunUntil(Func<bool> condition, int milliseconds = 20000)
-    {
-        var watch = Stopwatch.StartNew();
-        while (!condition() && watch.ElapsedMilliseconds < milliseconds)
-        {
-            Dispatcher.UIThread.RunJobs();
-            Thread.Sleep(10);
-        }
-        Assert.True(condition());
-    }
-
-    private static T Owned<T>(Window owner) where T : Window
-    {
-        RunUntil(() => owner.OwnedWindows.OfType<T>().Any());
-        return owner.OwnedWindows.OfType<T>().Single();
-    }
-
-    // The message the window shows, closed with OK.
-    private static string Message(Window owner)
-    {
-        var box = Owned<winMessageBoxSimple>(owner);
-        string text = box.FindControl<TextBlock>("lblMessage").Text;
-        Click(box.FindControl<Button>("cmdOK"));
-        return text;
-    }
-
     private static string Unlock(winRegDetails registration, string orderNumber, string regCode)
     {
         registration.FindControl<MaskedTextBox>("mskOrderNumber").Text = orderNumber;
@@ -65,7 +23,7 @@ public class HelpAndLicenceTests
     [AvaloniaFact]
     public void UpgradeRefusesAWellFormedOrderAndCodeAndTheEditionStaysFree()
     {
-        var window = Start();
+        var window = OpenMainWindow(runJobs: true);
         Click(window.FindControl<MenuItem>("mnuUpgrade"));
         var registration = Owned<winRegDetails>(window);
 
@@ -83,7 +41,7 @@ public class HelpAndLicenceTests
     [AvaloniaFact]
     public void TheRegistrationFormChecksTheOrderNumberRangeAndAnEmptyCode()
     {
-        var window = Start();
+        var window = OpenMainWindow(runJobs: true);
         Click(window.FindControl<Button>("tbUpgrade"));
         var registration = Owned<winRegDetails>(window);
 
@@ -97,7 +55,7 @@ public class HelpAndLicenceTests
     [AvaloniaFact]
     public void AboutShowsTheFreeEditionWithoutRegistrationDetails()
     {
-        var window = Start();
+        var window = OpenMainWindow(runJobs: true);
         Click(window.FindControl<MenuItem>("mnuAbout"));
         var about = Owned<winAbout>(window);
 
@@ -111,7 +69,7 @@ public class HelpAndLicenceTests
     [AvaloniaFact]
     public void TheCommandLineHelpSaysTheConsoleNeedsThePremiumEdition()
     {
-        var window = Start();
+        var window = OpenMainWindow(runJobs: true);
         Click(window.FindControl<MenuItem>("mnuCommandLineConversion"));
         var help = Owned<winHelp>(window);
 
@@ -156,7 +114,7 @@ public class HelpAndLicenceTests
     [AvaloniaFact]
     public void WithRecordTheLastLinesTickedACancelledConversionLeavesItsLastLinesForTheDiagnosticsWindow()
     {
-        var window = Start();
+        var window = OpenMainWindow(runJobs: true);
         Click(window.FindControl<MenuItem>("mnuDiagnostics"));
         var diagnostics = Owned<winDiagnostics>(window);
         diagnostics.FindControl<CheckBox>("chkRecordLastLinesParsed").IsChecked = true;

@@ -1,32 +1,15 @@
 using Avalonia.Controls;
 using Avalonia.Controls.CalnoTia.CodeConverter;
 using Avalonia.Headless.XUnit;
-using Avalonia.Interactivity;
-using Avalonia.Threading;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
 // Issue 19 (D6): the option dialogs opened through their search, saving into the options the conversion reads, and the options file commands.
 public class OptionDialogsTests
 {
-    private static winMain OpenMainWindow()
-    {
-        UserSettings.SetBool("first_use_eula", true);
-        var window = new winMain();
-        window.Show();
-        return window;
-    }
-
-    private static void Click(Control control)
-    {
-        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
-        Dispatcher.UIThread.RunJobs();
-    }
-
-    private static T Owned<T>(Window owner) where T : Window => owner.OwnedWindows.OfType<T>().Single();
-
     // the snippet conversion as the Convert button runs it; the Free Edition's nag after it is closed as a user would
     private static async Task<string> ConvertSnippet(winMain window, string java)
     {

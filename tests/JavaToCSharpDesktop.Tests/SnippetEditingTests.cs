@@ -6,35 +6,18 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Input;
 using Avalonia.Input.Platform;
 using Avalonia.Input.Raw;
-using Avalonia.Interactivity;
 using Avalonia.Platform.Storage;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
 // Issue 16 (D3): editing the snippet boxes: insert a file, save the output, the clipboard, clear, fonts, synchronized scrolling.
 public class SnippetEditingTests
 {
-    private static winMain OpenOnSnippetTab(int lastTab = 1)
-    {
-        UserSettings.SetBool("first_use_eula", true);
-        UserSettings.SetInt("last_main_tab", lastTab);
-        var window = new winMain();
-        window.Show();
-        Dispatcher.UIThread.RunJobs();
-        return window;
-    }
-
-    private static void Click(Window window, string name)
-    {
-        var control = window.FindControl<Control>(name);
-        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
-        Dispatcher.UIThread.RunJobs();
-    }
-
     // A file dropped on the source box is inserted as the pickers' file is (a headless window has no picker to click).
     [AvaloniaFact]
     public void AFileDroppedOnTheSourceBoxFillsIt()
@@ -42,7 +25,7 @@ public class SnippetEditingTests
         string folder = Directory.CreateTempSubdirectory().FullName;
         string javaFile = Path.Combine(folder, "Hello.java");
         File.WriteAllText(javaFile, "class Hello {}\n");
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         var source = window.FindControl<TextBox>("txtSnippetSource");
         var file = window.StorageProvider.TryGetFileFromPathAsync(javaFile).Result;
         var data = new DataTransfer();
@@ -62,7 +45,7 @@ public class SnippetEditingTests
     {
         string csFile = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Hello.cs");
         bool bom = UserSettings.IncludeUtf8Bom;
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         window.SetConvertedCode("class Hello\n{\n}\n");
         try
         {
@@ -80,7 +63,7 @@ public class SnippetEditingTests
     [AvaloniaFact]
     public void AnEmptyOutputHasNothingToSave()
     {
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         window.SetConvertedCode("");
         Click(window, "cmdSaveSnippet");
         var message = Assert.IsType<winMessageBoxSimple>(Assert.Single(window.OwnedWindows));
@@ -91,7 +74,7 @@ public class SnippetEditingTests
     [AvaloniaFact]
     public async Task CopyAllPutsTheOutputOnTheClipboardAndClearEmptiesBothBoxes()
     {
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         window.SourceCode = "class A {}";
         window.SetConvertedCode("public class A\n{\n}");
         Click(window, "cmdOutputCopyAll");
@@ -108,7 +91,7 @@ public class SnippetEditingTests
     [AvaloniaFact]
     public async Task TheEditCommandsActOnTheBoxFocusedLast()
     {
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         var source = window.FindControl<TextBox>("txtSnippetSource");
         window.SetConvertedCode("public class A {}");
         window.SourceCode = "class A {}";
@@ -131,7 +114,7 @@ public class SnippetEditingTests
     [AvaloniaFact]
     public void ClearOnTheFolderTabEmptiesTheFolderBoxesOnly()
     {
-        var window = OpenOnSnippetTab();
+        var window = OpenMainWindow(lastTab: 1, runJobs: true);
         window.SourceCode = "class A {}";
         window.FindControl<TabControl>("tabMain").SelectedIndex = 0;
         window.FindControl<TextBox>("txtTarget").Text = "/tmp/out";
@@ -149,7 +132,7 @@ public class SnippetEditingTests
         Theme.RetrieveFontSettingsForSnippetSource(out string family, out float size);
         try
         {
-            var window = OpenOnSnippetTab();
+            var window = OpenMainWindow(lastTab: 1, runJobs: true);
             Click(window, "mnuSourceFont");
             var dialog = Assert.IsType<winFontDialog>(Assert.Single(window.OwnedWindows));
             var names = dialog.FindControl<ComboBox>("cboFontName");
@@ -159,7 +142,7 @@ public class SnippetEditingTests
             Click(dialog, "cmdOK");
             window.Close();
 
-            window = OpenOnSnippetTab();
+            window = OpenMainWindow(lastTab: 1, runJobs: true);
             var source = window.FindControl<TextBox>("txtSnippetSource");
             Assert.Equal(chosen, source.FontFamily.Name);
             Assert.Equal(19, source.FontSize);
@@ -179,7 +162,7 @@ public class SnippetEditingTests
     [AvaloniaFact]
     public void WithSynchronizedScrollingScrollingOneBoxScrollsTheOther()
     {
-        var window = OpenOnSnippetTab(lastTab: 0);
+        var window = OpenMainWindow(lastTab: 0, runJobs: true);
         window.FindControl<TabControl>("tabMain").SelectedIndex = 1;
         Dispatcher.UIThread.RunJobs();
         string lines = string.Concat(Enumerable.Range(1, 200).Select(i => $"line {i}\n"));

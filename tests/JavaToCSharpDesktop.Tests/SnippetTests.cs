@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
-using Avalonia.Interactivity;
-using Avalonia.Threading;
 using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
@@ -16,41 +14,14 @@ public class SnippetTests
 {
     private const string HelloMethod = "public void hello()\n{\n\tSystem.out.println(\"Hello\");\n}";
 
-    private static winMain OpenOnTheSnippetTab()
-    {
-        UserSettings.SetBool("first_use_eula", true);
-        UserSettings.SetInt("last_main_tab", 1);
-        var window = new winMain();
-        window.Show();
-        return window;
-    }
-
     private static TextBox Box(winMain window, string name) => window.FindControl<TextBox>(name);
-
-    // Runs the UI thread's jobs until the condition holds (the conversion itself runs on a worker thread).
-    private static void RunUntil(System.Func<bool> condition)
-    {
-        var until = System.DateTime.Now.AddSeconds(60);
-        while (!condition() && System.DateTime.Now < until)
-        {
-            Dispatcher.UIThread.RunJobs();
-            Thread.Sleep(20);
-        }
-        Dispatcher.UIThread.RunJobs();
-    }
-
-    private static void Click(Control control)
-    {
-        control.RaiseEvent(new RoutedEventArgs(control is MenuItem ? MenuItem.ClickEvent : Button.ClickEvent));
-        Dispatcher.UIThread.RunJobs();
-    }
 
     [AvaloniaFact]
     public void JavaTypedIntoTheSourceBoxIsConvertedIntoTheOutputBoxByEachConvertCommand()
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = false;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         try
         {
             Box(window, "txtSnippetSource").Text = HelloMethod;
@@ -58,7 +29,7 @@ public class SnippetTests
             {
                 Box(window, "txtSnippetOutput").Text = "";
                 Click(window.FindControl<Control>(command));
-                RunUntil(() => window.OutputCode.Length > 0);
+                RunUntil(() => window.OutputCode.Length > 0, 60000);
 
                 Assert.Contains("Console.WriteLine(\"Hello\");", window.OutputCode);
                 Assert.DoesNotContain("System.out", window.OutputCode);
@@ -77,18 +48,18 @@ public class SnippetTests
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = false;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         DorbevoOptions.SetStringReplacements(new List<StringReplacement> { new StringReplacement("Hello", "Bye", true, true, true, false, false, true, false) });
         try
         {
             window.SourceCode = HelloMethod;
             Click(window.FindControl<MenuItem>("ctxConvertSnippetUsingDefaultOptions"));
-            RunUntil(() => window.OutputCode.Length > 0);
+            RunUntil(() => window.OutputCode.Length > 0, 60000);
             Assert.Contains("Console.WriteLine(\"Hello\");", window.OutputCode);
 
             window.OutputCode = "";
             Click(window.FindControl<MenuItem>("ctxConvertSnippet"));
-            RunUntil(() => window.OutputCode.Length > 0);
+            RunUntil(() => window.OutputCode.Length > 0, 60000);
             Assert.Contains("Console.WriteLine(\"Bye\");", window.OutputCode);
         }
         finally
@@ -102,7 +73,7 @@ public class SnippetTests
     [AvaloniaFact]
     public void OnTheFolderTabTheToolbarConvertConvertsTheFolderNotTheSnippet()
     {
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         window.SourceCode = HelloMethod;
         window.OutputCode = "";
         window.FindControl<TabControl>("tabMain").SelectedIndex = 0;
@@ -113,7 +84,7 @@ public class SnippetTests
         var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
         Assert.Equal("Select a folder for the Java source files.", message.FindControl<TextBlock>("lblMessage").Text);
         message.Close();
-        RunUntil(() => window.OwnedWindows.Count == 0);
+        RunUntil(() => window.OwnedWindows.Count == 0, 60000);
         Assert.Equal("", window.OutputCode);
         window.FindControl<TabControl>("tabMain").SelectedIndex = 1;
         window.Close();
@@ -122,7 +93,7 @@ public class SnippetTests
     [AvaloniaFact]
     public void AnEmptySourceBoxGivesItsMessageAndConvertsNothing()
     {
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         Box(window, "txtSnippetSource").Text = "  \n ";
         Box(window, "txtSnippetOutput").Text = "earlier output";
 
@@ -131,7 +102,7 @@ public class SnippetTests
         var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
         Assert.Equal("Enter some Java code to convert.", message.FindControl<TextBlock>("lblMessage").Text);
         message.Close();
-        RunUntil(() => window.OwnedWindows.Count == 0);
+        RunUntil(() => window.OwnedWindows.Count == 0, 60000);
         Assert.Equal("earlier output", window.OutputCode);
         Assert.True(Box(window, "txtSnippetSource").IsFocused);
         window.Close();
@@ -142,7 +113,7 @@ public class SnippetTests
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = false;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         try
         {
             var samples = window.FindControl<MenuItem>("ctxSamples").Items.OfType<MenuItem>().ToList();
@@ -151,7 +122,7 @@ public class SnippetTests
 
             var records = samples.Single(item => (string)item.Header == Samples.DisplayedName(Sample.Records));
             Click(records);
-            RunUntil(() => window.OutputCode.Length > 0);
+            RunUntil(() => window.OutputCode.Length > 0, 60000);
 
             Samples.GetSourceAndTarget(Sample.Records, out string source, out _);
             Assert.Equal(source, window.SourceCode);
@@ -169,12 +140,12 @@ public class SnippetTests
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = true;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         try
         {
             window.SourceCode = "class Big\n{\n" + string.Concat(Enumerable.Range(0, 300).Select(i => "\tprivate int f" + i + " = " + i + ";\n")) + "}";
             Click(window.FindControl<Button>("cmdConvertSnippet"));
-            RunUntil(() => window.OwnedWindows.OfType<winFreeEditionNag>().Any());
+            RunUntil(() => window.OwnedWindows.OfType<winFreeEditionNag>().Any(), 60000);
 
             Assert.Contains("End of the allowed output for the Free Edition of Java to C# Converter.", window.OutputCode);
             Assert.DoesNotContain("f260", window.OutputCode);
@@ -182,11 +153,11 @@ public class SnippetTests
             Assert.StartsWith(AppCore.CurrentProductName, nagWindow.Title);
             Assert.Equal(AppCore._g33, nagWindow.FindControl<Label>("lblMessage").Content);
             nagWindow.Close();
-            RunUntil(() => window.OwnedWindows.Count == 0);
+            RunUntil(() => window.OwnedWindows.Count == 0, 60000);
 
             window.OutputCode = "";
             Click(window.FindControl<Button>("cmdConvertSnippet"));
-            RunUntil(() => window.OutputCode.Length > 0);
+            RunUntil(() => window.OutputCode.Length > 0, 60000);
             Assert.Contains("End of the allowed output", window.OutputCode);
             Assert.Empty(window.OwnedWindows);
         }
@@ -202,20 +173,20 @@ public class SnippetTests
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = false;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         window.SourceCode = "class Long\n{\n" + string.Concat(Enumerable.Range(0, 60).Select(i => "\tprivate int field" + i + " = " + i + ";\n")) + "}";
         window.OutputCode = "earlier output";
         try
         {
             Click(window.FindControl<Button>("cmdConvertSnippet"));
-            RunUntil(() => window.OwnedWindows.OfType<winWait>().Any());
+            RunUntil(() => window.OwnedWindows.OfType<winWait>().Any(), 60000);
             Click(window.OwnedWindows.OfType<winWait>().Single().FindControl<Button>("cmdCancel"));
-            RunUntil(() => window.OwnedWindows.OfType<winMessageBoxSimple>().Any());
+            RunUntil(() => window.OwnedWindows.OfType<winMessageBoxSimple>().Any(), 60000);
 
             var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
             Assert.Equal(UIGlobals.conversionStopped, message.FindControl<TextBlock>("lblMessage").Text);
             message.Close();
-            RunUntil(() => window.OwnedWindows.Count == 0);
+            RunUntil(() => window.OwnedWindows.Count == 0, 60000);
             Assert.Equal("", window.OutputCode);
             Assert.True(window.FindControl<Button>("cmdConvertSnippet").IsEnabled);
         }
@@ -232,12 +203,12 @@ public class SnippetTests
     {
         bool nag = Editions.highlightFreeEditionLimitations;
         Editions.highlightFreeEditionLimitations = false;
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         window.SourceCode = DemoSnippets.DemoCompileJavaSnippet();
         window.OutputCode = "";
 
         Click(window.FindControl<Button>("cmdConvertSnippet"));
-        RunUntil(() => window.OutputCode.Length > 0);
+        RunUntil(() => window.OutputCode.Length > 0, 60000);
 
         Assert.Equal(DemoSnippets.DemoBugDirectoryException(), window.OutputCode);
         Assert.True(AppCore.IsFreeEdition && !Options.AvoidStackOverflow);
@@ -248,7 +219,7 @@ public class SnippetTests
     [AvaloniaFact]
     public void WhileAConversionRunsAnotherIsRefusedWithTheBusyMessage()
     {
-        var window = OpenOnTheSnippetTab();
+        var window = OpenMainWindow(lastTab: 1);
         window.SourceCode = HelloMethod;
         window.OutputCode = "";
         Editions.appIsBusy = true;
@@ -259,7 +230,7 @@ public class SnippetTests
             var message = window.OwnedWindows.OfType<winMessageBoxSimple>().Single();
             Assert.Equal(UIGlobals.NOT_FREE_EDITION_MSG, message.FindControl<TextBlock>("lblMessage").Text);
             message.Close();
-            RunUntil(() => window.OwnedWindows.Count == 0);
+            RunUntil(() => window.OwnedWindows.Count == 0, 60000);
             Assert.Equal("", window.OutputCode);
         }
         finally

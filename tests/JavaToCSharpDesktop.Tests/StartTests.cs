@@ -1,7 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
-using Dorbevo;
 using Xunit;
+using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
@@ -11,11 +11,7 @@ public class StartTests
     [AvaloniaFact]
     public void TheStartOpensTheMainWindowAsTheFreeEditionAtTheLastTab()
     {
-        UserSettings.SetBool("first_use_eula", true);
-        UserSettings.SetInt("last_main_tab", 1);
-
-        var window = new winMain();
-        window.Show();
+        var window = OpenMainWindow(lastTab: 1);
 
         var tabs = window.FindControl<TabControl>("tabMain");
         Assert.Equal(2, tabs.ItemCount);
