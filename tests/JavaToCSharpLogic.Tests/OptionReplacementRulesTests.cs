@@ -54,4 +54,34 @@ public class OptionReplacementRulesTests
             OptionsSerializer.SetDefaults();
         }
     }
+
+    [Fact]
+    public void TheOptionsTypeAndMemberReplacementsChangeTheConvertedCode()
+    {
+        OptionsSerializer.SetDefaults();
+        try
+        {
+            DorbevoOptions.SetTypeReplacements2(new Dictionary<string, string> { { "Foo", "Bar" } });
+            DorbevoOptions.SetTypeReplacements(new Dictionary<string, List<TypeReplacement.Member>>
+            {
+                { "Foo", new List<TypeReplacement.Member>
+                    {
+                        new TypeReplacement.Member("getX", true, true, false, 0, "X", true, false, false, "", -1, false, ""),
+                        new TypeReplacement.Member("create", false, true, false, 1, "Make", false, true, false, "Bar", -1, false, "a1, 0"),
+                    } },
+            });
+            const string source = "public class Shop {\n    public int run(Foo foo, Other o) {\n        Foo other = Foo.create(2);\n        return foo.getX() + other.getX() + o.getX();\n    }\n}\n";
+            string code = PassConverter.Convert(source, false, "Shop.java");
+            Assert.Contains("public virtual int run(Bar foo, Other o)", code);
+            Assert.Contains("Bar other = Bar.Make(2, 0);", code);
+            Assert.Contains("return foo.X + other.X + o.getX();", code); // not another type's member of that name
+
+            OptionsSerializer.SetDefaults(); // the next conversion keeps no replacement of the last one
+            Assert.Contains("return foo.getX() + other.getX() + o.getX();", PassConverter.Convert(source, false, "Shop.java"));
+        }
+        finally
+        {
+            OptionsSerializer.SetDefaults();
+        }
+    }
 }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using DaldeLio;
 
 /// <summary>The main pass's per-line dispatch: decides which converter each Java line goes to.</summary>
 internal sealed partial class _g2119
@@ -420,6 +421,7 @@ internal sealed partial class _g2119
 		}
 
 		CodeBlock block = PushBlock(isConstructor ? _g2035.Constructor : _g2035.Method, isStatic);
+		CustomExternalTypeReplacer.Replace(ref line); // as Write does
 		_g2140.ElvaLin_g626(ref line);
 		_g1220.Display_messages(output, indent);
 		block.WriteLine(line, lines, lineIndex, output, ref trailingComment, true);
@@ -567,8 +569,27 @@ internal sealed partial class _g2119
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
 		JavaToCSharpLogic.JavaFileProcessing.ConvertOptionalTypes(ref line);
 		line = _g1523._g1558(line, "super", _g542._g545, false, true);
+		MemberReplacements.ReplaceAllConstructorCalls(ref line); // the options' member replacements (ClassRegistry.Members)
+		MemberReplacements.ReplaceAllStaticUsages(ref line, lines, lineIndex);
+		ReplaceInstanceMembers(ref line);
 		ConversionStepStatics.ConvertTypes(ref line);
 		ApplyImportReplacements(ref line);
+	}
+
+	/// <summary>"variable.member": the options' replacements of the variable type's instance members (the first-commit CustomExternalTypeReplacer).</summary>
+	private static void ReplaceInstanceMembers(ref string line)
+	{
+		int dotIndex = -1;
+		while (ClassRegistry.Members.Count > 0 && (dotIndex = _g1523._g1562(line, '.', dotIndex + 1)) > -1)
+		{
+			string instance = _g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None);
+			_g422 instanceType = instance.Length == 0 ? null : _g1145.Copyright_LorriVik_g1156(instance, out _);
+			if (instanceType == null)
+				continue;
+			ConversionSession.Current.ExternalMethodReplacements.Clear(); // the replacements of this instance's type only
+			CustomExternalTypeReplacer.ReplaceMembers(instanceType.Copyright_LorriVik_g401, instanceType._g423);
+			CustomExternalTypeReplacer.ApplyMethodReplacements(ref line, ref instance, dotIndex - instance.Length, false);
+		}
 	}
 
 	private void ApplyImportReplacements(ref string line)
@@ -580,6 +601,7 @@ internal sealed partial class _g2119
 	/// <summary>Appends a converted line: notes first, then the line with its lambda blocks and text blocks restored.</summary>
 	private void Write(string line, string trailingComment, StringBuilder output, string indent)
 	{
+		CustomExternalTypeReplacer.Replace(ref line); // the options' type replacements
 		_g2140.ElvaLin_g626(ref line);
 		_g1220.Display_messages(output, indent);
 		if (!LambdaBlockConverter.ExpandLambdaTokens(ref line, output, this) && !JavaToCSharp.CleanupPass.RestoreTextBlocks(line, output))

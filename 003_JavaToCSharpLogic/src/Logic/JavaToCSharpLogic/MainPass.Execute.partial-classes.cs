@@ -154,7 +154,11 @@ internal static class FileConversionReset
 		JMethodPropertyGetterSetterHelper.ClearInterfaceContains();
 	}
 
-	public static void ResetTypeCache() => JavaToCSharpLogic.DataTypeHelperClass.ClearCache();
+	public static void ResetTypeCache()
+	{
+		JavaToCSharpLogic.DataTypeHelperClass.ClearCache();
+		ClassRegistry.LoadMembers(); // the options' member replacements
+	}
 
 	public static void _g134() => ResetImports();
 	public static void _g135() => ResetHelperClasses();

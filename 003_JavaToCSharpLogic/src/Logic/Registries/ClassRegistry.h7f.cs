@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>The declared classes of the converted code (read from the declaration registry) and the member replacements per class (h7f).</summary>
 internal sealed class ClassRegistry
@@ -7,6 +8,10 @@ internal sealed class ClassRegistry
 
 	// member replacements keyed by class name (generic keys like "Foo<?>" allowed)
 	public static Dictionary<string, List<MemberReplacement>> Members { get; set; } = new Dictionary<string, List<MemberReplacement>>();
+
+	// the options' member replacements (DorbevoOptions.TypeReplacements), read as each file's main pass starts (FileConversionReset)
+	public static void LoadMembers() => Members = DorbevoOptions.TypeReplacements.ToDictionary(type => type.Key, type => type.Value.Select(member => new MemberReplacement(member.OriginalName, member.OriginalInstance, member.OriginalMethod, member.OriginalConstructor, member.OriginalArgumentCount,
+		member.ReplacementName, member.ReplacementInstance, member.ReplacementMethod, member.ReplacementConstructor, member.ReplacementClass, member.ArgumentBecomingInstanceMethod, member.IncludeCommentedOriginalStatement, member.ReplacementArgumentList)).ToList());
 
 	public bool TryGetClass(string name, int typeParameterCount, out ClassInfo classInfo)
 	{
