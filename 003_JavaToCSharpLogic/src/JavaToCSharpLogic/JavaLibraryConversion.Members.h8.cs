@@ -16,7 +16,7 @@ internal static partial class JavaLibraryConversion
 	private static Dictionary<string, string> _g225 => unicodeCategoryNames;
 	private static IReadOnlyList<string> Copyright_LorriVik_g296 => streamSourceExpressions;
 	private static HashSet<string> _g297 => streamOperationNames;
-	public static void MethodNameConverted(ref string csCode, string javaTypeName, ref int start, ref int end) => _g290(ref csCode, javaTypeName, ref start, ref end);
+	public static void MethodNameConverted(ref string csCode, string javaTypeName, ref int start, ref int end) => JavaToCSharpLogic.JavaFileProcessing.MethodNameConverted(ref csCode, javaTypeName, ref start, ref end);
 
 	/// <summary>The call just converted at [start, end) yields the given Java type: skips the calls already converted (C# names) and converts the next Java call chained onto it.</summary>
 	public static void _g290(ref string csCode, string javaTypeName, ref int start, ref int end)

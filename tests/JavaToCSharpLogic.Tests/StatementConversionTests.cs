@@ -1,0 +1,19 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 24: statements whose first-commit conversion rules are reached through the main pass.
+public class StatementConversionTests
+{
+    private static string[] Convert(string java, bool isSnippet = true) =>
+        PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // issue 24.1: replaceAll on a String local ended in a stack overflow
+    [Fact]
+    public void ReplaceAllEnds()
+    {
+        string[] lines = Convert("String text = \"a1\";\nString masked = text.replaceAll(\"[0-9]\", \"#\");");
+        Assert.Contains("string masked = text.replaceAll(\"[0-9]\", \"#\");", lines);
+    }
+}
