@@ -16,4 +16,13 @@ public class StatementConversionTests
         string[] lines = Convert("String text = \"a1\";\nString masked = text.replaceAll(\"[0-9]\", \"#\");");
         Assert.Contains("string masked = text.replaceAll(\"[0-9]\", \"#\");", lines);
     }
+
+    // issue 24.3: an iterator loop over a local iterator (IteratorLoopConverter finds it in the locals registry)
+    [Fact]
+    public void IteratorWhileLoop()
+    {
+        string[] lines = Convert("int sum = 0;\nIterator<Integer> it = values.iterator();\nwhile (it.hasNext()) {\n    sum += it.next();\n}");
+        Assert.Contains("while (it.MoveNext())", lines);
+        Assert.Contains("sum += it.Current;", lines);
+    }
 }

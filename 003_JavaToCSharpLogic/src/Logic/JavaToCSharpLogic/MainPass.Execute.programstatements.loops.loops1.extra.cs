@@ -13,7 +13,7 @@ internal static class IteratorLoopConverter
 		string iteratorName = ElvaLin_g921._g928(line, conditionIndex - 1);
 		if (iteratorName.Length == 0)
 			return;
-		_g2433 iteratorInfo = ElvaLin_g2361._g2332._g1684(iteratorName);
+		_g2433 iteratorInfo = ElvaLin_g2361._g2332._g1684(iteratorName) ?? LocalVariableInfo(iteratorName);
 		if (iteratorInfo == null || !iteratorInfo._g959._g2252)
 			return;
 		string iteratorType = iteratorInfo._g959.ElvaLin_g401;
@@ -64,7 +64,7 @@ internal static class IteratorLoopConverter
 		string iteratorName = ElvaLin_g921._g930(headerParts[1].Trim(), 0);
 		if (iteratorName.Length == 0)
 			return;
-		_g2433 iteratorInfo = ElvaLin_g2361._g2332._g1684(iteratorName);
+		_g2433 iteratorInfo = ElvaLin_g2361._g2332._g1684(iteratorName) ?? LocalVariableInfo(iteratorName);
 		if (iteratorInfo == null || !iteratorInfo._g959._g2252)
 			return;
 		var typeArguments = iteratorInfo._g959._g2250;
@@ -118,6 +118,10 @@ internal static class IteratorLoopConverter
 		}
 	}
 
+
+	// a local variable (the locals registry) as a declared item of its C# type
+	private static _g2433 LocalVariableInfo(string name) => TypeRegistry.Current.TryGetLocalVariable(name, false, out string typeName, out string typeArguments, out string arraySuffix)
+		? new _g2433(name, false, "", "", false, false, typeName, _g2360.None, "", 0, false, false, typeArguments, arraySuffix, typeName, "") : null;
 
 	private static void ReplaceNextCalls(List<string> lines, int firstLine, int lastLine, string iteratorName)
 	{
