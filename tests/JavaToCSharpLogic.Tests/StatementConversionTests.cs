@@ -25,4 +25,14 @@ public class StatementConversionTests
         Assert.Contains("while (it.MoveNext())", lines);
         Assert.Contains("sum += it.Current;", lines);
     }
+
+    // issue 24.8: the base(...) statement the anonymous-class converter writes becomes the constructor's initializer
+    [Fact]
+    public void AnonymousSubclassWithConstructorArguments()
+    {
+        string[] lines = Convert("public class Counter {\n    int n;\n    Counter(int start) { n = start; }\n    int next() { return n++; }\n"
+            + "    Counter doubled() {\n        return new Counter(10) {\n            @Override\n            int next() { return super.next() * 2; }\n        };\n    }\n}", false);
+        Assert.Contains("public CounterAnonymousInnerClass(Counter outerInstance) : base(10)", lines);
+        Assert.DoesNotContain("base(10);", lines);
+    }
 }

@@ -223,7 +223,7 @@ internal sealed partial class _g2119
 		if (braceIndex > -1 && lines[braceIndex].Trim() == "{")
 		{
 			int firstStatement = NextCodeLine(lines, braceIndex + 1);
-			if (firstStatement > -1 && Regex.IsMatch(lines[firstStatement].Trim(), @"^(super|this)\s*\("))
+			if (firstStatement > -1 && Regex.IsMatch(lines[firstStatement].Trim(), @"^(super|this|base)\s*\("))
 				trailingComment = trailingComment.Length > 0 ? trailingComment + " " + ChainedConstructorCallNote : ChainedConstructorCallNote;
 		}
 	}
