@@ -39,6 +39,8 @@ internal static partial class JavaLibraryConversion
 					ConvertCallArguments(ref line, endPos);
 					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
 				}
+				else if (pos > 0 && line[pos - 1] == '(' && StringSearch.MatchesEndingAt(line, line.LastIndexOf('.', pos - 1), "Collections.", false)) // Collections.sort/reverse/max/min(variable): the rule is with the variable's type
+					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
 				else // a value assigned to the variable is adjusted to its declared type (diamond, collection initialization ...)
 					new VariableTypeConverter(typeName, typeArguments, arrayDimensions).AdjustAssignment(ref line, ref pos, ref endPos);
 			}

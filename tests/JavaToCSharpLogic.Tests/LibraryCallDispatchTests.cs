@@ -1,0 +1,29 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issues 23 and 24: variables handed to the first commit's converter of their type by the library-call dispatcher.
+public class LibraryCallDispatchTests
+{
+    private static string[] Convert(string java) =>
+        PassConverter.Convert(java, true, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // issue 23 case 3: Collections.sort / reverse of a list variable (JavaFileProcessing.ConvertListMethods)
+    [Fact]
+    public void CollectionsSortAndReverseOfAList()
+    {
+        string[] lines = Convert("java.util.List<Integer> list = new java.util.ArrayList<>();\nCollections.sort(list);\nCollections.reverse(list);");
+        Assert.Contains("list.Sort();", lines);
+        Assert.Contains("list.Reverse();", lines);
+    }
+
+    // issue 24 case 4: Collections.max / min of a list variable (JavaFileProcessing.ConvertCollectionMethods)
+    [Fact]
+    public void CollectionsMaxAndMinOfAList()
+    {
+        string[] lines = Convert("java.util.List<Integer> values = new java.util.ArrayList<>();\nint hi = Collections.max(values);\nint lo = Collections.min(values);");
+        Assert.Contains("int hi = values.Max();", lines);
+        Assert.Contains("int lo = values.Min();", lines);
+    }
+}
