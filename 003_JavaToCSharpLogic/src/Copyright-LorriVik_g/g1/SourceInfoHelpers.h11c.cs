@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 /// <summary>Declaration lines in the standard form the source-information pass reads (h11c).</summary>
 internal static class FieldModifiersTools
 {
-	private static readonly Regex s_arrayDeclarator = new Regex(@"(?<type>[A-Za-z_$][\w$.]*(?:<[^=;{}()]*?>)?)(?<space>\s+)(?<name>[A-Za-z_$][\w$]*)(?<dims>(?:\s*\[\s*\])+)");
+	private static readonly Regex s_arrayDeclarator = new Regex(@"(?<type>[A-Za-z_$][\w$.]*(?:<[^=;{}()]*?>)?)(?<space>\s+)(?<name>[A-Za-z_$][\w$]*)(?<dims>(?:\s*\[\s*\])+)(?!\s*[\[A-Za-z_$])");
 
 	// C-style array declarators move to the type: "int values[] = ..." -> "int[] values = ...", "m(String args[])" -> "m(String[] args)"
 	public static void StandardType(ref string line)
