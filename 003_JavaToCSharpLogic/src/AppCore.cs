@@ -280,7 +280,7 @@ public static partial class AppCore
     // only a licensed Premium Edition lifts the Free Edition limits
     public static bool IsFreeEdition => !(IsLicensed && Edition == LicenseEdition.Premium);
 
-    public static bool IsJavaParser => ProductInfo.SourceIsJava;
+    public static bool IsJavaParser => ProductInfo.TargetIsJava;
     public static bool _g28 => IsCoreProduct;
     public static string _g33 => LineLimitNotice;
     internal static bool _g34(int lineCount) => ExceedsLineLimit(lineCount);

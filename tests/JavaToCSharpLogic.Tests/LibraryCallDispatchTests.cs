@@ -26,4 +26,13 @@ public class LibraryCallDispatchTests
         Assert.Contains("int hi = values.Max();", lines);
         Assert.Contains("int lo = values.Min();", lines);
     }
+
+    // issue 24 case 6: the length of an array's row and clone() of an array (VariableDetails_3.FixReference)
+    [Fact]
+    public void RowLengthAndArrayClone()
+    {
+        string[] lines = Convert("int[] nums = new int[3];\nint[][] grid = new int[2][3];\nint w = grid[0].length;\nint[] copy = nums.clone();");
+        Assert.Contains("int w = grid[0].Length;", lines);
+        Assert.Contains("int[] copy = (int[])nums.Clone();", lines);
+    }
 }

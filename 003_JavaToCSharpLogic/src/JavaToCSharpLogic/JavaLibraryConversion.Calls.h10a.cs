@@ -34,7 +34,7 @@ internal static partial class JavaLibraryConversion
 			string name = line.Substring(pos, endPos - pos);
 			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
 			{
-				if (line[endPos] == '.')
+				if (line[endPos] == '.' || (arrayDimensions.Length > 0 && IsElementMemberAccess(line, endPos)))
 				{
 					ConvertCallArguments(ref line, endPos);
 					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
@@ -46,6 +46,14 @@ internal static partial class JavaLibraryConversion
 			}
 			pos = endPos - 1;
 		}
+	}
+
+	/// <summary>"[...][...].member" after an array's name: a member of its element (or of a row).</summary>
+	private static bool IsElementMemberAccess(string line, int pos)
+	{
+		while (pos > 0 && pos < line.Length && line[pos] == '[')
+			pos = PatternMatchingHelperMethods.FindClosingBracket(line, pos) + 1;
+		return pos > 0 && pos < line.Length && line[pos] == '.';
 	}
 
 	/// <summary>"this.name": a field of the current type.</summary>
@@ -69,7 +77,9 @@ internal static partial class JavaLibraryConversion
 	{
 		if (arrayDimensions.Length > 0)
 		{
-			StringsAndArraysMethodIfChain(ref line, name, typeName + arrayDimensions, ref pos, ref endPos);
+			if (!StringsAndArraysMethodIfChain(ref line, name, typeName + arrayDimensions, ref pos, ref endPos))
+				VariableDetails_3.FixReference(new VariableDetails_3(typeName, typeName, typeArguments, arrayDimensions), ref line, ref pos, ref endPos); // an element's length and members, clone()
+			endPos = pos + name.Length; // the index expressions after the name are read next
 			return;
 		}
 		string fullType = typeName + typeArguments;
