@@ -35,4 +35,13 @@ public class LibraryCallDispatchTests
         Assert.Contains("int w = grid[0].Length;", lines);
         Assert.Contains("int[] copy = (int[])nums.Clone();", lines);
     }
+
+    // issue 24 case 7: compareTo / compare / close on Comparable, Comparator and Closeable variables (_g223, _g222, g221)
+    [Fact]
+    public void ComparableComparatorAndCloseable()
+    {
+        string[] lines = Convert("Comparable<String> comp = \"x\";\njava.util.Comparator<String> cmp = null;\njava.io.Closeable res = null;\nres.close();\nint r = comp.compareTo(\"a\") + cmp.compare(\"a\", \"b\");");
+        Assert.Contains("res.Dispose();", lines);
+        Assert.Contains("int r = comp.CompareTo(\"a\") + cmp.Compare(\"a\", \"b\");", lines);
+    }
 }

@@ -184,6 +184,15 @@ internal static partial class JavaLibraryConversion
 			case "Guid":
 				_g268(ref line, name, ref pos, ref endPos);
 				break;
+			case "IComparable":
+				_g223(ref line, pos, endPos);
+				break;
+			case "IComparer":
+				_g222(ref line, pos, endPos);
+				break;
+			case "IDisposable":
+				Copyright_LorriVik_g221(ref line, endPos);
+				break;
 			default:
 				if (typeName.EndsWith("Exception") || typeName.EndsWith("Error") || typeName.EndsWith("Throwable"))
 					ExceptionMethodIfChain(ref line, name, ref pos, ref endPos);
