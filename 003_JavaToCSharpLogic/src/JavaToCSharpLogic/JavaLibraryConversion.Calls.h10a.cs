@@ -34,16 +34,26 @@ internal static partial class JavaLibraryConversion
 			string name = line.Substring(pos, endPos - pos);
 			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
 			{
-				if (line[endPos] == '.')
+				if (line[endPos] == '.' || (arrayDimensions.Length > 0 && IsElementMemberAccess(line, endPos)))
 				{
 					ConvertCallArguments(ref line, endPos);
 					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
 				}
+				else if (pos > 0 && line[pos - 1] == '(' && StringSearch.MatchesEndingAt(line, line.LastIndexOf('.', pos - 1), "Collections.", false)) // Collections.sort/reverse/max/min(variable): the rule is with the variable's type
+					ConvertMemberCall(ref line, name, typeName, typeArguments, arrayDimensions, ref pos, ref endPos);
 				else // a value assigned to the variable is adjusted to its declared type (diamond, collection initialization ...)
 					new VariableTypeConverter(typeName, typeArguments, arrayDimensions).AdjustAssignment(ref line, ref pos, ref endPos);
 			}
 			pos = endPos - 1;
 		}
+	}
+
+	/// <summary>"[...][...].member" after an array's name: a member of its element (or of a row).</summary>
+	private static bool IsElementMemberAccess(string line, int pos)
+	{
+		while (pos > 0 && pos < line.Length && line[pos] == '[')
+			pos = PatternMatchingHelperMethods.FindClosingBracket(line, pos) + 1;
+		return pos > 0 && pos < line.Length && line[pos] == '.';
 	}
 
 	/// <summary>"this.name": a field of the current type.</summary>
@@ -67,7 +77,9 @@ internal static partial class JavaLibraryConversion
 	{
 		if (arrayDimensions.Length > 0)
 		{
-			StringsAndArraysMethodIfChain(ref line, name, typeName + arrayDimensions, ref pos, ref endPos);
+			if (!StringsAndArraysMethodIfChain(ref line, name, typeName + arrayDimensions, ref pos, ref endPos))
+				VariableDetails_3.FixReference(new VariableDetails_3(typeName, typeName, typeArguments, arrayDimensions), ref line, ref pos, ref endPos); // an element's length and members, clone()
+			endPos = pos + name.Length; // the index expressions after the name are read next
 			return;
 		}
 		string fullType = typeName + typeArguments;
@@ -171,6 +183,15 @@ internal static partial class JavaLibraryConversion
 				break;
 			case "Guid":
 				_g268(ref line, name, ref pos, ref endPos);
+				break;
+			case "IComparable":
+				_g223(ref line, pos, endPos);
+				break;
+			case "IComparer":
+				_g222(ref line, pos, endPos);
+				break;
+			case "IDisposable":
+				Copyright_LorriVik_g221(ref line, endPos);
 				break;
 			default:
 				if (typeName.EndsWith("Exception") || typeName.EndsWith("Error") || typeName.EndsWith("Throwable"))

@@ -1,0 +1,47 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issues 23 and 24: variables handed to the first commit's converter of their type by the library-call dispatcher.
+public class LibraryCallDispatchTests
+{
+    private static string[] Convert(string java) =>
+        PassConverter.Convert(java, true, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // issue 23 case 3: Collections.sort / reverse of a list variable (JavaFileProcessing.ConvertListMethods)
+    [Fact]
+    public void CollectionsSortAndReverseOfAList()
+    {
+        string[] lines = Convert("java.util.List<Integer> list = new java.util.ArrayList<>();\nCollections.sort(list);\nCollections.reverse(list);");
+        Assert.Contains("list.Sort();", lines);
+        Assert.Contains("list.Reverse();", lines);
+    }
+
+    // issue 24 case 4: Collections.max / min of a list variable (JavaFileProcessing.ConvertCollectionMethods)
+    [Fact]
+    public void CollectionsMaxAndMinOfAList()
+    {
+        string[] lines = Convert("java.util.List<Integer> values = new java.util.ArrayList<>();\nint hi = Collections.max(values);\nint lo = Collections.min(values);");
+        Assert.Contains("int hi = values.Max();", lines);
+        Assert.Contains("int lo = values.Min();", lines);
+    }
+
+    // issue 24 case 6: the length of an array's row and clone() of an array (VariableDetails_3.FixReference)
+    [Fact]
+    public void RowLengthAndArrayClone()
+    {
+        string[] lines = Convert("int[] nums = new int[3];\nint[][] grid = new int[2][3];\nint w = grid[0].length;\nint[] copy = nums.clone();");
+        Assert.Contains("int w = grid[0].Length;", lines);
+        Assert.Contains("int[] copy = (int[])nums.Clone();", lines);
+    }
+
+    // issue 24 case 7: compareTo / compare / close on Comparable, Comparator and Closeable variables (_g223, _g222, g221)
+    [Fact]
+    public void ComparableComparatorAndCloseable()
+    {
+        string[] lines = Convert("Comparable<String> comp = \"x\";\njava.util.Comparator<String> cmp = null;\njava.io.Closeable res = null;\nres.close();\nint r = comp.compareTo(\"a\") + cmp.compare(\"a\", \"b\");");
+        Assert.Contains("res.Dispose();", lines);
+        Assert.Contains("int r = comp.CompareTo(\"a\") + cmp.Compare(\"a\", \"b\");", lines);
+    }
+}
