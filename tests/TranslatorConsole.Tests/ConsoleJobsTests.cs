@@ -164,6 +164,20 @@ public sealed class ConsoleJobsTests : IDisposable
         Assert.Contains("public static int[][] RectangularIntArray(int size1, int size2)", helper);
     }
 
+    // issue 23 case 1: each file of a folder keeps its own locals through the main pass
+    [Fact]
+    public async Task C3c_FolderConversionConvertsTheLocalsOfEveryFile()
+    {
+        WriteFile(Path.Combine("src", "Alpha.java"), "public class Alpha {\n    String make() {\n        StringBuilder sb = new StringBuilder();\n        sb.append(\"alpha\");\n        return sb.toString();\n    }\n}\n");
+        WriteFile(Path.Combine("src", "Omega.java"), "public class Omega {\n    int count(String text) {\n        String word = text.trim();\n        return word.length();\n    }\n}\n");
+        var target = Path.Combine(_folder, "dst");
+
+        await Run(Path.Combine(_folder, "src"), target);
+
+        Assert.Contains("sb.Append(\"alpha\");", File.ReadAllText(Path.Combine(target, "Alpha.cs")));
+        Assert.Contains("word.Length", File.ReadAllText(Path.Combine(target, "Omega.cs")));
+    }
+
     [Fact]
     public async Task C4_LoopAnswersHelpVersionAndExitAndRunsATypedConversionWithAQuotedPath()
     {

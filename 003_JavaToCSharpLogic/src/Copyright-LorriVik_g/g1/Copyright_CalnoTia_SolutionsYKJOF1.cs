@@ -31,8 +31,8 @@ public static void AcquireSourceInfoPass(string input, SourcePassNumber passNumb
 	System.Collections.Generic.Stack<System.Collections.Generic.List<string>> typeNamesInScopeStack = new System.Collections.Generic.Stack<System.Collections.Generic.List<string>>();
 
 	LocalDeclarations.Reset();
-	if (passNumber == SourcePassNumber.Members) // the locals of this conversion are recorded afresh
-		TypeRegistry.Reset();
+	if (passNumber == SourcePassNumber.Members) // the locals of this file are recorded afresh
+		TypeRegistry.Reset(errorFileName);
 	string currInterfaceName = "";
 	ScopeTypeNames.Reset();
 

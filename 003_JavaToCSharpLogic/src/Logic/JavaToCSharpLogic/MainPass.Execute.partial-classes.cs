@@ -62,6 +62,7 @@ public static partial class MainPass
 			}
 
 			ElvaLin_g2331._g2332._g1445(false, fileName);
+			TypeRegistry.Select(fileName); // the locals its Members pass recorded
 			_g133._g134();
 			_g133._g135();
 			_g133._g137();

@@ -7,11 +7,21 @@ internal sealed class TypeRegistry
 	private sealed record LocalVariable(string Name, string TypeName, int ScopeIndex, bool IsFinal, string TypeArguments, string ArraySuffix, string JavaTypeName);
 
 	private readonly List<LocalVariable> _localVariables = new List<LocalVariable>();
+	private static readonly Dictionary<string, TypeRegistry> fileRegistries = new Dictionary<string, TypeRegistry>(); // the locals of each file of a folder conversion
 
 	public static TypeRegistry Current { get; private set; } = new TypeRegistry();
 
 	// a new conversion: no local variables
 	public static void Reset() => Current = new TypeRegistry();
+
+	// the file's Members pass records its locals afresh; its main pass looks them up from the file's start
+	public static void Reset(string fileName) => Current = fileRegistries[fileName] = new TypeRegistry();
+
+	public static void Select(string fileName)
+	{
+		if (fileRegistries.TryGetValue(fileName, out TypeRegistry registry))
+			Current = registry;
+	}
 
 	public void AddLocalVariable(string name, string typeName, int scopeIndex, bool isFinal, string typeArguments, string arraySuffix, string javaTypeName)
 	{
