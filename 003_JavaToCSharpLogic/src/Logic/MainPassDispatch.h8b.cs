@@ -403,6 +403,8 @@ internal sealed partial class _g2119
 		bool isConstructor = member.Groups["type"].Value.Length == 0;
 		bool isStatic = (" " + member.Groups["modifiers"].Value).Contains(" static ");
 		List<string> relatedLines = new List<string>();
+		TypeRegistry.Current.EnterMethod(ElvaLin_g2331._g2332._g1424(), member.Groups["name"].Value); // the locals in scope are this method's
+		JavaToCSharpLogic.DataTypeHelperClass.ClearCache(); // the types found for the last method's locals
 		GatherMethodParameters(line, isConstructor);
 		if (!hasBody)
 			_g2159(ref line, lines, lineIndex, relatedLines, ref trailingComment);

@@ -326,6 +326,8 @@ public static void AcquireSourceInfoPass(string input, SourcePassNumber passNumb
 							inMethodBody = true;
 							methodIsStatic = isStaticMethod;
 							bodyBlockDepth = 0;
+							if (passNumber == SourcePassNumber.Members) // the locals that follow are this method's
+								TypeRegistry.Current.EnterMethod(Inheritance.Instance.CurrentTypeName(), SourceTools.MethodName(line));
 						}
 						Inheritance.Instance.CloseParagraph();
 						break;

@@ -7,7 +7,7 @@ internal static class LocalDeclarations
 	private static readonly Regex forEachHeader = new Regex(@"^\s*for\s*\(\s*(?<declaration>(final\s+)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*)\s+\w+)\s*:(?!:)\s*(?<collection>.+)\)\s*\{?\s*$");
 	private static readonly string[] modifiers = { "final", "static", "public", "protected", "private", "transient", "volatile" };
 
-	// declared names per type (field declarations) and per method body (locals, under the type name + "()")
+	// declared names per type (field declarations) and per method body (locals, under the type name + "(Type.method)")
 	private static readonly Dictionary<string, HashSet<string>> declaredNames = new Dictionary<string, HashSet<string>>();
 
 	public static void Reset() => declaredNames.Clear();
@@ -58,7 +58,7 @@ internal static class LocalDeclarations
 			typeName = innerType;
 		else if (outerAliases != null && outerAliases.TryGetValue(typeName, out string outerType))
 			typeName = outerType;
-		string scope = Inheritance.Instance.CurrentTypeName() + (inMethodBody ? "()" : "");
+		string scope = Inheritance.Instance.CurrentTypeName() + (inMethodBody ? "(" + TypeRegistry.Current.Method + ")" : "");
 		if (!declaredNames.TryGetValue(scope, out HashSet<string> names))
 			declaredNames.Add(scope, names = new HashSet<string>());
 		if (!names.Add(declaredName))

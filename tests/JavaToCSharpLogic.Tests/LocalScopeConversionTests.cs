@@ -1,0 +1,21 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issue 23: the locals recorded by the Members information pass, looked up by the main pass.
+public class LocalScopeConversionTests
+{
+    private static string[] Convert(string java) =>
+        PassConverter.Convert(java, false, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // issue 23 case 2: a local is in scope in its own method only
+    [Fact]
+    public void LocalRedeclaredInALaterMethodHasItsOwnType()
+    {
+        string[] lines = Convert("import java.util.*;\npublic class T {\n    int a(String s) {\n        String t = s.trim();\n        return t.length();\n    }\n    int b(List<String> items) {\n        List<String> t = new ArrayList<>(items);\n        return t.size();\n    }\n}\n");
+        Assert.Contains("return t.Length;", lines);
+        Assert.Contains("IList<string> t = new List<string>(items);", lines);
+        Assert.Contains("return t.Count;", lines);
+    }
+}
