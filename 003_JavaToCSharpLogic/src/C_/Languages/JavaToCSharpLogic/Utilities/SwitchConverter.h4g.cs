@@ -20,6 +20,7 @@ namespace JavaToCSharp
             else if (System.Text.RegularExpressions.Regex.IsMatch(line.Substring(0, splitIndex + 1).Trim(), @"^(if|for|while|else|do)\b")) // the one-line body of "if (x) return;"
                 indentation = StringHelper.GetLeftWhitespace(line) + Indentation.IndentUnit;
             line = line.Substring(0, splitIndex + 1).TrimEnd();
+            lines[lineIndex] = line; // the lines before the one converted hold what they wrote (IsInSwitchExpression looks back)
             if (trailingComment.Length > 0)
             {
                 rest += " " + trailingComment;
@@ -47,8 +48,10 @@ namespace JavaToCSharp
             string body = line.Substring(arrow + 2).Trim();
             List<string> values = isCase ? StringHelper.SplitOutsideBrackets(labels, ',') : new List<string>();
 
-            if (IsInSwitchExpression(lines, lineIndex))
+            if (IsInSwitchExpression(lines, lineIndex, out int openIndex))
             {
+                if (HasBlockArm(lines, openIndex)) // left whole to the main pass's TryConvertSwitchExpression
+                    return;
                 string pattern = isDefault ? "_" : string.Join(" or ", values.ConvertAll(value => value.Trim()));
                 if (body.EndsWith(';')) // arms are separated by commas, the last one ends the list
                     body = body.Substring(0, body.Length - 1).TrimEnd() + (NextCodeLine(lines, lineIndex).StartsWith('}') ? "" : ",");
@@ -80,17 +83,28 @@ namespace JavaToCSharp
         // "x = switch (y)" -> "x = y switch": the header of a switch expression whose arms are expressions (arms with blocks stay for the note)
         public static void FixExpressionHeader(ref string line, List<string> lines, int lineIndex)
         {
-            int end = BracketNavigator.FindBlockEnd(lines, lineIndex);
-            for (int i = lineIndex + 1; i <= end; i++)
-            {
-                if (StringHelper.IndexOfWord(lines[i], "yield", 0, true) > -1 || StringExtensions.EndsWithText(lines[i].Trim(), "-> {"))
-                    return;
-            }
+            if (HasBlockArm(lines, lineIndex))
+                return;
             int switchIndex = StringHelper.IndexOfWord(line, "switch", 0, true);
             int open = line.IndexOf('(', switchIndex);
             int close = open > -1 && line.Substring(switchIndex + "switch".Length, open - switchIndex - "switch".Length).Trim().Length == 0 ? Brackets.FindClosing(line, open) : -1;
             if (close > -1)
                 line = line.Substring(0, switchIndex) + line.Substring(open + 1, close - open - 1).Trim() + " switch" + line.Substring(close + 1);
+        }
+
+        // an arm with a block or a yield, from the line of the switch's brace (or its header) to its closing brace
+        private static bool HasBlockArm(List<string> lines, int lineIndex)
+        {
+            int depth = 0;
+            for (int i = lineIndex; i < lines.Count; i++)
+            {
+                if (StringHelper.IndexOfWord(lines[i], "yield", 0, true) > -1 || StringExtensions.EndsWithText(lines[i].Trim(), "-> {"))
+                    return true;
+                depth += lines[i].Split('{').Length - lines[i].Split('}').Length;
+                if (depth <= 0 && lines[i].Contains('}'))
+                    return false;
+            }
+            return false;
         }
 
         private static string NextCodeLine(List<string> lines, int lineIndex)
@@ -104,9 +118,10 @@ namespace JavaToCSharp
         }
 
         // the innermost block around the line is the body of a switch used as a value
-        private static bool IsInSwitchExpression(List<string> lines, int lineIndex)
+        private static bool IsInSwitchExpression(List<string> lines, int lineIndex, out int openIndex)
         {
             int depth = 0;
+            openIndex = -1;
             for (int i = lineIndex - 1; i > -1; i--)
             {
                 string text = lines[i];
@@ -116,6 +131,7 @@ namespace JavaToCSharp
                         depth++;
                     else if (text[c] == '{' && depth-- == 0)
                     {
+                        openIndex = i;
                         string header = text.Substring(0, c).Trim();
                         if (header.Length == 0)
                         {
