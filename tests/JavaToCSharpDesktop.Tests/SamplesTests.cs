@@ -8,8 +8,8 @@ public class SamplesTests
 {
     // the samples whose rules the library converts to their targets; not converted (README, known limits): Annotations
     // (annotation type members), AnonymousInnerClasses and FunctionalInterfaces (functional interfaces to delegates), Records
-    // (record accessor calls), SwitchExpressions (enum labels unqualified), FileHandling (the java.io stream constructors and calls)
-    private static readonly Sample[] Converted = { Sample.GenericClasses, Sample.Collections, Sample.Enums, Sample.GenericMethods, Sample.Inheritance, Sample.Interfaces, Sample.PatternMatching };
+    // (record accessor calls), FileHandling (the java.io stream constructors and calls)
+    private static readonly Sample[] Converted = { Sample.GenericClasses, Sample.Collections, Sample.Enums, Sample.GenericMethods, Sample.Inheritance, Sample.Interfaces, Sample.PatternMatching, Sample.SwitchExpressions };
 
     private static string[] Lines(string code) => code.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n').Select(line => line.TrimEnd()).ToArray();
 

@@ -9,6 +9,15 @@ public class SwitchAndEnumConversionTests
     private static string[] Convert(string java, bool isSnippet = true) =>
         PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
+    // case 5: enum constants in case labels and switch expression arms, qualified by the subject's type (CodeBlock.CheckEnumSwitch)
+    [Fact]
+    public void EnumLabelsQualified()
+    {
+        string[] lines = Convert("public class Sizes {\n    enum Kind { SMALL, LARGE }\n\n    int size(Kind k) {\n        switch (k) {\n            case SMALL:\n                return 1;\n        }\n        int w = switch (k) {\n            case SMALL, LARGE -> 5;\n            default -> 0;\n        };\n        return w;\n    }\n}", false);
+        Assert.Contains("case Kind.SMALL:", lines);
+        Assert.Contains("Kind.SMALL or Kind.LARGE => 5,", lines);
+    }
+
     // case 6: a switch expression with a block arm and yield goes to JavaConstructConversion.TryConvertSwitchExpression
     [Fact]
     public void SwitchExpressionWithYield()

@@ -28,6 +28,7 @@ public enum ConversionPass
 /// <summary>The conversion passes in order, under the names the console and the desktop call them by.</summary>
 public static partial class PassConverter
 {
+	private static readonly Regex methodDeclaration = new Regex(@"^((public|protected|private|abstract|final|static|synchronized)\s+)*(<[^()]*>\s*)?(?!(new|return|else|throw|case)\b)[\w.$<>\[\], ?]+\s+(?!(if|while|for|switch|catch|synchronized)\b)\w+\s*\(");
 	private static readonly Regex typeDeclaration = new Regex(@"^((public|protected|private|abstract|final|static|sealed|non-sealed|strictfp)\s+)*(class|interface|enum|record|@@?interface)\b");
 
 	/// <summary>Converts Java source to C#: first pass, the six information passes, main pass, final pass, post-conversion replacements; "" when cancelled.</summary>
@@ -59,7 +60,7 @@ public static partial class PassConverter
 			if (trimmed.Length == 0 || trimmed.StartsWith("//") || trimmed.StartsWith("/*") || trimmed.StartsWith('*') || trimmed.StartsWith("package ") || trimmed.StartsWith("import ")
 				|| (trimmed.StartsWith('@') && !trimmed.StartsWith("@interface") && !trimmed.StartsWith("@@interface")))
 				continue;
-			return !typeDeclaration.IsMatch(trimmed);
+			return !typeDeclaration.IsMatch(trimmed) && !(methodDeclaration.IsMatch(trimmed) && !trimmed.EndsWith(';')); // a method's header: members, not statements
 		}
 		return false;
 	}

@@ -15,6 +15,7 @@ internal sealed partial class _g2119
 	private static readonly Regex memberHeader = new Regex(@"^(?<modifiers>((public|protected|private|abstract|final|static|synchronized|native|default|strictfp|internal|virtual|override|sealed)\s+)*)(?<typeParameters><[^()]*?>\s*)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*\s+)?(?<name>\w+)\s*\((?<parameters>.*)\)\s*(?<throws>throws\s+[^;{]+?)?\s*(?<semicolon>;)?$");
 	private static readonly Regex forEachHeader = new Regex(@"^for\s*\((?<variable>.+?)\s*:\s*(?<collection>.+)\)$");
 	private static readonly Regex caseTypePattern = new Regex(@"^(?<case>\s*(case\s+)?)System\.Nullable(?<arguments><\w+>)(?<variable>\s+\w+\s*(:|=>))");
+	private static readonly Regex enumLabel = new Regex(@"(?<case>\bcase\s+)(?<labels>\w+)(?=\s*:)|^(?<case>\s*)(?<labels>(?!_\s)\w+(\s+or\s+\w+)*)(?=\s*=>)");
 	private static readonly Regex varArgsParameter = new Regex(@"(?<type>[\w.$<>\[\]?]+)\s*\.\.\.\s*(?<name>\w+)\s*$");
 	private static readonly HashSet<string> statementKeywords = new HashSet<string> {"if", "while", "for", "switch", "catch", "synchronized", "return", "new", "else", "try", "do", "throw"};
 	private const string ChainedConstructorCallNote = "Dorbevo note: chained constructor call";
@@ -521,9 +522,27 @@ internal sealed partial class _g2119
 			line = indent + "lock" + code.Substring("synchronized".Length);
 		else if (Regex.IsMatch(code, @"^catch\s*\("))
 			GatherMethodParameters(code, false, true);
+		else if (Regex.IsMatch(code, @"^switch\s*\(") && NextCodeLine(lines, lineIndex + 1) > -1 && lines[NextCodeLine(lines, lineIndex + 1)].Trim() == "{")
+			PushBlock(_g2035.SwitchBlock, false).CheckEnumSwitch(ref line); // the enum type of the subject, for the labels
+		else if (code.EndsWith(" switch") && NextCodeLine(lines, lineIndex + 1) > -1 && lines[NextCodeLine(lines, lineIndex + 1)].Trim() == "{")
+		{ // "x = subject switch": a switch expression's arms
+			string subject = "switch (" + _g1688._g1753(code, code.Length - " switch".Length, Copyright_LorriVik_g1686.None) + ")";
+			PushBlock(_g2035.SwitchBlock, false).CheckEnumSwitch(ref subject);
+		}
+		else if (_g2135.Count > 0 && _g2135.Peek().EnumTypeName.Length > 0)
+			QualifyEnumLabels(ref line, _g2135.Peek().EnumTypeName);
 
 		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
 		return true;
+	}
+
+	/// <summary>The enum constants of a case label or switch expression arm, qualified by the subject's type (CodeBlock.CheckEnumSwitch) as named from the current type.</summary>
+	private static void QualifyEnumLabels(ref string line, string enumType)
+	{
+		string scope = ElvaLin_g2331._g2332._g1433.Length > 0 ? ElvaLin_g2331._g2332._g1433 + "." : "";
+		while (scope.Length > 0 && !enumType.StartsWith(scope))
+			scope = scope.Substring(0, scope.LastIndexOf('.', scope.Length - 2) + 1);
+		line = enumLabel.Replace(line, match => match.Groups["case"].Value + Regex.Replace(match.Groups["labels"].Value, @"\b(?!or\b)\w+\b", enumType.Substring(scope.Length) + ".$0"));
 	}
 
 	/// <summary>An anonymous inner class created on the line becomes a nested class (inserted later) and its instantiation.</summary>

@@ -50,7 +50,8 @@ public enum _g2035
 	ElseIfBlock,
 	ElseBlock,
 	EnumBlock,
-	ClassBlock
+	ClassBlock,
+	SwitchBlock
 }
 
 public enum _g451

@@ -256,7 +256,7 @@ internal abstract class _g1592
 	public _g424 Copyright_LorriVik_g1626(string typeName, int typeParameterCount) => _g1613(typeName, typeParameterCount)?._g1472;
 
 	/// <summary>Whether the name is a declared enum that stays an enum.</summary>
-	public bool _g1627(string typeName) => _g1613(typeName)?._g2427 == true;
+	public bool _g1627(string typeName) => (_g1613(typeName) ?? _g1614(typeName))?._g2427 == true; // a simple or a qualified name
 
 	/// <summary>Whether a qualified type name is qualified by a package rather than by a declared type.</summary>
 	public bool _g1629(string typeName)
