@@ -26,4 +26,12 @@ public class SwitchAndEnumConversionTests
         Assert.Contains("tempVar = x * 2;", lines);
         Assert.Contains("int n = tempVar;", lines);
     }
+
+    // case 8: an inline enum in a class inside a package: its closing brace at the enum's level, the blank line after it kept
+    [Fact]
+    public void InlineEnumInAPackage()
+    {
+        string output = PassConverter.Convert("package geo;\n\npublic class Kinds {\n    enum Kind { SMALL, LARGE }\n\n    int size() {\n        return 1;\n    }\n}", false, "Test.java").Replace("\r", "");
+        Assert.Contains("\t\tinternal enum Kind\n\t\t{\n\t\t\tSMALL,\n\t\t\tLARGE\n\t\t}\n\n\t\tinternal virtual int size()", output);
+    }
 }

@@ -1091,7 +1091,7 @@ namespace JavaToCSharp
 
                 else if (line[index] == '}')
                 {
-                    if (index < line.Length - 1 && !StringHelper.StartsWithAt(line, index + 1, JavaKeywords.While, true, true))
+                    if ((index < line.Length - 1 || line[..index].Trim().Length > 0) && !StringHelper.StartsWithAt(line, index + 1, JavaKeywords.While, true, true))
                     {
                         splitIndex = index - 1;
                         return;
