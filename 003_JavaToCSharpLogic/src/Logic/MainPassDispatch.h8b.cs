@@ -556,12 +556,12 @@ internal sealed partial class _g2119
 		ConversionStepStatics.ConvertInstanceOf(ref line, methodContext); // pattern variables: recorded as locals, a wrapper type unwrapped
 		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a type pattern of a case label or switch expression arm, as instanceof's
 		JavaLibraryConversion._g204(ref line);
+		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion._g210(ref line);
 		JavaLibraryConversion._g213(ref line);
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
-		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
 		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
 		JavaLibraryConversion.ConvertClassLiterals(ref line);
