@@ -17,4 +17,14 @@ public class ImportConversionTests
         Assert.Contains("Console.WriteLine(char.ToUpper(c));", lines);
         Assert.Contains("Console.WriteLine(char.ToLower(c));", lines);
     }
+
+    // issue 24.2: the imports gate of ExternalMethodsPhase2's Arrays and Collections rules
+    [Fact]
+    public void ArraysAndCollectionsOfAnImportedClass()
+    {
+        string[] lines = Convert("import java.util.Arrays;\nimport java.util.Collections;\nimport java.util.List;\n\npublic class Sorter {\n\tList<String> run(int[] nums, int[] other, List<String> values) {\n\t\tArrays.sort(nums);\n\t\tboolean same = Arrays.equals(nums, other);\n\t\treturn Collections.unmodifiableList(values);\n\t}\n}", false);
+        Assert.Contains("Array.Sort(nums);", lines);
+        Assert.Contains("bool same = nums.SequenceEqual(other);", lines);
+        Assert.Contains("return values.AsReadOnly();", lines);
+    }
 }

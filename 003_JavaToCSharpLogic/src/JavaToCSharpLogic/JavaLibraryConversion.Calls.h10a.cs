@@ -1,7 +1,7 @@
 /// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type (h10a).</summary>
 internal static partial class JavaLibraryConversion
 {
-	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Arrays", "java.util.Optional", "java.lang.Math", "java.lang.Thread" };
+	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Optional", "java.lang.Math", "java.lang.Thread" }; // java.util.Arrays: its rules (ExternalMethodsPhase2) read the qualified name
 
 	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
 	{

@@ -241,6 +241,8 @@ internal sealed partial class _g2119
 	{
 		string qualifiedName = line.Trim().Substring("import ".Length).TrimEnd(';', ' ');
 		int lastDot = qualifiedName.LastIndexOf('.');
+		if (!qualifiedName.StartsWith("static "))
+			ConversionState.Current.Imports.Add(qualifiedName); // the file's imports (CSharpConversion.RefersToExternallyMappedType: the library-call rules of ExternalMethodsPhase2)
 		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
 		{
 			string csharpType = JavaLibraryConversion.GetMappedTypeName(qualifiedName);
