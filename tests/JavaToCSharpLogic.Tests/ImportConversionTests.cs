@@ -27,4 +27,12 @@ public class ImportConversionTests
         Assert.Contains("bool same = nums.SequenceEqual(other);", lines);
         Assert.Contains("return values.AsReadOnly();", lines);
     }
+
+    // issue 23.4: a nested type named through its imported outer type
+    [Fact]
+    public void MapEntryOfAnImportedMap()
+    {
+        string[] lines = Convert("import java.util.Map;\n\npublic class Counts {\n\tvoid show(Map<String, Integer> counts) {\n\t\tfor (Map.Entry<String, Integer> e : counts.entrySet()) {\n\t\t\tSystem.out.println(e.getKey());\n\t\t}\n\t}\n}", false);
+        Assert.Contains(lines, line => line.StartsWith("foreach (KeyValuePair<string, int> e in "));
+    }
 }

@@ -312,8 +312,8 @@ static partial class JavaLibraryConversion
 			if (AppCore._g43)
 				return;
 			javaTypeMappings[javaTypeName]._g2114(ref code);
-			int lastDot = javaTypeName.LastIndexOf('.');
-			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || KnownNamespaces.Contains(javaTypeName.Substring(0, lastDot))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;"
+			int lastDot = System.Text.RegularExpressions.Regex.Match(javaTypeName, @"\.(?=[A-Z])").Index; // the package's end: a nested type is named through its outer type ("Map.Entry"), mapped before the outer type alone
+			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || KnownNamespaces.Contains(javaTypeName.Substring(0, lastDot)) || ConversionState.Current.Imports.Contains(javaTypeName.Substring(0, javaTypeName.LastIndexOf('.')))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;", an outer type by its import (Map.Entry)
 				code = _g1523.ReplaceNonMemberWord(code, javaTypeName.Substring(lastDot + 1), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
 		}
 		ConvertRawCollectionTypes(ref code);
