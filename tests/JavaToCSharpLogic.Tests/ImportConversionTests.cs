@@ -35,4 +35,13 @@ public class ImportConversionTests
         string[] lines = Convert("import java.util.Map;\n\npublic class Counts {\n\tvoid show(Map<String, Integer> counts) {\n\t\tfor (Map.Entry<String, Integer> e : counts.entrySet()) {\n\t\t\tSystem.out.println(e.getKey());\n\t\t}\n\t}\n}", false);
         Assert.Contains(lines, line => line.StartsWith("foreach (KeyValuePair<string, int> e in "));
     }
+
+    // issue 23.7: "import static java.lang.Character.*;" registered, its methods called unqualified
+    [Fact]
+    public void StaticImportOfCharacter()
+    {
+        string[] lines = Convert("import static java.lang.Character.*;\n\npublic class Digits {\n\tboolean check(char c) {\n\t\treturn isDigit(c);\n\t}\n}", false);
+        Assert.Contains("return char.IsDigit(c);", lines);
+        Assert.DoesNotContain(lines, line => line.Contains("import static"));
+    }
 }

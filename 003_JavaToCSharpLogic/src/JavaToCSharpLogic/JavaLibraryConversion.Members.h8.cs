@@ -6,7 +6,8 @@ internal static partial class JavaLibraryConversion
 	public static string _g192(string javaTypeName) => GetMappedTypeName(javaTypeName);
 	public static void _g195(ref string code) => RestoreStreamTypeNames(ref code);
 	public static void _g293(ref string statement) => ConvertFunctionalInterfaces(ref statement);
-	public static void ConvertCharacterMethods(ref string line) => Copyright_LorriVik_g226(ref line, new _g758()); // Character.isDigit -> char.IsDigit (no static import of Character's methods)
+	public static void ConvertCharacterMethods(ref string line) => Copyright_LorriVik_g226(ref line, StaticImports); // Character.isDigit -> char.IsDigit (isDigit too after "import static java.lang.Character.*;")
+	public static _g758 StaticImports { get; set; } = new _g758(); // the file's static imports: registered by the main pass's import handler, new for each file (FileConversionReset)
 	private static Dictionary<string, string> _g180 => characterMethodNames;
 	private static Dictionary<string, string> _g205 => objectMethodNames;
 	private static Dictionary<string, string> Copyright_LorriVik_g206 => stringMethodNames;

@@ -255,6 +255,8 @@ internal sealed partial class _g2119
 
 		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
 			KnownNamespaces.Add(qualifiedName); // the imported class (IdentifierHelper.IsImportedTypeName, Imports)
+		if (qualifiedName.StartsWith("static ") && JavaLibraryConversion.StaticImports.TryRegisterStaticImport(line.Trim()))
+			return; // a static import the converters read (Character.*: isDigit -> char.IsDigit), no using
 		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
 		if (skip || (qualifiedName.StartsWith("java.") && qualifiedName.EndsWith(".*")))
 			return; // a Java library package imported whole: its types are converted by name (KnownNamespaces), no using

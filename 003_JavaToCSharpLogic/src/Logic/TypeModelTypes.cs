@@ -198,12 +198,6 @@ internal sealed class _g757
 	}
 }
 
-/// <summary>Import state of a file.</summary>
-internal sealed class _g758
-{
-	public bool _g765 {get; set;}
-}
-
 /// <summary>A string literal replaced by a key while the line is converted.</summary>
 public sealed class _g1519
 {

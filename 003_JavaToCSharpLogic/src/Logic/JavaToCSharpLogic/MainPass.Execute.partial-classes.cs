@@ -146,6 +146,7 @@ internal static class FileConversionReset
 		JavaToCSharpLogic.ImportedTypes.ClearKnownNames();
 		JavaToCSharpLogic.ImportedTypes.ClearImportedPackages();
 		KnownNamespaces.Clear(); // the packages of the last file's "import package.*;" lines
+		JavaLibraryConversion.StaticImports = new _g758(); // the last file's "import static" lines
 		ConversionState.Current.Imports.Clear(); // the last file's imports
 	}
 

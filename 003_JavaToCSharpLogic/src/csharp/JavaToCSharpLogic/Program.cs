@@ -224,7 +224,7 @@ namespace JavaToCSharpLogic
             }
         }
 
-        internal sealed class StaticImportFlags
+        internal sealed partial class StaticImportFlags
         {
             public bool ImportsSystemAll { get; private set; }
             public bool ImportsSystemIn { get; private set; }
