@@ -242,6 +242,8 @@ internal sealed partial class _g2119
 	{
 		string qualifiedName = line.Trim().Substring("import ".Length).TrimEnd(';', ' ');
 		int lastDot = qualifiedName.LastIndexOf('.');
+		if (!qualifiedName.StartsWith("static "))
+			ConversionState.Current.Imports.Add(qualifiedName); // the file's imports (CSharpConversion.RefersToExternallyMappedType: the library-call rules of ExternalMethodsPhase2)
 		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
 		{
 			string csharpType = JavaLibraryConversion.GetMappedTypeName(qualifiedName);
@@ -254,6 +256,8 @@ internal sealed partial class _g2119
 
 		if (lastDot > 0 && !qualifiedName.StartsWith("static ") && !qualifiedName.EndsWith(".*"))
 			KnownNamespaces.Add(qualifiedName); // the imported class (IdentifierHelper.IsImportedTypeName, Imports)
+		if (qualifiedName.StartsWith("static ") && JavaLibraryConversion.StaticImports.TryRegisterStaticImport(line.Trim()))
+			return; // a static import the converters read (Character.*: isDigit -> char.IsDigit), no using
 		ConversionStepStatics.ConvertImport(ref line, _g2137, _g2138, importedNames, out bool skip);
 		if (skip || (qualifiedName.StartsWith("java.") && qualifiedName.EndsWith(".*")))
 			return; // a Java library package imported whole: its types are converted by name (KnownNamespaces), no using
@@ -577,12 +581,12 @@ internal sealed partial class _g2119
 		ConversionStepStatics.ConvertInstanceOf(ref line, methodContext); // pattern variables: recorded as locals, a wrapper type unwrapped
 		line = caseTypePattern.Replace(line, match => match.Groups["case"].Value + JavaConverter.ConvertGenericArgument(match.Groups["arguments"].Value) + match.Groups["variable"].Value); // a type pattern of a case label or switch expression arm, as instanceof's
 		JavaLibraryConversion._g204(ref line);
+		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion._g209(ref line, lineType);
 		JavaLibraryConversion._g210(ref line);
 		JavaLibraryConversion._g213(ref line);
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
-		JavaLibraryConversion.ConvertCharacterMethods(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
 		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
 		JavaLibraryConversion.ConvertClassLiterals(ref line);

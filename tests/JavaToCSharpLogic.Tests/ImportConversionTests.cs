@@ -1,0 +1,47 @@
+using System.Linq;
+using Xunit;
+
+namespace JavaToCSharpLogic.Tests;
+
+// Issues 23 and 24: the rules that read a file's imports, reached through the library's one entry point.
+public class ImportConversionTests
+{
+    private static string[] Convert(string java, bool isSnippet = true) =>
+        PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
+
+    // issue 24.5: the Character rules run before the String method renaming
+    [Fact]
+    public void CharacterCaseMethods()
+    {
+        string[] lines = Convert("char c = 'a';\nSystem.out.println(Character.toUpperCase(c));\nSystem.out.println(Character.toLowerCase(c));");
+        Assert.Contains("Console.WriteLine(char.ToUpper(c));", lines);
+        Assert.Contains("Console.WriteLine(char.ToLower(c));", lines);
+    }
+
+    // issue 24.2: the imports gate of ExternalMethodsPhase2's Arrays and Collections rules
+    [Fact]
+    public void ArraysAndCollectionsOfAnImportedClass()
+    {
+        string[] lines = Convert("import java.util.Arrays;\nimport java.util.Collections;\nimport java.util.List;\n\npublic class Sorter {\n\tList<String> run(int[] nums, int[] other, List<String> values) {\n\t\tArrays.sort(nums);\n\t\tboolean same = Arrays.equals(nums, other);\n\t\treturn Collections.unmodifiableList(values);\n\t}\n}", false);
+        Assert.Contains("Array.Sort(nums);", lines);
+        Assert.Contains("bool same = nums.SequenceEqual(other);", lines);
+        Assert.Contains("return values.AsReadOnly();", lines);
+    }
+
+    // issue 23.4: a nested type named through its imported outer type
+    [Fact]
+    public void MapEntryOfAnImportedMap()
+    {
+        string[] lines = Convert("import java.util.Map;\n\npublic class Counts {\n\tvoid show(Map<String, Integer> counts) {\n\t\tfor (Map.Entry<String, Integer> e : counts.entrySet()) {\n\t\t\tSystem.out.println(e.getKey());\n\t\t}\n\t}\n}", false);
+        Assert.Contains(lines, line => line.StartsWith("foreach (KeyValuePair<string, int> e in "));
+    }
+
+    // issue 23.7: "import static java.lang.Character.*;" registered, its methods called unqualified
+    [Fact]
+    public void StaticImportOfCharacter()
+    {
+        string[] lines = Convert("import static java.lang.Character.*;\n\npublic class Digits {\n\tboolean check(char c) {\n\t\treturn isDigit(c);\n\t}\n}", false);
+        Assert.Contains("return char.IsDigit(c);", lines);
+        Assert.DoesNotContain(lines, line => line.Contains("import static"));
+    }
+}
