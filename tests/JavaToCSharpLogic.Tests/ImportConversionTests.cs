@@ -9,12 +9,14 @@ public class ImportConversionTests
     private static string[] Convert(string java, bool isSnippet = true) =>
         PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // issue 24.5: the Character rules run before the String method renaming
+    // issue 24.5: the Character rules run before the String method renaming; a char is cast only from an integral value
     [Fact]
     public void CharacterCaseMethods()
     {
-        string[] lines = Convert("char c = 'a';\nSystem.out.println(Character.toUpperCase(c));\nSystem.out.println(Character.toLowerCase(c));");
-        Assert.Contains("Console.WriteLine(char.ToUpper(c));", lines);
+        string[] lines = Convert("char c = 'a';\nchar u = Character.toUpperCase(c);\nchar d = 65;\nSystem.out.println(Character.toLowerCase(c));");
+        Assert.Contains("char c = 'a';", lines);
+        Assert.Contains("char u = char.ToUpper(c);", lines);
+        Assert.Contains("char d = (char)65;", lines);
         Assert.Contains("Console.WriteLine(char.ToLower(c));", lines);
     }
 

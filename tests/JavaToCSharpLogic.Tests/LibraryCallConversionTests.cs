@@ -164,7 +164,7 @@ public class LibraryCallConversionTests
     {
         string[] lines = Convert("int z = 0;\nStringBuilder sb = new StringBuilder();\nsb.setLength(0);\nchar c = sb.charAt(0);\nsb.setCharAt(0, 'a');");
         Assert.Contains("sb.Length = 0;", lines);
-        Assert.Contains("char c = (char)sb[0];", lines);
+        Assert.Contains("char c = sb[0];", lines);
         Assert.Contains("sb[0] = 'a';", lines);
     }
 

@@ -3931,7 +3931,7 @@ internal static partial class DataTypeHelperClass
 
 internal static partial class DataTypeHelperClass
 {
-    public static bool Copyright_LorriVik_g1856(string item) => IsCharacter(item);
+    public static bool Copyright_LorriVik_g1856(string item) => IsIntegral(item);
     public static bool _g1862(UnderlyingType type) => IsNumericDataType(type);
     public static UnderlyingType Copyright_LorriVik_g1871(string typeName) => GetUnderlyingType(typeName);
     public static string _g1875(UnderlyingType type) => GetTargetTypeName(type);
