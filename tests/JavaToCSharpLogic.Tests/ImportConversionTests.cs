@@ -38,11 +38,12 @@ public class ImportConversionTests
         Assert.Contains(lines, line => line.StartsWith("foreach (KeyValuePair<string, int> e in "));
     }
 
-    // issue 23.7: "import static java.lang.Character.*;" registered, its methods called unqualified
+    // issue 23.7: "import static java.lang.Character.*;" (and System.out) registered, their members used unqualified
     [Fact]
     public void StaticImportOfCharacter()
     {
-        string[] lines = Convert("import static java.lang.Character.*;\n\npublic class Digits {\n\tboolean check(char c) {\n\t\treturn isDigit(c);\n\t}\n}", false);
+        string[] lines = Convert("import static java.lang.Character.*;\nimport static java.lang.System.out;\n\npublic class Digits {\n\tboolean check(char c) {\n\t\tout.println(c);\n\t\treturn isDigit(c);\n\t}\n}", false);
+        Assert.Contains("Console.WriteLine(c);", lines);
         Assert.Contains("return char.IsDigit(c);", lines);
         Assert.DoesNotContain(lines, line => line.Contains("import static"));
     }

@@ -9,7 +9,7 @@ internal static partial class JavaLibraryConversion
 			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1), true, true);
 		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
 		ConvertVariableMemberCalls(ref line);
-		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, false));
+		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, StaticImports.ImportsThreadAll));
 	}
 
 	/// <summary>Each "name." whose name is a field or local variable of a known type: the member call after it goes to the converter of that type.</summary>

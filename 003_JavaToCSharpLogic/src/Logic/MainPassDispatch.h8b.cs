@@ -588,7 +588,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion._g214(ref line);
 		JavaLibraryConversion.Copyright_LorriVik_g216(ref line);
 		JavaLibraryConversion.ConvertStreams(ref line);
-		JavaLibraryConversion.ConvertLibraryCalls(ref line, default);
+		JavaLibraryConversion.ConvertLibraryCalls(ref line, new ConsoleCandidates(JavaLibraryConversion.StaticImports.ImportsSystemAll, JavaLibraryConversion.StaticImports.ImportsSystemOut, JavaLibraryConversion.StaticImports.ImportsSystemErr, JavaLibraryConversion.StaticImports.ImportsSystemIn)); // unqualified out/err/in after their "import static"
 		JavaLibraryConversion.ConvertClassLiterals(ref line);
 		JavaLibraryConversion.ConvertReflectionCalls(ref line);
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
