@@ -18,4 +18,12 @@ public class LocalScopeConversionTests
         Assert.Contains("IList<string> t = new List<string>(items);", lines);
         Assert.Contains("return t.Count;", lines);
     }
+
+    // issue 23 (found by use): a local named like a method of a converted type keeps its declared type
+    [Fact]
+    public void LocalNamedLikeAMethodKeepsItsType()
+    {
+        string[] lines = Convert("import java.util.*;\npublic class L {\n    int b() { return 1; }\n    void f() {\n        List<Integer> b = List.of(3, 4);\n    }\n}\n");
+        Assert.Contains("IList<int> b = new List<int> {3, 4};", lines);
+    }
 }
