@@ -19,11 +19,12 @@ public class LocalScopeConversionTests
         Assert.Contains("return t.Count;", lines);
     }
 
-    // issue 23 (found by use): a local named like a method of a converted type keeps its declared type
+    // issue 23 (found by use): a local named like a method or a field of a converted type keeps its declared type
     [Fact]
-    public void LocalNamedLikeAMethodKeepsItsType()
+    public void LocalNamedLikeAMemberKeepsItsType()
     {
-        string[] lines = Convert("import java.util.*;\npublic class L {\n    int b() { return 1; }\n    void f() {\n        List<Integer> b = List.of(3, 4);\n    }\n}\n");
+        string[] lines = Convert("import java.util.*;\npublic class L {\n    int count = 0;\n    int b() { return 1; }\n    void f() {\n        List<Integer> b = List.of(3, 4);\n        String count = \"x\";\n        int n = count.length();\n    }\n}\n");
         Assert.Contains("IList<int> b = new List<int> {3, 4};", lines);
+        Assert.Contains("int n = count.Length;", lines);
     }
 }

@@ -47,11 +47,13 @@ internal sealed class UserTypeHelperClass
 
     private static bool TryGetFieldType(string name, bool source, out string dataType, out string genericArguments, out string arrayDimensions)
     {
+        if (TypeRegistry.Current.TryGetLocalVariable(name, source, out dataType, out genericArguments, out arrayDimensions))
+            return true; // a local hides a field of its name
         _g2393 member = _g2361._g2332._g1683(name);
         _g2204 fieldType = member?.Declaration._g412 == true ? member.ConversionAttribute : null; // a field's record; a method's (recorded the same way) is no variable
         dataType = fieldType == null ? "" : source ? fieldType._g2253 : fieldType.CSharpName;
         genericArguments = fieldType?._g2254 ?? "";
         arrayDimensions = fieldType?._g423 ?? "";
-        return dataType.Length > 0 || TypeRegistry.Current.TryGetLocalVariable(name, source, out dataType, out genericArguments, out arrayDimensions);
+        return dataType.Length > 0;
     }
 }
