@@ -528,9 +528,9 @@ internal sealed partial class _g2119
 			line = indent + "lock" + code.Substring("synchronized".Length);
 		else if (Regex.IsMatch(code, @"^catch\s*\("))
 			GatherMethodParameters(code, false, true);
-		else if (Regex.IsMatch(code, @"^switch\s*\(") && NextCodeLine(lines, lineIndex + 1) > -1 && lines[NextCodeLine(lines, lineIndex + 1)].Trim() == "{")
+		else if (Regex.IsMatch(code, @"^switch\s*\(") && NextCodeLineOpensBlock(lines, lineIndex + 1))
 			PushBlock(_g2035.SwitchBlock, false).CheckEnumSwitch(ref line); // the enum type of the subject, for the labels
-		else if (code.EndsWith(" switch") && NextCodeLine(lines, lineIndex + 1) > -1 && lines[NextCodeLine(lines, lineIndex + 1)].Trim() == "{")
+		else if (code.EndsWith(" switch") && NextCodeLineOpensBlock(lines, lineIndex + 1))
 		{ // "x = subject switch": a switch expression's arms
 			string subject = "switch (" + _g1688._g1753(code, code.Length - " switch".Length, Copyright_LorriVik_g1686.None) + ")";
 			PushBlock(_g2035.SwitchBlock, false).CheckEnumSwitch(ref subject);
@@ -681,6 +681,9 @@ internal sealed partial class _g2119
 			return false;
 		return member.Groups["type"].Value.Length > 0 || name == ElvaLin_g2331._g2332._g1424();
 	}
+
+	// the next code line is the "{" of a block
+	private static bool NextCodeLineOpensBlock(List<string> lines, int startIndex) => NextCodeLine(lines, startIndex) is int index && index > -1 && lines[index].Trim() == "{";
 
 	private static int NextCodeLine(List<string> lines, int startIndex)
 	{

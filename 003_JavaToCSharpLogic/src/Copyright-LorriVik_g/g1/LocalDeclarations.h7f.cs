@@ -16,8 +16,8 @@ internal static class LocalDeclarations
 	public static void EndClass()
 	{
 		string typeName = Inheritance.Instance.CurrentTypeName();
-		declaredNames.Remove(typeName);
-		declaredNames.Remove(typeName + "()");
+		foreach (string scope in declaredNames.Keys.Where(scope => scope == typeName || scope.StartsWith(typeName + "(")).ToList())
+			declaredNames.Remove(scope); // its fields and its methods' locals
 	}
 
 	// "Type name = ..." whose statement does not end on the line: the type, the name, the span of "Type name" in the line and the line holding the closing ';'
