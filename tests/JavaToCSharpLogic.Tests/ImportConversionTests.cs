@@ -30,6 +30,15 @@ public class ImportConversionTests
         Assert.Contains("return values.AsReadOnly();", lines);
     }
 
+    // issue 27.3 and 27.4: an Arrays or List.of call that no rule converts keeps its written name, not the rules' qualified one
+    [Fact]
+    public void UnconvertedCallsOfAnImportedClassKeepTheirName()
+    {
+        string[] lines = Convert("import java.util.Arrays;\nimport java.util.List;\n\npublic class Calls {\n\tString run(int[] nums) {\n\t\tString all = Arrays.toString(nums);\n\t\treturn all + List.of(\"x\").size();\n\t}\n}", false);
+        Assert.Contains("string all = Arrays.toString(nums);", lines);
+        Assert.Contains("return all + List.of(\"x\").size();", lines);
+    }
+
     // issue 23.4: a nested type named through its imported outer type
     [Fact]
     public void MapEntryOfAnImportedMap()

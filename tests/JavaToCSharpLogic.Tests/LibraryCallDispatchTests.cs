@@ -44,4 +44,14 @@ public class LibraryCallDispatchTests
         Assert.Contains("res.Dispose();", lines);
         Assert.Contains("int r = comp.CompareTo(\"a\") + cmp.Compare(\"a\", \"b\");", lines);
     }
+
+    // issue 27.2: reader and writer variables, also the resource of a try-with-resources (TypeParsing.FixInput / FixOutput)
+    [Fact]
+    public void ReaderAndWriterCalls()
+    {
+        string[] lines = Convert("import java.io.*;\n\npublic class Copy {\n\tvoid copy(String from) throws IOException {\n\t\tBufferedWriter writer = new BufferedWriter(new FileWriter(from));\n"
+            + "\t\ttry (BufferedReader reader = new BufferedReader(new FileReader(from))) {\n\t\t\twriter.write(reader.readLine());\n\t\t}\n\t\twriter.flush();\n\t}\n}");
+        Assert.Contains("writer.Write(reader.ReadLine());", lines);
+        Assert.Contains("writer.Flush();", lines);
+    }
 }

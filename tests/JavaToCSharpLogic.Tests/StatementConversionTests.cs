@@ -26,6 +26,15 @@ public class StatementConversionTests
         Assert.Contains("sum += it.Current;", lines);
     }
 
+    // issue 27.1: try-with-resources is a using statement, held in a try block when catch or finally clauses follow
+    [Fact]
+    public void TryWithResources()
+    {
+        string[] lines = Convert("try (Scanner sc = new Scanner(f)) {\n    use(sc);\n}\ntry (Scanner in2 = new Scanner(f)) {\n    use(in2);\n} catch (Exception e) {\n    fail();\n} finally {\n    done();\n}");
+        Assert.Equal(new[] { "using (Scanner sc = new Scanner(f))", "{", "use(sc);", "}", "try", "{", "using (Scanner in2 = new Scanner(f))", "{", "use(in2);", "}", "}", "catch (Exception e)", "{", "fail();", "}", "finally", "{", "done();", "}" },
+            lines.Where(line => line.Length > 0).SkipWhile(line => line.StartsWith("using System")).ToArray());
+    }
+
     // issue 24.8: the base(...) statement the anonymous-class converter writes becomes the constructor's initializer
     [Fact]
     public void AnonymousSubclassWithConstructorArguments()

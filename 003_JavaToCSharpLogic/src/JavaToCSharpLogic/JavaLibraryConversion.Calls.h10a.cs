@@ -3,6 +3,8 @@ internal static partial class JavaLibraryConversion
 {
 	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Optional", "java.lang.Math", "java.lang.Thread" }; // java.util.Arrays: its rules (ExternalMethodsPhase2) read the qualified name
 
+	private static readonly string[] ruleQualifiedNames = { "java.util.Arrays", "java.util.List.of", "java.util.Base64" }; // what ExternalMethodsPhase2 qualifies for its rules to read
+
 	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
 	{
 		foreach (string qualifiedName in staticClassNames) // the converters match the static classes by their imported (simple) names
@@ -10,6 +12,8 @@ internal static partial class JavaLibraryConversion
 		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
 		ConvertVariableMemberCalls(ref line);
 		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, StaticImports.ImportsThreadAll));
+		foreach (string qualifiedName in ruleQualifiedNames) // a call that no rule converted keeps its written name
+			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring("java.util.".Length), true, true);
 	}
 
 	/// <summary>Each "name." whose name is a field or local variable of a known type: the member call after it goes to the converter of that type.</summary>
@@ -197,7 +201,11 @@ internal static partial class JavaLibraryConversion
 				if (typeName.EndsWith("Exception") || typeName.EndsWith("Error") || typeName.EndsWith("Throwable"))
 					ExceptionMethodIfChain(ref line, name, ref pos, ref endPos);
 				else if (typeName.StartsWith("System.IO."))
-					ConversionAndIOExtractedMembers.FindAndConvertAsAppropriateJavaIOClassUsage(ref line, pos, endPos, false);
+				{
+					VariableDetails_3.FixReference(new VariableDetails_3(typeName, typeName, typeArguments, arrayDimensions), ref line, ref pos, ref endPos); // readers and writers (isReader/isWriter from the marker type names)
+					if (line == before)
+						ConversionAndIOExtractedMembers.FindAndConvertAsAppropriateJavaIOClassUsage(ref line, pos, endPos, false);
+				}
 				break;
 		}
 	}

@@ -248,8 +248,8 @@ public static void AcquireSourceInfoPass(string input, SourcePassNumber passNumb
 				}
 				else if (inMethodBody && passNumber == SourcePassNumber.Members && declaredType.Length > 0) // a local declared on one line
 					LocalDeclarations.Register(line, true, methodIsStatic, decTypeOuterAliases, decTypeInnerAliases, declaredType, src, srcIndex, srcIndex);
-				else if (inMethodBody && passNumber == SourcePassNumber.Members) // the variable of a for-each loop
-					LocalDeclarations.RegisterForEachVariable(line, methodIsStatic, decTypeOuterAliases, decTypeInnerAliases, src, srcIndex);
+				else if (inMethodBody && passNumber == SourcePassNumber.Members) // the variable of a for-each loop or a try-with-resources
+					LocalDeclarations.RegisterHeaderVariable(line, methodIsStatic, decTypeOuterAliases, decTypeInnerAliases, src, srcIndex);
 
 				if (inMethodBody)
 					continue;

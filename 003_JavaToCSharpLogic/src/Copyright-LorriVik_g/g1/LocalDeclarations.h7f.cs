@@ -4,7 +4,8 @@ using System.Text.RegularExpressions;
 /// <summary>Declarations whose initializer runs over several lines ("Type name = new Type() {" ... "};"), recorded per type (h7f).</summary>
 internal static class LocalDeclarations
 {
-	private static readonly Regex forEachHeader = new Regex(@"^\s*for\s*\(\s*(?<declaration>(final\s+)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*)\s+\w+)\s*:(?!:)\s*(?<collection>.+)\)\s*\{?\s*$");
+	private static readonly Regex forEachHeader = new Regex(@"^\s*for\s*\(\s*(?<declaration>(final\s+)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*)\s+\w+)\s*:(?!:)\s*(?<value>.+)\)\s*\{?\s*$");
+	private static readonly Regex resourceHeader = new Regex(@"^\s*using\s*\(\s*(?<declaration>(final\s+)?(?<type>[\w.$]+\s*(<.*>)?)\s+\w+)\s*=\s*(?<value>.+)$");
 	private static readonly string[] modifiers = { "final", "static", "public", "protected", "private", "transient", "volatile" };
 
 	// declared names per type (field declarations) and per method body (locals, under the type name + "(Type.method)")
@@ -71,12 +72,14 @@ internal static class LocalDeclarations
 		return true;
 	}
 
-	// "for (Type name : collection)": the loop variable is recorded as a local declared "Type name = collection;"
-	public static void RegisterForEachVariable(string line, bool methodIsStatic, IReadOnlyDictionary<string, string> outerAliases, IReadOnlyDictionary<string, string> innerAliases, IReadOnlyList<string> lines, int lineIndex)
+	// "for (Type name : collection)" and "using (Type name = value)" (a try-with-resources): the loop or resource variable is recorded as a local declared "Type name = value;"
+	public static void RegisterHeaderVariable(string line, bool methodIsStatic, IReadOnlyDictionary<string, string> outerAliases, IReadOnlyDictionary<string, string> innerAliases, IReadOnlyList<string> lines, int lineIndex)
 	{
-		Match forEach = forEachHeader.Match(line);
-		if (forEach.Success)
-			Register(forEach.Groups["declaration"].Value + " = " + forEach.Groups["collection"].Value + ";", true, methodIsStatic, outerAliases, innerAliases, forEach.Groups["type"].Value, lines, lineIndex, lineIndex);
+		Match header = forEachHeader.Match(line);
+		if (!header.Success)
+			header = resourceHeader.Match(line);
+		if (header.Success)
+			Register(header.Groups["declaration"].Value + " = " + header.Groups["value"].Value + ";", true, methodIsStatic, outerAliases, innerAliases, header.Groups["type"].Value, lines, lineIndex, lineIndex);
 	}
 
 	// the '=' of an assignment (not '==', '<=', '+=' ...) outside brackets and literals, or -1

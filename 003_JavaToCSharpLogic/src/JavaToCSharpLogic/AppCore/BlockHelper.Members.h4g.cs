@@ -1,6 +1,7 @@
 namespace LorriVik.JavaToCSharpLogic
 {
     using System.Collections.Generic;
+    using System.Text.RegularExpressions;
 
     // The LineSearch, LineTools and JScope names callers use (h4g).
     public static partial class BlockHelper
@@ -43,12 +44,29 @@ namespace LorriVik.JavaToCSharpLogic
             return true;
         }
 
-        // Java try-with-resources "try (Resource r = ...)" -> C# "using (Resource r = ...)"
-        internal static void PrepareUsing(ref string line)
+        // Java try-with-resources "try (Resource r = ...)" -> C# "using (Resource r = ...)"; followed by catch or finally, the using
+        // statement (which has no such clauses) goes into a try block: "try { using (...) { ... } } catch ..."
+        internal static void PrepareUsing(ref string line, List<string> lines, int lineIndex)
         {
             int start = line.Length - line.TrimStart().Length;
-            if (string.CompareOrdinal(line, start, "try", 0, 3) == 0 && line.Length > start + 3 && (line[start + 3] == '(' || (line[start + 3] == ' ' && line.Substring(start + 3).TrimStart().StartsWith('('))))
-                line = line.Substring(0, start) + "using" + line.Substring(start + 3);
+            if (!(string.CompareOrdinal(line, start, "try", 0, 3) == 0 && line.Length > start + 3 && (line[start + 3] == '(' || (line[start + 3] == ' ' && line.Substring(start + 3).TrimStart().StartsWith('(')))))
+                return;
+            string indent = line.Substring(0, start);
+            line = indent + "using (" + line.Substring(start + 3).TrimStart().Substring(1);
+            int end = FindBlockEnd(lines, lineIndex);
+            if (end < 0)
+                return;
+            string clause = lines[end].Trim().Substring(1).TrimStart();
+            int clauseLine = clause.Length == 0 ? NextCodeLine(lines, end + 1, true) : end;
+            if (clauseLine < 0 || !Regex.IsMatch(clause.Length == 0 ? lines[clauseLine].Trim() : clause, @"^(catch|finally)\b"))
+                return;
+            for (int i = lineIndex + 1; i <= end; i++)
+                lines[i] = "\t" + lines[i];
+            lines[end] = indent + "\t}";
+            lines.Insert(end + 1, (indent + "} " + clause).TrimEnd());
+            lines.Insert(lineIndex + 1, indent + "{");
+            lines.Insert(lineIndex + 2, "\t" + line);
+            line = indent + "try";
         }
 
         // empty statements and spaces before the statement terminator

@@ -245,7 +245,7 @@ namespace JavaToCSharp
                                     combinedLineParts = "";
                                 }
 
-                                LineTools.PrepareUsing(ref line);
+                                LineTools.PrepareUsing(ref line, lines, lineIndex);
                                 LineTools.CleanStatement(ref line);
 
                                 if (withinSwitchExpression)
@@ -728,6 +728,8 @@ namespace JavaToCSharp
                     line = StringHelper.ReplaceOutsideLiterals(line, "System.@out", "System.out", true, true);
                 else if (Target.IsCpp)
                     line = StringHelper.ReplaceOutsideLiterals(line, "@delete", "delete", true, true);
+                if (line.TrimStart().StartsWith("@using (")) // the using statement of a try-with-resources (LineTools.PrepareUsing)
+                    line = line.Remove(line.IndexOf('@'), 1);
             }
         }
 
