@@ -56,9 +56,9 @@ namespace LorriVik.JavaToCSharpLogic
             int end = FindBlockEnd(lines, lineIndex);
             if (end < 0)
                 return;
-            string clause = lines[end].Trim().Substring(1).TrimStart();
-            int clauseLine = clause.Length == 0 ? NextCodeLine(lines, end + 1, true) : end;
-            if (clauseLine < 0 || !Regex.IsMatch(clause.Length == 0 ? lines[clauseLine].Trim() : clause, @"^(catch|finally)\b"))
+            string clause = lines[end].Trim().Substring(1).TrimStart(); // after the block's '}', else the next code line
+            int nextLine = NextCodeLine(lines, end + 1, true);
+            if (!Regex.IsMatch(clause.Length > 0 ? clause : nextLine < 0 ? "" : lines[nextLine].Trim(), @"^(catch|finally)\b"))
                 return;
             for (int i = lineIndex + 1; i <= end; i++)
                 lines[i] = "\t" + lines[i];
