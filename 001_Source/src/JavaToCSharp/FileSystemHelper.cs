@@ -625,6 +625,8 @@ internal static partial class FileSystem
                 fullyQualifiedPath = parent.FullName;
             }
         }
+        if (fullyQualifiedPath.Length == 0)
+            fullyQualifiedPath = folder;
         if (relativePath.Length == 0)
             return fullyQualifiedPath;
         return fullyQualifiedPath + Path.DirectorySeparatorChar + relativePath;
@@ -773,11 +775,11 @@ internal static partial class FileSystem
         var nextSeparater2 = path2.IndexOfDirectorySeparator(nextDir2 + 1);
         if (nextSeparater1 == -1 && nextSeparater2 == -1)
         {
-            // Final directory and no mismatch.
-            return true;
+            // Final directory; compare the remaining folder.
+            return path1.Trim().EqualsIgnoreCase(path2.Trim());
         }
-        var f3 = path1.Substring(0, nextSeparater1).Trim();
-        var f4 = path2.Substring(0, nextSeparater2).Trim();
+        var f3 = (nextSeparater1 == -1 ? path1 : path1.Substring(0, nextSeparater1)).Trim();
+        var f4 = (nextSeparater2 == -1 ? path2 : path2.Substring(0, nextSeparater2)).Trim();
         if (f3.EqualsIgnoreCase(f4))
         {
             // Matched folder.
