@@ -40,15 +40,15 @@ internal static partial class WindowUtilities
 				string ContentControlString;
 				if (control2 is Label)
 				{
-					ContentControlString = ((Label)control2).Content.ToString();
+					ContentControlString = ((Label)control2).Content?.ToString() ?? string.Empty;
 				}
 				else if (control2 is CheckBox)
 				{
-					ContentControlString = ((CheckBox)control2).Content.ToString();
+					ContentControlString = ((CheckBox)control2).Content?.ToString() ?? string.Empty;
 				}
 				else if (control2 is RadioButton)
 				{
-					ContentControlString = ((RadioButton)control2).Content.ToString();
+					ContentControlString = ((RadioButton)control2).Content?.ToString() ?? string.Empty;
 				}
 				else
 				{
