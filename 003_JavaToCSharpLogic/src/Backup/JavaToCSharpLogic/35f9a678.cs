@@ -22,6 +22,10 @@ internal sealed partial class VariableInfo
             {
                 DisplayType = convertedInfo._g1459;
             }
+            else
+            {
+                DisplayType = declaredType;
+            }
         }
         else
         {
