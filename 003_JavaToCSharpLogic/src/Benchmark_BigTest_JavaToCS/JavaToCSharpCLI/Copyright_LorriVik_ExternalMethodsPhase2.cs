@@ -543,6 +543,9 @@ internal static partial class ExternalMethodsPhase2
                     string firstParameter = parameterList[0].Trim();
                     string secondParameter = parameterList[1].Trim();
 
+                    if (VariableTypeHelper.MayNeedToBeParenthesized(firstParameter))
+                        firstParameter = "(" + firstParameter + ")";
+
                     code = CSharpCodeModifier.ReplaceCode(code, j, 1 + l - j,
                         firstParameter + ".CompareTo(" + secondParameter + ")");
                 }
@@ -566,6 +569,9 @@ internal static partial class ExternalMethodsPhase2
                 {
                     string firstParameter = parameterList[0].Trim();
                     string secondParameter = parameterList[1].Trim();
+
+                    if (VariableTypeHelper.MayNeedToBeParenthesized(firstParameter))
+                        firstParameter = "(" + firstParameter + ")";
 
                     code = CSharpCodeModifier.ReplaceCode(code, m, 1 + l - m,
                         firstParameter + ".CompareTo(" + secondParameter + ")");
@@ -866,9 +872,19 @@ internal static partial class ExternalMethodsPhase2
 
                     if (minimumWidth.Length > 0 && zeroPadded)
                     {
-                        if (leftAlign)
-                            cSharpFormatSpecifier += "-";
-                        cSharpFormatSpecifier += minimumWidth;
+                        if (precisionOrMaximumWidth.Length > 0 && cSharpConversionCharacter == 'F')
+                        {
+                            int precision = int.Parse(precisionOrMaximumWidth);
+                            cSharpFormatSpecifier = "{" + (argumentNumber - 1) + ":"
+                                + new string('0', Math.Max(1, int.Parse(minimumWidth) - precision - 1))
+                                + "." + new string('0', precision);
+                        }
+                        else if (precisionOrMaximumWidth.Length == 0)
+                        {
+                            if (leftAlign)
+                                cSharpFormatSpecifier += "-";
+                            cSharpFormatSpecifier += minimumWidth;
+                        }
                     }
 
                     cSharpFormatSpecifier += "}";
