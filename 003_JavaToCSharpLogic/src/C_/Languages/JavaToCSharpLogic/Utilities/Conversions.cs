@@ -1514,9 +1514,7 @@ namespace JavaToCSharp
                     string blockLine = lines[i].TrimEnd();
                     string leftWhitespace = StringHelper.GetLeftWhitespace(blockLine);
 
-                    if (minimumIndentation == -1)
-                        minimumIndentation = leftWhitespace.Length;
-                    else if (leftWhitespace.Length < minimumIndentation)
+                    if (blockLine.Length > 0 && (minimumIndentation == -1 || leftWhitespace.Length < minimumIndentation))
                         minimumIndentation = leftWhitespace.Length;
 
                     int index = -1;
