@@ -104,6 +104,7 @@ internal static partial class LambdaBlockConverter
 								// not all the code may appear on this one line, so copy any additional lines
 								if ((!_g990._g1014(line)) && (!line.EndsWith(';')))
 								{
+									var continuationComments = String.Empty;
 									for (int continuationIndex = nextIndex + 1; continuationIndex < lines.Count; continuationIndex--, continuationIndex++)
 									{
 										var continuation = lines[continuationIndex].TrimEnd();
@@ -118,6 +119,15 @@ internal static partial class LambdaBlockConverter
 
 											ExtractLambdaBlocks(ref continuation, lines, continuationIndex, ref currentIndex, state, output);
 										}
+										else if (continuation.Length > 0 && continuation != "ignore")
+										{
+											continuationComments += " " + continuation.TrimStart();
+											lines.RemoveAt(continuationIndex);
+											continue;
+										}
+
+										if (continuationComment.Length > 0)
+											continuationComments += " " + _g140._g142 + continuationComment;
 
 										line = line + continuation.TrimStart();
 										lines.RemoveAt(continuationIndex);
@@ -125,6 +135,7 @@ internal static partial class LambdaBlockConverter
 										if (continuation.EndsWith(';'))
 											break;
 									}
+									line += continuationComments;
 								}
 
 								// should now also remove any continuation lines from the list of statements
