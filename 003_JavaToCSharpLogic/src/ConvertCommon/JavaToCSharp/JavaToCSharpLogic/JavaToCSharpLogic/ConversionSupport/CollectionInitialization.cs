@@ -204,7 +204,7 @@ internal static partial class CollectionInitialization
                                 }
                                 string arg = argList[index].Trim();
                                 //recursive conversion
-                                ConvertListInitialization(ref arg, innerTypeName, innerLeadingWhiteSpace);
+                                ConvertListInitialization(ref arg, innerTypeName, innerTrailingWhiteSpace);
                                 newArgs += arg;
                             }
                             valueStr = newArgs;
