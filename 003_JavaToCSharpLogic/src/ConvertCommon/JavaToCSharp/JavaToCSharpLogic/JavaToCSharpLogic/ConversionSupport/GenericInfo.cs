@@ -29,9 +29,30 @@ internal sealed class GenericInfo
             parameters.Add(parameter.Trim().Split(' ')[0]);
         int index = parameters.IndexOf(typeName.Trim());
         int paren = context.IndexOf('(');
-        if (paren > close && context.Substring(close + 1, paren - close - 1).Trim().Split(' ').Length <= 2)
+        if (paren > close && CountWords(context.Substring(close + 1, paren - close - 1)) <= 2)
             MethodTypeParameterIndex = index;
         else
             TypeParameterIndex = index;
+    }
+
+    private static int CountWords(string text)
+    {
+        int words = 0, depth = 0;
+        bool inWord = false;
+        foreach (char c in text)
+        {
+            if (c == '<')
+                depth++;
+            else if (c == '>')
+                depth--;
+            if (c == ' ' && depth == 0)
+                inWord = false;
+            else if (!inWord)
+            {
+                inWord = true;
+                words++;
+            }
+        }
+        return words;
     }
 }
