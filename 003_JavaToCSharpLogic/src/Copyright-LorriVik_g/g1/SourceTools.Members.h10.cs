@@ -207,7 +207,7 @@ public static partial class SourceTools
 		if (code.StartsWith("++", StringComparison.Ordinal) || code.StartsWith("--", StringComparison.Ordinal) || code.EndsWith("++", StringComparison.Ordinal) || code.EndsWith("--", StringComparison.Ordinal))
 			return true;
 		int equalsIndex = StringHelper.IndexOfOutsideLiterals(code, '=');
-		if (equalsIndex > 0 && (equalsIndex + 1 >= code.Length || code[equalsIndex + 1] != '='))
+		if (equalsIndex > 0 && code[equalsIndex - 1] != '!' && (equalsIndex + 1 >= code.Length || code[equalsIndex + 1] != '='))
 		{
 			// no type before the assigned name
 			string target = code.Substring(0, equalsIndex).TrimEnd('+', '-', '*', '/', '%', '&', '|', '^', '<', '>', ' ');
