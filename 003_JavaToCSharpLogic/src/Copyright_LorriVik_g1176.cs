@@ -295,10 +295,12 @@ public sealed partial class MemberReplacement
                     return false;
                 if (angleClose + 1 >= code.Length || StringUtilities.NextNonWhitespaceChar(code, angleClose + 1) != '(')
                     return false;
+                openIndex = code.IndexOf('(', angleClose + 1);
             }
             else if (!StringUtilities.MatchesAt(code, dotIndex, "." + Name + "(", false, true))
                 return false;
-            openIndex = dotIndex + 1 + Name.Length;
+            if (openIndex == -1)
+                openIndex = dotIndex + 1 + Name.Length;
             arguments = BracketUtilities.GetParenthesizedText(code, openIndex);
             if (arguments.Length == 0)
             {
