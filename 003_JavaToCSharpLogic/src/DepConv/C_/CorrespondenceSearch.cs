@@ -117,7 +117,7 @@ namespace CorrespondenceSearch
         // "a.b.Name[]" -> name "Name", qualifier "a.b", array rank "[]"
         public static void Split(string typeName, out string name, out string qualifier, out string arrayRank)
         {
-            int arrayPosition = typeName.IndexOf('[');
+            int arrayPosition = typeName.IndexOf('[', typeName.LastIndexOf('>') + 1);
             arrayRank = arrayPosition > -1 ? typeName.Substring(arrayPosition) : "";
             string baseName = arrayPosition > -1 ? typeName.Substring(0, arrayPosition).TrimEnd() : typeName;
             qualifier = GetNamespacePart(baseName);

@@ -31,7 +31,7 @@ namespace DependencyConverter
                 typeName = typeName.Substring(0, typeName.Length - 3).TrimEnd();
                 arraySuffix = "[]";
             }
-            int arrayStart = typeName.IndexOf('[');
+            int arrayStart = typeName.IndexOf('[', typeName.LastIndexOf('>') + 1);
             if (arrayStart > -1)
             {
                 arraySuffix = typeName.Substring(arrayStart).Replace(" ", "") + arraySuffix;
