@@ -81,7 +81,7 @@ internal sealed class ConcurrentListDictionary<T>
 					return new object();
 				}))
 				{
-					list.RemoveAt(index);
+					if (index < list.Count) list.RemoveAt(index);
 				}
 			}
 		}
