@@ -198,7 +198,7 @@ public static class BracesAndBrackets
                 if (StringHelper.StartsWithAt(lines[previousLineIndex], 0, '{', true))
                     return;
 
-                if ((GlobalData.IsRunningTests || GlobalData.IsBuildingTests) && StringHelper.EndsWithAt(lines[previousLineIndex], lines[previousLineIndex].Length - 1, ')', true))
+                if (StringHelper.EndsWithAt(lines[previousLineIndex], lines[previousLineIndex].Length - 1, ')', true))
                 {
                     // get condition beginning line
                     for (var i = previousLineIndex; i > -1; i--)
@@ -467,7 +467,7 @@ public static class BracesAndBrackets
                     if (!StringHelper.StartsWithAt(line, 0, "/// ", true, true))
                         return line.Insert(commentLocation + "///".Length, " ");
                 }
-                else if (!StringHelper.StartsWithAt(line, 0, CommentHelper.LineCommentToken + " ", true, true))
+                else if (!StringHelper.StartsWithAt(line, commentLocation, CommentHelper.LineCommentToken + " ", true, true))
                     return line.Insert(commentLocation + CommentHelper.LineCommentToken.Length, " ");
             }
         }
