@@ -85,8 +85,9 @@ internal static partial class MemberReferenceMatcher
                 PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
                 return expression;
             }
+            expression = expression[(closeIndex + 1)..].TrimStart();
             PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
-            return expression[(closeIndex + 1)..].TrimStart();
+            return expression;
         }
         if (ElvaLin_g1491._g1498(expression, ElvaLin_g1101._g1138 + " "))
         {
@@ -227,6 +228,7 @@ internal static partial class MemberReferenceMatcher
         }
         catch (Exception)
         {
+            return false;
         }
         return true;
     }
@@ -284,6 +286,7 @@ internal static partial class MemberReferenceMatcher
         }
         catch (Exception)
         {
+            return false;
         }
         return true;
     }
@@ -1132,7 +1135,7 @@ internal static partial class MemberReferenceMatcher
                     int arity;
                     if (instanceGenericPart.Length > 0)
                     {
-                        arity = _g903._g912(instanceSuffix);
+                        arity = _g903._g912(instanceGenericPart);
                     }
                     else
                     {
