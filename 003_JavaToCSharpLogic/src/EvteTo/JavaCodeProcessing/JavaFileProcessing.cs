@@ -51,7 +51,7 @@ internal static partial class JavaFileProcessing
 							{
 								Line = TextUtilities.ReplaceRange(Line, VariableEnd, ".remove".Length, ".Remove");
 							}
-							else if (ArgumentType == "int" || ArgumentType == "short" || ArgumentType == "long")
+							else if (ArgumentType == "int" || ArgumentType == "short")
 							{
 								HelperMethodUsed = Line.Substring(0, VariableStart).TrimStart().Length > 0;
 								if (HelperMethodUsed)
@@ -73,7 +73,7 @@ internal static partial class JavaFileProcessing
 							ConversionNotes.Add(ConversionNoteKind.CannotDetermineWhichOverloadOfRemoveMethodIsUsed);
 						}
 					}
-					else if (TypeAnalysis.IsIntegerExpression(SingleArgument))
+					else if (TypeAnalysis.IsIntegerExpression(SingleArgument) && !(TypeAnalysis.TryGetExpressionType(SingleArgument, out string IndexType, out _, out _, false, false) && IndexType == "long"))
 					{
 						HelperMethodUsed = Line.Substring(0, VariableStart).TrimStart().Length > 0;
 						if (HelperMethodUsed)
@@ -90,7 +90,7 @@ internal static partial class JavaFileProcessing
 						Line = TextUtilities.ReplaceRange(Line, VariableEnd, ".remove".Length, ".Remove");
 					}
 				}
-				else if (TypeAnalysis.IsIntegerExpression(SingleArgument))
+				else if (TypeAnalysis.IsIntegerExpression(SingleArgument) && !(TypeAnalysis.TryGetExpressionType(SingleArgument, out string IndexType, out _, out _, false, false) && IndexType == "long"))
 				{
 					HelperMethodUsed = Line.Substring(0, VariableStart).TrimStart().Length > 0;
 					if (HelperMethodUsed)
