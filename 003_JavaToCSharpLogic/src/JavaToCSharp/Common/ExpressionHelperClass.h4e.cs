@@ -134,8 +134,13 @@ internal static partial class ExpressionHelperClass
                     break;
                 i = open;
             }
-            else if (c == '"')
-                i = StringHelper.FindStringStart(text, i);
+            else if (c == '"' || c == '\'')
+            {
+                int open = c == '"' ? StringHelper.FindStringStart(text, i) : StringHelper.FindCharLiteralStart(text, i);
+                if (open < 0)
+                    break;
+                i = open;
+            }
             else if (c == '(' || c == '[' || c == '{' || c == ',' || c == ';' || c == '?' || (c == ':' && (i == 0 || text[i - 1] != ':') && (i + 1 == text.Length || text[i + 1] != ':')))
                 break;
             else if (c == '=' && i > 0 && "=!<>".IndexOf(text[i - 1]) == -1 && (i + 1 == text.Length || text[i + 1] != '='))
