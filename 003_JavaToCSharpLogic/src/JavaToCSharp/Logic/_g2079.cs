@@ -299,6 +299,7 @@ public static class _g2079
 
                                 bool convertToVerbatim = false;
                                 string stringContent = statement.Substring(quoteIndex + 1, closeQuote - quoteIndex - 1);
+                                bool keepEscapes = HasOtherEscapes(stringContent);
                                 if (ElvaLin_g1491._g1502(stringContent, @"\\") > -1)
                                 {
                                     convertToVerbatim = true;
@@ -311,7 +312,7 @@ public static class _g2079
                                     stringContent = stringContent.Replace(@"\""", @"""""");
                                 }
 
-                                if (convertToVerbatim)
+                                if (convertToVerbatim && !keepEscapes)
                                 {
                                     if (closeQuote == statement.Length - 1)
                                     {
@@ -456,6 +457,23 @@ public static class _g2079
 
         return result;
 
+    }
+
+    private static bool HasOtherEscapes(string content)
+    {
+        for (int i = 0; i < content.Length - 1; i++)
+        {
+            if (content[i] == '\\')
+            {
+                char next = content[i + 1];
+                if (next != '\\' && next != '"')
+                {
+                    return true;
+                }
+                i++;
+            }
+        }
+        return false;
     }
 
     private static void ConvertRectangularArrays(ref string statement)
