@@ -654,15 +654,15 @@ internal static partial class ConversionAndIOExtractedMembers
 
 	private static void ConvertThreadClassMethods(ref string outputCSCode, TokenContext tokenContext)
 	{
-		if (outputCSCode.IndexOf('.') == -1)
+		if (outputCSCode.IndexOf('.') == -1 && !tokenContext.UnqualifiedThreadMethodsPossible)
 		{
 			return;
 		}
 
 		if (tokenContext.UnqualifiedThreadMethodsPossible)
 		{
-			outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "sleep", "System.Threading.Thread.sleep", true, true);
-			outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "currentThread()", "System.Threading.Thread.currentThread()", true, true);
+			outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "sleep", "System.Threading.Thread.Sleep", true, true);
+			outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "currentThread()", "System.Threading.Thread.CurrentThread", true, true);
 		}
 
 		outputCSCode = CommonMethods.SpecialReplaceOf(outputCSCode, "Thread.sleep", "System.Threading.Thread.Sleep", true, true);
