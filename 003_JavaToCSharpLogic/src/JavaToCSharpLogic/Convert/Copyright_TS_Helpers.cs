@@ -109,7 +109,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		return constants;
 	}
 	public _g2433 GatherAbbreviatedDecCountInfo(string declaration, string scopeName, int position, bool isStatic, string returnType, string parameters, string ownerName) {
-		if(_g1634(declaration)) return null!;
+		bool isRecorded = _g1634(declaration);
 		string? convertedDeclaration = _g645.Copyright_LorriVik_g686(declaration, isStatic);
 		_g2360 conflict;
 		_g638.Copyright_LorriVik_g641(declaration, convertedDeclaration, out conflict, out bool discardConverted);
@@ -119,7 +119,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		if(conflict != _g2360.None)
 			ReportNameConflict(declaration, conflict);
 		_g2433 item = new(declaration, false, "", "", false, false, scopeName, conflict, output, position, isStatic, false, returnType, parameters, ownerName, "");
-		if(_g1634(declaration))
+		if(isRecorded)
 			_g452._g478(declaration, _g1594);
 		_g1594.Add(item);
 		return item;
