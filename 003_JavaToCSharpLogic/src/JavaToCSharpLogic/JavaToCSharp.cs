@@ -448,7 +448,7 @@ static partial class JavaLibraryConversion
 						{
 							var typeExpression = _g1688._g1753(code, index, Copyright_LorriVik_g1686.None).Trim();
 							var typeStart = Copyright_LorriVik_g1491._g1507(code, typeExpression, index);
-							code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, typeStart, 1 + closeIndex - typeStart, argument + ".IsAssignableFrom(" + typeExpression + ")");
+							code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, typeStart, 1 + closeIndex - typeStart, typeExpression + ".IsAssignableFrom(" + argument + ")");
 						}
 					}
 				}
