@@ -498,7 +498,7 @@ internal static partial class JavaLibraryConversion
             }
         }
 
-        if (_g1523._g1539(csCode, identifierEnd, ".compareTo(", false, true))
+        if (_g1523._g1539(csCode, startIndex, ".compareTo(", false, true))
         {
             // LocalDateTime.compareTo() should be followed by something like "> 0" or "== 0":
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
@@ -565,6 +565,8 @@ internal static partial class JavaLibraryConversion
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
             int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            if (closingParenIndex < 0)
+                return;
             string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
 
             // e.g. "date.after(date2)" becomes "date > date2"
@@ -575,6 +577,8 @@ internal static partial class JavaLibraryConversion
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
             int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            if (closingParenIndex < 0)
+                return;
             string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
             csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, startIndex, closingParenIndex + 1 - startIndex, " < " + methodArgsString);
             return;

@@ -35,6 +35,8 @@ internal static partial class JavaLibraryConversion
         {
             int open = line.IndexOf('(', methodPos);
             int close = Helpers.GetMatchingParenthesis(line, open);
+            if (close < 0)
+                return;
             string arg = Helpers.GetMethodArgumentsString(line, open, close);
             line = StringUtility.ReplaceSubstring(line, methodPos, close + 1 - methodPos, " > " + arg);
             return;
@@ -43,6 +45,8 @@ internal static partial class JavaLibraryConversion
         {
             int open = line.IndexOf('(', methodPos);
             int close = Helpers.GetMatchingParenthesis(line, open);
+            if (close < 0)
+                return;
             string arg = Helpers.GetMethodArgumentsString(line, open, close);
             line = StringUtility.ReplaceSubstring(line, methodPos, close + 1 - methodPos, " < " + arg);
             return;
