@@ -309,7 +309,8 @@ namespace DaldeLio
                                     if (AppCore.STOP_CONVERSION)
                                         return;
 
-                                    if (TryGetGenericTypes(code, nextIndex + truncatedType.Length, currExistingGenericTypes, currReplacementGenericTypes, out int genericTypesStart, out int genericTypesEnd, out string newGenericTypes, out bool replacingWithNoGenerics))
+                                    if (!IdentifierIdentifier.IsPartOfLongerName(code, nextIndex, truncatedType, false) &&
+                                        TryGetGenericTypes(code, nextIndex + truncatedType.Length, currExistingGenericTypes, currReplacementGenericTypes, out int genericTypesStart, out int genericTypesEnd, out string newGenericTypes, out bool replacingWithNoGenerics))
                                     {
                                         if (newGenericTypes.Length > 0 || (BaseCodeTransformer.USING_CLASS && replacingWithNoGenerics))
                                         {
