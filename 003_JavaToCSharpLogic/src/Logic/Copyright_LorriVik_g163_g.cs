@@ -261,7 +261,7 @@ internal static partial class JavaLibraryConversion
                             line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, "System.Numerics.BigInteger.Parse(" + strLiteral + ", System.Globalization.NumberStyles.Integer)");
                         else if (argsList[1].Trim() == "16")
                         {
-                            if (_g1523._g1545(strLiteral) && char.IsDigit(strLiteral[1]) && strLiteral[1] != '0')
+                            if (_g1523._g1545(strLiteral) && strLiteral[1] != '0')
                                 strLiteral = "\"0" + strLiteral.Substring(1);
 
                             line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, "System.Numerics.BigInteger.Parse(" + strLiteral + ", System.Globalization.NumberStyles.HexNumber)");
@@ -444,7 +444,7 @@ internal static partial class JavaLibraryConversion
                         string argA = _g1688._g1765(argsList[0].Trim()) ? "(" + argsList[0].Trim() + ")" : argsList[0].Trim();
                         string argB = _g1688._g1765(argsList[1].Trim()) ? "(" + argsList[1].Trim() + ")" : argsList[1].Trim();
 
-                        line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, startIndex, (1 + closingParenIndex) - startIndex, "System.Threading.Monitor.Wait(" + monitorArg + ", System.TimeSpan.FromMilliseconds(" + argA + " + " + argB + " / 1000d))");
+                        line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, startIndex, (1 + closingParenIndex) - startIndex, "System.Threading.Monitor.Wait(" + monitorArg + ", System.TimeSpan.FromMilliseconds(" + argA + " + " + argB + " / 1000000d))");
                     }
                 }
             }
