@@ -76,8 +76,8 @@ internal sealed partial class _g2331
 	/// <summary>Type parameter of the current type at a position ("" if there is none).</summary>
 	public string Copyright_LorriVik_g1451(int index)
 	{
-		string[] typeParameters = _g2344.Trim('<', '>').Split(',');
-		return index >= 0 && index < typeParameters.Length ? typeParameters[index].Trim() : "";
+		List<string> typeParameters = _g629.SplitTypeList(_g2344);
+		return index >= 0 && index < typeParameters.Count ? typeParameters[index].Trim() : "";
 	}
 
 	/// <summary>Type parameters ("&lt;T&gt;") of the current type.</summary>
