@@ -229,7 +229,7 @@ internal static class Java_Member_Method
                     if (MethodSignatureAnalyzer.Instance.IsValueType(original) || 
                             (!Options.Current.StrictNullability && MethodSignatureAnalyzer.Instance.IsNullableCandidate(original)))
                     {
-                        generics = "<" + original + ">";   
+                        generics = "<" + sReturnType + ">";   
                         sReturnType = "System.Nullable";
                         line = CodeStringUtils.ReplaceWord(line, sOriginalReturnType, sReturnType + generics + arraySuffix, false, true);
                     }
@@ -360,7 +360,7 @@ internal static class Java_Member_Method
                         current = current + " " + name;
                     }
 
-                    if (isFinal)
+                    if (isFinal && !isVarargs)
                         current = "in " + current;
 
                     if (processParameters)
