@@ -150,18 +150,21 @@ public static partial class StringHelper
 
     public static bool IsInJavaComment(string text, int index)
     {
-        int lineComment = IndexOfTextOutsideLiterals(text, "//");
-        if (lineComment > -1 && lineComment < index)
-            return true;
+        int lineStart = index > 0 ? text.LastIndexOf('\n', index - 1) + 1 : 0;
+        int lineComment = IndexOfTextOutsideLiterals(text, "//", lineStart);
         int open = -1;
         while ((open = IndexOfTextOutsideLiterals(text, "/*", open + 1)) > -1 && open < index)
         {
+            if (lineComment > -1 && lineComment < open)
+                break;
             int close = text.IndexOf("*/", open + 2, StringComparison.Ordinal);
             if (close == -1 || close + 1 >= index)
                 return true;
+            if (lineComment > -1 && lineComment < close)
+                lineComment = IndexOfTextOutsideLiterals(text, "//", close + 2);
             open = close;
         }
-        return false;
+        return lineComment > -1 && lineComment < index;
     }
 
     // a comparison operator outside literals (generic brackets are not taken for '<' and '>')

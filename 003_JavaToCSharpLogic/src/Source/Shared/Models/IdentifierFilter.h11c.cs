@@ -1,13 +1,12 @@
 /// <summary>Which occurrences of a declared name a renaming or qualifying pass leaves alone (h11c).</summary>
 internal static class IdentifierFilter
 {
-    // an occurrence inside a string or character literal, after a line comment, or (when asked) accessed as a member of something else
+    // an occurrence inside a string or character literal, in a comment, or (when asked) accessed as a member of something else
     public static bool IsIgnoredAt(string line, int index, string name, bool ignoreMemberAccess)
     {
         if (StringHelper.IsInLiteral(line, index))
             return true;
-        int commentIndex = StringHelper.IndexOfOutsideLiterals(line, "//", 0, true);
-        if (commentIndex > -1 && commentIndex < index)
+        if (StringHelper.IsInJavaComment(line, index))
             return true;
         return ignoreMemberAccess && IdentifierHelper.IsPrecededByPeriod(line, index);
     }
