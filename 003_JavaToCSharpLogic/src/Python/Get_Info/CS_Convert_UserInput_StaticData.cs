@@ -347,9 +347,9 @@ internal abstract class CS_UserInput_StaticData
 			return false;
 		}
 		CS_MigratedGeneratedObject LocalGeneratedObject = CS_MigratedGeneratedObjects_Lookup(Key, GenericParameterCount);
-		if (LocalGeneratedObject != null && LocalGeneratedObject.BaseClass != null && LocalGeneratedObject.GenericParameterCount == GenericParameterCount && LocalGeneratedObject.BaseClass.GenericParameterCount == BaseClassGenericParameterCount)
+		if (LocalGeneratedObject != null && LocalGeneratedObject.BaseClass != null && LocalGeneratedObject.GenericParameterCount == GenericParameterCount)
 		{
-			if (CSParse_TypeFunctions.IsQualifiedNameMatch(BaseClassName, LocalGeneratedObject.BaseClass.FullName) || CSParse_TypeFunctions.IsQualifiedNameMatch(LocalGeneratedObject.BaseClass.FullName, BaseClassName))
+			if (LocalGeneratedObject.BaseClass.GenericParameterCount == BaseClassGenericParameterCount && (CSParse_TypeFunctions.IsQualifiedNameMatch(BaseClassName, LocalGeneratedObject.BaseClass.FullName) || CSParse_TypeFunctions.IsQualifiedNameMatch(LocalGeneratedObject.BaseClass.FullName, BaseClassName)))
 			{
 				return true;
 			}
@@ -372,9 +372,9 @@ internal abstract class CS_UserInput_StaticData
 			return false;
 		}
 		CS_MigratedGeneratedObject LocalGeneratedObject = CS_MigratedGeneratedObjects_LookupExact(Key, GenericParameterCount);
-		if (LocalGeneratedObject != null && LocalGeneratedObject.BaseClass != null && LocalGeneratedObject.GenericParameterCount == GenericParameterCount && LocalGeneratedObject.BaseClass.GenericParameterCount == BaseClassGenericParameterCount)
+		if (LocalGeneratedObject != null && LocalGeneratedObject.BaseClass != null && LocalGeneratedObject.GenericParameterCount == GenericParameterCount)
 		{
-			if (CSParse_TypeFunctions.IsQualifiedNameMatch(BaseClassName, LocalGeneratedObject.BaseClass.FullName) || CSParse_TypeFunctions.IsQualifiedNameMatch(LocalGeneratedObject.BaseClass.FullName, BaseClassName))
+			if (LocalGeneratedObject.BaseClass.GenericParameterCount == BaseClassGenericParameterCount && (CSParse_TypeFunctions.IsQualifiedNameMatch(BaseClassName, LocalGeneratedObject.BaseClass.FullName) || CSParse_TypeFunctions.IsQualifiedNameMatch(LocalGeneratedObject.BaseClass.FullName, BaseClassName)))
 			{
 				return true;
 			}
@@ -1530,8 +1530,8 @@ internal abstract class CS_UserInput_StaticData
 				}
 				else
 				{
-					TypeName = LocalMethod.TypeInfo.JavaTypeName;
-					GenericArguments = LocalMethod.TypeInfo.JavaGenericArguments;
+					TypeName = LocalMethod.TypeInfo.CSharpTypeName;
+					GenericArguments = LocalMethod.TypeInfo.CSharpGenericArguments;
 					ArrayDimensions = LocalMethod.TypeInfo.ArrayDimensions;
 				}
 			}
@@ -1580,7 +1580,7 @@ internal abstract class CS_UserInput_StaticData
 					TypeName = LocalField.TypeInfo.JavaTypeName;
 					GenericArguments = LocalField.TypeInfo.JavaGenericArguments;
 					ArrayDimensions = LocalField.TypeInfo.ArrayDimensions;
-					AdjustStringElementType(ref TypeName, ArrayDimensions, Expression, LocalIsLengthAccess, false);
+					AdjustStringElementType(ref TypeName, ArrayDimensions, Expression, LocalIsElementAccess, false);
 				}
 			}
 			else
@@ -1628,7 +1628,7 @@ internal abstract class CS_UserInput_StaticData
 					TypeName = LocalField.TypeInfo.CSharpTypeName;
 					GenericArguments = LocalField.TypeInfo.CSharpGenericArguments;
 					ArrayDimensions = LocalField.TypeInfo.ArrayDimensions;
-					AdjustStringElementType(ref TypeName, ArrayDimensions, Expression, LocalIsLengthAccess, true);
+					AdjustStringElementType(ref TypeName, ArrayDimensions, Expression, LocalIsElementAccess, true);
 				}
 			}
 			else
