@@ -400,6 +400,8 @@ internal static partial class ObjectInvocations
                             line = line.Insert(closeIndex, ")");
                             line = line.Insert(start, "(");
                             start++;
+                            openIndex++;
+                            closeIndex++;
                         }
                         if (!Expressions.NeedsParentheses(Parentheses.GetInnerText(line, openIndex, closeIndex)))
                         {
