@@ -644,8 +644,8 @@ internal sealed class TypeMemberQualifier
                             line = StringHelper.ReplaceAt(line, startIndex, _fieldNames[i].Length, newName.TrimEnd('?'));
                         else
                             line = StringHelper.ReplaceAt(line, startIndex, _fieldNames[i].Length, newName);
+                        startIndex += (_qualifier.Length > 0 ? _qualifier.Length + 1 : 0) + _typeName.Length + _typeSuffix.Length + 1;
                     }
-                    startIndex += _typeName.Length + _typeSuffix.Length + 1;
                 }
             }
         }
