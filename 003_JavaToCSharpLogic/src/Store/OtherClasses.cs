@@ -517,6 +517,9 @@ public static partial class FileHelper
                 absolutePath = parentDirectory.FullName;
         }
 
+        if (absolutePath.Length == 0)
+            absolutePath = currentFolder;
+
         if (relativePath.Length == 0)
             return absolutePath;
         else
