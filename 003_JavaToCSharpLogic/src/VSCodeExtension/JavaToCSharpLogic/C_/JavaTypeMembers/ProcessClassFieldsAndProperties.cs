@@ -36,6 +36,8 @@ internal static class ClassHeaderConversion
 			header = header.Substring(0, implementsIndex).TrimEnd();
 		}
 		int extendsIndex = ContainsCodeTerm(header, EXTENDS_KEYWORD, 0, true);
+		while (extendsIndex > -1 && IsInsideBrackets(header, extendsIndex, BracketType.Angle))
+			extendsIndex = ContainsCodeTerm(header, EXTENDS_KEYWORD, extendsIndex + 1, true);
 		if (extendsIndex > -1 && !IsInsideBrackets(header, extendsIndex, BracketType.Angle))
 		{
 			string extendsPart = header.Substring(extendsIndex + EXTENDS_KEYWORD.Length).Trim();
@@ -53,6 +55,8 @@ internal static class ClassHeaderConversion
 		header = ReplaceDelimitedSubstring(header, FINAL_KEYWORD + " ", "", false, true);
 		header = ReplaceDelimitedSubstring(header, STATIC_KEYWORD + " ", "", false, true);
 		int extendsIndex = ContainsCodeTerm(header, EXTENDS_KEYWORD, 0, true);
+		while (extendsIndex > -1 && IsInsideBrackets(header, extendsIndex, BracketType.Angle))
+			extendsIndex = ContainsCodeTerm(header, EXTENDS_KEYWORD, extendsIndex + 1, true);
 		if (extendsIndex > -1 && !IsInsideBrackets(header, extendsIndex, BracketType.Angle))
 		{
 			extendedTypes = header.Substring(extendsIndex + EXTENDS_KEYWORD.Length).Trim();
