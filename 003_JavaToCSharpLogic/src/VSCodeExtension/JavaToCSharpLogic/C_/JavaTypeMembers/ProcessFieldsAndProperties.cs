@@ -726,7 +726,7 @@ internal static class JavaTypeMember
 				{
 					if (propertyName.Length > 0)
 					{
-						memberStr = GetIndentation(memberStr) + propertyAccess + " " + (isVirtual ? VIRTUAL_KEYWORD + " " : "") + propertyName + " {get;" + (hasSetter ? "set;" : "") + "}";
+						memberStr = GetIndentation(memberStr) + propertyAccess + " " + (isVirtual ? VIRTUAL_KEYWORD + " " : "") + (isClassTypeType ? typeStr : typeStr + genericArgs + leftOverC) + " " + propertyName + " {get;" + (hasSetter ? "set;" : "") + "}";
 						if (afterEqualsPartsC[nameIndex].Length > 0)
 						{
 							memberStr += " = " + afterEqualsPartsC[nameIndex] + ";";
