@@ -27,7 +27,7 @@ internal sealed class _g703
 		if (_g710 && qualifyImported)
 			code = System.Text.RegularExpressions.Regex.Replace(code, @"(?<![\w.])" + name + @"\b", importedName + "." + typeName);
 		if (_g709)
-			code = System.Text.RegularExpressions.Regex.Replace(code, @"(?<![\w])" + name + @"\b(?!\s*<)(?!\s*\.\s*class\b)(?=\s*[\w\[(.])", typeName + DefaultTypeArguments());
+			code = System.Text.RegularExpressions.Regex.Replace(code, @"(?<![\w])" + name + @"\b(?!\s*<)(?!\s*\.\s*class\b)(?=\s*[\w\[.]|(?<=\bnew\s+[\w.]*" + name + @")\s*\()", typeName + DefaultTypeArguments());
 	}
 
 	/// <summary>Replaces the Java wildcards in the type arguments of the type's uses ("?" by the bound or object, "? extends X" and "? super X" by X).</summary>
