@@ -75,7 +75,7 @@ internal static partial class JMethodPropertyGetterSetterHelper
 			}
 
 		}
-		else if (classTypeDeclPos + "get_".Length < javaCode.Length)
+		else if (classTypeDeclPos + "get_".Length < javaCode.Length && javaCode[classTypeDeclPos + "get".Length] == '_')
 		{
 			string methodName = JClassInterfaceEnumHelper.GetTextNameWithType(javaCode, classTypeDeclPos);
 
@@ -159,7 +159,7 @@ internal static partial class JMethodPropertyGetterSetterHelper
 			}
 
 		}
-		else if (classTypeDeclPos + "is_".Length < javaCode.Length)
+		else if (classTypeDeclPos + "is_".Length < javaCode.Length && javaCode[classTypeDeclPos + "is".Length] == '_')
 		{
 			string methodName = JClassInterfaceEnumHelper.GetTextNameWithType(javaCode, classTypeDeclPos);
 
@@ -229,7 +229,7 @@ internal static partial class JMethodPropertyGetterSetterHelper
 
 			return true;
 		}
-		else if (classTypeDeclPos + "set_".Length < javaCode.Length)
+		else if (classTypeDeclPos + "set_".Length < javaCode.Length && javaCode[classTypeDeclPos + "set".Length] == '_')
 		{
 			string methodName = JClassInterfaceEnumHelper.GetTextNameWithType(javaCode, classTypeDeclPos);
 
