@@ -978,7 +978,7 @@ internal sealed class VariableDetails_3
 									{
 										string argument = argumentList[paramIndex].Trim();
 										string originalArgument = argument;
-										if (details.elementDetails.fixContext.TryFixArgument(ref argument, false))
+										if (details.elementDetails != null && details.elementDetails.fixContext.TryFixArgument(ref argument, false))
 										{
 											arguments = arguments.Replace(originalArgument, argument);
 											line = line.Replace(originalArguments, arguments);
@@ -1043,7 +1043,7 @@ internal sealed class VariableDetails_3
 								{
 									string argument = argumentList[paramIndex].Trim();
 									string originalArgument = argument;
-									if (details.elementDetails.fixContext.TryFixArgument(ref argument, false))
+									if (details.elementDetails != null && details.elementDetails.fixContext.TryFixArgument(ref argument, false))
 									{
 										arguments = arguments.Replace(originalArgument, argument);
 										line = line.Replace(originalArguments, arguments);
