@@ -213,4 +213,20 @@ public class LibraryCallConversionTests
         Assert.Contains("bool e = s.Length == 0;", lines);
         Assert.Contains("return items.Count;", lines);
     }
+
+    // arguments and values keep their meaning: a compared expression, a padded format, literal suffixes, the
+    // isAssignableFrom order, a hex BigInteger, the nanoseconds of wait
+    [Fact]
+    public void ConvertedCallsKeepTheirMeaning()
+    {
+        string[] lines = Convert("double a = 1, b = 2;\nint x = 3;\nint r = Double.compare(a - b, 0.0);\nString f = String.format(\"%08.2f\", a);\n"
+            + "java.util.List<Long> e = java.util.Arrays.asList(1L, 2 * x);\nboolean g = Number.class.isAssignableFrom(Integer.class);\n"
+            + "java.math.BigInteger h = new java.math.BigInteger(\"FF\", 16);\nObject lock = new Object();\nsynchronized (lock) { lock.wait(10, 500000); }");
+        Assert.Contains("int r = (a - b).CompareTo(0.0);", lines);
+        Assert.Contains("string f = string.Format(\"{0:00000.00}\", a);", lines);
+        Assert.Contains("IList<long> e = new List<long> {1L, 2 * x};", lines);
+        Assert.Contains("bool g = typeof(Number).IsAssignableFrom(typeof(Integer));", lines);
+        Assert.Contains("BigInteger h = BigInteger.Parse(\"0FF\", System.Globalization.NumberStyles.HexNumber);", lines);
+        Assert.Contains("Monitor.Wait(@lock, TimeSpan.FromMilliseconds(10 + 500000 / 1000000d));", lines);
+    }
 }

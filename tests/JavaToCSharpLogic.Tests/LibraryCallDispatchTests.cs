@@ -54,4 +54,14 @@ public class LibraryCallDispatchTests
         Assert.Contains("writer.Write(reader.ReadLine());", lines);
         Assert.Contains("writer.Flush();", lines);
     }
+
+    // a set call on an element of an array of lists converts without a crash; a negated Optional check is negated whole
+    [Fact]
+    public void CallsOnArrayElements()
+    {
+        string[] lines = Convert("import java.util.*;\n\npublic class Jobs {\n\tOptionalInt[] oi;\n\tvoid run(Vector<String>[] vs) {\n\t\tvs[0].set(0, \"x\");\n"
+            + "\t\tif (!oi[0].isPresent()) return;\n\t\tif (!this.oi[0].isEmpty()) return;\n\t}\n}");
+        Assert.Contains("if (!(oi[0] != null))", lines);
+        Assert.Contains("if (!(this.oi[0] == null))", lines);
+    }
 }

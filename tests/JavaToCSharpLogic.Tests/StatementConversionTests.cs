@@ -44,4 +44,16 @@ public class StatementConversionTests
         Assert.Contains("public CounterAnonymousInnerClass(Counter outerInstance) : base(10)", lines);
         Assert.DoesNotContain("base(10);", lines);
     }
+
+    // a final varargs lambda parameter, a text block's incidental indentation, a statically imported sleep, remove(long)
+    [Fact]
+    public void StatementsKeepTheirMeaning()
+    {
+        string[] lines = Convert("import java.util.*;\nimport static java.lang.Thread.*;\n\npublic class Jobs {\n\tvoid run(List<Long> ids, long id) throws Exception {\n"
+            + "\t\tF fn = (final int... xs) -> xs.length;\n\t\tString t = \"\"\"\n\t\t\tfirst\n\n\t\t\tsecond\n\t\t\t\"\"\";\n\t\tsleep(100);\n\t\tids.remove(id);\n\t}\n}", false);
+        Assert.Contains("F fn = (params int[] xs) => xs.length;", lines);
+        Assert.Contains("string t = @\"first", lines);
+        Assert.Contains("Thread.Sleep(100);", lines);
+        Assert.Contains("ids.Remove(id);", lines);
+    }
 }
