@@ -1,7 +1,7 @@
 public sealed partial class MemberReplacement
 {
     // replaces the use of this member at index: for a static member, memberExpression is the whole usage ("Type.name(args)")
-    // and becomes its replacement; for an instance member, it is the instance expression that the ".name" follows (h11d)
+    // and becomes its replacement; for an instance member, it is the instance expression that the ".name" follows
     public bool TryReplace(ref string code, int index, ref string memberExpression, bool isStatic)
     {
         if (isStatic)

@@ -1,4 +1,4 @@
-// the obfuscated names callers use for TypeNameComparer (_g954) members (h7f)
+// the obfuscated names callers use for TypeNameComparer (_g954) members
 internal static partial class TypeNameComparer
 {
     // "Integer" -> "int": the C# keyword for a Java wrapper type

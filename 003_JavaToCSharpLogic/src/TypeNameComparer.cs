@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Compares type names written short or qualified, and classifies type arguments (h4g).</summary>
+/// <summary>Compares type names written short or qualified, and classifies type arguments.</summary>
 internal static partial class TypeNameComparer
 {
     private static readonly HashSet<string> knownInterfaces = new HashSet<string>

@@ -8,7 +8,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 18 (D5): Find and Find Again in the snippet boxes of winMain and in the compare window.
+// Find and Find Again in the snippet boxes of winMain and in the compare window.
 public class FindTests
 {
     private const string Source = "int count = 1;\ncount++;\nint counter = count;\n";

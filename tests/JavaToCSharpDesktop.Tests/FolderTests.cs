@@ -10,7 +10,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 17 (D4): the Folder Converter tab converts a folder, keeps its history, compares the files and reports what stops it.
+// The Folder Converter tab converts a folder, keeps its history, compares the files and reports what stops it.
 public class FolderTests : IDisposable
 {
     private readonly bool _nag = ConversionStatus.ShowFreeEditionNag;

@@ -9,7 +9,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 20 (D7): the Help menu and the licence windows, each from where the main window offers it; the licence checks stay in force.
+// The Help menu and the licence windows, each from where the main window offers it; the licence checks stay in force.
 public class HelpAndLicenceTests
 {
     private static string Unlock(winRegDetails registration, string orderNumber, string regCode)

@@ -7,7 +7,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 19 (D6): the option dialogs opened through their search, saving into the options the conversion reads, and the options file commands.
+// The option dialogs opened through their search, saving into the options the conversion reads, and the options file commands.
 public class OptionDialogsTests
 {
     // the snippet conversion as the Convert button runs it; the Free Edition's nag after it is closed as a user would

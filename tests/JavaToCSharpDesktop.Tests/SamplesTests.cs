@@ -2,7 +2,7 @@ using Xunit;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 13: the desktop's samples (Samples.GetSourceAndTarget: a Java source and the C# target this converter gives),
+// The desktop's samples (Samples.GetSourceAndTarget: a Java source and the C# target this converter gives),
 // converted in snippet mode through the library's PassConverter, compared line by line (whitespace at line ends aside).
 public class SamplesTests
 {

@@ -15,7 +15,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 16 (D3): editing the snippet boxes: insert a file, save the output, the clipboard, clear, fonts, synchronized scrolling.
+// Editing the snippet boxes: insert a file, save the output, the clipboard, clear, fonts, synchronized scrolling.
 public class SnippetEditingTests
 {
     // A file dropped on the source box is inserted as the pickers' file is (a headless window has no picker to click).

@@ -8,7 +8,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 15 (D2): the Snippet Converter tab converts its source box into its output box (QuickConvert.ConvertSnippet), from its
+// The Snippet Converter tab converts its source box into its output box (QuickConvert.ConvertSnippet), from its
 // commands and its samples menu, with the Free Edition's limits.
 public class SnippetTests
 {

@@ -5,7 +5,7 @@ using static JavaToCSharpDesktop.Tests.Ui;
 
 namespace JavaToCSharpDesktop.Tests;
 
-// Issue 14 (D1): the start opens winMain with its tabs, menus and toolbar, as the Free Edition, at the tab last used.
+// The start opens winMain with its tabs, menus and toolbar, as the Free Edition, at the tab last used.
 public class StartTests
 {
     [AvaloniaFact]

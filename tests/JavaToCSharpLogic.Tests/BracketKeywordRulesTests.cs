@@ -3,7 +3,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Bracket, keyword and line-formatting rules of the first commit that the passes rely on.
+// Bracket, keyword and line-formatting rules that the passes rely on.
 public class BracketKeywordRulesTests
 {
     [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 8: the passes in order behind PassConverter.Convert (first pass, information passes, main pass, final pass).
+// The passes in order behind PassConverter.Convert (first pass, information passes, main pass, final pass).
 public class ConversionTests
 {
     private const string Shapes = @"package com.example.shapes;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 10 (part B): the declaration and member converters, through the library's one entry point.
+// The declaration and member converters, through the library's one entry point.
 public class DeclarationConversionTests
 {
     // the converted lines, trimmed, without empty lines
@@ -122,7 +122,7 @@ public class DeclarationConversionTests
         AssertSequence(lines, "public virtual void add()", "{", "count_Conflict++;", "this.count_Conflict = count_Conflict + count();", "}");
     }
 
-    // first-commit converters joined to the main pass (issue 10 part D)
+    // converters joined to the main pass
 
     [Fact]
     public void FieldsGoThroughJavaTypeMember()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// The rules of the first commit's helper classes that the passes rely on.
+// The rules of the helper classes that the passes rely on.
 public class HelperRulesTests
 {
     [Fact]

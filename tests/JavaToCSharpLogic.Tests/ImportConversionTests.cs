@@ -3,13 +3,13 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issues 23 and 24: the rules that read a file's imports, reached through the library's one entry point.
+// The rules that read a file's imports, reached through the library's one entry point.
 public class ImportConversionTests
 {
     private static string[] Convert(string java, bool isSnippet = true) =>
         PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // issue 24.5: the Character rules run before the String method renaming; a char is cast only from an integral value
+    // the Character rules run before the String method renaming; a char is cast only from an integral value
     [Fact]
     public void CharacterCaseMethods()
     {
@@ -20,7 +20,7 @@ public class ImportConversionTests
         Assert.Contains("Console.WriteLine(char.ToLower(c));", lines);
     }
 
-    // issue 24.2: the imports gate of ExternalMethodsPhase2's Arrays and Collections rules
+    // the imports gate of ExternalMethodsPhase2's Arrays and Collections rules
     [Fact]
     public void ArraysAndCollectionsOfAnImportedClass()
     {
@@ -30,7 +30,7 @@ public class ImportConversionTests
         Assert.Contains("return values.AsReadOnly();", lines);
     }
 
-    // issue 27.3 and 27.4: an Arrays or List.of call that no rule converts keeps its written name, not the rules' qualified one
+    // an Arrays or List.of call that no rule converts keeps its written name, not the rules' qualified one
     [Fact]
     public void UnconvertedCallsOfAnImportedClassKeepTheirName()
     {
@@ -39,7 +39,7 @@ public class ImportConversionTests
         Assert.Contains("return all + List.of(\"x\").size();", lines);
     }
 
-    // issue 23.4: a nested type named through its imported outer type
+    // a nested type named through its imported outer type
     [Fact]
     public void MapEntryOfAnImportedMap()
     {
@@ -47,7 +47,7 @@ public class ImportConversionTests
         Assert.Contains(lines, line => line.StartsWith("foreach (KeyValuePair<string, int> e in "));
     }
 
-    // issue 23.7: "import static java.lang.Character.*;" (and System.out) registered, their members used unqualified
+    // "import static java.lang.Character.*;" (and System.out) registered, their members used unqualified
     [Fact]
     public void StaticImportOfCharacter()
     {

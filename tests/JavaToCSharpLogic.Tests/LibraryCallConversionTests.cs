@@ -3,7 +3,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 10 part A: the Java library-call converters, reached through the library's one entry point.
+// The Java library-call converters, reached through the library's one entry point.
 public class LibraryCallConversionTests
 {
     private static string[] Convert(string java) =>
@@ -107,7 +107,7 @@ public class LibraryCallConversionTests
         Assert.Contains("int v = opt.Value;", lines);
     }
 
-    // issue 10 part E: the for-each variable is recorded as a local (Members info pass), so its calls reach the String converter
+    // the for-each variable is recorded as a local (Members info pass), so its calls reach the String converter
     [Fact]
     public void ForEachVariableMethodCall()
     {

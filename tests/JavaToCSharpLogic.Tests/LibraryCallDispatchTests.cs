@@ -3,13 +3,13 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issues 23 and 24: variables handed to the first commit's converter of their type by the library-call dispatcher.
+// Variables handed to the converter of their type by the library-call dispatcher.
 public class LibraryCallDispatchTests
 {
     private static string[] Convert(string java) =>
         PassConverter.Convert(java, true, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // issue 23 case 3: Collections.sort / reverse of a list variable (JavaFileProcessing.ConvertListMethods)
+    // Collections.sort / reverse of a list variable (JavaFileProcessing.ConvertListMethods)
     [Fact]
     public void CollectionsSortAndReverseOfAList()
     {
@@ -18,7 +18,7 @@ public class LibraryCallDispatchTests
         Assert.Contains("list.Reverse();", lines);
     }
 
-    // issue 24 case 4: Collections.max / min of a list variable (JavaFileProcessing.ConvertCollectionMethods)
+    // Collections.max / min of a list variable (JavaFileProcessing.ConvertCollectionMethods)
     [Fact]
     public void CollectionsMaxAndMinOfAList()
     {
@@ -27,7 +27,7 @@ public class LibraryCallDispatchTests
         Assert.Contains("int lo = values.Min();", lines);
     }
 
-    // issue 24 case 6: the length of an array's row and clone() of an array (VariableDetails_3.FixReference)
+    // the length of an array's row and clone() of an array (VariableDetails_3.FixReference)
     [Fact]
     public void RowLengthAndArrayClone()
     {
@@ -36,7 +36,7 @@ public class LibraryCallDispatchTests
         Assert.Contains("int[] copy = (int[])nums.Clone();", lines);
     }
 
-    // issue 24 case 7: compareTo / compare / close on Comparable, Comparator and Closeable variables (_g223, _g222, g221)
+    // compareTo / compare / close on Comparable, Comparator and Closeable variables (_g223, _g222, g221)
     [Fact]
     public void ComparableComparatorAndCloseable()
     {
@@ -45,7 +45,7 @@ public class LibraryCallDispatchTests
         Assert.Contains("int r = comp.CompareTo(\"a\") + cmp.Compare(\"a\", \"b\");", lines);
     }
 
-    // issue 27.2: reader and writer variables, also the resource of a try-with-resources (TypeParsing.FixInput / FixOutput)
+    // reader and writer variables, also the resource of a try-with-resources (TypeParsing.FixInput / FixOutput)
     [Fact]
     public void ReaderAndWriterCalls()
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 5: the Free Edition line limit and notices, combined licences, and the texts of messages by kind.
+// The Free Edition line limit and notices, combined licences, and the texts of messages by kind.
 public class LicenceAndMessagesRulesTests
 {
     [Fact]

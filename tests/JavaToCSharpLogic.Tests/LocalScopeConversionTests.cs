@@ -3,13 +3,13 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 23: the locals recorded by the Members information pass, looked up by the main pass.
+// The locals recorded by the Members information pass, looked up by the main pass.
 public class LocalScopeConversionTests
 {
     private static string[] Convert(string java) =>
         PassConverter.Convert(java, false, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // issue 23 case 2: a local is in scope in its own method only
+    // a local is in scope in its own method only
     [Fact]
     public void LocalRedeclaredInALaterMethodHasItsOwnType()
     {
@@ -19,7 +19,7 @@ public class LocalScopeConversionTests
         Assert.Contains("return t.Count;", lines);
     }
 
-    // issue 23 (found by use): a local named like a method or a field of a converted type keeps its declared type
+    // a local named like a method or a field of a converted type keeps its declared type
     [Fact]
     public void LocalNamedLikeAMemberKeepsItsType()
     {

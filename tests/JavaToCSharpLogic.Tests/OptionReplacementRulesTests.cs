@@ -4,7 +4,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 6: replacements set in the options change the code through the first commit's replacers.
+// Replacements set in the options change the code through the replacers.
 public class OptionReplacementRulesTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 6: the options object, its defaults and the options file (.opt).
+// The options object, its defaults and the options file (.opt).
 public class OptionsTests
 {
     private static void SetSomeOptions()

@@ -4,13 +4,13 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 13 (library): first-commit rules joined to the conversion, through the library's one entry point.
+// Rules joined to the conversion, through the library's one entry point.
 public class RuleJoinConversionTests
 {
     private static string[] Convert(string java, bool isSnippet = false) =>
         PassConverter.Convert(java, isSnippet, isSnippet ? "" : "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // options: the defaults of the samples (usings from the first-commit CSTranslator, wrapper type arguments as primitives)
+    // options: the defaults of the samples (usings from CSTranslator, wrapper type arguments as primitives)
     [Fact]
     public void DefaultOptionsGiveUsingsShortNamesAndPrimitiveTypeArguments()
     {

@@ -3,13 +3,13 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 24: statements whose first-commit conversion rules are reached through the main pass.
+// Statements whose conversion rules are reached through the main pass.
 public class StatementConversionTests
 {
     private static string[] Convert(string java, bool isSnippet = true) =>
         PassConverter.Convert(java, isSnippet, "Test.java").Replace("\r", "").Split('\n').Select(line => line.Trim()).ToArray();
 
-    // issue 24.1: replaceAll on a String local ended in a stack overflow
+    // replaceAll on a String local ended in a stack overflow
     [Fact]
     public void ReplaceAllEnds()
     {
@@ -17,7 +17,7 @@ public class StatementConversionTests
         Assert.Contains("string masked = text.replaceAll(\"[0-9]\", \"#\");", lines);
     }
 
-    // issue 24.3: an iterator loop over a local iterator (IteratorLoopConverter finds it in the locals registry)
+    // an iterator loop over a local iterator (IteratorLoopConverter finds it in the locals registry)
     [Fact]
     public void IteratorWhileLoop()
     {
@@ -26,7 +26,7 @@ public class StatementConversionTests
         Assert.Contains("sum += it.Current;", lines);
     }
 
-    // issue 27.1: try-with-resources is a using statement, held in a try block when catch or finally clauses follow
+    // try-with-resources is a using statement, held in a try block when catch or finally clauses follow
     [Fact]
     public void TryWithResources()
     {
@@ -35,7 +35,7 @@ public class StatementConversionTests
             lines.Where(line => line.Length > 0).SkipWhile(line => line.StartsWith("using System")).ToArray());
     }
 
-    // issue 24.8: the base(...) statement the anonymous-class converter writes becomes the constructor's initializer
+    // the base(...) statement the anonymous-class converter writes becomes the constructor's initializer
     [Fact]
     public void AnonymousSubclassWithConstructorArguments()
     {

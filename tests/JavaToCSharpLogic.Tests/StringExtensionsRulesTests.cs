@@ -2,7 +2,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// First-commit rules of StringExtensions that the passes rely on (as _g1495/_g1496/_g1497 and their synonyms).
+// Rules of StringExtensions that the passes rely on (as _g1495/_g1496/_g1497 and their synonyms).
 public class StringExtensionsRulesTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// The search and replace rules of the first commit's StringHelper that the passes rely on:
+// The search and replace rules of StringHelper that the passes rely on:
 // whole words only, nothing inside string or char literals.
 public class StringHelperRulesTests
 {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 23: switch and enum conversion, reached through the library's one entry point.
+// Switch and enum conversion, reached through the library's one entry point.
 public class SwitchAndEnumConversionTests
 {
     private static string[] Convert(string java, bool isSnippet = true) =>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 13 (part B): type declarations and expressions whose rules the first commit holds, through the library's one entry point.
+// Type declarations and expressions whose rules the converters hold, through the library's one entry point.
 public class TypeDeclarationConversionTests
 {
     // the converted lines, trimmed, without empty lines

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace JavaToCSharpLogic.Tests;
 
-// Issue 7: what the information passes record in the declaration registry, and the Java-to-C# type names.
+// What the information passes record in the declaration registry, and the Java-to-C# type names.
 public class TypeModelRulesTests
 {
     private const string Java = "package p;\n\npublic class Box {\n    static class Inner {\n        int x;\n    }\n    enum Color { RED, GREEN }\n    int Box() { return 0; }\n    public int get(int key) { return key; }\n}\n";

@@ -52,7 +52,7 @@ public sealed class ConsoleJobsTests : IDisposable
         }
         """;
 
-    private readonly string _folder = Path.Combine(Path.GetTempPath(), "h9b console " + Guid.NewGuid().ToString("N"));
+    private readonly string _folder = Path.Combine(Path.GetTempPath(), "console " + Guid.NewGuid().ToString("N"));
     private readonly StringWriter _output = new StringWriter();
     private readonly TextWriter _originalOut = Console.Out;
     private readonly TextReader _originalIn = Console.In;
@@ -148,7 +148,7 @@ public sealed class ConsoleJobsTests : IDisposable
         Assert.Contains("2 files converted", _output.ToString());
     }
 
-    // issue 13: a conversion whose code calls the RectangularArrays helper class writes its file (Rectangular_Array_Methods) beside the converted files
+    // a conversion whose code calls the RectangularArrays helper class writes its file (Rectangular_Array_Methods) beside the converted files
     [Fact]
     public async Task C3b_FolderConversionThatUsesTheRectangularArrayHelperWritesIt()
     {
@@ -164,7 +164,7 @@ public sealed class ConsoleJobsTests : IDisposable
         Assert.Contains("public static int[][] RectangularIntArray(int size1, int size2)", helper);
     }
 
-    // issue 23 case 1: each file of a folder keeps its own locals through the main pass
+    // each file of a folder keeps its own locals through the main pass
     [Fact]
     public async Task C3c_FolderConversionConvertsTheLocalsOfEveryFile()
     {

@@ -27,7 +27,7 @@ internal static class SettingKeys
 // winRegDetails' registration: the order number is the licence code, the key comes from the registration code.
 internal static class __Utility
 {
-	// The key is generated from the registration code by the maker's key algorithm, which the first commit does not hold:
+	// The key is generated from the registration code by the maker's key algorithm, which this code does not hold:
 	// no key is generated, so License.CanActivate refuses every registration code.
 	private const string GeneratedKey = "";
 

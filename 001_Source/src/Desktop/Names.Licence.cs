@@ -1,4 +1,4 @@
-// The licence and Help windows' names for classes that stand under another name in the library (issue 20).
+// The licence and Help windows' names for classes that stand under another name in the library.
 
 // the license agreement text
 global using EUAText = TS_Conversion_Console.EUAText;

@@ -5,7 +5,7 @@ using Avalonia.Interactivity;
 
 namespace Dorbevo
 {
-    // The Help menu, the licence windows and the edition shown by the main window (issue 20).
+    // The Help menu, the licence windows and the edition shown by the main window.
     partial class winMain : Window
     {
         // At the start: the license agreement until it is accepted once (declining ends the program), the stored

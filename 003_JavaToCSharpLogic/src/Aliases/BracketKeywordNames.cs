@@ -1,4 +1,4 @@
-// Bracket, block, line-formatting, comment and keyword helpers under the other names the files use (h4c).
+// Bracket, block, line-formatting, comment and keyword helpers under the other names the files use.
 global using _g107 = PatternMatchingHelperMethods;
 global using BracketHelper = PatternMatchingHelperMethods;
 global using BracketMatcher = PatternMatchingHelperMethods;
@@ -27,7 +27,7 @@ global using CSharpKeyWords = Keywords;
 global using JKeyword = Keywords;
 global using TranslationKeywords = Keywords;
 global using JavaKeywords = JavaToCSharpLogic.JavaKeyword;
-// h4f: the target language descriptor, the Java source syntax, the formatter's line navigation
+// The target language descriptor, the Java source syntax, the formatter's line navigation
 global using Language = CodeLanguage;
 global using Target = CodeLanguage;
 global using gLanguage = JavaToCSharpLogic.JavaKeyword;

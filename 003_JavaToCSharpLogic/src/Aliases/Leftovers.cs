@@ -1,4 +1,4 @@
-// Options, messages and notes under the other names the passes use (h11a).
+// Options, messages and notes under the other names the passes use.
 global using LanguageOptions = ConversionOptions;
 global using Settings = ConversionOptions;
 global using ConverterOptions = ConversionOptions;

@@ -1,4 +1,4 @@
-// Readable names for the type, declaration and member helpers that stand under other names (h11c).
+// Readable names for the type, declaration and member helpers that stand under other names.
 global using EnumConversionHelper = IdentifierHelper;
 global using AliasTools = IdentifierHelper;
 global using JavaScopeUtilities = JavaTypeConversion;

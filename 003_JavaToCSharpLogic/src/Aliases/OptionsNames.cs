@@ -1,4 +1,4 @@
-// The options store and the options types under the names their callers use (issue 6).
+// The options store and the options types under the names their callers use.
 global using GeneralOptions = AppCore.OptionsSettings;
 global using OptionsHelper = AppCore.OptionsSettings;
 global using AppUtilities = AppCore.OptionsSettings;

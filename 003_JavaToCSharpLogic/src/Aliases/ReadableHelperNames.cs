@@ -1,4 +1,4 @@
-// Readable helper class names the files use, joined to the class that holds the concept (h4d).
+// Readable helper class names the files use, joined to the class that holds the concept.
 
 // ordinal / range text operations
 global using CSharpCodeModifier = StringExtensions;
@@ -45,7 +45,7 @@ global using GenericTypeParser = GenericTypeHelper;
 global using FullGenericParsingState = GenericTypeHelper;
 global using TypeSyntax = GenericTypeHelper;
 
-// h4e: domain helper names joined to the class that holds the concept
+// Domain helper names joined to the class that holds the concept
 global using Identifiers = IdentifierHelper;
 global using IdentifierIdentifier = IdentifierHelper;
 global using ExpressionParser = JavaToCSharpLogic.ExpressionHelperClass;
@@ -54,7 +54,7 @@ global using TokenExtractor = IdentifierHelper;
 global using SyntaxHelper = IdentifierHelper;
 global using NameValidation = IdentifierHelper;
 
-// h4g: readable helper names joined to the class that holds the concept
+// Readable helper names joined to the class that holds the concept
 global using MemberUsageFinder = MemberReferenceMatcher;
 global using AnnotationTools = JavaConstructConversion;
 global using ReservedNames = Keywords;

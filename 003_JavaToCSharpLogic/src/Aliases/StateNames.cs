@@ -1,4 +1,4 @@
-// Conversion state, shared data and helper names the files use, joined to the class that holds them (h10).
+// Conversion state, shared data and helper names the files use, joined to the class that holds them.
 
 // StringHelper: the same calls (IsNext, SplitOutsideBrackets, GetLeadingWhitespace, CharAt, StartsWithAt ...)
 global using JavaStringExplicitScopeMemberProvider = StringHelper;
@@ -38,7 +38,7 @@ global using ConversionOutput = ConversionState;
 global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
 
 
-// the declaration registry as the source information passes name it (h12)
+// the declaration registry as the source information passes name it
 global using OuterAcknowledgement = Source.Convert.DeclarationRegistry;
 global using _g2326 = VariableInfo;
 global using ProgramTypes = Source.Convert.DeclarationRegistry;

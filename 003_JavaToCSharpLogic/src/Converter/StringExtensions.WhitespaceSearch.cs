@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-// Members the callers use on StringExtensions under its readable aliases (h4e).
+// Members the callers use on StringExtensions under its readable aliases.
 public static partial class StringExtensions
 {
 	public static string ReplaceCode(string str, int index, int length, string replaceWith) => ReplaceRange(str, index, length, replaceWith);

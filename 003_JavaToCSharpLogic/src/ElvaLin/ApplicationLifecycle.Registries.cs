@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using JavaToCSharpLogic;
 
-// The tables and caches that ApplicationLifecycle sets up and resets, under the names it uses (h7f).
+// The tables and caches that ApplicationLifecycle sets up and resets, under the names it uses.
 
 /// <summary>The Java library type mappings.</summary>
 internal sealed class TypeMappings

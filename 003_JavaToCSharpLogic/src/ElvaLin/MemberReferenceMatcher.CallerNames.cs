@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Readable names the member-usage passes call (h4g).
+// Readable names the member-usage passes call.
 internal static partial class MemberReferenceMatcher
 {
     public static bool TryMatchConstructorCall(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false) => IsClassLevelMethodReference(line, name, position, out qualifier, out qualifierStart, out endPosition, assignmentTarget, member, argumentTypes, checkArgumentTypes, relaxedMatch);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// JavaMethodInvocation.IsMethodInvocation: a method reference described by a MethodInvocation (h11d).
+// JavaMethodInvocation.IsMethodInvocation: a method reference described by a MethodInvocation.
 internal static partial class MemberReferenceMatcher
 {
     public static bool IsMethodInvocation(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, MethodInvocation invocation, bool assignmentTarget, CodeOrigin origin, IReadOnlyList<_g2326> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)

@@ -1,4 +1,4 @@
-// Bracket helper names of ConversionHelpers and MiscMethods (h4f).
+// Bracket helper names of ConversionHelpers and MiscMethods.
 internal static partial class PatternMatchingHelperMethods
 {
 	public static int GetClosingParentheses(string text, int openingPosition) => FindClosingBracket(text, openingPosition);

@@ -1,4 +1,4 @@
-// The ParenthesesExpressionTracker names callers use (h4g).
+// The ParenthesesExpressionTracker names callers use.
 internal static partial class PatternMatchingHelperMethods
 {
 	public static string GetExpressionString(string text, int openingPosition) => GetBracketContents(text, openingPosition);

@@ -1,4 +1,4 @@
-/// <summary>Punctuation tokens the bracket scans look for (h4g).</summary>
+/// <summary>Punctuation tokens the bracket scans look for.</summary>
 internal static class Tokens
 {
 	public const string OpenParenthesis = "(";

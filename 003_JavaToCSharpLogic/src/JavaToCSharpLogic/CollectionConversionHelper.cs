@@ -1,4 +1,4 @@
-/// <summary>Recognises array initializers in converted collection arguments (h4e).</summary>
+/// <summary>Recognises array initializers in converted collection arguments.</summary>
 internal static class CollectionConversionHelper
 {
     // "new char[] {'a', 'b'}" or "new char[]{ ... }"

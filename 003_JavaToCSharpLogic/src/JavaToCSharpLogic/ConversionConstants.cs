@@ -1,4 +1,4 @@
-/// <summary>Keywords written into converted code (h11d).</summary>
+/// <summary>Keywords written into converted code.</summary>
 internal static class ConversionConstants
 {
 	public static string NewKeyword => Keywords.New;

@@ -1,4 +1,4 @@
-/// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type (h10a).</summary>
+/// <summary>Hands the Java library calls of a statement to their converters: the static calls (System, Objects, Arrays, Optional, Math, Thread, enums ...) and each "variable.method(...)" to the converter of the variable's type.</summary>
 internal static partial class JavaLibraryConversion
 {
 	private static readonly string[] staticClassNames = { "java.util.Objects", "java.util.Optional", "java.lang.Math", "java.lang.Thread" }; // java.util.Arrays: its rules (ExternalMethodsPhase2) read the qualified name

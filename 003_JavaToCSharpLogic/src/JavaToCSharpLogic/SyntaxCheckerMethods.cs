@@ -1,4 +1,4 @@
-/// <summary>The value kinds of argument expressions and of array creations with initializers (h11c).</summary>
+/// <summary>The value kinds of argument expressions and of array creations with initializers.</summary>
 internal static class SyntaxCheckerMethods
 {
 	// the kind of the value an expression gives: Float for a float literal, cast or operand, else the inferred kind
@@ -79,7 +79,7 @@ internal static class SyntaxCheckerMethods
 	}
 }
 
-/// <summary>The C# type a Java library type maps to (h11c).</summary>
+/// <summary>The C# type a Java library type maps to.</summary>
 internal static class TypeConversionHelper
 {
 	public static string ConvertToCSharpType(string javaTypeName)

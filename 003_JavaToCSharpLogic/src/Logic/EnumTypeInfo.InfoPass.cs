@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// What the source information passes record on a declared type (UserDefinedType): its names, bases, nested types and methods (h12).
+// What the source information passes record on a declared type (UserDefinedType): its names, bases, nested types and methods.
 internal sealed partial class EnumTypeInfo
 {
 	private NestedTypeList _nestedTypes;

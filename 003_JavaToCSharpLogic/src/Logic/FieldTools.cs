@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Field declarations of the types being converted (h7f).</summary>
+/// <summary>Field declarations of the types being converted.</summary>
 internal static class FieldTools
 {
 	// maps the nested type and member names of a field declaration; in the member passes the field is also recorded

@@ -371,14 +371,14 @@ internal sealed partial class _g2119
 
 		line = indent + modifiers + (kind == "record" ? "record class" : kind) + " " + name + typeParameters + components + (bases.Length > 0 ? " : " + bases : "");
 		if (kind == "class" && !rest.Contains("permits"))
-		{ // the first-commit class header converter: modifiers, 'extends', 'implements' (Serializable becomes an attribute)
+		{ // the class header converter: modifiers, 'extends', 'implements' (Serializable becomes an attribute)
 			string classHeader = header.Groups["modifiers"].Value + "class " + name + " " + rest; // type parameters apart: their "extends" is a bound
 			List<string> implementedTypes = new List<string>();
 			JavaToCSharpLogic.ClassHeaderConversion.ProcessClassHeader(ref classHeader, implementedTypes, out string convertedBase, out bool isSerializable, out _, out _);
 			line = indent + (isSerializable ? "[Serializable]\r\n" + indent : "") + classHeader.TrimEnd() + typeParameters + (convertedBase.Length + implementedTypes.Count > 0 ? " : " + string.Join(", ", new[] {convertedBase}.Concat(implementedTypes).Where(part => part.Length > 0)) : "");
 		}
 		else if (kind == "interface" && !rest.Contains("permits"))
-		{ // the first-commit interface header converter: modifiers, 'extends' (Serializable dropped)
+		{ // the interface header converter: modifiers, 'extends' (Serializable dropped)
 			string interfaceHeader = header.Groups["modifiers"].Value + "interface " + name + " " + rest;
 			JavaToCSharpLogic.ClassHeaderConversion.ProcessInterfaceHeader(ref interfaceHeader, out string extendedTypes);
 			line = indent + interfaceHeader.TrimEnd() + typeParameters + (extendedTypes.Length > 0 ? " : " + extendedTypes : "");
@@ -466,7 +466,7 @@ internal sealed partial class _g2119
 			modifiers += "override ";
 		pendingOverride = false;
 		if (ElvaLin_g2331._g2332.TargetProgBaseClassType != _g160.InterfaceType)
-		{ // the first-commit modifier rules: package access -> internal; a method with a body is virtual unless final, static or private
+		{ // the modifier rules: package access -> internal; a method with a body is virtual unless final, static or private
 			ConversionStepStatics._g2195(ref modifiers, true);
 			ConversionState.Instance.VirtualNotAllowed = ElvaLin_g2331._g2332._g1424().Contains("AnonymousInnerClass");
 			ConversionState.Instance.IsInFinalClass = finalTypes.Contains(ElvaLin_g2331._g2332._g1425) || (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock); // an enum class is sealed
@@ -498,7 +498,7 @@ internal sealed partial class _g2119
 		ApplyImportReplacements(ref line);
 	}
 
-	/// <summary>A field declaration goes to the first-commit field converter (modifiers, const/readonly, initializers).</summary>
+	/// <summary>A field declaration goes to the field converter (modifiers, const/readonly, initializers).</summary>
 	private static void ConvertField(ref string line) =>
 		JavaToCSharpLogic.JavaTypeMember.ProcessFieldOrPropertyNonStatic(ref line, ElvaLin_g2331._g2332._g1424(), JavaToCSharpLogic.JavaTypeMemberProcessType.Unknown, null, false, false, new List<string>(), ElvaLin_g2331._g2332._g1430, out _, null, null);
 
@@ -601,7 +601,7 @@ internal sealed partial class _g2119
 		ApplyImportReplacements(ref line);
 	}
 
-	/// <summary>"variable.member": the options' replacements of the variable type's instance members (the first-commit CustomExternalTypeReplacer).</summary>
+	/// <summary>"variable.member": the options' replacements of the variable type's instance members (CustomExternalTypeReplacer).</summary>
 	private static void ReplaceInstanceMembers(ref string line)
 	{
 		int dotIndex = -1;
@@ -701,7 +701,7 @@ internal sealed partial class _g619
 {
 	private readonly CSTranslator translator = new CSTranslator();
 
-	/// <summary>With the option to add using statements, the known .NET types in a generated line lose their namespace (the first-commit CSTranslator), which is recorded for a using.</summary>
+	/// <summary>With the option to add using statements, the known .NET types in a generated line lose their namespace (CSTranslator), which is recorded for a using.</summary>
 	public void ElvaLin_g626(ref string line)
 	{
 		if (!Options._g2284.ElvaLin_g2301)

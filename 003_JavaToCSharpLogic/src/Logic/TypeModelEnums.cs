@@ -15,7 +15,7 @@ public enum ResolverResultType
 	MethodSameNameAsChangedMethodName
 }
 
-// where a member comes from; the files also call it CodeOrigin (h13)
+// where a member comes from; the files also call it CodeOrigin
 public static class Field
 {
 	public enum OriginKind

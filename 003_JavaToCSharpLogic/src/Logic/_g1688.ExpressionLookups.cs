@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using JavaToCSharpLogic;
 
-// expression look-ups of the final pass and of the value adjustment to a variable type (h14)
+// expression look-ups of the final pass and of the value adjustment to a variable type
 internal static partial class _g1688
 {
 	// removes a pair of parentheses that directly encloses another pair: "f((a + b))" -> "f(a + b)"

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-// inserting a statement ahead of the statement of a code line (h7f)
+// inserting a statement ahead of the statement of a code line
 internal static partial class _g1688
 {
 	private static readonly string[] controlKeywords = { "if", "while", "for", "switch", "synchronized" };

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Facts about the conversion being done, asked by the library mappings (h10).
+// Facts about the conversion being done, asked by the library mappings.
 public static class ConversionData
 {
 	// to .NET (C# or VB)
@@ -25,7 +25,7 @@ public static class ConversionData
 	}
 }
 
-// Settings of the conversion being done (h10).
+// Settings of the conversion being done.
 internal sealed partial class ConversionSettings
 {
 	public static ConversionSettings Instance { get; } = new();
@@ -39,16 +39,16 @@ internal sealed partial class ConversionSettings
 	public bool ParseTypeArgumentsDirectly { get; set; }
 }
 
-// Words written into converted code (h10).
+// Words written into converted code.
 
-// Java's implicit members of a type (h10).
+// Java's implicit members of a type.
 internal static class SpecialMembers
 {
 	public const string This = "this";
 	public const string Base = "super";
 }
 
-// Questions about the types of the converted project (h10).
+// Questions about the types of the converted project.
 internal static class ProjectTypes
 {
 	internal static class TypeChecks
@@ -60,7 +60,7 @@ internal static class ProjectTypes
 	}
 }
 
-// The type names declared in the source files, by package, and the packages imported (h10).
+// The type names declared in the source files, by package, and the packages imported.
 internal static class ScopeTypeNames
 {
 	private static readonly Dictionary<string, HashSet<string>> s_typeNames = new();

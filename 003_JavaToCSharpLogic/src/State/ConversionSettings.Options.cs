@@ -1,4 +1,4 @@
-// The options object as the application's start, reset and conversion steps reach it (h12).
+// The options object as the application's start, reset and conversion steps reach it.
 internal sealed partial class ConversionSettings
 {
 	public static OptionDeclarations.OptionValues Options => global::Options.Current;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 // The methods of the type being converted that the state keeps: the base class methods a declaration may
-// override and the custom replacements of external methods met so far (h10). Apart from ConversionState.cs
+// override and the custom replacements of external methods met so far. Apart from ConversionState.cs
 // because BaseMethod and MemberReplacement do not compile in the regular build yet.
 internal sealed partial class ConversionState
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 // The state of the conversion in progress: the file being converted and the type whose code is being converted.
 // The files reach it as ConversionState.Current, CS_ConversionState.Current, ConversionSession.Instance/Current,
-// CurrentFile.Instance, TypeData.Current and ProgramInformation.Instance (h10).
+// CurrentFile.Instance, TypeData.Current and ProgramInformation.Instance.
 internal sealed partial class ConversionState
 {
 	private static readonly ConversionState s_current = new();

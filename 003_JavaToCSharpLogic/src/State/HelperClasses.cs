@@ -14,7 +14,7 @@ internal enum HelperClassKind
 	DateTimeHelper
 }
 
-// The names of the helper classes and their methods, and which helper classes the converted code needs (h10).
+// The names of the helper classes and their methods, and which helper classes the converted code needs.
 // The files reach it as HelperClasses, HelperClassUsage, HelperMethodsGenerator, HelperClassConverter,
 // LanguageConversion, HelperTracker, CSharpOutputHelper and _g2082.
 internal static class HelperClasses

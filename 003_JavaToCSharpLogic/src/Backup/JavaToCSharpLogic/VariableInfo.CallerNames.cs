@@ -1,4 +1,4 @@
-// VariableInfo is the parameter/variable record the registries call _g2326: its numbered and readable names (h12).
+// VariableInfo is the parameter/variable record the registries call _g2326: its numbered and readable names.
 internal sealed partial class VariableInfo
 {
     public string ParameterName => Name;

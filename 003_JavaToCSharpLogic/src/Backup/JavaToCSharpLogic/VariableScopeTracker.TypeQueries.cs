@@ -1,4 +1,4 @@
-// What the variable conversions ask about the type being converted; the type parameters are those of the current type scope (h12).
+// What the variable conversions ask about the type being converted; the type parameters are those of the current type scope.
 internal sealed partial class VariableScopeTracker
 {
     // a converted struct type: a null assigned to it becomes default(...)

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-// Java wildcards in the type arguments of a constructor call, which C# does not allow there (h14)
+// Java wildcards in the type arguments of a constructor call, which C# does not allow there
 internal static class _g1783
 {
     // "new List<? extends Number>()" -> "new List<Number>()", "new Map<?, ?>()" -> "new Map<object, object>()"

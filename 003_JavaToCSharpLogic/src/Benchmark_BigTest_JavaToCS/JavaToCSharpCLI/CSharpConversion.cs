@@ -6,14 +6,14 @@ internal enum BuiltInTypeName
     Object
 }
 
-// C# names used in converted code (h10).
+// C# names used in converted code.
 internal static class CSharpNamesHelper
 {
     public const string DateTimeClass = "DateTime";
     public const string NullReference = "null";
 }
 
-// Questions about Java code asked while it is converted to C# (h10).
+// Questions about Java code asked while it is converted to C#.
 internal static class CSharpConversion
 {
     public static string GetCSharpTypeName(BuiltInTypeName typeName) => typeName switch

@@ -1,4 +1,4 @@
-// The console and Runtime expression groups of TryConvertOtherExpressions: no converter for them exists elsewhere (h14)
+// The console and Runtime expression groups of TryConvertOtherExpressions: no converter for them exists elsewhere
 internal static partial class ExternalMethodsPhase2
 {
     // Runtime.getRuntime().availableProcessors() and .gc(); 'input' is not needed by these

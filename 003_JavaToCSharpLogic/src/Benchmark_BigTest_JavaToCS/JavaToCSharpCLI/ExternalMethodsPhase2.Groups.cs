@@ -1,5 +1,5 @@
 // The one-argument expression groups of TryConvertOtherExpressions: the Java library converters that nothing else
-// reaches, in their declaration order (Objects first, then ConversionAndIOExtractedMembers) (h13).
+// reaches, in their declaration order (Objects first, then ConversionAndIOExtractedMembers).
 internal static partial class ExternalMethodsPhase2
 {
     private static void TryConvertExpressionGroup1(ref string line) => TryConvertObjectsClassMethodCalls(ref line);

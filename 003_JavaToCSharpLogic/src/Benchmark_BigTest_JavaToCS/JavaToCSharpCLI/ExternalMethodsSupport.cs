@@ -1,10 +1,10 @@
-/// <summary>Warnings met while converting statements (h11d).</summary>
+/// <summary>Warnings met while converting statements.</summary>
 internal static class StatementConverter
 {
     public static void AddWarning(ConversionNote note) => ConversionNotes.Add(note);
 }
 
-/// <summary>Java format specifiers: %[argument_index$][flags][width][.precision]conversion (h11d).</summary>
+/// <summary>Java format specifiers: %[argument_index$][flags][width][.precision]conversion.</summary>
 internal static class FormatSpecifierHelper
 {
     // reads the specifier starting at the '%' at percentSignPosition; formatSpecifierIndex is the index of its last character

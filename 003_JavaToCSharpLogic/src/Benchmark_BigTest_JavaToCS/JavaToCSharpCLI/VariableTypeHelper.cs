@@ -1,4 +1,4 @@
-/// <summary>Expression shape checks used when wrapping converted values (h4e).</summary>
+/// <summary>Expression shape checks used when wrapping converted values.</summary>
 internal static class VariableTypeHelper
 {
     // a member access appended to anything but a simple operand needs parentheses: "a + b" -> "(a + b).AsReadOnly()"

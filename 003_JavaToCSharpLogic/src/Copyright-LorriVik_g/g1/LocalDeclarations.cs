@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-/// <summary>Declarations whose initializer runs over several lines ("Type name = new Type() {" ... "};"), recorded per type (h7f).</summary>
+/// <summary>Declarations whose initializer runs over several lines ("Type name = new Type() {" ... "};"), recorded per type.</summary>
 internal static class LocalDeclarations
 {
 	private static readonly Regex forEachHeader = new Regex(@"^\s*for\s*\(\s*(?<declaration>(final\s+)?(?<type>[\w.$]+\s*(<.*>)?(\s*\[\s*\])*)\s+\w+)\s*:(?!:)\s*(?<value>.+)\)\s*\{?\s*$");

@@ -1,4 +1,4 @@
-/// <summary>Per-line state of the source-information pass (h13).</summary>
+/// <summary>Per-line state of the source-information pass.</summary>
 internal static class MiscTools
 {
 	// the full input line is set before this; the rest belongs to the previous line

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-/// <summary>Declaration lines in the standard form the source-information pass reads (h11c).</summary>
+/// <summary>Declaration lines in the standard form the source-information pass reads.</summary>
 internal static class FieldModifiersTools
 {
 	private static readonly Regex s_arrayDeclarator = new Regex(@"(?<type>[A-Za-z_$][\w$.]*(?:<[^=;{}()]*?>)?)(?<space>\s+)(?<name>[A-Za-z_$][\w$]*)(?<dims>(?:\s*\[\s*\])+)(?!\s*[\[A-Za-z_$])");
@@ -24,7 +24,7 @@ internal static class FieldModifiersTools
 	}
 }
 
-/// <summary>Numeric ids for type names, the same id for the same name (h11c).</summary>
+/// <summary>Numeric ids for type names, the same id for the same name.</summary>
 internal static class TypeNameIDs
 {
 	private static readonly Dictionary<string, int> s_ids = new Dictionary<string, int>();
@@ -43,7 +43,7 @@ internal static class TypeNameIDs
 	}
 }
 
-/// <summary>The action in progress on the namespace whose using directives are being gathered (h11c).</summary>
+/// <summary>The action in progress on the namespace whose using directives are being gathered.</summary>
 internal static class UsingNamespaceMgr
 {
 	public enum UsingNamespaceActions

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// What a line of Java source declares, and the names in it (h10).
+// What a line of Java source declares, and the names in it.
 public static partial class SourceTools
 {
 	private static readonly HashSet<string> s_modifiers = new(StringComparer.Ordinal)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// SourceTools' numbered members (_g991 … _g1041, declaration order) and the readable ones the source information pass calls (h12).
+// SourceTools' numbered members (_g991 … _g1041, declaration order) and the readable ones the source information pass calls.
 public static partial class SourceTools
 {
 	// Java's unboxing calls and the primitive type each gives

@@ -1,4 +1,4 @@
-/// <summary>Why a part of a line is set aside while a possible ternary is examined (h4g).</summary>
+/// <summary>Why a part of a line is set aside while a possible ternary is examined.</summary>
 public static class PossibleTernary
 {
     public enum StashReason

@@ -1,4 +1,4 @@
-/// <summary>Type-header text helpers used while acquiring source information (h4e).</summary>
+/// <summary>Type-header text helpers used while acquiring source information.</summary>
 public static partial class TypeTools
 {
     public static int GetNextCodeLineIndex(System.Collections.Generic.IReadOnlyList<string> lines, int startIndex) => JavaToCSharpLogic.CodeParsing.NextCodeLineIndex(lines, startIndex);

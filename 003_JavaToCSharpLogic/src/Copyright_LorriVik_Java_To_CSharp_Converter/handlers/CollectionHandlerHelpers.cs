@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Arguments of a converted Java sub-list range call (h10).
+// Arguments of a converted Java sub-list range call.
 internal static class JavaTranslationOverridable
 {
     // Java's (from, to) range -> .NET's (index, count): count = to - from
@@ -18,7 +18,7 @@ internal static class JavaTranslationOverridable
     }
 }
 
-// The declared type of a variable of the type being converted (h10).
+// The declared type of a variable of the type being converted.
 internal static class JavaClassNamespacesCollector
 {
     internal static class MemberTypeVisitor

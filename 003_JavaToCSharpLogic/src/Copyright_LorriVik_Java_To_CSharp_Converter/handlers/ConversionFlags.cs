@@ -1,4 +1,4 @@
-/// <summary>Conversions that happened in the converted code (h11d).</summary>
+/// <summary>Conversions that happened in the converted code.</summary>
 internal static class ConversionFlags
 {
     // a Java toArray(new T[n]) call became ToArray()

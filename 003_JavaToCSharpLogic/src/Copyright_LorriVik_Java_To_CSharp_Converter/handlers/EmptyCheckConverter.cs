@@ -1,4 +1,4 @@
-/// <summary>Fixes the negation of a converted empty check: "!x.Count == 0" -> "x.Count != 0" (h4e).</summary>
+/// <summary>Fixes the negation of a converted empty check: "!x.Count == 0" -> "x.Count != 0".</summary>
 internal static class EmptyCheckConverter
 {
     // i is the index of the '.' before "Count == 0"

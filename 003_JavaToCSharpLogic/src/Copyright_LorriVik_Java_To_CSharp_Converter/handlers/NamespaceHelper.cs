@@ -1,4 +1,4 @@
-/// <summary>Replaces package-qualified Java collection type references in an argument by their .NET type (h13).</summary>
+/// <summary>Replaces package-qualified Java collection type references in an argument by their .NET type.</summary>
 internal static class NamespaceHelper
 {
     // "(java.util.List<String>) x" with "System.Collections.Generic.IList" and "<String>" -> "(System.Collections.Generic.IList<String>) x":

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The AngleBracketExpresionsProcessor and GenericArguments names callers use (h4g).
+// The AngleBracketExpresionsProcessor and GenericArguments names callers use.
 internal static partial class GenericTypeHelper
 {
     // "<A, B<C>>" (or "(Of A, B)", or "A, B") -> "A", "B<C>"

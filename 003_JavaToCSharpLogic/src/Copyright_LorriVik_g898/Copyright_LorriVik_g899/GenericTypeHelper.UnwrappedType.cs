@@ -1,4 +1,4 @@
-// The unwrapped type of a wrapper type (h12).
+// The unwrapped type of a wrapper type.
 internal static partial class GenericTypeHelper
 {
     // "Optional<Integer>" or "<Integer>" -> "Integer" ("" when there is no type argument)

@@ -1,4 +1,4 @@
-// Members used under the names EnumConversionHelper and AliasTools (h11c).
+// Members used under the names EnumConversionHelper and AliasTools.
 public static partial class IdentifierHelper
 {
     // "Color.values()" read back from the last character of "Color" -> "Color"

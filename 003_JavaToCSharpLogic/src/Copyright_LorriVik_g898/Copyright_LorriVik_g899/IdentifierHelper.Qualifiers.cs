@@ -1,4 +1,4 @@
-// The Qualifiers names callers use (h4g).
+// The Qualifiers names callers use.
 public static partial class IdentifierHelper
 {
     // "java.lang.Class" with the position of "Class" -> "java.lang"; "" when the name is not qualified

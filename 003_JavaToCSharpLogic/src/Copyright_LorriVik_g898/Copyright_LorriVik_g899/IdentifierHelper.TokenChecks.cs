@@ -1,4 +1,4 @@
-// Members used under the names Identifiers, IdentifierIdentifier, TokenExtractor, SyntaxHelper and NameValidation (h4e).
+// Members used under the names Identifiers, IdentifierIdentifier, TokenExtractor, SyntaxHelper and NameValidation.
 public static partial class IdentifierHelper
 {
     // the declarator name in "x = 5" or "values[]" -> "x", "values"

@@ -1,4 +1,4 @@
-// Identifier helper names of DataTypeHelperClass (h4f).
+// Identifier helper names of DataTypeHelperClass.
 public static partial class IdentifierHelper
 {
 

@@ -1,6 +1,6 @@
 namespace CorrespondenceSearch
 {
-    /// <summary>Positions of array rank brackets at the end of a type name (h4g).</summary>
+    /// <summary>Positions of array rank brackets at the end of a type name.</summary>
     internal static class ArrayNotation
     {
         // start of the "[...]" that ends at endPosition, or -1
@@ -24,7 +24,7 @@ namespace CorrespondenceSearch
         }
     }
 
-    /// <summary>Counting in text (h4g).</summary>
+    /// <summary>Counting in text.</summary>
     internal static class Calculation
     {
         // non-overlapping occurrences of value in text

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace CorrespondenceSearch
 {
-    /// <summary>Splits a type argument list ("&lt;K, V[]&gt;") into its top-level type arguments (h4g).</summary>
+    /// <summary>Splits a type argument list ("&lt;K, V[]&gt;") into its top-level type arguments.</summary>
     internal static class TypeArgumentParser
     {
         public static IReadOnlyList<TypeArgument> ParseTypeArguments(string typeName, string typeArgumentsText, TypeReference context)
@@ -28,7 +28,7 @@ namespace CorrespondenceSearch
         }
     }
 
-    /// <summary>Text inside the outer angle brackets of a type (h4g).</summary>
+    /// <summary>Text inside the outer angle brackets of a type.</summary>
     internal static class StringHandling
     {
         public static List<string> GetDataWithinEnclosures(string typeName, string typeArgumentsText)

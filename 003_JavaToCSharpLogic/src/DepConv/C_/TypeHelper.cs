@@ -2,7 +2,7 @@ using JavaToCSharpLogic;
 
 namespace DependencyConverter
 {
-    // Type name and primitive type questions asked when parameter types are compared (h10).
+    // Type name and primitive type questions asked when parameter types are compared.
     internal static class TypeHelper
     {
         public static bool IsIntegralType(CorrespondenceSearch.MetadataType kind) => DataTypeHelperClass.IsIntegralDataType(kind);

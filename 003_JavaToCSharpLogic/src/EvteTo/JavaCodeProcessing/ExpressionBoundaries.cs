@@ -1,13 +1,13 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>The lowest operator precedence an operand may contain (h4g).</summary>
+/// <summary>The lowest operator precedence an operand may contain.</summary>
 internal enum OperatorLevel
 {
 	None,
 	Multiplicative
 }
 
-/// <summary>Finds the operand before or after an operator in a line of code (h4g).</summary>
+/// <summary>Finds the operand before or after an operator in a line of code.</summary>
 internal static class ExpressionBoundaries
 {
 	// the operand that starts at (or after the operator at) the index

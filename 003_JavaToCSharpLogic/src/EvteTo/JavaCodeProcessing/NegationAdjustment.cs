@@ -1,4 +1,4 @@
-/// <summary>Negated collection checks after a member became an expression (h11d).</summary>
+/// <summary>Negated collection checks after a member became an expression.</summary>
 internal static class NegationAdjustment
 {
 	// "!list.Count == 0" -> "list.Count != 0": the negation cannot apply to the converted comparison

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>The using directives the converted code needs (h11c).</summary>
+/// <summary>The using directives the converted code needs.</summary>
 internal static class UsingDirectives
 {
 	public static void RequireSystemLinq() => CSTranslator.ImportLinq();

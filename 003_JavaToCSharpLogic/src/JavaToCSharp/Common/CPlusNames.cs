@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>C++ names the C++ to C# checks look for (h4g).</summary>
+/// <summary>C++ names the C++ to C# checks look for.</summary>
 internal static class CPlusNames
 {
     public const string Printf = "printf";

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// DataTypeHelperClass' members under the names the DotNetTypeRules callers use (h10).
+// DataTypeHelperClass' members under the names the DotNetTypeRules callers use.
 internal static partial class DataTypeHelperClass
 {
     public static UnderlyingType GetTypeKind(string typeName) => GetUnderlyingType(typeName);

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// The TypeAnalysis, SystemTypeHelper, StringFormatHelper, CastHelper and NumericTypeHelper names callers use (h4g).
+// The TypeAnalysis, SystemTypeHelper, StringFormatHelper, CastHelper and NumericTypeHelper names callers use.
 internal static partial class DataTypeHelperClass
 {
     public static bool TryGetExpressionType(string item, out string dataType, out string genericArguments, out string arrayDimensions, bool explicitOnly, bool useSourceLanguage) => TryGetDataType(item, out dataType, out genericArguments, out arrayDimensions, explicitOnly, useSourceLanguage);

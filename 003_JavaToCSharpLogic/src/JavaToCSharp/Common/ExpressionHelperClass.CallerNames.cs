@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// The Expressions, TypeNameParser and ExpressionHelper names callers use (h4g).
+// The Expressions, TypeNameParser and ExpressionHelper names callers use.
 internal static partial class ExpressionHelperClass
 {
     // an operand followed by anything else (an operator, a second operand) needs parentheses where one operand is expected

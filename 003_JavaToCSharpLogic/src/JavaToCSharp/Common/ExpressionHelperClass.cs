@@ -1,13 +1,13 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>Where an expression scan may stop besides the first operator (h4e).</summary>
+/// <summary>Where an expression scan may stop besides the first operator.</summary>
 internal enum EndPoint
 {
     None
 }
 
 /// <summary>
-/// Finds the bounds of operands and ternary parts in a line of code, skipping string/char literals and bracket groups (h4e).
+/// Finds the bounds of operands and ternary parts in a line of code, skipping string/char literals and bracket groups.
 /// </summary>
 internal static partial class ExpressionHelperClass
 {

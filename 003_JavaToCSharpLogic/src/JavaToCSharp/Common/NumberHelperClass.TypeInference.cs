@@ -2,7 +2,7 @@ using System.Globalization;
 
 namespace JavaToCSharpLogic;
 
-/// <summary>Numeric literal tests and values, as the data type inference reads them (h4g).</summary>
+/// <summary>Numeric literal tests and values, as the data type inference reads them.</summary>
 internal static partial class NumberHelperClass
 {
     // a numeric literal; the type is the one its suffix gives, None without a suffix

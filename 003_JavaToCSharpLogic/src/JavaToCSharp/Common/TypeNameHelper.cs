@@ -3,7 +3,7 @@ using System.Text;
 
 namespace JavaToCSharpLogic;
 
-// Type names as the type comparisons need them (h10).
+// Type names as the type comparisons need them.
 internal static class TypeNameHelper
 {
 	// the packages the file imports whole ("import java.util.*;") and the package it is in

@@ -3,7 +3,7 @@ namespace LorriVik.JavaToCSharpLogic
     using System.Collections.Generic;
     using System.Text.RegularExpressions;
 
-    // The LineSearch, LineTools and JScope names callers use (h4g).
+    // The LineSearch, LineTools and JScope names callers use.
     public static partial class BlockHelper
     {
         // index of the first non-blank line at or after startLine (skipping comment-only lines if asked), or -1

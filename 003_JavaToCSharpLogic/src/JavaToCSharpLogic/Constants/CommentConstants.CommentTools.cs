@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The JComments and CommentTools names callers use (h4g).
+// The JComments and CommentTools names callers use.
 public static partial class CommentConstants
 {
 	public static string CommentStarter => Comment;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Source.Convert;
 
 // The registry as the source information passes fill it (OuterAcknowledgement.Instance): types, their bases and nested
-// types, methods, constructors, fields and enum constants (h12).
+// types, methods, constructors, fields and enum constants.
 internal sealed partial class DeclarationRegistry {
 	/// <summary>The type whose declaration the pass is in.</summary>
 	public _g2420 CurrentClass => _g1614(_g2331.Instance.FullName) ?? Copyright_LorriVik_g1611;

@@ -5,7 +5,7 @@ namespace Source.Convert;
 internal sealed partial class DeclarationRegistry {
 	/// <summary>Set while a field (not a method) is being recorded: its declaration is a variable's.</summary>
 	public bool GatheringField { get; set; }
-	/// <summary>Whether the current type declares a method with the name (methods are recorded with the fields, marked by their header) (h10c).</summary>
+	/// <summary>Whether the current type declares a method with the name (methods are recorded with the fields, marked by their header).</summary>
 	/// <summary>The uses (and the declaration) of the current type's fields renamed for a name conflict get the new name (MakeNewGlobalArgsExplicit, for the renamed fields only).</summary>
 	public void RenameConflictingMemberUses(ref string text, string typeName, bool isStatic) {
 		if(_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2393>? fields))

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 namespace Source.Convert;
 
 // The registry as the name-conflict resolution asks it (ProgramTypes.Instance): the declared types, their methods and fields,
-// as the source information passes recorded them (h12).
+// as the source information passes recorded them.
 internal sealed partial class DeclarationRegistry {
 	// method records (the other member records are fields) with their header, and the lookup objects handed out for them
 	private readonly ConditionalWeakTable<GenericTypeInfo, string> methodHeaders = new();

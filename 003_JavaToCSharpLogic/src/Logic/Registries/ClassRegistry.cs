@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-/// <summary>The declared classes of the converted code (read from the declaration registry) and the member replacements per class (h7f).</summary>
+/// <summary>The declared classes of the converted code (read from the declaration registry) and the member replacements per class.</summary>
 internal sealed class ClassRegistry
 {
 	public static ClassRegistry Instance { get; } = new ClassRegistry();

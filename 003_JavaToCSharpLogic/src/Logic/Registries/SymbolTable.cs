@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The Java collection members whose arguments need fixing on conversion, per collection type (h7f).</summary>
+/// <summary>The Java collection members whose arguments need fixing on conversion, per collection type.</summary>
 internal static class SymbolTable
 {
 	private static readonly IReadOnlyList<ConversionItem> listItems = new List<ConversionItem>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using JavaToCSharpLogic;
 
-/// <summary>Type look-ups of the current conversion and the local variables it declares (pattern variables ...) (h7f).</summary>
+/// <summary>Type look-ups of the current conversion and the local variables it declares (pattern variables ...).</summary>
 internal sealed class TypeRegistry
 {
 	private sealed record LocalVariable(string Name, string TypeName, int ScopeIndex, bool IsFinal, string TypeArguments, string ArraySuffix, string JavaTypeName, string Method);

@@ -1,4 +1,4 @@
-// Keyword names of ConversionStepStatics, BlockHelper, CustomExternalTypeReplacer and ConvertEscapedKeywords (h4f).
+// Keyword names of ConversionStepStatics, BlockHelper, CustomExternalTypeReplacer and ConvertEscapedKeywords.
 public static partial class Keywords
 {
 	// the modifier Java's package access becomes ("protected" -> "protected internal"), the one used instead of it when

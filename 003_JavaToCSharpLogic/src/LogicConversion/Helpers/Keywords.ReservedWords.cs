@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Names reserved in C# and the escaped form to use instead; the ReservedWords, NameRules, KeywordText and LanguageWords names (h4g).
+// Names reserved in C# and the escaped form to use instead; the ReservedWords, NameRules, KeywordText and LanguageWords names.
 public static partial class Keywords
 {
 	internal static bool TryGetReplacement(string name, out string replacement)

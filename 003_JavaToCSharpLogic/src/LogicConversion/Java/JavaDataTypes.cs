@@ -1,4 +1,4 @@
-// Java words written before the Java data type names the library mappings look for (h10).
+// Java words written before the Java data type names the library mappings look for.
 internal static class JavaDataTypes
 {
     // the creation of an object of the type: "new java.sql.Timestamp(...)"

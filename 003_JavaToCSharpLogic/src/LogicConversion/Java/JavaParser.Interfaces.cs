@@ -2,7 +2,7 @@ using Source.Convert;
 
 public static partial class JavaParser
 {
-    // the interface declared in the converted code under this (simple or qualified) name, with its abstract methods (h13)
+    // the interface declared in the converted code under this (simple or qualified) name, with its abstract methods
     internal static UserInterface FindUserInterfaceContainingName(string name)
     {
         if (!_g2361._g2332._g1615(name, out _g2420 type) || type.Copyright_LorriVik_g1396 != _g160.InterfaceType)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Code-aware (outside literals, whole word) search, replace and argument split on Java code (h4e).</summary>
+/// <summary>Code-aware (outside literals, whole word) search, replace and argument split on Java code.</summary>
 public static partial class JavaParser
 {
     public static List<string> ParameterListBreaker(string parameterList, char delimiter, bool ignoreParenAndChevron) =>

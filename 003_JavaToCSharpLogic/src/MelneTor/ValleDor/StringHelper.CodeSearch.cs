@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// StringHelper's members under the names that the JavaStringExplicitScopeMemberProvider, gUtil and Extensions callers use (h10).
+// StringHelper's members under the names that the JavaStringExplicitScopeMemberProvider, gUtil and Extensions callers use.
 public static partial class StringHelper
 {
     // member access text such as ".get(" starting at index (whitespace skipped when asked)

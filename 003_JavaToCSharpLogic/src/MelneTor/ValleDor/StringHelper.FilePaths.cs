@@ -1,4 +1,4 @@
-// StringHelper's members under the names the console's file and folder helpers call (h9b).
+// StringHelper's members under the names the console's file and folder helpers call.
 public static partial class StringHelper
 {
     public static bool StartsWithIgnoreCase(string text, string value) => StringExtensions.StartsWithIgnoreCase(text, value);

@@ -1,4 +1,4 @@
-/// <summary>The primitive types the static data lookups tell apart (h4g).</summary>
+/// <summary>The primitive types the static data lookups tell apart.</summary>
 internal enum CS_PrimitiveType
 {
 	None,
@@ -6,7 +6,7 @@ internal enum CS_PrimitiveType
 	String
 }
 
-/// <summary>How an operand is scanned (h4g).</summary>
+/// <summary>How an operand is scanned.</summary>
 internal enum CS_OperandOptions
 {
 	None

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Type-name tests used by the static data lookups (h4e).</summary>
+/// <summary>Type-name tests used by the static data lookups.</summary>
 internal static partial class CSParse_TypeFunctions
 {
 	// "List" matches "java.util.List"; a name always matches itself
@@ -22,7 +22,7 @@ internal static partial class CSParse_TypeFunctions
 	}
 }
 
-/// <summary>Key and argument-list parsing used by the static data lookups (h4e).</summary>
+/// <summary>Key and argument-list parsing used by the static data lookups.</summary>
 internal static partial class CSParse_FunctionsAndVbConversions
 {
 	// objects are stored under their simple class name: "a.b.Outer.Inner<T>" -> "Inner"
@@ -52,7 +52,7 @@ internal static partial class CSParse_FunctionsAndVbConversions
 	}
 }
 
-/// <summary>Splits a member access expression into qualifier, member and argument list (h4e).</summary>
+/// <summary>Splits a member access expression into qualifier, member and argument list.</summary>
 internal static class MemberAccessParsing
 {
 	// "a.b.get(x)[2]" -> expression "a.b.get(x)", member "get", qualifier "a.b", element access

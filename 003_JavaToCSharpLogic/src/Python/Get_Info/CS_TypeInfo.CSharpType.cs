@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using JavaToCSharpLogic;
 
-// What the type of a field, method or variable gives in the converted code (h10).
+// What the type of a field, method or variable gives in the converted code.
 internal sealed partial class CS_TypeInfo
 {
 	private static readonly string[] s_indexedTypeNames = { "List", "ArrayList", "LinkedList", "Vector", "Map", "HashMap", "TreeMap", "LinkedHashMap", "Hashtable" };

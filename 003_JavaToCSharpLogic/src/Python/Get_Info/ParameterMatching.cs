@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Tells whether the arguments of a call cannot belong to a method declaration (h4g).</summary>
+/// <summary>Tells whether the arguments of a call cannot belong to a method declaration.</summary>
 internal static class ParameterMatching
 {
 	public static bool ArgumentsMismatch(List<string> arguments, MethodDeclaration declaration, IReadOnlyList<CS_TypeInfo> parameters)

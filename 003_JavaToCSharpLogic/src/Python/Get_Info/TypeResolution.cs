@@ -1,4 +1,4 @@
-/// <summary>The type of a field or method reference expression, from the member's declared type (h4g).</summary>
+/// <summary>The type of a field or method reference expression, from the member's declared type.</summary>
 internal static class TypeResolution
 {
 	public static bool ResolveType(CS_TypeInfo typeInfo, string expression, out string typeName, out string genericArguments, out string arrayDimensions, bool useCSharpNames)

@@ -1,4 +1,4 @@
-// The TypeNames and TypeConverter names callers use (h4g).
+// The TypeNames and TypeConverter names callers use.
 internal static partial class JavaTypeConversion
 {
 	public static string ConvertType(string typeName) => ConvertTypeName(typeName);

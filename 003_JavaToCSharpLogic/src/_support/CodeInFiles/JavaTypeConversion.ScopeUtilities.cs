@@ -1,4 +1,4 @@
-// The JavaScopeUtilities name callers use (h11c).
+// The JavaScopeUtilities name callers use.
 internal static partial class JavaTypeConversion
 {
 	public static string ToCSharpTypeName(string typeName) => ConvertTypeName(typeName);

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
-/// <summary>Line normalisation before type conversion (h11d).</summary>
+/// <summary>Line normalisation before type conversion.</summary>
 internal static class TextNormalizer
 {
     // runs of spaces outside string literals become one space
     public static void Normalize(ref string line) => StringHelper.CollapseSpaces(ref line);
 }
 
-/// <summary>Modifiers and imports of converted statements (h11d).</summary>
+/// <summary>Modifiers and imports of converted statements.</summary>
 internal static class StatementParser
 {
     // the line already carries an access modifier (none is Java's package access)
@@ -37,7 +37,7 @@ internal static class StatementParser
     }
 }
 
-/// <summary>Type replacements of the arguments of converted Java method calls (h11d).</summary>
+/// <summary>Type replacements of the arguments of converted Java method calls.</summary>
 internal static class JavaConverter
 {
     // a parameter type the options replace by another type

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The packages and classes imported by the Java file being converted (h4e).</summary>
+/// <summary>The packages and classes imported by the Java file being converted.</summary>
 internal static class KnownNamespaces
 {
     private static readonly HashSet<string> names = new HashSet<string>();

@@ -1,4 +1,4 @@
-// What the source and target languages of this converter have, as the custom type replacement asks it (h10).
+// What the source and target languages of this converter have, as the custom type replacement asks it.
 internal static class BaseCodeTransformer
 {
     // source type keywords are 'class' and 'interface' only (Java)

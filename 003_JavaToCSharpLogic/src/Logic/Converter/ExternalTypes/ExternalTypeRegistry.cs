@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace DaldeLio
 {
-    /// <summary>The external types of the options: type replacements and types whose references bypass conversion (h7f).</summary>
+    /// <summary>The external types of the options: type replacements and types whose references bypass conversion.</summary>
     public static class ExternalTypeRegistry
     {
         public static IReadOnlyDictionary<string, string> CONVERSION_MAP => DorbevoOptions.TypeReplacements2;

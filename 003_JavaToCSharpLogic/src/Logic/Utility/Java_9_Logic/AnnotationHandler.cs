@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Java annotations on parameters and method headers (h4g).</summary>
+/// <summary>Java annotations on parameters and method headers.</summary>
 internal static class AnnotationHandler
 {
     private static readonly HashSet<string> nonNullNames = new HashSet<string> { "NonNull", "Nonnull", "NotNull" };

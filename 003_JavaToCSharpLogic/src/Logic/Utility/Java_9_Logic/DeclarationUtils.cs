@@ -1,4 +1,4 @@
-/// <summary>The parts of a method declaration line (h4g).</summary>
+/// <summary>The parts of a method declaration line.</summary>
 internal static class DeclarationUtils
 {
     // "public static <T> List<T> copy(List<T> a) {" -> "copy"
@@ -65,7 +65,7 @@ internal static class DeclarationUtils
         return true;
     }
 
-    // makes the declaration the current method's one; its parameters are registered afresh as its locals (h11d)
+    // makes the declaration the current method's one; its parameters are registered afresh as its locals
     public static void RegisterDeclaration(string line)
     {
         CurrentMethodContext.CurrentMethodSignature = line.Trim();

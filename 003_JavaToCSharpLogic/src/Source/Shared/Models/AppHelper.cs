@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// The user's settings by key, as the option properties read and write them (h10): kept in the options (the options file).
+// The user's settings by key, as the option properties read and write them: kept in the options (the options file).
 internal static class AppHelper
 {
     public static bool GetBoolSetting(string key, bool defaultValue) => AppCore.OptionsSettings.ReadBoolValue(key, defaultValue);

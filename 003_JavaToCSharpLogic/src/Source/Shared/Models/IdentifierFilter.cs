@@ -1,4 +1,4 @@
-/// <summary>Which occurrences of a declared name a renaming or qualifying pass leaves alone (h11c).</summary>
+/// <summary>Which occurrences of a declared name a renaming or qualifying pass leaves alone.</summary>
 internal static class IdentifierFilter
 {
     // an occurrence inside a string or character literal, in a comment, or (when asked) accessed as a member of something else

@@ -1,4 +1,4 @@
-// the property renames are the idiomatic property names (PropertyNaming option) (h14)
+// the property renames are the idiomatic property names (PropertyNaming option)
 global using JPropertyRenames = IdiomaticNaming;
 
 public static partial class IdiomaticNaming

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The PropertyNaming names callers use (h11c).
+// The PropertyNaming names callers use.
 internal static partial class JMethodPropertyGetterSetterHelper
 {
 	// the property names converted from getters, by namespace

@@ -1,4 +1,4 @@
-/// <summary>Checks the parameter list of a Java setter that is to become a property setter (h11c).</summary>
+/// <summary>Checks the parameter list of a Java setter that is to become a property setter.</summary>
 internal static class JSetterParameterHelper
 {
 	// a setter call becomes a property assignment only with exactly one argument

@@ -1,4 +1,4 @@
-// Java words the getter/setter to property conversion looks for (h10).
+// Java words the getter/setter to property conversion looks for.
 internal static class JTranslatorSharedData
 {
 	// Java accessor prefixes, which are also the C# accessor keywords

@@ -1,10 +1,10 @@
-/// <summary>Java type names of a line mapped to their C# names (h11d).</summary>
+/// <summary>Java type names of a line mapped to their C# names.</summary>
 internal static class TypeMapper
 {
     public static void MapTypes(ref string line) => line = TypeNames.ConvertTypes(line);
 }
 
-/// <summary>Lambda parameter lists (h11d).</summary>
+/// <summary>Lambda parameter lists.</summary>
 internal static class LambdaChecks
 {
     // the word at index is within the parenthesized parameter list of a lambda: "(Integer a, Integer b) -> ...";

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharp
 {
-    /// <summary>Conditional expressions whose branches C# types differently from Java (h13).</summary>
+    /// <summary>Conditional expressions whose branches C# types differently from Java.</summary>
     internal static class Ternaries
     {
         // Java boxes "c ? null : 5" to Integer; C# finds no type for it, so the null gets the wrapper type
@@ -54,7 +54,7 @@ namespace JavaToCSharp
         }
     }
 
-    /// <summary>Prepares the line list before the cleanup pass (h13).</summary>
+    /// <summary>Prepares the line list before the cleanup pass.</summary>
     internal static class TextPreprocessor
     {
         // block and Javadoc comments become line and XML doc comments first (code after a comment end goes on a line of its own)

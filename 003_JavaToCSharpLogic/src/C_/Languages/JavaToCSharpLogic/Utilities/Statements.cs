@@ -1,6 +1,6 @@
 namespace JavaToCSharp
 {
-    /// <summary>Statement kinds the cleanup pass tells apart on a single line (h4g).</summary>
+    /// <summary>Statement kinds the cleanup pass tells apart on a single line.</summary>
     internal static class Statements
     {
         public static bool IsDoStatement(string line)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharp
 {
-    /// <summary>Splits combined lines and converts Java arrow-form switch labels, line by line (h4g).</summary>
+    /// <summary>Splits combined lines and converts Java arrow-form switch labels, line by line.</summary>
     internal static class SwitchConverter
     {
         // the text after splitIndex goes on a line of its own after this one, with the line's trailing comment;

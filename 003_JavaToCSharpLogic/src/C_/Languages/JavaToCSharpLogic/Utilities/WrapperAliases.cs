@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharp
 {
-    /// <summary>The C# keyword alias of a Java primitive wrapper type (h4g).</summary>
+    /// <summary>The C# keyword alias of a Java primitive wrapper type.</summary>
     internal static class WrapperAliases
     {
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-// The Java source syntax under the names of gLanguage and JavaKeywords (h4f).
+// The Java source syntax under the names of gLanguage and JavaKeywords.
 internal static partial class JavaKeyword
 {
 	public const string StaticModifier = STATIC_KEYWORD;

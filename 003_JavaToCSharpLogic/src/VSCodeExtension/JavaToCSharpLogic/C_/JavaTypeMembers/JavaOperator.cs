@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>Java operators written as words (h11d).</summary>
+/// <summary>Java operators written as words.</summary>
 internal static class JavaOperator
 {
 	public const string NEW_OPERATOR = JavaKeyword.NEW_KEYWORD;

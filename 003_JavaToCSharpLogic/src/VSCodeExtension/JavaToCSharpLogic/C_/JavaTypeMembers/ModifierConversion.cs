@@ -3,7 +3,7 @@ using static JavaToCSharpLogic.JavaKeyword;
 
 namespace JavaToCSharpLogic;
 
-/// <summary>Java access and other modifiers of a type header or member declaration, in C# (h11c).</summary>
+/// <summary>Java access and other modifiers of a type header or member declaration, in C#.</summary>
 internal static class ModifierConversion
 {
 	// modifiers C# has no counterpart for

@@ -1,6 +1,6 @@
 namespace JavaToCSharpLogic;
 
-/// <summary>Completes a declared type from the variable's initializer (h11c).</summary>
+/// <summary>Completes a declared type from the variable's initializer.</summary>
 internal static class TypeAdjuster
 {
 	// "var" takes the initializer's type; a raw or diamond type takes the type arguments of a creation of the same type

@@ -1,4 +1,4 @@
-/// <summary>The type of an initializer or argument, told from its literal, object creation or cast (h11c).</summary>
+/// <summary>The type of an initializer or argument, told from its literal, object creation or cast.</summary>
 internal static class TypeInference
 {
 	// "5L" -> long, "\"a\"" -> string, "new ArrayList<String>()" -> ArrayList + "<String>", "new int[3][]" -> int + "[][]";

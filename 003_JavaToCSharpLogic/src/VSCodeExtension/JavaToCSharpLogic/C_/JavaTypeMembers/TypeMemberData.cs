@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace JavaToCSharpLogic;
 
-// The members of the types being converted, as the field and property conversion records and asks them (h10).
+// The members of the types being converted, as the field and property conversion records and asks them.
 internal sealed class TypeMemberData
 {
 	private sealed record FieldData(string Name, string TypeName, bool IsPrivate, bool IsStatic, bool IsConst, string PropertyName);

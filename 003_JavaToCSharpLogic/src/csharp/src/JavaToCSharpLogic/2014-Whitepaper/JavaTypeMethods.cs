@@ -1,4 +1,4 @@
-/// <summary>The primitive/string kind of a type name or of an expression (h11c).</summary>
+/// <summary>The primitive/string kind of a type name or of an expression.</summary>
 internal static class JavaTypeMethods
 {
 	// "int", "Integer", "string" ... -> its kind; None for other types

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The System.Collections (non-generic) types and the Java accessor that becomes their indexer (h4g).</summary>
+/// <summary>The System.Collections (non-generic) types and the Java accessor that becomes their indexer.</summary>
 internal static class NonGenericCollections
 {
     // an empty method name: any of RawCollections.RemovableMethodNames

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The generic java.util collection types that may be used raw, without type arguments (h4e).</summary>
+/// <summary>The generic java.util collection types that may be used raw, without type arguments.</summary>
 internal static class RawCollections
 {
     private static readonly HashSet<string> genericCollections = new HashSet<string>
@@ -10,7 +10,7 @@ internal static class RawCollections
         "Iterator", "ListIterator", "Iterable", "Enumeration"
     };
 
-    // Java element accessors that become the indexer of a non-generic collection (h4g)
+    // Java element accessors that become the indexer of a non-generic collection
     public static readonly string[] RemovableMethodNames = { "get", "elementAt" };
 
     public static bool IsRawGenericCollection(string javaTypeName)

@@ -1,6 +1,6 @@
 using JavaToCSharpLogic;
 
-// Java member calls on a variable of a library type to the members of its .NET type (h10).
+// Java member calls on a variable of a library type to the members of its .NET type.
 // 'reference' is the variable's text at [start, end), 'end' the index of the '.' that follows it.
 internal static class TypeParsing
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The C# collection types that replace Java generic types (h4g).</summary>
+/// <summary>The C# collection types that replace Java generic types.</summary>
 internal static class JavaGenericLogic
 {
 	private static readonly Dictionary<string, string> mappedTypes = new Dictionary<string, string>
@@ -41,7 +41,7 @@ internal static class JavaGenericLogic
 	}
 }
 
-/// <summary>Java type arguments in their C# form (h4g).</summary>
+/// <summary>Java type arguments in their C# form.</summary>
 internal static class ParameterHandling
 {
 	private static readonly Dictionary<string, string> typeArgumentNames = new Dictionary<string, string>
@@ -62,7 +62,7 @@ internal static class ParameterHandling
 	}
 }
 
-/// <summary>Member look-ups on a variable reference (h4g).</summary>
+/// <summary>Member look-ups on a variable reference.</summary>
 internal static class ScopeMethods
 {
 	// the ".member" (or ".method(") of one of the items right after the reference; end moves past the member name
@@ -93,7 +93,7 @@ internal static class ScopeMethods
 	}
 }
 
-/// <summary>References wrapped in a cast (h4g).</summary>
+/// <summary>References wrapped in a cast.</summary>
 internal static class JavaLambdaLogic
 {
 	// "((Type) reference)": the span of the outer parentheses around the cast reference

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Java wrapper and .NET type names to the C# keyword for the type (h4e).</summary>
+/// <summary>Java wrapper and .NET type names to the C# keyword for the type.</summary>
 internal static class CSharpKeywordTypeMapping
 {
     private static readonly Dictionary<string, string> keywords = new Dictionary<string, string>

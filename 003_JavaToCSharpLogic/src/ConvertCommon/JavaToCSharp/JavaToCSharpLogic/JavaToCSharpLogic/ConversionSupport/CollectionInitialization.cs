@@ -319,7 +319,7 @@ internal static partial class CollectionInitialization
                 }
             }
         }
-        // Java to C# mapping fix, as for Map.ofEntries (h10e):
+        // Java to C# mapping fix, as for Map.ofEntries:
         if (Language.ToCSharp && collectionType == "System.Collections.Generic.IDictionary")
         {
             collectionType = "System.Collections.Generic.Dictionary";

@@ -1,4 +1,4 @@
-// The comment tokens and operations the block formatting calls on Comment (h10): those of CommentConstants.
+// The comment tokens and operations the block formatting calls on Comment: those of CommentConstants.
 public sealed partial class Comment
 {
     // a line comment starts with it

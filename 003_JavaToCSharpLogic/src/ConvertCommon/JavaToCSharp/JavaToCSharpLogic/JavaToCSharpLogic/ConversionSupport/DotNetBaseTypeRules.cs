@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Casts to and calls on the Java wrapper types, which are the built-in (base) types in .NET (h10).
+// Casts to and calls on the Java wrapper types, which are the built-in (base) types in .NET.
 internal static class DotNetBaseTypeRules
 {
     private static readonly string[] s_wrapperTypes = { "Boolean", "Byte", "Character", "Short", "Integer", "Long", "Float", "Double" };

@@ -1,4 +1,4 @@
-/// <summary>Symbols declared in the converted project, read from the declaration registry (h11d).</summary>
+/// <summary>Symbols declared in the converted project, read from the declaration registry.</summary>
 internal static class ProjectSymbols
 {
     public static DeclaredEnumTypes EnumTypes { get; } = new DeclaredEnumTypes();

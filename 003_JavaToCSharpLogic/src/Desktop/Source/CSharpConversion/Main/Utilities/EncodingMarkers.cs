@@ -1,6 +1,6 @@
 namespace JavaToCSharp {
 
-/// <summary>The marker that encloses an encoded string (see ConversionUtilities.DecodeMarkedString) (h13).</summary>
+/// <summary>The marker that encloses an encoded string (see ConversionUtilities.DecodeMarkedString).</summary>
 public static class EncodingMarkers
 {
 	private const string Marker = "~#~";
