@@ -1,4 +1,4 @@
-// StringHelper (MelneTor/ValleDor/_1100_StringHelper.cs) under the other names the files use.
+// StringHelper (StringHelper.cs) under the other names the files use.
 global using _g1523 = StringHelper;
 global using TextHelper = StringHelper;
 global using StringUtility = StringHelper;

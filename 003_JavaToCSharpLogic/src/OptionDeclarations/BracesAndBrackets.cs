@@ -823,7 +823,7 @@ public static class BracesAndBrackets
     }
 }
 
-// The BracesAndBrackets options under the names of the Options object (OptionsObject/Options.cs).
+// The BracesAndBrackets options under the names of the Options object (OptionDeclarations/Options.cs).
 public sealed partial class OptionValues
 {
     public bool WhileOnSameLineAsClosingBrace { get => BracesAndBrackets.PlaceWhileOnSameLineAsClosingBrace; set => BracesAndBrackets.PlaceWhileOnSameLineAsClosingBrace = value; }

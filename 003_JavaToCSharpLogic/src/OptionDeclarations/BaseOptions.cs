@@ -1065,7 +1065,7 @@ namespace OptionDeclarations
 
 namespace OptionDeclarations
 {
-    // The BaseOptions options under the names of the Options object (OptionsObject/Options.cs).
+    // The BaseOptions options under the names of the Options object (OptionDeclarations/Options.cs).
     public sealed partial class OptionValues
     {
         public string ElvaLin_g311 => BaseOptions.AddToTopOfConvertedFiles;
