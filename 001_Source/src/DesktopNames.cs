@@ -11,7 +11,6 @@ global using IResultDialog = IDialogResultWindow;
 global using IOKOrCancelDialog = IDialogResultWindow;
 global using IRegDetailsWindow = IDialogResultWindow;
 global using DorbevoIDialog = IDialogResultWindow;
-global using _g2695 = IDialogResultWindow;
 
 // the finder of the code boxes (winMainHelpers4.cs) and its shared state
 global using TextBoxSearch = Dorbevo.TextBoxFinder;
@@ -48,7 +47,6 @@ global using UC = Dorbevo.AppWindows;
 global using DorbevoDialogs = Dorbevo.AppWindows;
 global using CallMsgbox = Dorbevo.AppWindows;
 global using ErrorBox = Dorbevo.AppWindows;
-global using _g2452 = Dorbevo.AppWindows;
 
 // string helpers of the library
 global using StringFunctions = StringExtensions;

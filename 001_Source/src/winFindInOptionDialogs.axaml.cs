@@ -40,7 +40,7 @@ internal partial class winFindInOptionDialogs : Window
         cmdOpen.IsEnabled = false;
         if (foundOptions.Count == 0)
         {
-            await _g2452._g2458(this, "No results were found.");
+            await AppWindows._g2458(this, "No results were found.");
         }
     }
 
@@ -59,18 +59,18 @@ internal partial class winFindInOptionDialogs : Window
     private static IReadOnlyList<OptionsDialogNameAndTab> FindTermInOptions(string findTerm)
     {
         List<OptionsDialogNameAndTab> foundOptions = [];
-        foreach (string optionsDialogName in _g2713._g2742)
+        foreach (string optionsDialogName in OptionCodes._g2742)
         {
-            Window? optionsDialog = _g2452._g2457(optionsDialogName, -1);
+            Window? optionsDialog = AppWindows._g2457(optionsDialogName, -1);
             if (optionsDialog != null)
             {
-                if (Copyright_LorriVik_g1491._g1503(optionsDialog.Title, findTerm) > -1)
+                if (StringExtensions._g1503(optionsDialog.Title, findTerm) > -1)
                 {
                     foundOptions.Add(new OptionsDialogNameAndTab(optionsDialogName, -1));
                     continue;
                 }
 
-                if (_g2448.Copyright_LorriVik_g2451(findTerm, optionsDialog, out int matchedTabIndex))
+                if (OptionDialogSearch.Copyright_LorriVik_g2451(findTerm, optionsDialog, out int matchedTabIndex))
                     foundOptions.Add(new OptionsDialogNameAndTab(optionsDialogName, matchedTabIndex));
             }
         }
@@ -98,11 +98,11 @@ internal partial class winFindInOptionDialogs : Window
         {
             int tabIndex = (int)((ListBoxItem)lsbOptionDialogs.SelectedItems[0]!).Tag!;
             string optionsTitle = ((ListBoxItem)lsbOptionDialogs.SelectedItems[0]!).Content!.ToString()!;
-            var optionDialog = _g2452._g2457(optionsTitle, tabIndex);
+            var optionDialog = AppWindows._g2457(optionsTitle, tabIndex);
             if (optionDialog != null)
             {
                 await optionDialog.ShowDialog(this);
-                if (((_g2695)(object)optionDialog)._g2693 == DialogResult.OK)
+                if (((IDialogResultWindow)(object)optionDialog)._g2693 == DialogResult.OK)
                     _savedOptionsDialogs.Add(optionsTitle);
             }
         }

@@ -39,7 +39,7 @@ internal static class MemberRegistry
 {
 	public static void Initialize() => Reset();
 
-	public static void Reset() => Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g26();
+	public static void Reset() => Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g26();
 }
 
 internal static class LocalRegistry

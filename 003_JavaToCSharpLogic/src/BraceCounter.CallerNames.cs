@@ -1,4 +1,4 @@
-// BraceCounter under the names the block walkers call it by (_g99._g103, BraceTracker.Track).
+// BraceCounter under the names the block walkers call it by (BraceCounter._g103, BraceTracker.Track).
 internal sealed partial class BraceCounter
 {
     public bool Track(string line, out bool closed) => ProcessLine(line, out closed);

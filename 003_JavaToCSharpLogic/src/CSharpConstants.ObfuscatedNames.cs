@@ -1,4 +1,4 @@
-// Obfuscated member names (_g542 = CSharpConstants), matched by value at the call sites.
+// Obfuscated member names (CSharpConstants), matched by value at the call sites.
 internal static partial class CSharpConstants
 {
     public static string _g413 => STATIC;

@@ -1,4 +1,4 @@
-// Obfuscated member names (_g140 = CommentConstants).
+// Obfuscated member names (CommentConstants).
 public static partial class CommentConstants
 {
 	public static string Copyright_LorriVik_g141 => JavaComment;

@@ -29,7 +29,7 @@ internal static class StatementParser
         string typeName = qualifiedName.Substring(lastDot + 1);
         string ownerName = qualifiedName.Substring(0, lastDot);
         string ownerSimpleName = ownerName.Substring(ownerName.LastIndexOf('.') + 1);
-        if (_g2361._g2332._g1615(ownerSimpleName, out _g2420 owner) && owner._g1460(typeName))
+        if (Source.Convert.DeclarationRegistry._g2332._g1615(ownerSimpleName, out EnumTypeInfo owner) && owner._g1460(typeName))
         {
             importReplacements[typeName] = owner._g1459 + "." + typeName;
             handled = true;

@@ -1,8 +1,7 @@
-global using _g2192 = ConversionStepStatics;
 
 using System.Collections.Generic;
 
-// Obfuscated member names (_g2192 = ConversionStepStatics, members numbered in declaration order)
+// Obfuscated member names (ConversionStepStatics, members numbered in declaration order)
 internal static partial class ConversionStepStatics
 {
     public static string _g2193(string argumentList, Replacer method, IReadOnlyList<ParameterReplacement> parameters, string ownerType, string methodName, out bool converted) => ConvertArguments(argumentList, method, parameters, ownerType, methodName, out converted);

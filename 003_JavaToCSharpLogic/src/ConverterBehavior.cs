@@ -67,17 +67,17 @@ internal sealed class ConverterBehavior
     public static bool _g2280(ref string code, UnderlyingType targetType)
     {
         string text = code.Trim();
-        UnderlyingType sourceType = _g1808.GetExpressionUnderlyingType(text);
-        if (sourceType == targetType || !_g1808.IsIntegralDataType(sourceType) || !_g1808.IsIntegralDataType(targetType))
+        UnderlyingType sourceType = JavaToCSharpLogic.DataTypeHelperClass.GetExpressionUnderlyingType(text);
+        if (sourceType == targetType || !JavaToCSharpLogic.DataTypeHelperClass.IsIntegralDataType(sourceType) || !JavaToCSharpLogic.DataTypeHelperClass.IsIntegralDataType(targetType))
             return false;
-        if (_g1808.IsAssignable(sourceType, targetType))
+        if (JavaToCSharpLogic.DataTypeHelperClass.IsAssignable(sourceType, targetType))
         {
             if (targetType != UnderlyingType.Long || !int.TryParse(text, out _))
                 return false;
             code = text + "L";
             return true;
         }
-        string typeName = _g1808.GetTargetTypeName(targetType);
+        string typeName = JavaToCSharpLogic.DataTypeHelperClass.GetTargetTypeName(targetType);
         code = "(" + typeName + ")" + (text.IndexOf(' ') > -1 ? "(" + text + ")" : text);
         return true;
     }

@@ -14,7 +14,7 @@ internal static partial class LineFormatting
             {
                 string previousLine = lines[previousIndex].Trim();
 
-                if (_g1523._g1539(previousLine, 0, _g542.Copyright_LorriVik_g566, false, true) || _g1523._g1539(previousLine, 0, _g542._g554, false, true) || _g1523._g1539(previousLine, 0, _g542._g562, false, true) || (_g53._g68 && _g1523._g1539(previousLine, 0, _g542._g563, false, true) || _g1523._g1539(previousLine, 0, _g542._g598, false, true)))
+                if (StringHelper._g1539(previousLine, 0, CSharpConstants.Copyright_LorriVik_g566, false, true) || StringHelper._g1539(previousLine, 0, CSharpConstants._g554, false, true) || StringHelper._g1539(previousLine, 0, CSharpConstants._g562, false, true) || (ProductInfo._g68 && StringHelper._g1539(previousLine, 0, CSharpConstants._g563, false, true) || StringHelper._g1539(previousLine, 0, CSharpConstants._g598, false, true)))
                 {
                     return true;
                 }
@@ -33,7 +33,7 @@ internal static partial class LineFormatting
             insertedCount++;
             string remainder = line.Substring(splitIndex + 1).TrimStart();
 
-            if (remainder.TrimEnd() == ";" && _g1523._g1539(line, 0, _g542._g598, true, true))
+            if (remainder.TrimEnd() == ";" && StringHelper._g1539(line, 0, CSharpConstants._g598, true, true))
             {
                 insertedCount--;
                 return;
@@ -63,16 +63,16 @@ internal static partial class LineFormatting
             }
             else
             {
-                if (_g53._g67 && remainder.Contains("->") && (_g1523._g1539(remainder, 0, _g542._g547, true, true) || _g1523._g1539(remainder, 0, _g542._g552, true, true)))
+                if (ProductInfo._g67 && remainder.Contains("->") && (StringHelper._g1539(remainder, 0, CSharpConstants._g547, true, true) || StringHelper._g1539(remainder, 0, CSharpConstants._g552, true, true)))
                 {
                     indent = false;
                 }
-                else if (_g1523._g1539(remainder, 0, _g542._g547 + " ", true, true) || _g1523._g1539(remainder, 0, _g542._g552 + ":", true, true))
+                else if (StringHelper._g1539(remainder, 0, CSharpConstants._g547 + " ", true, true) || StringHelper._g1539(remainder, 0, CSharpConstants._g552 + ":", true, true))
                 {
                     outdent = true;
                     indent = false;
                 }
-                else if (_g1523._g1539(remainder, 0, _g542._g554 + " ", true, true) || remainder.Trim() == _g542._g554)
+                else if (StringHelper._g1539(remainder, 0, CSharpConstants._g554 + " ", true, true) || remainder.Trim() == CSharpConstants._g554)
                 {
                     outdent = true;
                     indent = false;
@@ -81,13 +81,13 @@ internal static partial class LineFormatting
                 {
                     indent = false;
                 }
-                else if (_g53._g67 && line.EndsWith(','))
+                else if (ProductInfo._g67 && line.EndsWith(','))
                 {
                     indent = false;
                 }
                 else if (line.EndsWith(':'))
                 {
-                    if (_g1523._g1539(line, 0, _g542._g547 + " ", true, true) || _g1523._g1539(line, 0, _g542._g552, true, true))
+                    if (StringHelper._g1539(line, 0, CSharpConstants._g547 + " ", true, true) || StringHelper._g1539(line, 0, CSharpConstants._g552, true, true))
                     {
                         indent = true;
                     }
@@ -102,14 +102,14 @@ internal static partial class LineFormatting
                 }
             }
 
-            if (!indent && !outdent && lineIndex > 0 && _g990._g1014(lines[lineIndex - 1]))
+            if (!indent && !outdent && lineIndex > 0 && SourceTools._g1014(lines[lineIndex - 1]))
             {
                 outdent = true;
             }
 
             if (pendingComment.Length > 0)
             {
-                remainder = remainder + " " + _g140.Copyright_LorriVik_g141 + pendingComment;
+                remainder = remainder + " " + CommentConstants.Copyright_LorriVik_g141 + pendingComment;
                 pendingComment = "";
             }
 
@@ -121,11 +121,11 @@ internal static partial class LineFormatting
 
             if (outdent)
             {
-                string leadingSpace = _g1523._g1534(line);
+                string leadingSpace = StringHelper._g1534(line);
 
                 if (leadingSpace.Length > _g1932._g1947.Length)
                 {
-                    leadingSpace = _g1523._g1590(leadingSpace, _g1932._g1947.Length);
+                    leadingSpace = StringHelper._g1590(leadingSpace, _g1932._g1947.Length);
                 }
                 else
                 {
@@ -136,7 +136,7 @@ internal static partial class LineFormatting
                 return;
             }
 
-            lines.Insert(lineIndex + 1, _g1523._g1534(line) + (indent ? _g1932._g1947 : "") + remainder);
+            lines.Insert(lineIndex + 1, StringHelper._g1534(line) + (indent ? _g1932._g1947 : "") + remainder);
         }
     }
 
@@ -151,11 +151,11 @@ internal static partial class LineFormatting
             if (AppCore._g43)
                 return contents;
 
-            int closeIndex = _g107._g112(text, openIndex);
+            int closeIndex = PatternMatchingHelperMethods._g112(text, openIndex);
 
             if (closeIndex > -1)
             {
-                string content = _g107._g109(text, openIndex, closeIndex);
+                string content = PatternMatchingHelperMethods._g109(text, openIndex, closeIndex);
 
                 if (content.Length == 0)
                     content = "-1";
@@ -191,11 +191,11 @@ internal static partial class LineFormatting
 
             lineIndex++;
 
-            if (!Copyright_LorriVik_g1491._g1498(lines[lineIndex].TrimStart(), "//"))
+            if (!StringExtensions._g1498(lines[lineIndex].TrimStart(), "//"))
             {
                 int commentEnd = -1;
 
-                while (commentEnd + 1 < lines[lineIndex].Length && lines[lineIndex].AsSpan().TrimEnd().Length > 0 && (commentEnd = _g1523._g1562(lines[lineIndex].TrimEnd(), "*/", commentEnd + 1, true)) > -1)
+                while (commentEnd + 1 < lines[lineIndex].Length && lines[lineIndex].AsSpan().TrimEnd().Length > 0 && (commentEnd = StringHelper._g1562(lines[lineIndex].TrimEnd(), "*/", commentEnd + 1, true)) > -1)
                 {
                     if (AppCore._g43)
                         return;
@@ -204,7 +204,7 @@ internal static partial class LineFormatting
                     {
                         if (lines[lineIndex][commentEnd + 2] != '/' || (commentEnd + 3 != lines[lineIndex].Length && lines[lineIndex][commentEnd + 3] == '*'))
                         {
-                            int commentStart = Copyright_LorriVik_g1491._g1507(lines[lineIndex], "/*", commentEnd);
+                            int commentStart = StringExtensions._g1507(lines[lineIndex], "/*", commentEnd);
 
                             if (commentStart > 0 && !string.IsNullOrWhiteSpace(lines[lineIndex].Substring(0, commentStart)))
                             {
@@ -213,7 +213,7 @@ internal static partial class LineFormatting
                             }
                             else
                             {
-                                lines.Insert(lineIndex + 1, _g1523._g1534(lines[lineIndex]) + lines[lineIndex].Substring(commentEnd + 2).TrimStart());
+                                lines.Insert(lineIndex + 1, StringHelper._g1534(lines[lineIndex]) + lines[lineIndex].Substring(commentEnd + 2).TrimStart());
                                 lines[lineIndex] = lines[lineIndex].Substring(0, commentEnd + 2);
                             }
                         }
@@ -232,7 +232,7 @@ internal static partial class LineFormatting
         {
             string trimmed = lines[index].Trim();
 
-            if (trimmed.Length != 0 && !Copyright_LorriVik_g1491._g1498(trimmed, _g140._g142) && !Copyright_LorriVik_g1491._g1498(trimmed, "#"))
+            if (trimmed.Length != 0 && !StringExtensions._g1498(trimmed, CommentConstants._g142) && !StringExtensions._g1498(trimmed, "#"))
             {
                 if (trimmed.StartsWith('{'))
                 {
@@ -258,7 +258,7 @@ internal static partial class LineFormatting
                         blocks.Push(false);
                     }
 
-                    pendingBody = _g990._g1014(trimmed);
+                    pendingBody = SourceTools._g1014(trimmed);
                 }
             }
         }
@@ -273,15 +273,15 @@ internal static partial class LineFormatting
         bool afterBranch = false;
         bool inElse = false;
         int lastIndex = startIndex;
-        _g99 tracker = new _g99();
+        BraceCounter tracker = new BraceCounter();
 
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
 
-            if (trimmed.Length != 0 && !Copyright_LorriVik_g1491._g1498(trimmed, _g140._g143) && trimmed[0] != '#')
+            if (trimmed.Length != 0 && !StringExtensions._g1498(trimmed, CommentConstants._g143) && trimmed[0] != '#')
             {
-                _g140._g149(ref trimmed, out _);
+                CommentConstants._g149(ref trimmed, out _);
                 tracker._g103(trimmed, out bool blockClosed);
 
                 if (inBlock)
@@ -319,11 +319,11 @@ internal static partial class LineFormatting
                 }
                 else if (afterBranch)
                 {
-                    if (Copyright_LorriVik_g1491._g1498(Copyright_LorriVik_g1491._g1495(trimmed), Copyright_LorriVik_g1491._g1495("else if(")))
+                    if (StringExtensions._g1498(StringExtensions._g1495(trimmed), StringExtensions._g1495("else if(")))
                     {
                         expectBranch = true;
                     }
-                    else if (trimmed == _g542._g554)
+                    else if (trimmed == CSharpConstants._g554)
                     {
                         inElse = true;
                     }
@@ -344,7 +344,7 @@ internal static partial class LineFormatting
     {
         isSingleStatement = false;
 
-        _g99 tracker = new _g99();
+        BraceCounter tracker = new BraceCounter();
         int lastIndex = startIndex;
         bool started = false;
 
@@ -352,9 +352,9 @@ internal static partial class LineFormatting
         {
             string trimmed = lines[index].Trim();
 
-            if (trimmed.Length != 0 && !Copyright_LorriVik_g1491._g1498(trimmed, _g140._g143) && trimmed[0] != '#')
+            if (trimmed.Length != 0 && !StringExtensions._g1498(trimmed, CommentConstants._g143) && trimmed[0] != '#')
             {
-                _g140._g149(ref trimmed, out _);
+                CommentConstants._g149(ref trimmed, out _);
 
                 if (tracker._g103(trimmed, out bool blockClosed))
                 {
@@ -383,7 +383,7 @@ internal static partial class LineFormatting
 
     public static int FindBlockEnd(IReadOnlyList<string> lines, int startIndex)
     {
-        _g99 tracker = new _g99();
+        BraceCounter tracker = new BraceCounter();
         int lastIndex = startIndex;
         bool started = false;
 
@@ -391,9 +391,9 @@ internal static partial class LineFormatting
         {
             string trimmed = lines[index].Trim();
 
-            if (trimmed.Length != 0 && !Copyright_LorriVik_g1491._g1498(trimmed, _g140._g143) && trimmed[0] != '#')
+            if (trimmed.Length != 0 && !StringExtensions._g1498(trimmed, CommentConstants._g143) && trimmed[0] != '#')
             {
-                _g140._g149(ref trimmed, out _);
+                CommentConstants._g149(ref trimmed, out _);
 
                 if (tracker._g103(trimmed, out bool blockClosed))
                 {
@@ -425,22 +425,22 @@ internal static partial class LineFormatting
 
         if (previousIndex > -1)
         {
-            if (_g1523._g1539(lines[previousIndex], 0, '{', true))
+            if (StringHelper._g1539(lines[previousIndex], 0, '{', true))
             {
                 return false;
             }
 
-            if (_g1523._g1539(lines[previousIndex], 0, '}', true))
+            if (StringHelper._g1539(lines[previousIndex], 0, '}', true))
             {
                 previousIndex = _g1688.Copyright_LorriVik_g1746(lines, previousIndex - 1);
             }
 
-            if (!_g1523._g1539(lines[previousIndex], 0, _g542._g547, true, true) && !_g1523._g1539(lines[previousIndex], 0, _g542._g552, true, true))
+            if (!StringHelper._g1539(lines[previousIndex], 0, CSharpConstants._g547, true, true) && !StringHelper._g1539(lines[previousIndex], 0, CSharpConstants._g552, true, true))
             {
                 string previousLine = lines[previousIndex];
-                _g140._g149(ref previousLine, out _);
+                CommentConstants._g149(ref previousLine, out _);
 
-                if (!_g990._g1023(previousLine))
+                if (!SourceTools._g1023(previousLine))
                 {
                     return true;
                 }
@@ -455,14 +455,14 @@ internal static partial class LineFormatting
         initializer = "";
         condition = "";
         iterator = "";
-        int openParen = _g1523._g1562(line, '(', 0);
+        int openParen = StringHelper._g1562(line, '(', 0);
 
         if (openParen == -1)
         {
             return;
         }
 
-        List<string> parts = _g1523._g1559(_g107._g108(line, openParen), ';', false);
+        List<string> parts = StringHelper._g1559(PatternMatchingHelperMethods._g108(line, openParen), ';', false);
 
         if (parts.Count != 3)
         {
@@ -487,30 +487,30 @@ internal static partial class LineFormatting
         int equalsIndex;
         string leftSide;
 
-        if (Copyright_LorriVik_g1491._g1500(statement.TrimEnd(), "++"))
+        if (StringExtensions._g1500(statement.TrimEnd(), "++"))
         {
-            int operatorIndex = Copyright_LorriVik_g1491._g1502(statement, "++");
+            int operatorIndex = StringExtensions._g1502(statement, "++");
             target = statement.Substring(0, operatorIndex).Trim();
             value = target + " + 1";
             return;
         }
-        else if (Copyright_LorriVik_g1491._g1500(Copyright_LorriVik_g1491._g1495(statement), "+=1"))
+        else if (StringExtensions._g1500(StringExtensions._g1495(statement), "+=1"))
         {
-            int operatorIndex = Copyright_LorriVik_g1491._g1502(statement, "+=");
+            int operatorIndex = StringExtensions._g1502(statement, "+=");
             target = statement.Substring(0, operatorIndex).Trim();
             value = target + " + 1";
             return;
         }
-        else if (Copyright_LorriVik_g1491._g1500(statement.TrimEnd(), "--"))
+        else if (StringExtensions._g1500(statement.TrimEnd(), "--"))
         {
-            int operatorIndex = Copyright_LorriVik_g1491._g1502(statement, "--");
+            int operatorIndex = StringExtensions._g1502(statement, "--");
             target = statement.Substring(0, operatorIndex).Trim();
             value = target + " - 1";
             return;
         }
-        else if (Copyright_LorriVik_g1491._g1500(Copyright_LorriVik_g1491._g1495(statement), "-=1"))
+        else if (StringExtensions._g1500(StringExtensions._g1495(statement), "-=1"))
         {
-            int operatorIndex = Copyright_LorriVik_g1491._g1502(statement, "-=");
+            int operatorIndex = StringExtensions._g1502(statement, "-=");
             target = statement.Substring(0, operatorIndex).Trim();
             value = target + " - 1";
             return;
@@ -520,23 +520,23 @@ internal static partial class LineFormatting
 
         if (equalsIndex == -1)
         {
-            if (_g53.Copyright_LorriVik_g66 && statement.EndsWith(')'))
+            if (ProductInfo.Copyright_LorriVik_g66 && statement.EndsWith(')'))
             {
-                int openParen = _g107._g113(statement, statement.Length - 1);
+                int openParen = PatternMatchingHelperMethods._g113(statement, statement.Length - 1);
 
                 if (openParen > -1)
                 {
-                    string argument = _g107._g109(statement, openParen, statement.Length - 1);
+                    string argument = PatternMatchingHelperMethods._g109(statement, openParen, statement.Length - 1);
 
-                    if (argument.Length > 0 && _g1523._g1559(argument, ',', false).Count == 1)
+                    if (argument.Length > 0 && StringHelper._g1559(argument, ',', false).Count == 1)
                     {
                         value = argument;
                         string declaration = statement.Substring(0, openParen).TrimEnd();
-                        target = Copyright_LorriVik_g921._g928(declaration, -1);
+                        target = IdentifierHelper._g928(declaration, -1);
 
                         if (includeType && declaration.TrimEnd(new char[]{'*', ' '}).IndexOf(' ') > -1)
                         {
-                            type = Copyright_LorriVik_g921.Copyright_LorriVik_g931(declaration, 0);
+                            type = IdentifierHelper.Copyright_LorriVik_g931(declaration, 0);
                         }
 
                         if ((includeType && type.Length > 0) || allowCallForm)
@@ -570,14 +570,14 @@ internal static partial class LineFormatting
                     isPointer = true;
                 }
 
-                if (_g53._g75)
+                if (ProductInfo._g75)
                 {
                     type = type.TrimEnd(new char[]{'*', ' '});
                 }
 
                 target = leftSide.Substring(spaceIndex + 1).Trim();
 
-                if (_g53.Copyright_LorriVik_g66 || _g53._g68)
+                if (ProductInfo.Copyright_LorriVik_g66 || ProductInfo._g68)
                 {
                     if (target.StartsWith('*'))
                     {
@@ -585,7 +585,7 @@ internal static partial class LineFormatting
                     }
                 }
 
-                if (_g53._g62 || _g53.Copyright_LorriVik_g66)
+                if (ProductInfo._g62 || ProductInfo.Copyright_LorriVik_g66)
                 {
                     target = target.TrimStart(new char[]{'*', ' '});
                 }
@@ -618,9 +618,9 @@ internal static partial class LineFormatting
 
         if (spaceIndex > -1)
         {
-            if (leftSide.IndexOf('<') <= -1 || !_g107._g119(leftSide, spaceIndex, _g105.Angle))
+            if (leftSide.IndexOf('<') <= -1 || !PatternMatchingHelperMethods._g119(leftSide, spaceIndex, BracketType.Angle))
             {
-                if (_g53._g75)
+                if (ProductInfo._g75)
                 {
                     type = leftSide.Substring(0, spaceIndex).Trim().TrimEnd(new char[]{'*', ' '});
                 }
@@ -644,26 +644,26 @@ internal static partial class LineFormatting
 
         if (text.EndsWith(']'))
         {
-            int bracketIndex = _g107._g118(text, text.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods._g118(text, text.Length - 1);
             string beforeBracket = text.Substring(0, bracketIndex);
 
-            if (_g1523._g1540(beforeBracket, beforeBracket.Length - 1, '>', true))
+            if (StringHelper._g1540(beforeBracket, beforeBracket.Length - 1, '>', true))
             {
                 int closeAngle = beforeBracket.LastIndexOf('>');
-                int openAngle = _g107._g113(beforeBracket, closeAngle);
+                int openAngle = PatternMatchingHelperMethods._g113(beforeBracket, closeAngle);
 
                 if (openAngle > -1)
                 {
                     bool spaced = text[openAngle - 1] == ' ';
-                    return Copyright_LorriVik_g921._g928(beforeBracket.Substring(0, openAngle), -1) + (spaced ? " " : "") + text.Substring(openAngle);
+                    return IdentifierHelper._g928(beforeBracket.Substring(0, openAngle), -1) + (spaced ? " " : "") + text.Substring(openAngle);
                 }
 
                 return "";
             }
-            else if (_g53._g68 && _g1523._g1540(beforeBracket, beforeBracket.Length - 1, ')', true))
+            else if (ProductInfo._g68 && StringHelper._g1540(beforeBracket, beforeBracket.Length - 1, ')', true))
             {
                 int closeParen = beforeBracket.LastIndexOf(')');
-                int openParen = _g107._g113(beforeBracket, closeParen);
+                int openParen = PatternMatchingHelperMethods._g113(beforeBracket, closeParen);
 
                 if (openParen > -1)
                 {
@@ -674,36 +674,36 @@ internal static partial class LineFormatting
             }
 
             bool spacedBracket = text[bracketIndex - 1] == ' ';
-            return Copyright_LorriVik_g921._g928(beforeBracket, -1) + (spacedBracket ? " " : "") + text.Substring(bracketIndex);
+            return IdentifierHelper._g928(beforeBracket, -1) + (spacedBracket ? " " : "") + text.Substring(bracketIndex);
         }
 
         if (text.EndsWith('>'))
         {
             string genericType = _g1688._g1753(text, text.Length, Copyright_LorriVik_g1686.None);
 
-            if (Copyright_LorriVik_g1491._g1498(genericType, Copyright_LorriVik_g1101._g1138 + " "))
+            if (StringExtensions._g1498(genericType, Keywords._g1138 + " "))
             {
-                genericType = genericType.Substring((Copyright_LorriVik_g1101._g1138 + " ").Length);
+                genericType = genericType.Substring((Keywords._g1138 + " ").Length);
             }
 
             return genericType;
         }
-        else if (_g53._g55 && text.EndsWith(')'))
+        else if (ProductInfo._g55 && text.EndsWith(')'))
         {
-            int openParen = _g107._g113(text, text.Length - 1);
+            int openParen = PatternMatchingHelperMethods._g113(text, text.Length - 1);
 
             if (openParen == -1)
             {
                 return "";
             }
 
-            if (_g1523._g1539(text, openParen, "(Of ", false, true))
+            if (StringHelper._g1539(text, openParen, "(Of ", false, true))
             {
                 string genericType = _g1688._g1753(text, text.Length, Copyright_LorriVik_g1686.None);
 
-                if (Copyright_LorriVik_g1491._g1498(genericType, Copyright_LorriVik_g1101._g1138 + " "))
+                if (StringExtensions._g1498(genericType, Keywords._g1138 + " "))
                 {
-                    genericType = genericType.Substring((Copyright_LorriVik_g1101._g1138 + " ").Length);
+                    genericType = genericType.Substring((Keywords._g1138 + " ").Length);
                 }
 
                 return genericType;
@@ -714,9 +714,9 @@ internal static partial class LineFormatting
 
         string typeName = _g1688._g1753(text, text.Length, Copyright_LorriVik_g1686.None);
 
-        if (Copyright_LorriVik_g1491._g1498(typeName, Copyright_LorriVik_g1101._g1138 + " "))
+        if (StringExtensions._g1498(typeName, Keywords._g1138 + " "))
         {
-            typeName = typeName.Substring((Copyright_LorriVik_g1101._g1138 + " ").Length);
+            typeName = typeName.Substring((Keywords._g1138 + " ").Length);
         }
 
         return typeName;
@@ -724,32 +724,32 @@ internal static partial class LineFormatting
 
     public static bool IsCast(string line, string typeName, int typeIndex)
     {
-        if (typeIndex + typeName.Length < line.Length && _g1523._g1580(line, typeIndex - 1) == '(' && _g1523._g1578(line, typeIndex + typeName.Length) == ')')
+        if (typeIndex + typeName.Length < line.Length && StringHelper._g1580(line, typeIndex - 1) == '(' && StringHelper._g1578(line, typeIndex + typeName.Length) == ')')
         {
             int openParen = line.LastIndexOf('(', typeIndex - 1);
             int closeParen = line.IndexOf(')', typeIndex + typeName.Length);
 
             if (closeParen + 1 < line.Length)
             {
-                char following = _g1523._g1578(line, closeParen + 1);
+                char following = StringHelper._g1578(line, closeParen + 1);
 
-                if (Copyright_LorriVik_g921._g922(following) || char.IsDigit(following) || following == '"' || following == '(')
+                if (IdentifierHelper._g922(following) || char.IsDigit(following) || following == '"' || following == '(')
                 {
                     if (openParen == 0)
                     {
                         return true;
                     }
 
-                    char preceding = _g1523._g1580(line, openParen - 1);
+                    char preceding = StringHelper._g1580(line, openParen - 1);
 
-                    if (Copyright_LorriVik_g921._g924(preceding))
+                    if (IdentifierHelper._g924(preceding))
                     {
-                        if (_g1523._g1540(line, openParen - 1, Copyright_LorriVik_g1101._g1139, true, true))
+                        if (StringHelper._g1540(line, openParen - 1, Keywords._g1139, true, true))
                         {
                             return true;
                         }
 
-                        if (_g1523._g1540(line, openParen - 1, "in", true, true))
+                        if (StringHelper._g1540(line, openParen - 1, "in", true, true))
                         {
                             return true;
                         }
@@ -767,17 +767,17 @@ internal static partial class LineFormatting
 
     public static bool IsIfLine(string line)
     {
-        return line.EndsWith(')') && (_g1523._g1539(line, 0, "if (", true, true) || _g1523._g1539(line, 0, "if(", true, true));
+        return line.EndsWith(')') && (StringHelper._g1539(line, 0, "if (", true, true) || StringHelper._g1539(line, 0, "if(", true, true));
     }
 
     public static bool IsElseIfLine(string line)
     {
-        return line.EndsWith(')') && (_g1523._g1539(line, 0, "else if (", true, true) || _g1523._g1539(line, 0, "else if(", true, true));
+        return line.EndsWith(')') && (StringHelper._g1539(line, 0, "else if (", true, true) || StringHelper._g1539(line, 0, "else if(", true, true));
     }
 
     public static bool IsForLine(string line)
     {
-        return line.EndsWith(')') && (_g1523._g1539(line, 0, "for (", true, true) || _g1523._g1539(line, 0, "for(", true, true));
+        return line.EndsWith(')') && (StringHelper._g1539(line, 0, "for (", true, true) || StringHelper._g1539(line, 0, "for(", true, true));
     }
 
     public static bool IsWhileLine(string line, out bool isWhile, out bool isDoWhileEnd)
@@ -790,14 +790,14 @@ internal static partial class LineFormatting
             return false;
         }
 
-        string compact = Copyright_LorriVik_g1491._g1495(line.TrimStart());
+        string compact = StringExtensions._g1495(line.TrimStart());
 
-        if (line.IndexOf('}') > -1 && Copyright_LorriVik_g1491._g1498(compact, "}while"))
+        if (line.IndexOf('}') > -1 && StringExtensions._g1498(compact, "}while"))
         {
             isDoWhileEnd = true;
             return true;
         }
-        else if (Copyright_LorriVik_g1491._g1498(compact, "while("))
+        else if (StringExtensions._g1498(compact, "while("))
         {
             isWhile = true;
             return true;
@@ -809,11 +809,11 @@ internal static partial class LineFormatting
     {
         if (lineIndex > 0 && lineIndex + 1 < lines.Count)
         {
-            if (!_g53.Copyright_LorriVik_g71 || !Copyright_LorriVik_g1491._g1498(comment.TrimStart(), "//#"))
+            if (!ProductInfo.Copyright_LorriVik_g71 || !StringExtensions._g1498(comment.TrimStart(), "//#"))
             {
-                if (!_g53.Copyright_LorriVik_g71 || !Copyright_LorriVik_g1491._g1498(comment.TrimStart(), "///#"))
+                if (!ProductInfo.Copyright_LorriVik_g71 || !StringExtensions._g1498(comment.TrimStart(), "///#"))
                 {
-                    if (!_g1523._g1540(lines[lineIndex - 1], lines[lineIndex - 1].Length - 1, ';', true) && !Copyright_LorriVik_g1491._g1498(lines[lineIndex - 1].TrimStart(), "//") && _g1523._g1539(lines[lineIndex + 1], 0, '{', true))
+                    if (!StringHelper._g1540(lines[lineIndex - 1], lines[lineIndex - 1].Length - 1, ';', true) && !StringExtensions._g1498(lines[lineIndex - 1].TrimStart(), "//") && StringHelper._g1539(lines[lineIndex + 1], 0, '{', true))
                     {
                         lines.Insert(lineIndex + 2, comment);
                         return true;
@@ -829,9 +829,9 @@ internal static partial class LineFormatting
     {
         removed = false;
 
-        if (Copyright_LorriVik_g1491._g1500(line.TrimEnd(), "};"))
+        if (StringExtensions._g1500(line.TrimEnd(), "};"))
         {
-            if (line.Trim().AsSpan().Length == 2 || _g107._g113(line.Trim(), line.Trim().AsSpan().Length - 2) == -1)
+            if (line.Trim().AsSpan().Length == 2 || PatternMatchingHelperMethods._g113(line.Trim(), line.Trim().AsSpan().Length - 2) == -1)
             {
                 removed = true;
                 line = line.TrimEnd(';');
@@ -847,15 +847,15 @@ internal static partial class LineFormatting
 
         if (line.AsSpan().Trim().Length > 1)
         {
-            if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), MultilinePreserveMarker))
+            if (StringExtensions._g1498(line.TrimStart(), MultilinePreserveMarker))
             {
-                line = _g1523._g1587(line);
-                line = _g1523._g1534(line) + line.TrimStart().Substring(MultilinePreserveMarker.Length);
+                line = StringHelper._g1587(line);
+                line = StringHelper._g1534(line) + line.TrimStart().Substring(MultilinePreserveMarker.Length);
                 markerAtStart = true;
             }
             else
             {
-                int markerIndex = Copyright_LorriVik_g1491._g1502(line, MultilinePreserveMarker);
+                int markerIndex = StringExtensions._g1502(line, MultilinePreserveMarker);
 
                 if (markerIndex > -1)
                 {
@@ -864,7 +864,7 @@ internal static partial class LineFormatting
                 }
             }
 
-            line = _g1523.Copyright_LorriVik_g1556(line, MultilinePreserveMarker.TrimStart('/'), "", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, MultilinePreserveMarker.TrimStart('/'), "", true, true);
         }
     }
 
@@ -872,31 +872,31 @@ internal static partial class LineFormatting
     {
         if (line.IndexOf('=') > -1)
         {
-            line = _g1523.Copyright_LorriVik_g1556(line, " =new ", " = new ", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "=new ", " = new ", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, " =new ", " = new ", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "=new ", " = new ", true, true);
 
-            if (_g53._g68)
+            if (ProductInfo._g68)
             {
-                line = _g1523.Copyright_LorriVik_g1556(line, "?? = new", "??= new", true, true);
+                line = StringHelper.Copyright_LorriVik_g1556(line, "?? = new", "??= new", true, true);
             }
         }
 
         if (line.IndexOf('(') > -1)
         {
-            if (_g1523._g1539(line, 0, "return(", true, true) || _g1523._g1539(line, 0, "throw(", true, true))
+            if (StringHelper._g1539(line, 0, "return(", true, true) || StringHelper._g1539(line, 0, "throw(", true, true))
             {
                 int openParen = line.IndexOf('(');
                 line = line.Insert(openParen, " ");
             }
         }
 
-        line = _g1523.Copyright_LorriVik_g1556(line, "< =", "<=", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "> =", ">=", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, ") (", ")(", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "( ", "(", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "< =", "<=", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "> =", ">=", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, ") (", ")(", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "( ", "(", true, true);
         int index = -1;
 
-        while ((index = _g1523._g1562(line, " )", index + 1, true)) > -1)
+        while ((index = StringHelper._g1562(line, " )", index + 1, true)) > -1)
         {
             if (!string.IsNullOrWhiteSpace(line.Substring(0, index)))
             {
@@ -904,57 +904,57 @@ internal static partial class LineFormatting
             }
         }
 
-        line = _g1523.Copyright_LorriVik_g1556(line, "] [", "][", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "[ ", "[", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, " ]", "]", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, ", ]", ",]", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "[ ]", "[]", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, ") [", ")[", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, " ,", ",", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, ",}", "}", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, ", }", "}", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "] [", "][", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "[ ", "[", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, " ]", "]", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, ", ]", ",]", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "[ ]", "[]", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, ") [", ")[", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, " ,", ",", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, ",}", "}", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, ", }", "}", true, true);
 
-        if (_g53.Copyright_LorriVik_g66)
+        if (ProductInfo.Copyright_LorriVik_g66)
         {
-            line = _g1523.Copyright_LorriVik_g1556(line, "+ +", "++", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "- -", "--", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "+ =", "+=", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "- =", "-=", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "+++", "+ ++", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "---", "- --", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "> >", ">>", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "+ +", "++", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "- -", "--", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "+ =", "+=", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "- =", "-=", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "+++", "+ ++", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "---", "- --", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "> >", ">>", true, true);
         }
-        else if (_g53._g68)
+        else if (ProductInfo._g68)
         {
-            line = _g1523.Copyright_LorriVik_g1556(line, "+ =", "+=", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "- =", "-=", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "++=", "++ =", true, true);
-            line = _g1523.Copyright_LorriVik_g1556(line, "--=", "-- =", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "+ =", "+=", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "- =", "-=", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "++=", "++ =", true, true);
+            line = StringHelper.Copyright_LorriVik_g1556(line, "--=", "-- =", true, true);
         }
 
-        line = _g1523.Copyright_LorriVik_g1556(line, "-->", "-- >", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "++>", "++ >", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "--<", "-- <", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "++<", "++ <", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "--=", "-- =", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "--!", "-- !", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "++=", "++ =", true, true);
-        line = _g1523.Copyright_LorriVik_g1556(line, "++!", "++ !", true, true);
-        index = Copyright_LorriVik_g1491._g1502(line, "+=");
+        line = StringHelper.Copyright_LorriVik_g1556(line, "-->", "-- >", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "++>", "++ >", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "--<", "-- <", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "++<", "++ <", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "--=", "-- =", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "--!", "-- !", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "++=", "++ =", true, true);
+        line = StringHelper.Copyright_LorriVik_g1556(line, "++!", "++ !", true, true);
+        index = StringExtensions._g1502(line, "+=");
 
         if (index == -1)
         {
-            index = Copyright_LorriVik_g1491._g1502(line, "-=");
-        }
-
-        if (index == -1)
-        {
-            index = Copyright_LorriVik_g1491._g1502(line, "*=");
+            index = StringExtensions._g1502(line, "-=");
         }
 
         if (index == -1)
         {
-            index = Copyright_LorriVik_g1491._g1502(line, "/=");
+            index = StringExtensions._g1502(line, "*=");
+        }
+
+        if (index == -1)
+        {
+            index = StringExtensions._g1502(line, "/=");
         }
 
         if (index > -1)
@@ -969,29 +969,29 @@ internal static partial class LineFormatting
 
                 if (assignTarget == assignSource)
                 {
-                    line = _g1523._g1534(line) + assignTarget + " " + line.Substring(index);
+                    line = StringHelper._g1534(line) + assignTarget + " " + line.Substring(index);
                 }
-                else if (_g53._g69 && Copyright_LorriVik_g921.Copyright_LorriVik_g926(assignTarget) && Copyright_LorriVik_g921.Copyright_LorriVik_g926(assignSource))
+                else if (ProductInfo._g69 && IdentifierHelper.Copyright_LorriVik_g926(assignTarget) && IdentifierHelper.Copyright_LorriVik_g926(assignSource))
                 {
-                    if (line.IndexOf('(') <= -1 || !_g107._g119(line, assignIndex, _g105.Round))
+                    if (line.IndexOf('(') <= -1 || !PatternMatchingHelperMethods._g119(line, assignIndex, BracketType.Round))
                     {
-                        if (line.IndexOf('(') <= -1 || !_g107._g119(line, index, _g105.Round))
+                        if (line.IndexOf('(') <= -1 || !PatternMatchingHelperMethods._g119(line, index, BracketType.Round))
                         {
-                            int sourceIndex = Copyright_LorriVik_g1491._g1502(line, assignSource, assignIndex + 1);
-                            line = _g1523._g1534(line) + line.Substring(sourceIndex);
+                            int sourceIndex = StringExtensions._g1502(line, assignSource, assignIndex + 1);
+                            line = StringHelper._g1534(line) + line.Substring(sourceIndex);
                             lineIndex++;
-                            lines.Insert(lineIndex, _g1523._g1534(line) + assignTarget + " = " + assignSource + ";");
+                            lines.Insert(lineIndex, StringHelper._g1534(line) + assignTarget + " = " + assignSource + ";");
                         }
                     }
                 }
             }
         }
 
-        if (_g53.Copyright_LorriVik_g66 || _g53._g67)
+        if (ProductInfo.Copyright_LorriVik_g66 || ProductInfo._g67)
         {
             int dotIndex = 0;
 
-            while ((dotIndex = _g1523._g1562(line, '.', dotIndex + 1)) > 0)
+            while ((dotIndex = StringHelper._g1562(line, '.', dotIndex + 1)) > 0)
             {
                 if (AppCore._g43)
                     return;
@@ -1005,7 +1005,7 @@ internal static partial class LineFormatting
                 {
                     string numberText = _g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None);
 
-                    if (numberText.Length != 0 && Copyright_LorriVik_g1296._g1299(numberText))
+                    if (numberText.Length != 0 && JavaToCSharpLogic.NumberHelperClass._g1299(numberText))
                     {
                         char nextChar = line[dotIndex + 1];
 
@@ -1013,9 +1013,9 @@ internal static partial class LineFormatting
                         {
                             char charAfterSuffix = dotIndex + 2 < line.Length ? line[dotIndex + 2] : ' ';
 
-                            if (!char.IsDigit(charAfterSuffix) && charAfterSuffix != '(' && charAfterSuffix != '[' && !Copyright_LorriVik_g921._g922(charAfterSuffix) && Copyright_LorriVik_g1296._g1299(_g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None)))
+                            if (!char.IsDigit(charAfterSuffix) && charAfterSuffix != '(' && charAfterSuffix != '[' && !IdentifierHelper._g922(charAfterSuffix) && JavaToCSharpLogic.NumberHelperClass._g1299(_g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None)))
                             {
-                                if (_g53._g67 && _g1523._g1539(line, 0, "import ", true, true))
+                                if (ProductInfo._g67 && StringHelper._g1539(line, 0, "import ", true, true))
                                 {
                                     break;
                                 }
@@ -1023,9 +1023,9 @@ internal static partial class LineFormatting
                                 line = line.Insert(dotIndex + 1, "0");
                             }
                         }
-                        else if (!char.IsDigit(nextChar) && !Copyright_LorriVik_g921._g922(nextChar))
+                        else if (!char.IsDigit(nextChar) && !IdentifierHelper._g922(nextChar))
                         {
-                            if (_g53._g67 && _g1523._g1539(line, 0, "import ", true, true))
+                            if (ProductInfo._g67 && StringHelper._g1539(line, 0, "import ", true, true))
                             {
                                 break;
                             }
@@ -1037,34 +1037,34 @@ internal static partial class LineFormatting
             }
         }
 
-        if (Copyright_LorriVik_g1491._g1500(line, " ;") && line.Trim() != ";")
+        if (StringExtensions._g1500(line, " ;") && line.Trim() != ";")
         {
             line = line.TrimEnd(';').TrimEnd() + ";";
         }
 
         int angleIndex = -1;
 
-        while ((angleIndex = _g1523._g1562(line, '>', angleIndex + 1)) > -1)
+        while ((angleIndex = StringHelper._g1562(line, '>', angleIndex + 1)) > -1)
         {
             if (AppCore._g43)
                 return;
 
-            if (angleIndex + 1 < line.Length && Copyright_LorriVik_g921._g922(line[angleIndex + 1]))
+            if (angleIndex + 1 < line.Length && IdentifierHelper._g922(line[angleIndex + 1]))
             {
                 line = line.Insert(angleIndex + 1, " ");
             }
         }
 
-        if (_g53._g67 || _g53._g68)
+        if (ProductInfo._g67 || ProductInfo._g68)
         {
             int bracketIndex = -1;
 
-            while ((bracketIndex = _g1523._g1562(line, ']', bracketIndex + 1)) > -1)
+            while ((bracketIndex = StringHelper._g1562(line, ']', bracketIndex + 1)) > -1)
             {
                 if (AppCore._g43)
                     return;
 
-                if (bracketIndex + 1 < line.Length && Copyright_LorriVik_g921._g922(line[bracketIndex + 1]))
+                if (bracketIndex + 1 < line.Length && IdentifierHelper._g922(line[bracketIndex + 1]))
                 {
                     line = line.Insert(bracketIndex + 1, " ");
                 }
@@ -1074,17 +1074,17 @@ internal static partial class LineFormatting
 
     public static void ReplaceZeroComparison(ref string line, ref int startIndex, ref int endIndex)
     {
-        int compareIndex = Copyright_LorriVik_g1491._g1502(line, "== 0", endIndex);
+        int compareIndex = StringExtensions._g1502(line, "== 0", endIndex);
 
-        if (startIndex > 0 && _g1523._g1580(line, startIndex - 1) == '!')
+        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == '!')
         {
-            line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, compareIndex, 2, ">");
+            line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, 2, ">");
             int notIndex = line.LastIndexOf('!', startIndex - 1);
             line = line.Remove(notIndex, 1);
             startIndex--;
             endIndex--;
 
-            if (_g1523._g1540(line, startIndex - 1, "  ", false, true))
+            if (StringHelper._g1540(line, startIndex - 1, "  ", false, true))
             {
                 line = line.Remove(startIndex - 1, 1);
                 startIndex--;
@@ -1095,33 +1095,33 @@ internal static partial class LineFormatting
 
         int afterIndex = compareIndex + "== 0".Length;
 
-        if (_g53._g69 || _g53._g73)
+        if (ProductInfo._g69 || ProductInfo._g73)
         {
-            if (_g1523._g1539(line, afterIndex, "== False", true, true))
+            if (StringHelper._g1539(line, afterIndex, "== False", true, true))
             {
-                int literalEnd = Copyright_LorriVik_g1491._g1502(line, "False", afterIndex) + "False".Length;
-                line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "> 0");
+                int literalEnd = StringExtensions._g1502(line, "False", afterIndex) + "False".Length;
+                line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "> 0");
                 return;
             }
-            else if (_g1523._g1539(line, afterIndex, "== True", true, true))
+            else if (StringHelper._g1539(line, afterIndex, "== True", true, true))
             {
-                int literalEnd = Copyright_LorriVik_g1491._g1502(line, "True", afterIndex) + "True".Length;
-                line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "== 0");
+                int literalEnd = StringExtensions._g1502(line, "True", afterIndex) + "True".Length;
+                line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "== 0");
                 return;
             }
         }
         else
         {
-            if (_g1523._g1539(line, afterIndex, "== false", true, true))
+            if (StringHelper._g1539(line, afterIndex, "== false", true, true))
             {
-                int literalEnd = Copyright_LorriVik_g1491._g1502(line, "false", afterIndex) + "false".Length;
-                line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "> 0");
+                int literalEnd = StringExtensions._g1502(line, "false", afterIndex) + "false".Length;
+                line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "> 0");
                 return;
             }
-            else if (_g1523._g1539(line, afterIndex, "== true", true, true))
+            else if (StringHelper._g1539(line, afterIndex, "== true", true, true))
             {
-                int literalEnd = Copyright_LorriVik_g1491._g1502(line, "true", afterIndex) + "true".Length;
-                line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "== 0");
+                int literalEnd = StringExtensions._g1502(line, "true", afterIndex) + "true".Length;
+                line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, literalEnd - compareIndex, "== 0");
                 return;
             }
         }
@@ -1132,12 +1132,12 @@ internal static partial class LineFormatting
         openIndex = -1;
         closeIndex = -1;
 
-        if (startIndex > 0 && _g1523._g1580(line, startIndex - 1) == '(' && endIndex < line.Length && _g1523._g1578(line, endIndex) == '=' && !_g1523._g1539(line, endIndex, "==", true, true))
+        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == '(' && endIndex < line.Length && StringHelper._g1578(line, endIndex) == '=' && !StringHelper._g1539(line, endIndex, "==", true, true))
         {
             openIndex = line.LastIndexOf('(', startIndex - 1);
-            closeIndex = _g107._g112(line, openIndex);
+            closeIndex = PatternMatchingHelperMethods._g112(line, openIndex);
 
-            if (closeIndex > -1 && !_g1523._g1539(line, 0, _g542._g562, true, true))
+            if (closeIndex > -1 && !StringHelper._g1539(line, 0, CSharpConstants._g562, true, true))
             {
                 return true;
             }
@@ -1146,7 +1146,7 @@ internal static partial class LineFormatting
         return false;
     }
 
-    public static void RemoveByName(string name, List<_g2433> items)
+    public static void RemoveByName(string name, List<NestedTypeInfo> items)
     {
         for (int index = 0; index < items.Count; index++)
         {
@@ -1169,7 +1169,7 @@ internal static partial class LineFormatting
             return false;
         }
 
-        int closeParen = _g107._g112(line, openIndex);
+        int closeParen = PatternMatchingHelperMethods._g112(line, openIndex);
 
         if (closeParen == -1)
         {
@@ -1181,14 +1181,14 @@ internal static partial class LineFormatting
             return false;
         }
 
-        castType = _g107._g109(line, openIndex, closeParen);
+        castType = PatternMatchingHelperMethods._g109(line, openIndex, closeParen);
 
         if (castType.Length == 0)
         {
             return false;
         }
 
-        if (castType.StartsWith('(') && _g107._g112(castType, 0) != castType.Length - 1)
+        if (castType.StartsWith('(') && PatternMatchingHelperMethods._g112(castType, 0) != castType.Length - 1)
         {
             return false;
         }
@@ -1198,7 +1198,7 @@ internal static partial class LineFormatting
 
         if (openIndex != 0)
         {
-            preceding = _g1523._g1580(line, openIndex - 1);
+            preceding = StringHelper._g1580(line, openIndex - 1);
 
             switch (preceding)
             {
@@ -1216,7 +1216,7 @@ internal static partial class LineFormatting
                 case '>':
                     int angleIndex = line.LastIndexOf('>', openIndex - 1);
 
-                    if (_g107.Copyright_LorriVik_g131(line, angleIndex) > -1)
+                    if (PatternMatchingHelperMethods.Copyright_LorriVik_g131(line, angleIndex) > -1)
                     {
                         return false;
                     }
@@ -1224,11 +1224,11 @@ internal static partial class LineFormatting
 
                 case ')':
                     int previousClose = line.LastIndexOf(')', openIndex);
-                    int previousOpen = _g107._g113(line, previousClose);
+                    int previousOpen = PatternMatchingHelperMethods._g113(line, previousClose);
 
                     if (previousOpen > -1)
                     {
-                        string previousWord = Copyright_LorriVik_g921._g928(line, previousOpen - 1);
+                        string previousWord = IdentifierHelper._g928(line, previousOpen - 1);
 
                         if (previousWord != "Function" && previousWord != "Sub")
                         {
@@ -1242,9 +1242,9 @@ internal static partial class LineFormatting
                     break;
 
                 default:
-                    if (Copyright_LorriVik_g921._g924(preceding))
+                    if (IdentifierHelper._g924(preceding))
                     {
-                        if (!Copyright_LorriVik_g1101.Copyright_LorriVik_g1131(Copyright_LorriVik_g921._g928(line, openIndex - 1)))
+                        if (!Keywords.Copyright_LorriVik_g1131(IdentifierHelper._g928(line, openIndex - 1)))
                         {
                             return false;
                         }
@@ -1257,27 +1257,27 @@ internal static partial class LineFormatting
             }
         }
 
-        string firstWord = Copyright_LorriVik_g921.Copyright_LorriVik_g931(castType, 0);
-        string compactType = Copyright_LorriVik_g1491._g1495(castType);
+        string firstWord = IdentifierHelper.Copyright_LorriVik_g931(castType, 0);
+        string compactType = StringExtensions._g1495(castType);
         bool isTypeName = false;
 
         if (castType == firstWord)
         {
             isTypeName = true;
         }
-        else if (Copyright_LorriVik_g1491._g1498(compactType, firstWord + "["))
+        else if (StringExtensions._g1498(compactType, firstWord + "["))
         {
             int bracketOpen = castType.IndexOf('[');
-            int bracketClose = _g107._g128(castType, bracketOpen);
+            int bracketClose = PatternMatchingHelperMethods._g128(castType, bracketOpen);
 
             if (bracketClose > -1 && bracketClose == castType.Length - 1)
             {
                 isTypeName = true;
             }
         }
-        else if (Copyright_LorriVik_g1491._g1498(compactType, firstWord + "<"))
+        else if (StringExtensions._g1498(compactType, firstWord + "<"))
         {
-            if (_g107._g130(compactType, compactType.IndexOf('<')) > -1)
+            if (PatternMatchingHelperMethods._g130(compactType, compactType.IndexOf('<')) > -1)
             {
                 isTypeName = true;
             }
@@ -1288,7 +1288,7 @@ internal static partial class LineFormatting
             return false;
         }
 
-        char nextChar = _g1523._g1578(line, closeParen + 1);
+        char nextChar = StringHelper._g1578(line, closeParen + 1);
 
         if (nextChar == '.')
         {
@@ -1311,14 +1311,14 @@ internal static partial class LineFormatting
             return false;
         }
 
-        if (Copyright_LorriVik_g1491._g1498(operand, " -"))
+        if (StringExtensions._g1498(operand, " -"))
         {
             return false;
         }
 
         if (!afterOperator)
         {
-            string operandWord = Copyright_LorriVik_g921.Copyright_LorriVik_g931(operand, 0);
+            string operandWord = IdentifierHelper.Copyright_LorriVik_g931(operand, 0);
 
             if (operandWord == "Where")
             {

@@ -45,14 +45,14 @@ using System.Text;
             enumMemberNames.Clear();
         }
 
-        public void ConvertEnumHeader(ref string line, _g2119 classContext, ref _g987 lineType)
+        public void ConvertEnumHeader(ref string line, _g2119 classContext, ref SourceTools.HeaderKind lineType)
         {
-            line = _g1523._g1558(line, _g542._g413 + " ", "", false, true);
+            line = StringHelper._g1558(line, CSharpConstants._g413 + " ", "", false, true);
 
-            _g2192._g2195(ref line, true, false);
-            string enumName = _g990._g1017(line);
+            ConversionStepStatics._g2195(ref line, true, false);
+            string enumName = SourceTools._g1017(line);
             currentEnumName = enumName;
-            _g2192.ElvaLin_g2201(ref line);
+            ConversionStepStatics.ElvaLin_g2201(ref line);
 
             string packageName = ElvaLin_g2331._g2332._g1433;
             string fullName;
@@ -66,51 +66,51 @@ using System.Text;
             }
 
             bool sealedClass;
-            enumIsRegistered = ElvaLin_g2361._g2332.IsStructType(fullName, out sealedClass, out hasStaticInitializer);
+            enumIsRegistered = Source.Convert.DeclarationRegistry._g2332.IsStructType(fullName, out sealedClass, out hasStaticInitializer);
 
             if (enumIsRegistered && Options._g2284._g2315)
             {
                 IsConvertingToClass = true;
 
-                classContext._g2135.Push(new ElvaLin_g2036(_g2035.ClassBlock, classContext));
+                classContext._g2135.Push(new CodeBlock(_g2035.ClassBlock, classContext));
 
                 ElvaLin_g2331._g2332._g2340(enumName, null, null, _g160.EnumType, true, false, false, new HashSet<_g424>());
 
                 if (sealedClass)
                 {
-                    line = _g1523._g1558(line, _g542.ElvaLin_g556, _g542._g543 + " " + _g542._g549, false, true);
+                    line = StringHelper._g1558(line, CSharpConstants.ElvaLin_g556, CSharpConstants._g543 + " " + CSharpConstants._g549, false, true);
                 }
                 else
                 {
-                    line = _g1523._g1558(line, _g542.ElvaLin_g556, _g542._g583 + " " + _g542._g549, false, true);
+                    line = StringHelper._g1558(line, CSharpConstants.ElvaLin_g556, CSharpConstants._g583 + " " + CSharpConstants._g549, false, true);
                 }
-                int tempInteger = _g1523._g1565(line, _g542._g567, 0, true);
+                int tempInteger = StringHelper._g1565(line, CSharpConstants._g567, 0, true);
                 if (tempInteger > -1)
-                    line = ElvaLin_g1491.ElvaLin_g1496(line, tempInteger, _g542._g567.Length, ":");
+                    line = StringExtensions.ElvaLin_g1496(line, tempInteger, CSharpConstants._g567.Length, ":");
 
-                lineType = _g987.ClassHeader;
+                lineType = SourceTools.HeaderKind.ClassHeader;
             }
             else
             {
-                int opBraceIndex = _g1523._g1565(line, _g542._g567, 0, true);
+                int opBraceIndex = StringHelper._g1565(line, CSharpConstants._g567, 0, true);
                 if (opBraceIndex > -1)
                 {
                     line = line.Substring(0, opBraceIndex).TrimEnd();
                 }
 
-                classContext._g2135.Push(new ElvaLin_g2036(_g2035.EnumBlock, classContext));
+                classContext._g2135.Push(new CodeBlock(_g2035.EnumBlock, classContext));
             }
 
             string tempString;
-            if (_g645._g685(enumName, out tempString))
+            if (IdiomaticNaming._g685(enumName, out tempString))
             {
-                line = _g1523._g1558(line, enumName, tempString, false, true);
+                line = StringHelper._g1558(line, enumName, tempString, false, true);
             }
         }
 
-        public void ConvertEnumLine(ref string line, _g2119 classContext, List<string> lines, int lineIndex, ref int nextLineIndex, StringBuilder output, List<string> relatedLines, string sourceContext, ref string pendingPrefix, ref string trailingComment, ref bool appendedToOutput, ref bool skipFurtherConversion, out _g987 lineType)
+        public void ConvertEnumLine(ref string line, _g2119 classContext, List<string> lines, int lineIndex, ref int nextLineIndex, StringBuilder output, List<string> relatedLines, string sourceContext, ref string pendingPrefix, ref string trailingComment, ref bool appendedToOutput, ref bool skipFurtherConversion, out SourceTools.HeaderKind lineType)
         {
-            lineType = _g987.MethodLogic;
+            lineType = SourceTools.HeaderKind.MethodLogic;
 
             if (classContext.ElvaLin_g2141 == false)
             {
@@ -121,52 +121,52 @@ using System.Text;
                 {
                     if (IsConvertingToClass)
                     {
-                        if (lineType == _g987.MemberDeclaration)
+                        if (lineType == SourceTools.HeaderKind.MemberDeclaration)
                         {
-                            foreach (string member in _g1523._g1559(line, ',', false)) // one field per constant of the line
-                                ConvertMemberToField(_g1523._g1534(line) + member.Trim(), output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
+                            foreach (string member in StringHelper._g1559(line, ',', false)) // one field per constant of the line
+                                ConvertMemberToField(StringHelper._g1534(line) + member.Trim(), output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
                             appendedToOutput = true;
 
                             return;
                         }
-                        else if (lineType == _g987.FieldDeclaration)
+                        else if (lineType == SourceTools.HeaderKind.FieldDeclaration)
                         {
-                            ElvaLin_g2101._g2105(ref line, lines, lineIndex, ref nextLineIndex, classContext, output);
+                            LambdaBlockConverter._g2105(ref line, lines, lineIndex, ref nextLineIndex, classContext, output);
 
                             bool tempBoolean;
-                            _g2443.ElvaLin_g2446(ref line, ElvaLin_g2331._g2332._g1424(), _g0.None, ElvaLin_g2331._g2332._g2344, true, false, lines, sourceContext, out tempBoolean, classContext._g2137, classContext._g2138);
+                            FieldTools.ElvaLin_g2446(ref line, ElvaLin_g2331._g2332._g1424(), SourcePassNumber.None, ElvaLin_g2331._g2332._g2344, true, false, lines, sourceContext, out tempBoolean, classContext._g2137, classContext._g2138);
 
-                            _g2192._g2194(ref line);
+                            ConversionStepStatics._g2194(ref line);
 
-                            ElvaLin_g2361._g2332.MakeStaticGlobalReferencesExplicit(ref line, ElvaLin_g2331._g2332._g1424(), true);
+                            Source.Convert.DeclarationRegistry._g2332.MakeStaticGlobalReferencesExplicit(ref line, ElvaLin_g2331._g2332._g1424(), true);
 
                             return;
                         }
-                        else if (lineType == _g987.StandardMethodHeader)
+                        else if (lineType == SourceTools.HeaderKind.StandardMethodHeader)
                         {
-                            if (_g990._g1010(line))
+                            if (SourceTools._g1010(line))
                                 classContext._g2159(ref line, lines, lineIndex, relatedLines, ref trailingComment);
                             else
                                 classContext._g2150(ref line, lines, lineIndex, relatedLines, ref trailingComment);
 
-                            _g2192._g2194(ref line);
-                            if (_g1523._g1565(line, _g542._g413, 0, true) > -1)
+                            ConversionStepStatics._g2194(ref line);
+                            if (StringHelper._g1565(line, CSharpConstants._g413, 0, true) > -1)
                             {
-                                if (_g1523._g1565(line, "values", 0, true) > -1)
+                                if (StringHelper._g1565(line, "values", 0, true) > -1)
                                     hasValues = true;
-                                else if (_g1523._g1565(line, "valueOf", 0, true) > -1)
+                                else if (StringHelper._g1565(line, "valueOf", 0, true) > -1)
                                     hasValueOf = true;
                             }
-                            else if (_g1523._g1565(line, "toString", 0, true) > -1)
+                            else if (StringHelper._g1565(line, "toString", 0, true) > -1)
                             {
-                                line = _g1523._g1558(line, "toString", "ToString", false, true);
+                                line = StringHelper._g1558(line, "toString", "ToString", false, true);
                                 hasToString = true;
                             }
-                            else if (_g1523._g1565(line, "ToString", 0, true) > -1)
+                            else if (StringHelper._g1565(line, "ToString", 0, true) > -1)
                             {
                                 hasToString = true;
                             }
-                            else if (_g1523._g1565(line, "ordinal", 0, true) > -1)
+                            else if (StringHelper._g1565(line, "ordinal", 0, true) > -1)
                             {
                                 hasOrdinal = true;
                             }
@@ -175,11 +175,11 @@ using System.Text;
 
                             return;
                         }
-                        else if (lineType == _g987.ConstructorMethodHeader)
+                        else if (lineType == SourceTools.HeaderKind.ConstructorMethodHeader)
                         {
                             classContext.ElvaLin_g2151(ref line, lines, lineIndex, relatedLines, ref trailingComment);
 
-                            _g2192._g2194(ref line);
+                            ConversionStepStatics._g2194(ref line);
                             skipFurtherConversion = true;
 
                             return;
@@ -187,22 +187,22 @@ using System.Text;
                     }
                     else
                     {
-                        if (lineType == _g987.FieldDeclaration)
+                        if (lineType == SourceTools.HeaderKind.FieldDeclaration)
                         {
-                            _g1220._g1242(ElvaLin_g431.EnumField);
+                            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumField);
 
-                            line = _g140.ElvaLin_g151(line);
+                            line = CommentConstants.ElvaLin_g151(line);
 
                             skipFurtherConversion = true;
                         }
-                        else if (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader)
+                        else if (lineType == SourceTools.HeaderKind.StandardMethodHeader || lineType == SourceTools.HeaderKind.ConstructorMethodHeader)
                         {
-                            _g1220._g1242(ElvaLin_g431.EnumMethod);
+                            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMethod);
 
-                            if (_g990._g1010(line))
-                                line = _g140.ElvaLin_g151(line);
+                            if (SourceTools._g1010(line))
+                                line = CommentConstants.ElvaLin_g151(line);
                             else
-                                _g490._g493(ref line, lines, lineIndex);
+                                LorriVik.JavaToCSharpLogic.BlockHelper._g493(ref line, lines, lineIndex);
 
                             skipFurtherConversion = true;
                         }
@@ -211,30 +211,30 @@ using System.Text;
                         {
                             if (memberIsSpecificClassBody)
                             {
-                                _g1220._g1242(ElvaLin_g431.EnumMemberValueSpecificClassBody);
-                                line = _g140.ElvaLin_g151(line);
+                                Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMemberValueSpecificClassBody);
+                                line = CommentConstants.ElvaLin_g151(line);
                             }
                             else if (memberIsLambdaInCallToEnumConstructor)
                             {
-                                _g1220._g1242(ElvaLin_g431.EnumMemberLambdaInConstructorCall);
-                                line = _g140.ElvaLin_g151(line);
+                                Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMemberLambdaInConstructorCall);
+                                line = CommentConstants.ElvaLin_g151(line);
                             }
 
                             skipFurtherConversion = true;
                         }
 
-                        if (lineType == _g987.MemberDeclaration)
+                        if (lineType == SourceTools.HeaderKind.MemberDeclaration)
                         {
                             string tempString = line.TrimEnd(',', ';', ' ');
                             if (tempString.EndsWith(')'))
                             {
                                 int closeParenIndex = tempString.Length - 1;
-                                int openParenIndex = _g107._g113(tempString, closeParenIndex);
-                                string argumentList = _g107._g109(tempString, openParenIndex, closeParenIndex);
+                                int openParenIndex = PatternMatchingHelperMethods._g113(tempString, closeParenIndex);
+                                string argumentList = PatternMatchingHelperMethods._g109(tempString, openParenIndex, closeParenIndex);
                                 int value;
                                 if (int.TryParse(argumentList, out value) == false)
                                 {
-                                    _g1220._g1242(ElvaLin_g431.NonOrdinalEnumValueConstruction);
+                                    Sharp_Conversion_Logic.Messages._g1242(ConversionNote.NonOrdinalEnumValueConstruction);
                                     line = line.TrimEnd(';', ' ');
                                 }
                             }
@@ -246,11 +246,11 @@ using System.Text;
             }
         }
 
-        private void ProcessMembers(ref string line, StringBuilder output, List<string> lines, int lineIndex, string pendingPrefix, ref string trailingComment, out bool appendedToOutput, out bool aborted, out _g987 lineType, out bool isSpecificClassBody, out bool isLambdaInConstructorCall)
+        private void ProcessMembers(ref string line, StringBuilder output, List<string> lines, int lineIndex, string pendingPrefix, ref string trailingComment, out bool appendedToOutput, out bool aborted, out SourceTools.HeaderKind lineType, out bool isSpecificClassBody, out bool isLambdaInConstructorCall)
         {
             appendedToOutput = false;
             aborted = false;
-            lineType = _g987.MethodLogic;
+            lineType = SourceTools.HeaderKind.MethodLogic;
             isSpecificClassBody = false;
             isLambdaInConstructorCall = false;
 
@@ -259,9 +259,9 @@ using System.Text;
 
             if (!memberListEnded)
             {
-                if (_g1523._g1562(line, '{', 0) > -1 || _g1523._g1562(line, "->", 0, true) > -1)
+                if (StringHelper._g1562(line, '{', 0) > -1 || StringHelper._g1562(line, "->", 0, true) > -1)
                 {
-                    if (_g1523._g1562(line, "->", 0, true) > -1 && (ElvaLin_g1491._g1500(line, ");") || ElvaLin_g1491._g1500(line, "),")))
+                    if (StringHelper._g1562(line, "->", 0, true) > -1 && (StringExtensions._g1500(line, ");") || StringExtensions._g1500(line, "),")))
                     {
                         isLambdaInConstructorCall = true;
                     }
@@ -279,17 +279,17 @@ using System.Text;
 
             List<string> resultMembers;
             bool abort;
-            _g973._g979(ref line, lines, lineIndex, out resultMembers, out abort, out lineType, memberListEnded);
+            JavaConstructConversion._g979(ref line, lines, lineIndex, out resultMembers, out abort, out lineType, memberListEnded);
 
             if (abort)
             {
                 aborted = true;
                 return;
             }
-            else if (lineType == _g987.MemberDeclaration && memberListEnded)
+            else if (lineType == SourceTools.HeaderKind.MemberDeclaration && memberListEnded)
                 return;
 
-            string leadingWhiteSpace = _g1523._g1534(line);
+            string leadingWhiteSpace = StringHelper._g1534(line);
             if (pendingPrefix.Length > 0)
             {
                 output.Append("\r\n" + leadingWhiteSpace + pendingPrefix);
@@ -305,25 +305,25 @@ using System.Text;
                     continue;
 
                 string fieldAnnotations;
-                if (ElvaLin_g1491._g1498(member, "@@"))
+                if (StringExtensions._g1498(member, "@@"))
                 {
                     bool tempbool, tempbool2;
-                    _g2192._g2203(ref member, out fieldAnnotations, out tempbool, out tempbool2);
+                    ConversionStepStatics._g2203(ref member, out fieldAnnotations, out tempbool, out tempbool2);
                 }
                 else
                 {
                     fieldAnnotations = "";
                 }
 
-                string tempstring = ElvaLin_g921._g930(member, 0);
+                string tempstring = IdentifierHelper._g930(member, 0);
 
                 if (member.EndsWith(')'))
                 {
                     int closeParenIndex = member.Length - 1;
-                    int tempInt = _g107._g113(member, closeParenIndex);
+                    int tempInt = PatternMatchingHelperMethods._g113(member, closeParenIndex);
                     if (tempInt > -1)
                     {
-                        string argumentList = _g107._g109(member, tempInt, closeParenIndex);
+                        string argumentList = PatternMatchingHelperMethods._g109(member, tempInt, closeParenIndex);
 
                         member = tempstring + " = " + argumentList;
                     }
@@ -349,7 +349,7 @@ using System.Text;
 
             if (IsConvertingToClass == false && trailingComment.Length > 0)
             {
-                output.Append(" " + _g140._g142 + trailingComment);
+                output.Append(" " + CommentConstants._g142 + trailingComment);
                 trailingComment = "";
             }
 
@@ -359,20 +359,20 @@ using System.Text;
         private void ConvertMemberToField(string member, StringBuilder output, bool isSpecificClassBody, bool isLambdaInConstructorCall, ref string trailingComment, _g619 converter)
         {
             bool isLastMember = member.EndsWith(';');
-            string leadingWhiteSpace = _g1523._g1534(member);
+            string leadingWhiteSpace = StringHelper._g1534(member);
 
             if (isSpecificClassBody || isLambdaInConstructorCall)
             {
-                string memberName = ElvaLin_g921._g930(member, 0);
+                string memberName = IdentifierHelper._g930(member, 0);
                 enumMemberNames.Add(memberName);
 
                 if (isSpecificClassBody)
-                    _g1220._g1243(output, ElvaLin_g431.EnumMemberValueSpecificClassBody);
+                    Sharp_Conversion_Logic.Messages._g1243(output, ConversionNote.EnumMemberValueSpecificClassBody);
                 else if (isLambdaInConstructorCall)
-                    _g1220._g1243(output, ElvaLin_g431.EnumMemberLambdaInConstructorCall);
+                    Sharp_Conversion_Logic.Messages._g1243(output, ConversionNote.EnumMemberLambdaInConstructorCall);
 
-                ElvaLin_g1101._g1137(ref member);
-                output.Append("\r\n" + _g140._g143 + member);
+                Keywords._g1137(ref member);
+                output.Append("\r\n" + CommentConstants._g143 + member);
             }
             else
             {
@@ -381,12 +381,12 @@ using System.Text;
                 {
                     membersHaveArguments = true;
                     int closeParenIndex = member.Length - 1;
-                    int openParenIndex = _g107._g113(member, closeParenIndex);
-                    string argumentList = _g107._g109(member, openParenIndex, closeParenIndex);
+                    int openParenIndex = PatternMatchingHelperMethods._g113(member, closeParenIndex);
+                    string argumentList = PatternMatchingHelperMethods._g109(member, openParenIndex, closeParenIndex);
                     string memberName = member.Substring(0, openParenIndex).Trim();
                     enumMemberNames.Add(memberName);
 
-                    string fieldDeclaration = _g2115._g2117("public static final " + currentEnumName + " " + memberName + " = new " + currentEnumName + "(\"" + memberName + "\", InnerEnum." + memberName + ", " + argumentList + ");", false, null, false);
+                    string fieldDeclaration = MainPass._g2117("public static final " + currentEnumName + " " + memberName + " = new " + currentEnumName + "(\"" + memberName + "\", InnerEnum." + memberName + ", " + argumentList + ");", false, null, false);
                     output.Append("\r\n" + leadingWhiteSpace + fieldDeclaration.Trim());
                 }
                 else
@@ -399,7 +399,7 @@ using System.Text;
 
                 if (trailingComment.Length > 0)
                 {
-                    output.Append(" " + _g140._g142 + trailingComment);
+                    output.Append(" " + CommentConstants._g142 + trailingComment);
                     trailingComment = "";
                 }
             }
@@ -460,7 +460,7 @@ using System.Text;
             int openParenIndex = line.IndexOf('(');
             if (openParenIndex > -1)
             {
-                char nextChar = _g1523._g1578(line, openParenIndex + 1);
+                char nextChar = StringHelper._g1578(line, openParenIndex + 1);
                 if (nextChar == ')')
                     line = line.Insert(openParenIndex + 1, "string name, InnerEnum innerEnum");
                 else
@@ -474,11 +474,11 @@ using System.Text;
 
             if (methodContext._g2139)
             {
-                AppendValueListAdditions(output, _g1523._g1534(line));
+                AppendValueListAdditions(output, StringHelper._g1534(line));
             }
             else
             {
-                AppendInstanceInitialization(output, _g1523._g1534(line));
+                AppendInstanceInitialization(output, StringHelper._g1534(line));
             }
         }
 
@@ -501,7 +501,7 @@ using System.Text;
 
         private void AppendStandardMethods(StringBuilder output, string line, _g619 converter)
         {
-            string extraIndent = _g1523._g1534(line) + _g1932._g1947;
+            string extraIndent = StringHelper._g1534(line) + _g1932._g1947;
 
             if (hasValues == false)
             {
@@ -510,7 +510,7 @@ using System.Text;
                 string methodName = "values";
                 if (Options._g2284._g2148)
                 {
-                    string tempString = _g645._g689(methodName, false);
+                    string tempString = IdiomaticNaming._g689(methodName, false);
                     if (tempString.Length > 0)
                         methodName = tempString;
                 }
@@ -527,7 +527,7 @@ using System.Text;
                 string methodName = "ordinal";
                 if (Options._g2284._g2148)
                 {
-                    string tempString = _g645._g689(methodName, false);
+                    string tempString = IdiomaticNaming._g689(methodName, false);
                     if (tempString.Length > 0)
                         methodName = tempString;
                 }
@@ -554,7 +554,7 @@ using System.Text;
 
                 if (Options._g2284._g2148)
                 {
-                    string tempString = _g645._g689(methodName, false);
+                    string tempString = IdiomaticNaming._g689(methodName, false);
                     if (tempString.Length > 0)
                         methodName = tempString;
                 }

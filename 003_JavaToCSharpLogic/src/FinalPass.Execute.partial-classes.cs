@@ -20,11 +20,11 @@ internal sealed class ImportReplacement
 		string result;
 		if (typeName.IndexOf('.') == -1)
 		{// no package is indicated
-			if (ElvaLin_g2361._g2332._g1615(typeName))
+			if (Source.Convert.DeclarationRegistry._g2332._g1615(typeName))
 				return String.Empty;
 			else if (packageName == "java.lang")
 				result = csharpType;
-			else if (_g1808.ElvaLin_g1911(typeName, qualifiedName))
+			else if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(typeName, qualifiedName))
 				result = csharpType;
 			else
 				result = "";
@@ -97,40 +97,40 @@ internal sealed class ImportReplacement
 		}
 
 		int qualifiedIndex = -1;
-		while ((qualifiedIndex = _g1523._g1565(line, qualifiedName, qualifiedIndex + 1, true)) > -1)
+		while ((qualifiedIndex = StringHelper._g1565(line, qualifiedName, qualifiedIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
 
 			int qualifiedEnd = qualifiedIndex + qualifiedName.Length;
-			if (qualifiedEnd >= line.Length || _g1523._g1578(line, qualifiedEnd) != '.')
+			if (qualifiedEnd >= line.Length || StringHelper._g1578(line, qualifiedEnd) != '.')
 			{
 				if (makeNullable)
-					line = ElvaLin_g1491.ElvaLin_g1496(line, qualifiedIndex, qualifiedName.Length, csharpType + "?");
+					line = StringExtensions.ElvaLin_g1496(line, qualifiedIndex, qualifiedName.Length, csharpType + "?");
 				else
-					line = ElvaLin_g1491.ElvaLin_g1496(line, qualifiedIndex, qualifiedName.Length, csharpType);
+					line = StringExtensions.ElvaLin_g1496(line, qualifiedIndex, qualifiedName.Length, csharpType);
 			}
 		}
 
 
 		int shortIndex = -1;
-		while ((shortIndex = _g1523._g1565(line, shortName, shortIndex + 1, true)) > -1)
+		while ((shortIndex = StringHelper._g1565(line, shortName, shortIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
 
 			int shortEnd = shortIndex + shortName.Length;
-			if (shortEnd >= line.Length || _g1523._g1578(line, shortEnd) != '.')
+			if (shortEnd >= line.Length || StringHelper._g1578(line, shortEnd) != '.')
 			{
-				if (ElvaLin_g2361._g2332._g1615(shortName))
+				if (Source.Convert.DeclarationRegistry._g2332._g1615(shortName))
 					break;
-				if (_g1808._g1925(line, shortIndex, shortName, false))
+				if (JavaToCSharpLogic.DataTypeHelperClass._g1925(line, shortIndex, shortName, false))
 					continue;
 
 				if (makeNullable)
-					line = ElvaLin_g1491.ElvaLin_g1496(line, shortIndex, shortName.Length, csharpType + "?");
+					line = StringExtensions.ElvaLin_g1496(line, shortIndex, shortName.Length, csharpType + "?");
 				else
-					line = ElvaLin_g1491.ElvaLin_g1496(line, shortIndex, shortName.Length, csharpType);
+					line = StringExtensions.ElvaLin_g1496(line, shortIndex, shortName.Length, csharpType);
 			}
 		}
 

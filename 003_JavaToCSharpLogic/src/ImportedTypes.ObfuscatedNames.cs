@@ -1,5 +1,4 @@
-// _g830 = ImportedTypes: the final pass ends with the generic type clean-up of the whole converted code
-global using _g830 = JavaToCSharpLogic.ImportedTypes;
+// JavaToCSharpLogic.ImportedTypes: the final pass ends with the generic type clean-up of the whole converted code
 
 namespace JavaToCSharpLogic
 {

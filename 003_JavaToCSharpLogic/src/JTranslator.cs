@@ -1,5 +1,5 @@
 /// <summary>The declarations of the code being translated.</summary>
 internal static class JTranslator
 {
-    public static Source.Convert.DeclarationRegistry Instance => _g2361._g2332;
+    public static Source.Convert.DeclarationRegistry Instance => Source.Convert.DeclarationRegistry._g2332;
 }

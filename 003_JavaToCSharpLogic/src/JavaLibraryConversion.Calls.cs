@@ -8,12 +8,12 @@ internal static partial class JavaLibraryConversion
 	public static void ConvertLibraryCalls(ref string line, ConsoleCandidates consoleCandidates)
 	{
 		foreach (string qualifiedName in staticClassNames) // the converters match the static classes by their imported (simple) names
-			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1), true, true);
+			line = StringHelper.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1), true, true);
 		ExternalMethodsPhase2.TryConvertOtherExpressions(ref line, consoleCandidates, false);
 		ConvertVariableMemberCalls(ref line);
 		ConversionAndIOExtractedMembers.ConvertStaticClassMethods(ref line, new TokenContext(false, false, StaticImports.ImportsThreadAll));
 		foreach (string qualifiedName in ruleQualifiedNames) // a call that no rule converted keeps its written name
-			line = _g1523.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring("java.util.".Length), true, true);
+			line = StringHelper.ReplaceNonMemberWord(line, qualifiedName, qualifiedName.Substring("java.util.".Length), true, true);
 	}
 
 	/// <summary>Each "name." whose name is a field or local variable of a known type: the member call after it goes to the converter of that type.</summary>
@@ -36,7 +36,7 @@ internal static partial class JavaLibraryConversion
 			while (endPos < line.Length && (char.IsLetterOrDigit(line[endPos]) || line[endPos] == '_' || line[endPos] == '$'))
 				endPos++;
 			string name = line.Substring(pos, endPos - pos);
-			if (endPos < line.Length && _g1808._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
+			if (endPos < line.Length && JavaToCSharpLogic.DataTypeHelperClass._g1630(name, out string typeName, out string typeArguments, out string arrayDimensions))
 			{
 				if (line[endPos] == '.' || (arrayDimensions.Length > 0 && IsElementMemberAccess(line, endPos)))
 				{

@@ -26,7 +26,7 @@ static partial class JavaLibraryConversion
 
 	public static void ConvertBigDecimalMethodCall(ref string line, string expression, ref int expressionStart, ref int expressionEnd)
 	{
-		if (_g1275._g1278(ref line, expressionEnd, "compareTo", "CompareTo", 1))
+		if (ObjectInvocations._g1278(ref line, expressionEnd, "compareTo", "CompareTo", 1))
 			return;
 		foreach (var operation in bigDecimalOperations)
 			operation._g187(ref line, expression, ref expressionStart, ref expressionEnd);
@@ -37,7 +37,7 @@ static partial class JavaLibraryConversion
 		int memberStart;
 		if (expressionEnd < line.Length && line[expressionEnd] == '.')
 		{
-			if (Options._g2284._g2323 && !_g1523._g1539(line, expressionEnd, ".Value", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+			if (Options._g2284._g2323 && !StringHelper._g1539(line, expressionEnd, ".Value", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 			{
 				line = line.Insert(expressionEnd, ".Value");
 				memberStart = expressionEnd + ".Value".Length;
@@ -47,67 +47,67 @@ static partial class JavaLibraryConversion
 		}
 		else
 			return;
-		if (_g1275._g1278(ref line, memberStart, "toByteArray", "ToByteArray", 0))
+		if (ObjectInvocations._g1278(ref line, memberStart, "toByteArray", "ToByteArray", 0))
 			return;
-		if (_g1275._g1278(ref line, memberStart, "toString", "ToString", 0))
+		if (ObjectInvocations._g1278(ref line, memberStart, "toString", "ToString", 0))
 			return;
-		if (_g1523._g1539(line, memberStart, ".intValue()", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		if (StringHelper._g1539(line, memberStart, ".intValue()", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var closeIndex = line.IndexOf(')', expressionEnd);
-			line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, expressionStart, 1 + closeIndex - expressionStart, "(int)(uint)(" + expression + " & uint.MaxValue)");
+			line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + closeIndex - expressionStart, "(int)(uint)(" + expression + " & uint.MaxValue)");
 		}
-		else if (_g1523._g1539(line, memberStart, ".longValue()", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		else if (StringHelper._g1539(line, memberStart, ".longValue()", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var closeIndex = line.IndexOf(')', expressionEnd);
-			line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, expressionStart, 1 + closeIndex - expressionStart, "(long)(ulong)(" + expression + " & ulong.MaxValue)");
+			line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + closeIndex - expressionStart, "(long)(ulong)(" + expression + " & ulong.MaxValue)");
 		}
-		else if (_g1523._g1539(line, memberStart, ".modPow(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		else if (StringHelper._g1539(line, memberStart, ".modPow(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = _g107._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
 			if (argumentsEnd > -1)
 			{
-				var arguments = _g107._g109(line, openIndex, argumentsEnd);
-				if (arguments.Length > 0 && _g1523._g1559(arguments, ',', false).Count == 2)
+				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
+				if (arguments.Length > 0 && StringHelper._g1559(arguments, ',', false).Count == 2)
 				{
-					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.ModPow(" + expression + ", " + arguments + ")");
+					line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.ModPow(" + expression + ", " + arguments + ")");
 					var typeNameEnd = expressionStart + "System.Numerics.BigInteger".Length;
 					_g290(ref line, "java.math.BigInteger", ref expressionStart, ref typeNameEnd);
-					expressionStart = Copyright_LorriVik_g1491._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.ModPow".Length);
+					expressionStart = StringExtensions._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.ModPow".Length);
 					expressionEnd = expressionStart + expression.Length;
 				}
 			}
 		}
-		else if (_g1523._g1539(line, memberStart, ".max(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		else if (StringHelper._g1539(line, memberStart, ".max(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = _g107._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
 			if (argumentsEnd > -1)
 			{
-				var arguments = _g107._g109(line, openIndex, argumentsEnd);
+				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
 				if (arguments.Length > 0)
 				{
-					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.Max(" + expression + ", " + arguments + ")");
+					line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.Max(" + expression + ", " + arguments + ")");
 					var typeNameEnd = expressionStart + "System.Numerics.BigInteger".Length;
 					_g290(ref line, "java.math.BigInteger", ref expressionStart, ref typeNameEnd);
-					expressionStart = Copyright_LorriVik_g1491._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.Max".Length);
+					expressionStart = StringExtensions._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.Max".Length);
 					expressionEnd = expressionStart + expression.Length;
 				}
 			}
 		}
-		else if (_g1523._g1539(line, memberStart, ".min(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		else if (StringHelper._g1539(line, memberStart, ".min(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = _g107._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
 			if (argumentsEnd > -1)
 			{
-				var arguments = _g107._g109(line, openIndex, argumentsEnd);
+				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
 				if (arguments.Length > 0)
 				{
-					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.Min(" + expression + ", " + arguments + ")");
+					line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, "System.Numerics.BigInteger.Min(" + expression + ", " + arguments + ")");
 					var typeNameEnd = expressionStart + "System.Numerics.BigInteger".Length;
 					_g290(ref line, "java.math.BigInteger", ref expressionStart, ref typeNameEnd);
-					expressionStart = Copyright_LorriVik_g1491._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.Min".Length);
+					expressionStart = StringExtensions._g1502(line, expression, expressionStart + "System.Numerics.BigInteger.Min".Length);
 					expressionEnd = expressionStart + expression.Length;
 				}
 			}
@@ -291,18 +291,18 @@ static partial class JavaLibraryConversion
 
 	public static void RestoreStreamTypeNames(ref string code)
 	{
-		code = _g1523._g1558(code, "FileStream_Output", "FileStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "FileStream_Input", "FileStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "MemoryStream_Output", "MemoryStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "MemoryStream_Input", "MemoryStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "Stream_Output", "Stream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "Stream_Input", "Stream", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamWriter_BufferedWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamWriter_OutputStreamWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamWriter_FileWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamReader_BufferedReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamReader_OutputStreamReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "StreamReader_FileReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "FileStream_Output", "FileStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "FileStream_Input", "FileStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "MemoryStream_Output", "MemoryStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "MemoryStream_Input", "MemoryStream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "Stream_Output", "Stream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "Stream_Input", "Stream", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamWriter_BufferedWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamWriter_OutputStreamWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamWriter_FileWriter", "StreamWriter", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamReader_BufferedReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamReader_OutputStreamReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "StreamReader_FileReader", "StreamReader", ignoreCase: true, treatLettersAsCaseSensitive: true);
 	}
 
 	public static void ConvertJavaTypeNames(ref string code)
@@ -313,13 +313,13 @@ static partial class JavaLibraryConversion
 				return;
 			javaTypeMappings[javaTypeName]._g2114(ref code);
 			int lastDot = System.Text.RegularExpressions.Regex.Match(javaTypeName, @"\.(?=[A-Z])").Index; // the package's end: a nested type is named through its outer type ("Map.Entry"), mapped before the outer type alone
-			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || KnownNamespaces.Contains(javaTypeName.Substring(0, lastDot)) || ConversionState.Current.Imports.Contains(javaTypeName.Substring(0, javaTypeName.LastIndexOf('.')))) && !Copyright_LorriVik_g2361._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;", an outer type by its import (Map.Entry)
-				code = _g1523.ReplaceNonMemberWord(code, javaTypeName.Substring(lastDot + 1), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
+			if ((javaTypeName.StartsWith("java.lang.") && lastDot == "java.lang".Length || KnownNamespaces.Contains(javaTypeName.Substring(0, lastDot)) || ConversionState.Current.Imports.Contains(javaTypeName.Substring(0, javaTypeName.LastIndexOf('.')))) && !Source.Convert.DeclarationRegistry._g2332._g1615(javaTypeName.Substring(lastDot + 1))) // java.lang is imported implicitly, a package by "import package.*;", an outer type by its import (Map.Entry)
+				code = StringHelper.ReplaceNonMemberWord(code, javaTypeName.Substring(lastDot + 1), javaTypeMappings[javaTypeName]._g2113(javaTypeName), true, true);
 		}
 		ConvertRawCollectionTypes(ref code);
 		AddObjectTypeArgumentToSets(ref code);
-		code = _g1523._g1558(code, "System.Collections.Generic.IDictionary.Entry<", "System.Collections.Generic.KeyValuePair<", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "System.Collections.Generic.IDictionary.Entry <", "System.Collections.Generic.KeyValuePair<", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "System.Collections.Generic.IDictionary.Entry<", "System.Collections.Generic.KeyValuePair<", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "System.Collections.Generic.IDictionary.Entry <", "System.Collections.Generic.KeyValuePair<", ignoreCase: true, treatLettersAsCaseSensitive: true);
 	}
 
 	public static void ConvertClassLiterals(ref string code)
@@ -327,18 +327,18 @@ static partial class JavaLibraryConversion
 		if (code.IndexOf('.') == -1)
 			return;
 		var classIndex = -1;
-		while ((classIndex = _g1523._g1562(code, ".class", classIndex + 1, ignoreCase: true)) > -1)
+		while ((classIndex = StringHelper._g1562(code, ".class", classIndex + 1, ignoreCase: true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
 			var afterClass = classIndex + ".class".Length;
-			if (_g1523._g1578(code, afterClass) != '(')
+			if (StringHelper._g1578(code, afterClass) != '(')
 			{
 				var typeName = _g1688._g1753(code, classIndex, Copyright_LorriVik_g1686.None).Trim();
 				if (typeName.Length > 0)
 				{
-					var typeStart = Copyright_LorriVik_g1491._g1507(code, typeName, classIndex);
-					code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, typeStart, afterClass - typeStart, "typeof(" + typeName + ")");
+					var typeStart = StringExtensions._g1507(code, typeName, classIndex);
+					code = StringExtensions.Copyright_LorriVik_g1496(code, typeStart, afterClass - typeStart, "typeof(" + typeName + ")");
 				}
 			}
 		}
@@ -358,14 +358,14 @@ static partial class JavaLibraryConversion
 		foreach (var setTypeName in setTypeNames)
 		{
 			var index = -1;
-			while ((index = _g1523._g1565(code, setTypeName, index + 1, treatLettersAsCaseSensitive: true)) > -1)
+			while ((index = StringHelper._g1565(code, setTypeName, index + 1, treatLettersAsCaseSensitive: true)) > -1)
 			{
 				if (AppCore._g43)
 					return;
 				var afterName = index + setTypeName.Length;
 				if (afterName == code.Length)
 					code = code + "<object>";
-				if (!_g1523._g1539(code, afterName, '<', includeSubstrings: true))
+				if (!StringHelper._g1539(code, afterName, '<', includeSubstrings: true))
 					code = code.Insert(afterName, "<object>");
 			}
 		}
@@ -388,14 +388,14 @@ static partial class JavaLibraryConversion
 	private static void ReplaceRawGenericType(ref string code, string genericTypeName, string nonGenericTypeName)
 	{
 		var index = -1;
-		while ((index = _g1523._g1565(code, genericTypeName, index + 1, treatLettersAsCaseSensitive: true)) > -1)
+		while ((index = StringHelper._g1565(code, genericTypeName, index + 1, treatLettersAsCaseSensitive: true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
 			var afterName = index + genericTypeName.Length;
 			if (afterName == code.Length)
 				code = code.Substring(0, index) + nonGenericTypeName;
-			else if (_g1523._g1578(code, afterName) != '<')
+			else if (StringHelper._g1578(code, afterName) != '<')
 				code = code.Substring(0, index) + nonGenericTypeName + code.Substring(afterName);
 		}
 	}
@@ -419,36 +419,36 @@ static partial class JavaLibraryConversion
 	};
 	public static void ConvertReflectionCalls(ref string code)
 	{
-		code = _g1523.Copyright_LorriVik_g1556(code, ".getClass()", ".GetType()", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "getClass()", Copyright_LorriVik_g1101._g1140 + ".GetType()", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523.Copyright_LorriVik_g1556(code, ".getSuperclass()", ".BaseType", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523.Copyright_LorriVik_g1556(code, ".getPackage()", ".Assembly", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523.Copyright_LorriVik_g1556(code, ".Assembly.getName()", ".Assembly.GetName().Name", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "java.lang.Class.forName(", "System.Type.GetType(", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523._g1558(code, "Class.forName(", "System.Type.GetType(", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523.Copyright_LorriVik_g1556(code, ".getAnnotations()", ".GetCustomAttributes(true)", ignoreCase: true, treatLettersAsCaseSensitive: true);
-		code = _g1523.Copyright_LorriVik_g1556(code, ".getDeclaredAnnotations()", ".GetCustomAttributes(false)", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".getClass()", ".GetType()", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "getClass()", Keywords._g1140 + ".GetType()", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".getSuperclass()", ".BaseType", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".getPackage()", ".Assembly", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".Assembly.getName()", ".Assembly.GetName().Name", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "java.lang.Class.forName(", "System.Type.GetType(", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper._g1558(code, "Class.forName(", "System.Type.GetType(", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".getAnnotations()", ".GetCustomAttributes(true)", ignoreCase: true, treatLettersAsCaseSensitive: true);
+		code = StringHelper.Copyright_LorriVik_g1556(code, ".getDeclaredAnnotations()", ".GetCustomAttributes(false)", ignoreCase: true, treatLettersAsCaseSensitive: true);
 		var index = -1;
-		while ((index = _g1523._g1562(code, ".isAssignableFrom(", index + 1, ignoreCase: true)) > -1)
+		while ((index = StringHelper._g1562(code, ".isAssignableFrom(", index + 1, ignoreCase: true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
 			var openIndex = code.IndexOf('(', index);
-			var closeIndex = _g107._g112(code, openIndex);
+			var closeIndex = PatternMatchingHelperMethods._g112(code, openIndex);
 			if (closeIndex > -1)
 			{
-				var argument = _g107._g109(code, openIndex, closeIndex);
-				if (argument.Length > 0 && _g1523._g1559(argument, ',', false).Count == 1)
+				var argument = PatternMatchingHelperMethods._g109(code, openIndex, closeIndex);
+				if (argument.Length > 0 && StringHelper._g1559(argument, ',', false).Count == 1)
 				{
 					var preceding = code.Substring(0, index);
 					if (preceding.EndsWith(')'))
 					{
-						var typeofOpenIndex = _g107._g113(preceding, preceding.Length - 1);
-						if (typeofOpenIndex > -1 && _g1523._g1540(preceding, typeofOpenIndex - 1, "typeof", ignoreCase: true, treatLettersAsCaseSensitive: true))
+						var typeofOpenIndex = PatternMatchingHelperMethods._g113(preceding, preceding.Length - 1);
+						if (typeofOpenIndex > -1 && StringHelper._g1540(preceding, typeofOpenIndex - 1, "typeof", ignoreCase: true, treatLettersAsCaseSensitive: true))
 						{
 							var typeExpression = _g1688._g1753(code, index, Copyright_LorriVik_g1686.None).Trim();
-							var typeStart = Copyright_LorriVik_g1491._g1507(code, typeExpression, index);
-							code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, typeStart, 1 + closeIndex - typeStart, typeExpression + ".IsAssignableFrom(" + argument + ")");
+							var typeStart = StringExtensions._g1507(code, typeExpression, index);
+							code = StringExtensions.Copyright_LorriVik_g1496(code, typeStart, 1 + closeIndex - typeStart, typeExpression + ".IsAssignableFrom(" + argument + ")");
 						}
 					}
 				}

@@ -5,11 +5,11 @@ public static partial class JavaParser
     // the interface declared in the converted code under this (simple or qualified) name, with its abstract methods
     internal static UserInterface FindUserInterfaceContainingName(string name)
     {
-        if (!_g2361._g2332._g1615(name, out _g2420 type) || type.Copyright_LorriVik_g1396 != _g160.InterfaceType)
+        if (!Source.Convert.DeclarationRegistry._g2332._g1615(name, out EnumTypeInfo type) || type.Copyright_LorriVik_g1396 != _g160.InterfaceType)
             return null;
 
         UserInterface userInterface = new UserInterface();
-        foreach (_g2433 member in _g2361._g2332.DeclaredMembersOf(type._g1459))
+        foreach (NestedTypeInfo member in Source.Convert.DeclarationRegistry._g2332.DeclaredMembersOf(type._g1459))
         {
             // recorded by AddMethodOrConstructorInfo: IsTopLevel = constructor, IsStatic = abstract, attribute type arguments = return type
             if (!member.IsTopLevel && member.IsStatic)

@@ -22,14 +22,14 @@ internal static partial class MemberReferenceMatcher
         QualifierCache.Clear();
         PrecedingQualifierCache.Clear();
     }
-    public static bool IsClassLevelMethodReference(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false)
+    public static bool IsClassLevelMethodReference(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false)
     {
-        if (ElvaLin_g921._g929(line, position))
+        if (IdentifierHelper._g929(line, position))
         {
             qualifier = GetPrecedingQualifier(line, position);
             if (qualifier.Length > 0)
             {
-                qualifierStart = ElvaLin_g1491._g1507(line, qualifier, position - 1);
+                qualifierStart = StringExtensions._g1507(line, qualifier, position - 1);
             }
             else
             {
@@ -48,7 +48,7 @@ internal static partial class MemberReferenceMatcher
         argumentsStart = _g1688._g1730(line, position, name, out arguments);
         if (argumentsStart > -1)
         {
-            endPosition = 1 + _g107._g112(line, argumentsStart);
+            endPosition = 1 + PatternMatchingHelperMethods._g112(line, argumentsStart);
         }
         else
         {
@@ -58,7 +58,7 @@ internal static partial class MemberReferenceMatcher
         {
             return false;
         }
-        if (IsExcluded(line, position, name, qualifier, false, assignmentTarget, ElvaLin_g156.UserCode, _g158.ClassLevel, member, argumentTypes, checkArgumentTypes, false, relaxedMatch, false))
+        if (IsExcluded(line, position, name, qualifier, false, assignmentTarget, Field.OriginKind.UserCode, _g158.ClassLevel, member, argumentTypes, checkArgumentTypes, false, relaxedMatch, false))
         {
             return false;
         }
@@ -74,7 +74,7 @@ internal static partial class MemberReferenceMatcher
         string expression = _g1688._g1753(line, position - 1, ElvaLin_g1686.None).Trim();
         if (expression.StartsWith('('))
         {
-            int closeIndex = _g107._g112(expression, 0);
+            int closeIndex = PatternMatchingHelperMethods._g112(expression, 0);
             if (closeIndex == expression.Length - 1)
             {
                 PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
@@ -89,9 +89,9 @@ internal static partial class MemberReferenceMatcher
             PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
             return expression;
         }
-        if (ElvaLin_g1491._g1498(expression, ElvaLin_g1101._g1138 + " "))
+        if (StringExtensions._g1498(expression, Keywords._g1138 + " "))
         {
-            expression = expression[(ElvaLin_g1101._g1138.Length + 1)..];
+            expression = expression[(Keywords._g1138.Length + 1)..];
         }
         PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
         return expression;
@@ -110,7 +110,7 @@ internal static partial class MemberReferenceMatcher
             }
             baseName = qualifier[..angleIndex].TrimEnd();
             typeArguments = qualifier[angleIndex..];
-            typeArgumentCount = _g903._g912(typeArguments);
+            typeArgumentCount = GenericTypeHelper._g912(typeArguments);
         }
         else
         {
@@ -119,43 +119,43 @@ internal static partial class MemberReferenceMatcher
             typeArgumentCount = 0;
         }
         bool isSpecialName = false;
-        if (baseName.Contains('.') || _g53._g75 && (baseName.Contains("::") || baseName.Contains("->")))
+        if (baseName.Contains('.') || ProductInfo._g75 && (baseName.Contains("::") || baseName.Contains("->")))
         {
-            if (ElvaLin_g1491._g1498(baseName, ElvaLin_g1101._g1140) || ElvaLin_g1491._g1498(baseName, ElvaLin_g1101.ElvaLin_g1141))
+            if (StringExtensions._g1498(baseName, Keywords._g1140) || StringExtensions._g1498(baseName, Keywords.ElvaLin_g1141))
             {
                 isSpecialName = true;
             }
         }
-        else if (ElvaLin_g2361._g2332._g1640(baseName) || ElvaLin_g2361._g2332._g1634(baseName))
+        else if (Source.Convert.DeclarationRegistry._g2332._g1640(baseName) || Source.Convert.DeclarationRegistry._g2332._g1634(baseName))
         {
             isSpecialName = true;
         }
-        _g2420 knownType;
-        if (!isSpecialName && ElvaLin_g2361._g2332._g1615(baseName, typeArgumentCount, out knownType))
+        EnumTypeInfo knownType;
+        if (!isSpecialName && Source.Convert.DeclarationRegistry._g2332._g1615(baseName, typeArgumentCount, out knownType))
         {
             isKnownType = true;
             return new _g422(knownType._g1459, typeArguments, "");
         }
         string typeName, genericPart, suffix;
-        if (_g1808._g1630(qualifier, out typeName, out genericPart, out suffix, false, AppCore._g28))
+        if (JavaToCSharpLogic.DataTypeHelperClass._g1630(qualifier, out typeName, out genericPart, out suffix, false, AppCore._g28))
         {
             if (genericPart.Length == 0)
             {
-                return new _g422(_g1808.ElvaLin_g1906(typeName, 0), genericPart, suffix);
+                return new _g422(JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1906(typeName, 0), genericPart, suffix);
             }
-            int arity = _g903._g912(genericPart);
-            return new _g422(_g1808.ElvaLin_g1906(typeName, arity), genericPart, suffix);
+            int arity = GenericTypeHelper._g912(genericPart);
+            return new _g422(JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1906(typeName, arity), genericPart, suffix);
         }
         return null;
     }
-    public static bool IsMethodReference(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, ElvaLin_g156 origin, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)
+    public static bool IsMethodReference(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, Field.OriginKind origin, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)
     {
-        if (ElvaLin_g921._g929(line, position))
+        if (IdentifierHelper._g929(line, position))
         {
             qualifier = GetPrecedingQualifier(line, position);
             if (qualifier.Length > 0)
             {
-                qualifierStart = ElvaLin_g1491._g1507(line, qualifier, position - 1);
+                qualifierStart = StringExtensions._g1507(line, qualifier, position - 1);
                 if (qualifierStart == -1)
                 {
                     endPosition = -1;
@@ -186,7 +186,7 @@ internal static partial class MemberReferenceMatcher
             int argumentsStart = _g1688._g1730(line, position, name, out arguments);
             if (argumentsStart > -1)
             {
-                endPosition = 1 + _g107._g112(line, argumentsStart);
+                endPosition = 1 + PatternMatchingHelperMethods._g112(line, argumentsStart);
             }
             else
             {
@@ -232,14 +232,14 @@ internal static partial class MemberReferenceMatcher
         }
         return true;
     }
-    public static bool IsFieldReference(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, ElvaLin_g156 origin, bool allowInvocation = false)
+    public static bool IsFieldReference(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, Field.OriginKind origin, bool allowInvocation = false)
     {
-        if (ElvaLin_g921._g929(line, position))
+        if (IdentifierHelper._g929(line, position))
         {
             qualifier = GetPrecedingQualifier(line, position);
             if (qualifier.Length > 0)
             {
-                qualifierStart = ElvaLin_g1491._g1507(line, qualifier, position - 1);
+                qualifierStart = StringExtensions._g1507(line, qualifier, position - 1);
                 if (qualifierStart == -1)
                 {
                     endPosition = -1;
@@ -292,7 +292,7 @@ internal static partial class MemberReferenceMatcher
     }
     public static bool IsLocalVariableReference(string line, string name, int position, bool assignmentTarget, bool allowInvocation = false)
     {
-        if (IsExcluded(line, position, name, "", true, assignmentTarget, ElvaLin_g156.UserCode, _g158.Local, null, null, false, false, false, allowInvocation))
+        if (IsExcluded(line, position, name, "", true, assignmentTarget, Field.OriginKind.UserCode, _g158.Local, null, null, false, false, false, allowInvocation))
         {
             return false;
         }
@@ -300,9 +300,9 @@ internal static partial class MemberReferenceMatcher
     }
     private static bool IsPrecededByModifier(string line, string previousWord, _g408 member, string name, int position)
     {
-        if (ElvaLin_g1101.ElvaLin_g1131(previousWord))
+        if (Keywords.ElvaLin_g1131(previousWord))
         {
-            if (((member == null) || (!member.ElvaLin_g411)) && (previousWord == ElvaLin_g1101._g1138))
+            if (((member == null) || (!member.ElvaLin_g411)) && (previousWord == Keywords._g1138))
             {
                 return true;
             }
@@ -326,22 +326,22 @@ internal static partial class MemberReferenceMatcher
         }
         return false;
     }
-    private static bool IsMethodMismatch(string line, _g408 member, int position, int qualifierStart, string name, string qualifier, char nextChar, int endIndex, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool allowInvocation, bool relaxedMatch, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, _g158 scope)
+    private static bool IsMethodMismatch(string line, _g408 member, int position, int qualifierStart, string name, string qualifier, char nextChar, int endIndex, IReadOnlyList<VariableInfo> argumentTypes, bool allowInvocation, bool relaxedMatch, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, _g158 scope)
     {
         if (qualifierStart > 0)
         {
             if (!member._g412 && !member._g410 && !member.ElvaLin_g411)
             {
                 string precedingText = line[..qualifierStart].Trim();
-                if ((precedingText.Length > 0) && !ElvaLin_g1491._g1500(precedingText, "->") && !ElvaLin_g1491._g1500(precedingText, "=>"))
+                if ((precedingText.Length > 0) && !StringExtensions._g1500(precedingText, "->") && !StringExtensions._g1500(precedingText, "=>"))
                 {
-                    if ((precedingText.IndexOf('(') <= -1) || !(ElvaLin_g1491._g1495(precedingText) == "for("))
+                    if ((precedingText.IndexOf('(') <= -1) || !(StringExtensions._g1495(precedingText) == "for("))
                     {
                         return true;
                     }
                 }
             }
-            if ((!member.ElvaLin_g411) && _g1523._g1540(line, qualifierStart - 1, ElvaLin_g1101._g1138, true, true))
+            if ((!member.ElvaLin_g411) && StringHelper._g1540(line, qualifierStart - 1, Keywords._g1138, true, true))
             {
                 return true;
             }
@@ -355,7 +355,7 @@ internal static partial class MemberReferenceMatcher
                     return true;
                 }
                 int openIndex = line.IndexOf('(', position);
-                if (_g107._g109(line, openIndex).Length > 0)
+                if (PatternMatchingHelperMethods._g109(line, openIndex).Length > 0)
                 {
                     return true;
                 }
@@ -369,19 +369,19 @@ internal static partial class MemberReferenceMatcher
                 if (qualifier.Length > 0)
                 {
                     string qualifiedText = line.Substring(qualifierStart, endIndex - qualifierStart);
-                    if (ElvaLin_g2361._g2332._g1663(qualifiedText))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1663(qualifiedText))
                     {
                         return true;
                     }
                 }
                 else
                 {
-                    if (ElvaLin_g2361._g2332._g1634(name))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1634(name))
                     {
                         return true;
                     }
                     bool isKnown;
-                    if (ElvaLin_g2361._g2332._g1640(name, out isKnown))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1640(name, out isKnown))
                     {
                         return true;
                     }
@@ -400,7 +400,7 @@ internal static partial class MemberReferenceMatcher
                 {
                     if (member._g415 > 0)
                     {
-                        string argumentList = _g107._g109(line, argumentsStart);
+                        string argumentList = PatternMatchingHelperMethods._g109(line, argumentsStart);
                         int argumentCount;
                         if (argumentList.Length == 0)
                         {
@@ -408,7 +408,7 @@ internal static partial class MemberReferenceMatcher
                         }
                         else
                         {
-                            argumentCount = _g1523._g1559(argumentList, ',', false).Count;
+                            argumentCount = StringHelper._g1559(argumentList, ',', false).Count;
                         }
                         if ((argumentCount < member.ElvaLin_g416))
                         {
@@ -427,7 +427,7 @@ internal static partial class MemberReferenceMatcher
                             {
                                 if (argumentList.Length > 0)
                                 {
-                                    if (_g1369._g1377(_g1523._g1559(argumentList, ',', false), member, argumentTypes))
+                                    if (Source.Convert.MemberOverloadHelper._g1377(StringHelper._g1559(argumentList, ',', false), member, argumentTypes))
                                     {
                                         return true;
                                     }
@@ -437,7 +437,7 @@ internal static partial class MemberReferenceMatcher
                     }
                     if (!member._g410 && !forceCheck)
                     {
-                        int closeIndex = _g107._g112(line, argumentsStart);
+                        int closeIndex = PatternMatchingHelperMethods._g112(line, argumentsStart);
                         if (closeIndex > -1)
                         {
                             if ((closeIndex + 1 < line.Length) && (line[closeIndex + 1] == '.'))
@@ -466,12 +466,12 @@ internal static partial class MemberReferenceMatcher
             if (allowInvocation)
             {
                 int openIndex = line.IndexOf('(', position);
-                int closeIndex = _g107._g112(line, openIndex);
+                int closeIndex = PatternMatchingHelperMethods._g112(line, openIndex);
                 if (closeIndex > -1)
                 {
-                    if (_g107._g109(line, openIndex, closeIndex).Length > 0)
+                    if (PatternMatchingHelperMethods._g109(line, openIndex, closeIndex).Length > 0)
                     {
-                        int expressionEnd = _g107._g128(line, openIndex);
+                        int expressionEnd = PatternMatchingHelperMethods._g128(line, openIndex);
                         ReadOnlySpan<char> span = line.AsSpan()[(qualifierStart)..(1 + expressionEnd)];
                         int length = span.Length;
                         span = line.AsSpan().Trim();
@@ -489,7 +489,7 @@ internal static partial class MemberReferenceMatcher
         }
         if ((qualifier.Length == 0) && (scope == _g158.ClassLevel))
         {
-            if (ElvaLin_g2361._g2332._g1634(name))
+            if (Source.Convert.DeclarationRegistry._g2332._g1634(name))
             {
                 return true;
             }
@@ -505,12 +505,12 @@ internal static partial class MemberReferenceMatcher
                 return false;
             }
         }
-        _g2420 knownType;
+        EnumTypeInfo knownType;
         string precedingText;
         char precedingChar;
-        if ((nextChar == '.') && ElvaLin_g2361._g2332._g1615(name, out knownType))
+        if ((nextChar == '.') && Source.Convert.DeclarationRegistry._g2332._g1615(name, out knownType))
         {
-            string nextWord = ElvaLin_g921._g930(line, endIndex + 1);
+            string nextWord = IdentifierHelper._g930(line, endIndex + 1);
             if (nextWord.Length > 0)
             {
                 if (knownType._g1460(nextWord))
@@ -521,7 +521,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (position > 1)
         {
-            if (_g452.ElvaLin_g466(line, name, position))
+            if (LineFormatting.ElvaLin_g466(line, name, position))
             {
                 return true;
             }
@@ -529,14 +529,14 @@ internal static partial class MemberReferenceMatcher
         if (position > 0)
         {
             precedingText = line[..position].TrimEnd();
-            precedingChar = _g1523._g1580(line, position - 1);
+            precedingChar = StringHelper._g1580(line, position - 1);
         }
         else
         {
             precedingText = "";
             precedingChar = '\0';
         }
-        if (isVariable && (precedingChar == '(') && _g1523._g1540(precedingText, precedingText.Length - 1, "foreach (", false, true))
+        if (isVariable && (precedingChar == '(') && StringHelper._g1540(precedingText, precedingText.Length - 1, "foreach (", false, true))
         {
             return true;
         }
@@ -546,7 +546,7 @@ internal static partial class MemberReferenceMatcher
             {
                 if (position > 0)
                 {
-                    if (_g107._g119(line, position, _g105.Angle) && ((precedingChar == '<') || (precedingChar == ',')))
+                    if (PatternMatchingHelperMethods._g119(line, position, BracketType.Angle) && ((precedingChar == '<') || (precedingChar == ',')))
                     {
                         return true;
                     }
@@ -561,9 +561,9 @@ internal static partial class MemberReferenceMatcher
                         int closeIndex = line.IndexOf(')', endIndex);
                         if (closeIndex + 1 < line.Length)
                         {
-                            if (ElvaLin_g921._g922(_g1523._g1578(line, closeIndex + 1)))
+                            if (IdentifierHelper._g922(StringHelper._g1578(line, closeIndex + 1)))
                             {
-                                if (!ElvaLin_g1101.ElvaLin_g1131(ElvaLin_g921.ElvaLin_g931(line, closeIndex + 1)))
+                                if (!Keywords.ElvaLin_g1131(IdentifierHelper.ElvaLin_g931(line, closeIndex + 1)))
                                 {
                                     return true;
                                 }
@@ -575,11 +575,11 @@ internal static partial class MemberReferenceMatcher
         }
         if (position > 1)
         {
-            if ((_g1523._g1580(line, position - 1) == '('))
+            if ((StringHelper._g1580(line, position - 1) == '('))
             {
-                if (_g1523._g1540(line, position - 1, "typeof(", false, true))
+                if (StringHelper._g1540(line, position - 1, "typeof(", false, true))
                 {
-                    if (!_g1523._g1540(line, position - 1, ".typeof(", false, true))
+                    if (!StringHelper._g1540(line, position - 1, ".typeof(", false, true))
                     {
                         return true;
                     }
@@ -590,7 +590,7 @@ internal static partial class MemberReferenceMatcher
         {
             if (line[endIndex] == '.')
             {
-                if (_g1523._g1539(line, endIndex, ".class", false, true))
+                if (StringHelper._g1539(line, endIndex, ".class", false, true))
                 {
                     return true;
                 }
@@ -600,9 +600,9 @@ internal static partial class MemberReferenceMatcher
         {
             if (previousWord.Length == 0)
             {
-                if (ElvaLin_g921._g924(nextChar))
+                if (IdentifierHelper._g924(nextChar))
                 {
-                    string nextWord = ElvaLin_g921.ElvaLin_g931(line, endIndex);
+                    string nextWord = IdentifierHelper.ElvaLin_g931(line, endIndex);
                     if (nextWord.Length == 0)
                     {
                         return true;
@@ -635,9 +635,9 @@ internal static partial class MemberReferenceMatcher
     {
         if (previousWord.Length == 0)
         {
-            if ((name == ElvaLin_g1101._g1140) || (name == ElvaLin_g1101.ElvaLin_g1141))
+            if ((name == Keywords._g1140) || (name == Keywords.ElvaLin_g1141))
             {
-                if (!_g1523._g1539(line, 0, name, true, true))
+                if (!StringHelper._g1539(line, 0, name, true, true))
                 {
                     return true;
                 }
@@ -647,7 +647,7 @@ internal static partial class MemberReferenceMatcher
                 return true;
             }
         }
-        else if (previousWord != ElvaLin_g1101._g1138)
+        else if (previousWord != Keywords._g1138)
         {
             return true;
         }
@@ -660,7 +660,7 @@ internal static partial class MemberReferenceMatcher
             if (nextChar == '<')
             {
                 int openIndex = line.IndexOf('<', endIndex);
-                int closeIndex = _g107._g130(line, openIndex);
+                int closeIndex = PatternMatchingHelperMethods._g130(line, openIndex);
                 if (closeIndex > -1)
                 {
                     line = line.Remove(openIndex, 1 + closeIndex - openIndex);
@@ -670,10 +670,10 @@ internal static partial class MemberReferenceMatcher
         }
         return false;
     }
-    public static bool IsExcluded(string line, int position, string name, string qualifier, bool isVariable, bool assignmentTarget, ElvaLin_g156 origin, _g158 scope, _g408 member, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)
+    public static bool IsExcluded(string line, int position, string name, string qualifier, bool isVariable, bool assignmentTarget, Field.OriginKind origin, _g158 scope, _g408 member, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)
     {
         int endIndex = position + name.Length;
-        char nextChar = _g1523._g1578(line, endIndex);
+        char nextChar = StringHelper._g1578(line, endIndex);
         if (!isVariable && RemoveTypeArguments(ref line, endIndex, nextChar))
         {
             if ((member == null) || (member._g412))
@@ -684,13 +684,13 @@ internal static partial class MemberReferenceMatcher
             {
                 return true;
             }
-            nextChar = _g1523._g1578(line, endIndex);
+            nextChar = StringHelper._g1578(line, endIndex);
         }
         if (assignmentTarget)
         {
             if (isVariable)
             {
-                int equalsIndex = _g1523._g1562(line, '=', 0);
+                int equalsIndex = StringHelper._g1562(line, '=', 0);
                 if (equalsIndex > -1)
                 {
                     if ((position < equalsIndex) && (nextChar != '=') && (nextChar != ','))
@@ -716,7 +716,7 @@ internal static partial class MemberReferenceMatcher
             }
             else
             {
-                int equalsIndex = _g1523._g1562(line, '=', 0);
+                int equalsIndex = StringHelper._g1562(line, '=', 0);
                 if ((equalsIndex == -1) || (position < equalsIndex))
                 {
                     return true;
@@ -729,10 +729,10 @@ internal static partial class MemberReferenceMatcher
         {
             if (qualifier.Length > 0)
             {
-                qualifierStart = ElvaLin_g1491._g1507(line, qualifier, position - 1);
+                qualifierStart = StringExtensions._g1507(line, qualifier, position - 1);
                 if ((member != null) && member.ElvaLin_g411)
                 {
-                    previousWord = ElvaLin_g921._g928(line, qualifierStart - 1);
+                    previousWord = IdentifierHelper._g928(line, qualifierStart - 1);
                 }
                 else
                 {
@@ -741,7 +741,7 @@ internal static partial class MemberReferenceMatcher
             }
             else
             {
-                previousWord = ElvaLin_g921._g928(line, position - 1);
+                previousWord = IdentifierHelper._g928(line, position - 1);
                 qualifierStart = position;
             }
         }
@@ -800,7 +800,7 @@ internal static partial class MemberReferenceMatcher
         }
         isGetCall = StripGetCall(ref expression);
         char firstChar = expression[0];
-        if (!ElvaLin_g921._g922(firstChar) && firstChar != '(')
+        if (!IdentifierHelper._g922(firstChar) && firstChar != '(')
         {
             return;
         }
@@ -809,12 +809,12 @@ internal static partial class MemberReferenceMatcher
         int dotIndex;
         if (firstChar == '(')
         {
-            int closeIndex = _g107._g112(expression, 0);
+            int closeIndex = PatternMatchingHelperMethods._g112(expression, 0);
             if (closeIndex > -1)
             {
                 if (closeIndex < expression.Length - 1)
                 {
-                    if (ElvaLin_g921._g922(_g1523._g1578(expression, closeIndex + 1)))
+                    if (IdentifierHelper._g922(StringHelper._g1578(expression, closeIndex + 1)))
                     {
                         return;
                     }
@@ -831,7 +831,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (text.EndsWith(']'))
         {
-            int bracketIndex = _g107._g118(text, text.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods._g118(text, text.Length - 1);
             if (bracketIndex > 0)
             {
                 text = text[..bracketIndex].TrimEnd();
@@ -843,7 +843,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (text.EndsWith(')'))
         {
-            int parenIndex = _g107._g113(text, text.Length - 1);
+            int parenIndex = PatternMatchingHelperMethods._g113(text, text.Length - 1);
             if (parenIndex > 0)
             {
                 text = text[..parenIndex].TrimEnd();
@@ -857,20 +857,20 @@ internal static partial class MemberReferenceMatcher
         {
             if (text.EndsWith('>'))
             {
-                int angleIndex = _g107.ElvaLin_g131(text, text.Length - 1);
+                int angleIndex = PatternMatchingHelperMethods.ElvaLin_g131(text, text.Length - 1);
                 if (angleIndex > -1)
                 {
                     text = text[..angleIndex].TrimEnd();
                 }
             }
         }
-        dotIndex = _g1523._g1567(text, '.', -1);
+        dotIndex = StringHelper._g1567(text, '.', -1);
         if (dotIndex > -1)
         {
             string lastPart = text[(dotIndex + 1)..];
             if (_g1688._g1754(text, dotIndex, ElvaLin_g1686.None) == lastPart)
             {
-                memberName = ElvaLin_g921._g930(lastPart, 0);
+                memberName = IdentifierHelper._g930(lastPart, 0);
                 qualifier = _g1688._g1753(text, dotIndex, ElvaLin_g1686.None);
                 if (qualifier.Length > 0)
                 {
@@ -883,9 +883,9 @@ internal static partial class MemberReferenceMatcher
                         return;
                     }
                     isQualified = true;
-                    if ((qualifier[0] == '(') && (_g1523._g1578(qualifier, 0) != '('))
+                    if ((qualifier[0] == '(') && (StringHelper._g1578(qualifier, 0) != '('))
                     {
-                        int closeIndex = _g107._g112(qualifier, 0);
+                        int closeIndex = PatternMatchingHelperMethods._g112(qualifier, 0);
                         if ((closeIndex > -1) && (closeIndex != qualifier.Length - 1))
                         {
                             if (closeIndex + 1 < qualifier.Length)
@@ -899,7 +899,7 @@ internal static partial class MemberReferenceMatcher
         }
         else if (_g1688._g1754(text, -1, ElvaLin_g1686.None) == text)
         {
-            memberName = ElvaLin_g921._g930(text, 0);
+            memberName = IdentifierHelper._g930(text, 0);
         }
         QualifierCache.TryAdd(expression, new QualifierInfo(qualifier, isQualified, memberName));
     }
@@ -909,12 +909,12 @@ internal static partial class MemberReferenceMatcher
         {
             if (expression.EndsWith(')'))
             {
-                int openIndex = _g107._g113(expression, expression.Length - 1);
+                int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
                 if (openIndex > -1)
                 {
-                    if (_g1523._g1540(expression, openIndex - 1, ".get", false, true))
+                    if (StringHelper._g1540(expression, openIndex - 1, ".get", false, true))
                     {
-                        int getIndex = ElvaLin_g1491._g1507(expression, ".get", openIndex);
+                        int getIndex = StringExtensions._g1507(expression, ".get", openIndex);
                         expression = expression[..getIndex];
                         return true;
                     }
@@ -932,7 +932,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = _g107._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -941,12 +941,12 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(')'))
         {
-            int openIndex = _g107._g113(expression, expression.Length - 1);
+            int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
             if (openIndex == -1)
             {
                 return false;
             }
-            string argumentList = _g107._g109(expression, openIndex);
+            string argumentList = PatternMatchingHelperMethods._g109(expression, openIndex);
             if (argumentList.Length == 0)
             {
                 if (minArguments > 0)
@@ -960,7 +960,7 @@ internal static partial class MemberReferenceMatcher
                 {
                     return false;
                 }
-                List<string> arguments = _g1523._g1559(argumentList, ',', false);
+                List<string> arguments = StringHelper._g1559(argumentList, ',', false);
                 if (arguments.Count < minArguments)
                 {
                     return false;
@@ -989,7 +989,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = _g107._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -998,7 +998,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(')'))
         {
-            if (ElvaLin_g1491._g1498(memberName, "get") || ElvaLin_g1491._g1498(memberName, "Get"))
+            if (StringExtensions._g1498(memberName, "get") || StringExtensions._g1498(memberName, "Get"))
             {
                 return true;
             }
@@ -1015,7 +1015,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = _g107._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -1033,7 +1033,7 @@ internal static partial class MemberReferenceMatcher
         char nextChar;
         if (position + name.Length < line.Length)
         {
-            nextChar = _g1523._g1578(line, position + name.Length);
+            nextChar = StringHelper._g1578(line, position + name.Length);
         }
         else
         {
@@ -1053,7 +1053,7 @@ internal static partial class MemberReferenceMatcher
                         {
                             if (name != "GetEnumerator")
                             {
-                                if (ElvaLin_g2361._g2332._g1627(qualifier))
+                                if (Source.Convert.DeclarationRegistry._g2332._g1627(qualifier))
                                 {
                                     return true;
                                 }
@@ -1065,7 +1065,7 @@ internal static partial class MemberReferenceMatcher
         }
         return false;
     }
-    public static bool QualifierMatchesType(_g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, bool isStatic, string qualifier, string currentTypeName, ElvaLin_g156 origin, _g408 member)
+    public static bool QualifierMatchesType(_g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, bool isStatic, string qualifier, string currentTypeName, Field.OriginKind origin, _g408 member)
     {
         if (qualifier.Length == 0)
         {
@@ -1085,19 +1085,19 @@ internal static partial class MemberReferenceMatcher
             int index;
             if (isStatic)
             {
-                if (_g1808.ElvaLin_g1911(qualifier, typeName))
+                if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(qualifier, typeName))
                 {
                     return true;
                 }
                 if (checkParsedName)
                 {
-                    if ((qualifier == ElvaLin_g1101._g1140) || (qualifier == ElvaLin_g1101.ElvaLin_g1141))
+                    if ((qualifier == Keywords._g1140) || (qualifier == Keywords.ElvaLin_g1141))
                     {
                         return true;
                     }
-                    if (_g1808._g1630(qualifier, out parsedName, out genericPart, out suffix, true, false))
+                    if (JavaToCSharpLogic.DataTypeHelperClass._g1630(qualifier, out parsedName, out genericPart, out suffix, true, false))
                     {
-                        if (_g1808.ElvaLin_g1911(parsedName, typeName))
+                        if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(parsedName, typeName))
                         {
                             return true;
                         }
@@ -1107,7 +1107,7 @@ internal static partial class MemberReferenceMatcher
                 {
                     for (index = typeParameters.Count - 1; index >= 0; index--)
                     {
-                        if (_g1808.ElvaLin_g1911(qualifier, typeParameters[index]))
+                        if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(qualifier, typeParameters[index]))
                         {
                             return true;
                         }
@@ -1117,31 +1117,31 @@ internal static partial class MemberReferenceMatcher
             }
             else
             {
-                if (qualifier == ElvaLin_g1101._g1140)
+                if (qualifier == Keywords._g1140)
                 {
                     return true;
                 }
-                if (qualifier == ElvaLin_g1101.ElvaLin_g1141 && typeParameters.Count > 0)
+                if (qualifier == Keywords.ElvaLin_g1141 && typeParameters.Count > 0)
                 {
                     return true;
                 }
                 string instanceTypeName, instanceGenericPart, instanceSuffix;
-                if (_g1808._g1630(qualifier, out instanceTypeName, out instanceGenericPart, out instanceSuffix, true, false))
+                if (JavaToCSharpLogic.DataTypeHelperClass._g1630(qualifier, out instanceTypeName, out instanceGenericPart, out instanceSuffix, true, false))
                 {
-                    if (_g1808.ElvaLin_g1911(instanceTypeName, ElvaLin_g2331._g2332._g1433))
+                    if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(instanceTypeName, ElvaLin_g2331._g2332._g1433))
                     {
                         return true;
                     }
                     int arity;
                     if (instanceGenericPart.Length > 0)
                     {
-                        arity = _g903._g912(instanceGenericPart);
+                        arity = GenericTypeHelper._g912(instanceGenericPart);
                     }
                     else
                     {
                         arity = 0;
                     }
-                    if (ElvaLin_g2361._g2332._g1622(instanceTypeName, arity, currentTypeName, typeArity))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1622(instanceTypeName, arity, currentTypeName, typeArity))
                     {
                         return true;
                     }
@@ -1182,11 +1182,11 @@ internal static partial class MemberReferenceMatcher
                     }
                     baseName = qualifier;
                 }
-                if (_g1808.ElvaLin_g1911(baseName, typeName))
+                if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(baseName, typeName))
                 {
                     return true;
                 }
-                if (ElvaLin_g2361._g2332._g1622(baseName, 0, typeName, typeArity))
+                if (Source.Convert.DeclarationRegistry._g2332._g1622(baseName, 0, typeName, typeArity))
                 {
                     return true;
                 }
@@ -1199,12 +1199,12 @@ internal static partial class MemberReferenceMatcher
         if (!isStatic | checkParsedName)
         {
             string parsedName, genericPart, suffix;
-            if (_g1808._g1630(qualifier, out parsedName, out genericPart, out suffix, false, false))
+            if (JavaToCSharpLogic.DataTypeHelperClass._g1630(qualifier, out parsedName, out genericPart, out suffix, false, false))
             {
                 int arity;
                 if (genericPart.Length > 0)
                 {
-                    arity = _g903._g912(genericPart);
+                    arity = GenericTypeHelper._g912(genericPart);
                 }
                 else
                 {
@@ -1222,15 +1222,15 @@ internal static partial class MemberReferenceMatcher
                 {
                     return false;
                 }
-                if (_g1808.ElvaLin_g1911(parsedName, typeName))
+                if (JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1911(parsedName, typeName))
                 {
                     return true;
                 }
-                if (ElvaLin_g2361._g2332._g1622(parsedName, arity, typeName, typeArity))
+                if (Source.Convert.DeclarationRegistry._g2332._g1622(parsedName, arity, typeName, typeArity))
                 {
                     return true;
                 }
-                if (ElvaLin_g2361._g2332._g1619(parsedName, arity, typeName))
+                if (Source.Convert.DeclarationRegistry._g2332._g1619(parsedName, arity, typeName))
                 {
                     return true;
                 }
@@ -1247,10 +1247,10 @@ internal static partial class MemberReferenceMatcher
 
 internal static partial class MemberReferenceMatcher
 {
-    public static bool _g1152(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false) => IsClassLevelMethodReference(line, name, position, out qualifier, out qualifierStart, out endPosition, assignmentTarget, member, argumentTypes, checkArgumentTypes, relaxedMatch);
+    public static bool _g1152(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false) => IsClassLevelMethodReference(line, name, position, out qualifier, out qualifierStart, out endPosition, assignmentTarget, member, argumentTypes, checkArgumentTypes, relaxedMatch);
     public static string _g1155(string line, int position) => GetPrecedingQualifier(line, position);
     public static _g422 Copyright_LorriVik_g1156(string qualifier, out bool isKnownType) => ResolveQualifierType(qualifier, out isKnownType);
-    public static bool _g1157(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, ElvaLin_g156 origin, IReadOnlyList<ElvaLin_g2326> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false) => IsMethodReference(line, name, position, scope, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, out arguments, skipTypeCheck, currentTypeName, member, assignmentTarget, origin, argumentTypes, checkArgumentTypes, checkUnqualifiedArgumentTypes, relaxedMatch, allowInvocation);
-    public static bool _g1158(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, ElvaLin_g156 origin, bool allowInvocation = false) => IsFieldReference(line, name, position, scope, isStatic, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, skipTypeCheck, currentTypeName, assignmentTarget, origin, allowInvocation);
+    public static bool _g1157(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, Field.OriginKind origin, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false) => IsMethodReference(line, name, position, scope, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, out arguments, skipTypeCheck, currentTypeName, member, assignmentTarget, origin, argumentTypes, checkArgumentTypes, checkUnqualifiedArgumentTypes, relaxedMatch, allowInvocation);
+    public static bool _g1158(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, Field.OriginKind origin, bool allowInvocation = false) => IsFieldReference(line, name, position, scope, isStatic, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, skipTypeCheck, currentTypeName, assignmentTarget, origin, allowInvocation);
     public static bool _g1159(string line, string name, int position, bool assignmentTarget, bool allowInvocation = false) => IsLocalVariableReference(line, name, position, assignmentTarget, allowInvocation);
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Obfuscated member names (_g452 = LineFormatting).
+// Obfuscated member names (LineFormatting).
 internal static partial class LineFormatting
 {
     public static bool _g453(IReadOnlyList<string> lines, int lineIndex) => FollowsBlockKeyword(lines, lineIndex);
@@ -9,5 +9,5 @@ internal static partial class LineFormatting
     public static bool ElvaLin_g466(string line, string typeName, int typeIndex) => IsCast(line, typeName, typeIndex);
     public static bool ElvaLin_g471(List<string> lines, string comment, int lineIndex) => MoveCommentIntoBlock(lines, comment, lineIndex);
     public static void _g474(ref string line, out string trailingText, out bool markerAtStart, out bool unused) => ExtractPreserveMarker(ref line, out trailingText, out markerAtStart, out unused);
-    public static void _g478(string name, List<_g2433> items) => RemoveByName(name, items);
+    public static void _g478(string name, List<NestedTypeInfo> items) => RemoveByName(name, items);
 }

@@ -55,7 +55,7 @@ public static partial class MainPass
 		bool packageAdded = false;
 		if (!isFragment)
 		{
-			packageAdded = Options._g2284._g2297.Length > 0 && _g1523._g1565(code, _g542.ElvaLin_g576, 0, true) == -1;
+			packageAdded = Options._g2284._g2297.Length > 0 && StringHelper._g1565(code, CSharpConstants.ElvaLin_g576, 0, true) == -1;
 			if (packageAdded)
 			{ // imbue the default package
 				code = "package " + Options._g2284._g2297 + ";\r\n" + code;
@@ -63,16 +63,16 @@ public static partial class MainPass
 
 			ElvaLin_g2331._g2332._g1445(false, fileName);
 			TypeRegistry.Select(fileName); // the locals its Members pass recorded
-			_g133._g134();
-			_g133._g135();
-			_g133._g137();
+			FileConversionReset._g134();
+			FileConversionReset._g135();
+			FileConversionReset._g137();
 		}
 
 
 
-		List<string> lines = _g1523._g1538(code);
+		List<string> lines = StringHelper._g1538(code);
 
-		bool tracing = _g599._g610;
+		bool tracing = CSTranslatorLog._g610;
 
 		int lineIndex = -1;
 
@@ -86,7 +86,7 @@ public static partial class MainPass
 			if (!(line == "ignore"))
 			{
 				if (tracing)
-					_g599._g614(line, "MainPass.Execute", fileName, isFragment);
+					CSTranslatorLog._g614(line, "MainPass.Execute", fileName, isFragment);
 				state.ElvaLin_g2146(ref line, lines, ref lineIndex, isFragment, isNested, output, fileName, packageAdded);
 			}
 		}
@@ -111,7 +111,7 @@ public static partial class MainPass
 					if (!state._g2144.Contains(usingLine))
 						usings += usingLine + "\r\n";
 				}
-				else if (_g1523._g1562(output.ToString(), usingLine, 0, true) == -1)
+				else if (StringHelper._g1562(output.ToString(), usingLine, 0, true) == -1)
 					usings += usingLine + "\r\n";
 			}
 			if (Options._g2284._g2289)
@@ -127,7 +127,7 @@ public static partial class MainPass
 			_g5._g8 = String.Empty;
 
 		if (tracing)
-			_g599._g613(fileName, Environment.TickCount - startTicks, "MP");
+			CSTranslatorLog._g613(fileName, Environment.TickCount - startTicks, "MP");
 
 
 		if (usings.Length > 0)
@@ -147,7 +147,7 @@ internal static class FileConversionReset
 		JavaToCSharpLogic.ImportedTypes.ClearKnownNames();
 		JavaToCSharpLogic.ImportedTypes.ClearImportedPackages();
 		KnownNamespaces.Clear(); // the packages of the last file's "import package.*;" lines
-		JavaLibraryConversion.StaticImports = new _g758(); // the last file's "import static" lines
+		JavaLibraryConversion.StaticImports = new JavaToCSharpLogic.StaticImportFlags(); // the last file's "import static" lines
 		ConversionState.Current.Imports.Clear(); // the last file's imports
 	}
 

@@ -18,7 +18,7 @@ internal static partial class LambdaBlockConverter
 	{
 		const string arrow = "->";
 		int arrowIndex = -1;
-		while ((arrowIndex = _g1523._g1562(line, arrow, arrowIndex + 1, true)) > -1)
+		while ((arrowIndex = StringHelper._g1562(line, arrow, arrowIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 				return;
@@ -26,11 +26,11 @@ internal static partial class LambdaBlockConverter
 			var afterArrow = arrowIndex + arrow.Length;
 			var arrowEndsLine = afterArrow == System.MemoryExtensions.TrimEnd(System.MemoryExtensions.AsSpan(line)).Length;
 
-			if (!arrowEndsLine && afterArrow < line.Length && _g1523._g1578(line, afterArrow) == '{')
+			if (!arrowEndsLine && afterArrow < line.Length && StringHelper._g1578(line, afterArrow) == '{')
 			{// '->' is followed by a block
 
 				var blockStart = line.IndexOf('{', afterArrow);
-				int blockEnd = _g107._g112(line, blockStart);
+				int blockEnd = PatternMatchingHelperMethods._g112(line, blockStart);
 				if (blockEnd > -1)
 				{
 					lambdaTokenCount++;
@@ -38,15 +38,15 @@ internal static partial class LambdaBlockConverter
 					var token = LambdaTokenPrefix + lambdaTokenCount;
 
 					var body = line[(blockStart + 1)..blockEnd].Trim();
-					line = ElvaLin_g1491.ElvaLin_g1496(line, blockStart, 1 + blockEnd - blockStart, token);
+					line = StringExtensions.ElvaLin_g1496(line, blockStart, 1 + blockEnd - blockStart, token);
 
-					ElvaLin_g1101._g1137(ref body);
-					body = _g933._g939(body, out _, true, false, "", true);
+					Keywords._g1137(ref body);
+					body = JavaToCSharp.CleanupPass._g939(body, out _, true, false, "", true);
 
-					var bodyLines = _g1523._g1538(body);
+					var bodyLines = StringHelper._g1538(body);
 
 					List<string> blockLines = [];
-					var indent = _g1523._g1534(line);
+					var indent = StringHelper._g1534(line);
 					blockLines.Add(indent + "{");
 					foreach (string bodyLine in bodyLines)
 						blockLines.Add(indent + _g1932._g1947 + bodyLine);
@@ -65,17 +65,17 @@ internal static partial class LambdaBlockConverter
 				{
 					var nextLine = lines[nextIndex].TrimEnd();
 
-					if (!inBlock && _g1523._g1539(nextLine, 0, '{', true))
+					if (!inBlock && StringHelper._g1539(nextLine, 0, '{', true))
 						inBlock = true;
 
 					if (inBlock)
 					{
-						if (nextLine.Length > 0 && !_g1523._g1539(nextLine, 0, _g140._g143, true, true) && nextLine != "ignore")
+						if (nextLine.Length > 0 && !StringHelper._g1539(nextLine, 0, CommentConstants._g143, true, true) && nextLine != "ignore")
 						{
-							_g140._g149(ref nextLine, out string comment);
+							CommentConstants._g149(ref nextLine, out string comment);
 
-							ElvaLin_g2361._g2332._g1089(ref nextLine, state._g2137);
-							ElvaLin_g2361._g2332._g1089(ref nextLine, state._g2138);
+							Source.Convert.DeclarationRegistry._g2332._g1089(ref nextLine, state._g2137);
+							Source.Convert.DeclarationRegistry._g2332._g1089(ref nextLine, state._g2138);
 
 							if (AppCore._g43)
 								return;
@@ -86,7 +86,7 @@ internal static partial class LambdaBlockConverter
 							joined += nextLine;
 							int openBraceIndex = joined.IndexOf('{');
 
-							int closeBraceIndex = _g107._g112(joined, openBraceIndex);
+							int closeBraceIndex = PatternMatchingHelperMethods._g112(joined, openBraceIndex);
 
 							if (closeBraceIndex > -1)
 							{
@@ -102,7 +102,7 @@ internal static partial class LambdaBlockConverter
 									line = line + " " + token;
 
 								// not all the code may appear on this one line, so copy any additional lines
-								if ((!_g990._g1014(line)) && (!line.EndsWith(';')))
+								if ((!SourceTools._g1014(line)) && (!line.EndsWith(';')))
 								{
 									var continuationComments = String.Empty;
 									for (int continuationIndex = nextIndex + 1; continuationIndex < lines.Count; continuationIndex--, continuationIndex++)
@@ -110,9 +110,9 @@ internal static partial class LambdaBlockConverter
 										var continuation = lines[continuationIndex].TrimEnd();
 
 										var continuationComment = String.Empty;
-										if (continuation.Length > 0 && !_g1523._g1539(continuation, 0, _g140._g143, true, true) && continuation != "ignore")
+										if (continuation.Length > 0 && !StringHelper._g1539(continuation, 0, CommentConstants._g143, true, true) && continuation != "ignore")
 										{
-											_g140._g149(ref continuation, out continuationComment);
+											CommentConstants._g149(ref continuation, out continuationComment);
 
 											if (AppCore._g43)
 												return;
@@ -127,7 +127,7 @@ internal static partial class LambdaBlockConverter
 										}
 
 										if (continuationComment.Length > 0)
-											continuationComments += " " + _g140._g142 + continuationComment;
+											continuationComments += " " + CommentConstants._g142 + continuationComment;
 
 										line = line + continuation.TrimStart();
 										lines.RemoveAt(continuationIndex);
@@ -146,7 +146,7 @@ internal static partial class LambdaBlockConverter
 
 								// create dictionary entry
 								if (comment.Length > 0)
-									blockLines.Add(nextLine[..(blockEndInLine + 1)] + " " + _g140._g142 + comment);
+									blockLines.Add(nextLine[..(blockEndInLine + 1)] + " " + CommentConstants._g142 + comment);
 								else
 									blockLines.Add(nextLine[..(blockEndInLine + 1)]);
 								lambdaBlocks.Add(token, blockLines);
@@ -156,7 +156,7 @@ internal static partial class LambdaBlockConverter
 							else
 							{
 								if (comment.Length > 0)
-									blockLines.Add(nextLine + " " + _g140._g142 + comment);
+									blockLines.Add(nextLine + " " + CommentConstants._g142 + comment);
 								else
 									blockLines.Add(nextLine);
 							}
@@ -180,12 +180,12 @@ internal static partial class LambdaBlockConverter
 		Stack<List<string>> pendingBlocks = null;
 
 		int tokenIndex;
-		while ((tokenIndex = ElvaLin_g1491._g1507(line, LambdaTokenPrefix, line.Length - 1)) > -1)
+		while ((tokenIndex = StringExtensions._g1507(line, LambdaTokenPrefix, line.Length - 1)) > -1)
 		{
 			if (AppCore._g43)
 				return false;
 
-			var token = ElvaLin_g921._g930(line, tokenIndex);
+			var token = IdentifierHelper._g930(line, tokenIndex);
 			if (token.Length == 0)
 				return false;
 
@@ -249,34 +249,34 @@ internal static partial class LambdaBlockConverter
 			code += blockLine;
 		}
 
-		_g1220._g1234();
+		Sharp_Conversion_Logic.Messages._g1234();
 		code = MainPass.ConvertLambdaBody(code, state);
 
 		blockLines.Clear();
-		blockLines.AddRange(_g1523._g1538(code));
+		blockLines.AddRange(StringHelper._g1538(code));
 	}
 
 	public static void ConvertLambdaParameters(ref string line, _g2119 state)
 	{
 		int arrowIndex = -1;
-		while ((arrowIndex = _g1523._g1562(line, "->", arrowIndex + 1, true)) > 0)
+		while ((arrowIndex = StringHelper._g1562(line, "->", arrowIndex + 1, true)) > 0)
 		{
 			if (AppCore._g43)
 				return;
 
-			if (_g1523._g1580(line, arrowIndex - 1) == ')')
+			if (StringHelper._g1580(line, arrowIndex - 1) == ')')
 			{
 				int closeParenIndex = line.LastIndexOf(')', arrowIndex - 1);
-				int openParenIndex = _g107._g113(line, closeParenIndex);
+				int openParenIndex = PatternMatchingHelperMethods._g113(line, closeParenIndex);
 				if (openParenIndex > -1)
 				{
-					var parameters = _g107._g109(line, openParenIndex, closeParenIndex);
+					var parameters = PatternMatchingHelperMethods._g109(line, openParenIndex, closeParenIndex);
 					if (parameters.Length > 0)
 					{
 						var returnedText = String.Empty;
-						var lambdaCount = ElvaLin_g1491._g1500(line, "->") ? state._g2135.Count : -1;
-						string convertedParameters = _g2185._g2188(parameters, ref returnedText, null, true, false, true, lambdaCount);
-						line = ElvaLin_g1491.ElvaLin_g1496(line, openParenIndex + 1, closeParenIndex - openParenIndex - 1, convertedParameters);
+						var lambdaCount = StringExtensions._g1500(line, "->") ? state._g2135.Count : -1;
+						string convertedParameters = Java_Member_Method._g2188(parameters, ref returnedText, null, true, false, true, lambdaCount);
+						line = StringExtensions.ElvaLin_g1496(line, openParenIndex + 1, closeParenIndex - openParenIndex - 1, convertedParameters);
 					}
 				}
 			}

@@ -33,10 +33,10 @@ internal sealed class MethodSignatureAnalyzer : CS_UserInput_StaticData
         int openIndex = declaration.IndexOf('(');
         if (openIndex < 0)
             return;
-        string parameterText = _g107._g109(declaration, openIndex);
+        string parameterText = PatternMatchingHelperMethods._g109(declaration, openIndex);
         if (parameterText.Trim().Length == 0)
             return;
-        foreach (string part in _g1523._g1559(parameterText, ',', false))
+        foreach (string part in StringHelper._g1559(parameterText, ',', false))
         {
             string parameter = part.Trim();
             Java_Member_Method.Parse_Parameter(ref parameter, out _, out _, out string arraySuffix, out string generics, out string baseType, out bool isVarargs, out _);

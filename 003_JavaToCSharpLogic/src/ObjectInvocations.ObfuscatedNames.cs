@@ -1,6 +1,5 @@
-// ObjectInvocations is the "Java member call at a position" class the passes call _g1275: ReplaceMemberAt = _g1277,
+// ObjectInvocations, the "Java member call at a position" class: ReplaceMemberAt = _g1277,
 // ReplaceMethodAt = _g1278, ConvertToIndexer = _g1289, ConvertSetterToAssignment = _g1290, ConvertToIndexerAssignment = _g1291.
-global using _g1275 = ObjectInvocations;
 
 internal static partial class ObjectInvocations
 {

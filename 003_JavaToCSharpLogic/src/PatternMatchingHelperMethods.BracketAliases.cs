@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// Obfuscated member names (_g107 = PatternMatchingHelperMethods) and the bracket helper names callers use.
+// Obfuscated member names (PatternMatchingHelperMethods) and the bracket helper names callers use.
 internal static partial class PatternMatchingHelperMethods
 {
 	public static string _g108(string text, int openingPosition) => GetTrimmedBracketContents(text, openingPosition);

@@ -1,5 +1,5 @@
 // The names the files use for ProductInfo's flags:
-// _g53 = ProductInfo, its members numbered in declaration order from _g54 (IsInstantCSharp) on;
+// ProductInfo, its members numbered in declaration order from _g54 (IsInstantCSharp) on;
 // Product.* (conversion direction) and CSharpCode.* (target language) are readable synonyms.
 public static partial class ProductInfo
 {

@@ -29,7 +29,7 @@ namespace JavaToCSharpLogic
             {
                 string lvQualifiedName = (package.Length > 0 ? package + "." : "") + typeName;
 
-                _g2420? entityData = Copyright_LorriVik_g2361._g2332._g1614(lvQualifiedName);
+                EnumTypeInfo? entityData = Source.Convert.DeclarationRegistry._g2332._g1614(lvQualifiedName);
                 if (entityData != null && entityData._g1475(out System.Collections.Generic.List<string>? genericTypeParameters))
                     return genericTypeParameters;
 
@@ -61,12 +61,12 @@ namespace JavaToCSharpLogic
 
                         if (value.ContainsType(typeName))
                         {
-                            int argsCount = argsAndOffset.Length > 0 ? _g903._g912(argsAndOffset) : 0;
+                            int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper._g912(argsAndOffset) : 0;
 
                             string qualifiedName = (importedFirst.Length > 0 ? importedFirst + "." : "") + typeName;
 
                             System.Collections.Generic.List<_g1482>? entityGenericTypeParameters;
-                            _g2420? entityData = Copyright_LorriVik_g2361._g2332._g1614(qualifiedName, argsCount);
+                            EnumTypeInfo? entityData = Source.Convert.DeclarationRegistry._g2332._g1614(qualifiedName, argsCount);
                             if (entityData != null)
                                 entityGenericTypeParameters = entityData.Copyright_LorriVik_g706;
                             else
@@ -81,11 +81,11 @@ namespace JavaToCSharpLogic
                     }
                 }
 
-                if (!isImported && !Copyright_LorriVik_g1491._g1498(qual, "System"))
+                if (!isImported && !StringExtensions._g1498(qual, "System"))
                 {
-                    int argsCount = argsAndOffset.Length > 0 ? _g903._g912(argsAndOffset) : 0;
+                    int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper._g912(argsAndOffset) : 0;
 
-                    if (Copyright_LorriVik_g2361._g2332._g1615(qual, argsCount, out _g2420? entityData) || (argsCount == 0 && _g1808._g1869(qual)))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1615(qual, argsCount, out EnumTypeInfo? entityData) || (argsCount == 0 && JavaToCSharpLogic.DataTypeHelperClass._g1869(qual)))
                     {
                         System.Collections.Generic.List<_g1482>? entityGenericTypeParameters;
                         if (entityData != null)
@@ -237,49 +237,49 @@ namespace JavaToCSharpLogic
 
             public bool TryRegisterStaticImport(string importLine)
             {
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.*"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.System.*") || StringExtensions._g1500(importLine.TrimEnd(';'), " System.*"))
                 {
                     ImportsSystemAll = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.in") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.in"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.System.in") || StringExtensions._g1500(importLine.TrimEnd(';'), " System.in"))
                 {
                     ImportsSystemIn = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.out") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.out"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.System.out") || StringExtensions._g1500(importLine.TrimEnd(';'), " System.out"))
                 {
                     ImportsSystemOut = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.System.err") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " System.err"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.System.err") || StringExtensions._g1500(importLine.TrimEnd(';'), " System.err"))
                 {
                     ImportsSystemErr = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.*"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.Math.*") || StringExtensions._g1500(importLine.TrimEnd(';'), " Math.*"))
                 {
                     ImportsMathAll = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Math.random") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Math.random"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.Math.random") || StringExtensions._g1500(importLine.TrimEnd(';'), " Math.random"))
                 {
                     ImportsMathRandom = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Character.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Character.*"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.Character.*") || StringExtensions._g1500(importLine.TrimEnd(';'), " Character.*"))
                 {
                     ImportsCharacterAll = true;
                     return true;
                 }
 
-                if (Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), "java.lang.Thread.*") || Copyright_LorriVik_g1491._g1500(importLine.TrimEnd(';'), " Thread.*"))
+                if (StringExtensions._g1500(importLine.TrimEnd(';'), "java.lang.Thread.*") || StringExtensions._g1500(importLine.TrimEnd(';'), " Thread.*"))
                 {
                     ImportsThreadAll = true;
                     return true;

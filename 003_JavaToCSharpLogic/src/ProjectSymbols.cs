@@ -6,6 +6,6 @@ internal static class ProjectSymbols
     internal sealed class DeclaredEnumTypes
     {
         // a declared enum that stays an enum (is not converted to a class)
-        public bool ContainsType(string typeName) => _g2361._g2332._g1627(typeName);
+        public bool ContainsType(string typeName) => Source.Convert.DeclarationRegistry._g2332._g1627(typeName);
     }
 }

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 public static partial class SourceTools
 {
 	// Java's unboxing calls and the primitive type each gives
-	private static readonly Dictionary<string, _g159> s_unboxingMethods = new()
+	private static readonly Dictionary<string, CorrespondenceSearch.MetadataType> s_unboxingMethods = new()
 	{
-		{"byteValue()", _g159.Byte}, {"shortValue()", _g159.Short}, {"intValue()", _g159.Int},
-		{"longValue()", _g159.Long}, {"floatValue()", _g159.Float}, {"doubleValue()", _g159.Double}
+		{"byteValue()", CorrespondenceSearch.MetadataType.Byte}, {"shortValue()", CorrespondenceSearch.MetadataType.Short}, {"intValue()", CorrespondenceSearch.MetadataType.Int},
+		{"longValue()", CorrespondenceSearch.MetadataType.Long}, {"floatValue()", CorrespondenceSearch.MetadataType.Float}, {"doubleValue()", CorrespondenceSearch.MetadataType.Double}
 	};
 
-	internal static IReadOnlyDictionary<string, _g159> Copyright_LorriVik_g991 => s_unboxingMethods;
+	internal static IReadOnlyDictionary<string, CorrespondenceSearch.MetadataType> Copyright_LorriVik_g991 => s_unboxingMethods;
 
 	// the length argument of C#'s Substring(start, length) for Java's substring(start, end); a start that has side effects
 	// or calls something must first go into a helper variable
@@ -110,12 +110,12 @@ public static partial class SourceTools
 	{
 		if (type == null)
 			return;
-		foreach (EnumTypeInfo baseType in _g2361._g2332._g1685(type))
+		foreach (EnumTypeInfo baseType in Source.Convert.DeclarationRegistry._g2332._g1685(type))
 		{
 			foreach (string nestedType in baseType._g1470)
 			{
 				if (!type._g1460(nestedType))
-					type._g1463("class " + nestedType, true, _g156.UserCode, false);
+					type._g1463("class " + nestedType, true, Field.OriginKind.UserCode, false);
 			}
 		}
 	}

@@ -1,5 +1,4 @@
-// _g758 = StaticImportFlags: a file's static imports, read by the Character rules (Copyright_LorriVik_g226: _g765 = ImportsCharacterAll)
-global using _g758 = JavaToCSharpLogic.StaticImportFlags;
+// JavaToCSharpLogic.StaticImportFlags: a file's static imports, read by the Character rules (Copyright_LorriVik_g226: _g765 = ImportsCharacterAll)
 
 namespace JavaToCSharpLogic
 {

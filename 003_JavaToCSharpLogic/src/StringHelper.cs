@@ -414,13 +414,13 @@ public static partial class StringHelper
             if ( text . Length == 3 || ( text . Length == 4 && text [ 1 ] == '\\' ) )
                 return true ;
     
-            if ( text . Length == 6 && _g1296 . _g1345( text [ 2 ] ) && _g1296 . _g1345( text [ 3 ] ) && _g1296 . _g1345( text [ 4 ] ) && text [ 5 ] == '\'' )
+            if ( text . Length == 6 && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 2 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 3 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 4 ] ) && text [ 5 ] == '\'' )
                 return true ;
     
-            if ( text . Length == 5 && _g1296 . _g1345( text [ 2 ] ) && _g1296 . _g1345( text [ 3 ] ) && text [ 4 ] == '\'' )
+            if ( text . Length == 5 && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 2 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 3 ] ) && text [ 4 ] == '\'' )
                 return true ;
     
-            if ( text . Length == 4 && _g1296 . _g1345( text [ 2 ] ) && text [ 3 ] == '\'' )
+            if ( text . Length == 4 && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ 2 ] ) && text [ 3 ] == '\'' )
                 return true ;
     
             if ( text . Length > 4 )
@@ -537,7 +537,7 @@ public static partial class StringHelper
             {
                 string value = lines [ index ] ;
                 string extra ;
-                _g140 . _g149 ( ref value , out extra ) ;
+                CommentConstants . _g149 ( ref value , out extra ) ;
                 return value ;
             }
         }
@@ -791,7 +791,7 @@ public static partial class StringHelper
                     {
                         if ( ignoreParenAndChevron )
                             continue;
-                        int next = _g107 . _g130 ( input , i ) ;
+                        int next = PatternMatchingHelperMethods . _g130 ( input , i ) ;
                         if ( next > - 1 )
                         {
                             i = next ;
@@ -1214,13 +1214,13 @@ public static partial class StringHelper
                     if ( ( index + 3 ) < text . Length && ( text [ index + 1 ] == 'x' || text [ index + 1 ] == '0' || text [ index + 1 ] == 'u' || text [ index + 1 ] == 'U' ) )
                         return true ;
     
-                    if ( ( index + 4 ) < text . Length && _g1296 . _g1345( text [ index + 1 ] ) && _g1296 . _g1345( text [ index + 2 ] ) && _g1296 . _g1345( text [ index + 3 ] ) && text [ index + 4 ] == '\'' )
+                    if ( ( index + 4 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 1 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 2 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 3 ] ) && text [ index + 4 ] == '\'' )
                         return true ;
     
-                    if ( ( index + 3 ) < text . Length && _g1296 . _g1345( text [ index + 1 ] ) && _g1296 . _g1345( text [ index + 2 ] ) && text [ index + 3 ] == '\'' )
+                    if ( ( index + 3 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 1 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 2 ] ) && text [ index + 3 ] == '\'' )
                         return true ;
     
-                    if ( ( index + 2 ) < text . Length && _g1296 . _g1345( text [ index + 1 ] ) && text [ index + 2 ] == '\'' )
+                    if ( ( index + 2 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 1 ] ) && text [ index + 2 ] == '\'' )
                         return true ;
     
                     if ( ( index + 2 ) < text . Length && text [ index + 2 ] == '\'' )
@@ -1321,15 +1321,15 @@ public static partial class StringHelper
                 if ( text [ index + 2 ] == 'x' || text [ index + 2 ] == '0' || text [ index + 2 ] == 'u' || text [ index + 2 ] == 'U' )
                     return text . IndexOf ( '\'' , index + 2 ) ;
             }
-            if ( ( index + 5 ) < text . Length && _g1296 . _g1345( text [ index + 2 ] ) && _g1296 . _g1345( text [ index + 3 ] ) && _g1296 . _g1345( text [ index + 4 ] ) && text [ index + 5 ] == '\'' )
+            if ( ( index + 5 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 2 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 3 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 4 ] ) && text [ index + 5 ] == '\'' )
             {
                 return text . IndexOf ( '\'' , index + 2 ) ;
             }
-            if ( ( index + 4 ) < text . Length && _g1296 . _g1345( text [ index + 2 ] ) && _g1296 . _g1345( text [ index + 3 ] ) && text [ index + 4 ] == '\'' )
+            if ( ( index + 4 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 2 ] ) && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 3 ] ) && text [ index + 4 ] == '\'' )
             {
                 return text . IndexOf ( '\'' , index + 2 ) ;
             }
-            if ( ( index + 3 ) < text . Length && _g1296 . _g1345( text [ index + 2 ] ) && text [ index + 3 ] == '\'' )
+            if ( ( index + 3 ) < text . Length && JavaToCSharpLogic.NumberHelperClass . _g1345( text [ index + 2 ] ) && text [ index + 3 ] == '\'' )
             {
                 return text . IndexOf ( '\'' , index + 2 ) ;
             }

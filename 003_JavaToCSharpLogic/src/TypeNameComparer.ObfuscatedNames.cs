@@ -1,4 +1,4 @@
-// the obfuscated names callers use for TypeNameComparer (_g954) members
+// the obfuscated names callers use for TypeNameComparer members
 internal static partial class TypeNameComparer
 {
     // "Integer" -> "int": the C# keyword for a Java wrapper type

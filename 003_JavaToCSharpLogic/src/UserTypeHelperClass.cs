@@ -10,19 +10,19 @@ internal sealed class UserTypeHelperClass
     }
 
     public bool ClassDeclaredByUser(string typeName) =>
-        _g2361._g2332._g1615(typeName, out _g2420 type) && type.Copyright_LorriVik_g1396 != _g160.EnumType;
+        Source.Convert.DeclarationRegistry._g2332._g1615(typeName, out EnumTypeInfo type) && type.Copyright_LorriVik_g1396 != _g160.EnumType;
 
     public bool EnumDeclaredByUser(string typeName) =>
-        _g2361._g2332._g1615(typeName, out _g2420 type) && type.Copyright_LorriVik_g1396 == _g160.EnumType;
+        Source.Convert.DeclarationRegistry._g2332._g1615(typeName, out EnumTypeInfo type) && type.Copyright_LorriVik_g1396 == _g160.EnumType;
 
     public bool TryGetClass(string typeName, out UserClass userClass)
     {
         userClass = null;
         if (!ClassDeclaredByUser(typeName))
             return false;
-        _g2361._g2332._g1615(typeName, out _g2420 type);
+        Source.Convert.DeclarationRegistry._g2332._g1615(typeName, out EnumTypeInfo type);
         userClass = new UserClass { FullName = type._g1459 };
-        foreach (string memberName in _g2361._g2332.MemberNamesOf(type._g1459))
+        foreach (string memberName in Source.Convert.DeclarationRegistry._g2332.MemberNamesOf(type._g1459))
             userClass.MemberNames.Add(memberName);
         return true;
     }
@@ -49,7 +49,7 @@ internal sealed class UserTypeHelperClass
     {
         if (TypeRegistry.Current.TryGetLocalVariable(name, source, out dataType, out genericArguments, out arrayDimensions))
             return true; // a local hides a field of its name
-        _g2393 member = _g2361._g2332._g1683(name);
+        GenericTypeInfo member = Source.Convert.DeclarationRegistry._g2332._g1683(name);
         _g2204 fieldType = member?.Declaration._g412 == true ? member.ConversionAttribute : null; // a field's record; a method's (recorded the same way) is no variable
         dataType = fieldType == null ? "" : source ? fieldType._g2253 : fieldType.CSharpName;
         genericArguments = fieldType?._g2254 ?? "";

@@ -7,7 +7,7 @@ internal static partial class JavaTypeConversion
 	{
 		foreach (System.Collections.Generic.KeyValuePair<string, string> kv in primitiveTypeMap)
 		{
-			text = _g1523._g1558(text, kv.Key, kv.Value, true, true);
+			text = StringHelper._g1558(text, kv.Key, kv.Value, true, true);
 		}
 		return text;
 	}
@@ -18,7 +18,7 @@ internal static partial class JavaTypeConversion
 		genericArguments = "";
 		arrayBrackets = "";
 		remainder = "";
-		typeName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(declaration, 0);
+		typeName = IdentifierHelper.Copyright_LorriVik_g931(declaration, 0);
 		if (typeName.Length == 0)
 		{
 			return false;
@@ -26,13 +26,13 @@ internal static partial class JavaTypeConversion
 		remainder = declaration.Substring(typeName.Length);
 
 		bool explicitGenerics = false;
-		if (_g1523._g1539(remainder, 0, '<', true))
+		if (StringHelper._g1539(remainder, 0, '<', true))
 		{
-			int genericsOpenBracket = _g1523._g1562(remainder, '<', 0);
+			int genericsOpenBracket = StringHelper._g1562(remainder, '<', 0);
 			if (genericsOpenBracket > -1)
 			{
-				int genericsCloseBracket = _g107._g130(remainder, genericsOpenBracket);
-				genericArguments = "<" + _g107._g108(remainder, genericsOpenBracket) + ">";
+				int genericsCloseBracket = PatternMatchingHelperMethods._g130(remainder, genericsOpenBracket);
+				genericArguments = "<" + PatternMatchingHelperMethods._g108(remainder, genericsOpenBracket) + ">";
 				explicitGenerics = true;
 				if (remainder.Length > genericsCloseBracket + 1 && remainder[genericsCloseBracket + 1] == '.')
 				{
@@ -44,10 +44,10 @@ internal static partial class JavaTypeConversion
 			}
 		}
 
-		if (_g1523._g1539(remainder, 0, '[', true))
+		if (StringHelper._g1539(remainder, 0, '[', true))
 		{
 			int openIndexBracket = remainder.IndexOf('[');
-			int closeIndexBracket = _g107._g128(remainder, openIndexBracket);
+			int closeIndexBracket = PatternMatchingHelperMethods._g128(remainder, openIndexBracket);
 			if (closeIndexBracket > -1)
 			{
 				arrayBrackets = remainder.Substring(openIndexBracket, 1 + closeIndexBracket - openIndexBracket);
@@ -62,7 +62,7 @@ internal static partial class JavaTypeConversion
 		convertedTypeName = ConvertTypeName(typeName);
 		if (Options._g2284._g2317 && !explicitGenerics)
 		{
-			if (Copyright_LorriVik_g2361._g2332.IsNonStubType(typeName) || (!Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332.IsStructType(typeName)))
+			if (Source.Convert.DeclarationRegistry._g2332.IsNonStubType(typeName) || (!Options._g2284._g2315 && Source.Convert.DeclarationRegistry._g2332.IsStructType(typeName)))
 			{
 				genericArguments = "<" + typeName + ">";
 				typeName = "System.Nullable";
@@ -83,7 +83,7 @@ internal static partial class JavaTypeConversion
 		{
 			return typeName;
 		}
-		string lowerCaseForm = _g163._g192(typeName);
+		string lowerCaseForm = JavaLibraryConversion._g192(typeName);
 		if (lowerCaseForm.Length > 0)
 		{
 			return lowerCaseForm;
@@ -93,33 +93,33 @@ internal static partial class JavaTypeConversion
 
 	public static string ConvertElementTypeToAttributeTarget(string elementType)
 	{
-		if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.ANNOTATION_TYPE") || Copyright_LorriVik_g1491._g1500(elementType, "ElementType.TYPE"))
+		if (StringExtensions._g1500(elementType, "ElementType.ANNOTATION_TYPE") || StringExtensions._g1500(elementType, "ElementType.TYPE"))
 		{
 			return "System.AttributeTargets.Class";
 		}
-		else if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.PACKAGE"))
+		else if (StringExtensions._g1500(elementType, "ElementType.PACKAGE"))
 		{
 			return "System.AttributeTargets.Assembly";
 		}
-		else if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.METHOD"))
+		else if (StringExtensions._g1500(elementType, "ElementType.METHOD"))
 		{
 			return "System.AttributeTargets.Method";
 		}
-		else if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.CONSTRUCTOR"))
+		else if (StringExtensions._g1500(elementType, "ElementType.CONSTRUCTOR"))
 		{
 			return "System.AttributeTargets.Constructor";
 		}
-		else if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.FIELD"))
+		else if (StringExtensions._g1500(elementType, "ElementType.FIELD"))
 		{
 			return "System.AttributeTargets.Field";
 		}
-		else if (Copyright_LorriVik_g1491._g1500(elementType, "ElementType.PARAMETER"))
+		else if (StringExtensions._g1500(elementType, "ElementType.PARAMETER"))
 		{
 			return "System.AttributeTargets.Parameter";
 		}
 		else
 		{
-			_g1220._g1242(Copyright_LorriVik_g431.NoAttributeTargetInDotNet, elementType);
+			Sharp_Conversion_Logic.Messages._g1242(ConversionNote.NoAttributeTargetInDotNet, elementType);
 			return "<missing>";
 		}
 	}

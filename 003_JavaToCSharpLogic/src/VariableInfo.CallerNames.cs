@@ -1,4 +1,4 @@
-// VariableInfo is the parameter/variable record the registries call _g2326: its numbered and readable names.
+// VariableInfo, the parameter/variable record: its numbered and readable names.
 internal sealed partial class VariableInfo
 {
     public string ParameterName => Name;

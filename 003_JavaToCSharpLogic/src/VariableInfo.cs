@@ -10,12 +10,12 @@ internal sealed partial class VariableInfo
     public string TypeArguments { get; private set; }
     public string ArrayDimensions { get; private set; }
     public VariableTypeConverter Converter { get; private set; }
-    public HashSet<_g159> PrimitiveTypes { get; private set; } = new HashSet<_g159>();
+    public HashSet<CorrespondenceSearch.MetadataType> PrimitiveTypes { get; private set; } = new HashSet<CorrespondenceSearch.MetadataType>();
     public VariableInfo(string name, string declaredType, string fullType, string arrayDimensions, string typeArguments, bool isFlagged)
     {
         bool isMainVariableType = fullType == declaredType;
-        int typeArgumentsCount = typeArguments.Length > 0 ? _g903._g912(typeArguments) : 0;
-        if (Copyright_LorriVik_g2361._g2332._g1615(fullType, typeArgumentsCount, out _g2420 convertedInfo))
+        int typeArgumentsCount = typeArguments.Length > 0 ? GenericTypeHelper._g912(typeArguments) : 0;
+        if (Source.Convert.DeclarationRegistry._g2332._g1615(fullType, typeArgumentsCount, out EnumTypeInfo convertedInfo))
         {
             FullType = convertedInfo._g1459;
             if (isMainVariableType)

@@ -41,7 +41,7 @@ internal sealed partial class VariableScopeTracker : _g1439
             }
         }
     }
-    public IReadOnlyList<_g2393> CurrentFunctionArguments
+    public IReadOnlyList<GenericTypeInfo> CurrentFunctionArguments
     {
         get
         {
@@ -52,7 +52,7 @@ internal sealed partial class VariableScopeTracker : _g1439
             return null;
         }
     }
-    public IReadOnlyList<_g2433> CurrentTypeInferences
+    public IReadOnlyList<NestedTypeInfo> CurrentTypeInferences
     {
         get
         {
@@ -121,8 +121,8 @@ internal sealed partial class VariableScopeTracker : _g1439
         public bool IsStatic { get; }
         public bool IsGeneric { get; }
         public IReadOnlyList<_g757> UnconvertedTypes { get; }
-        public IReadOnlyList<_g2393> FunctionArguments { get; private set; }
-        public IReadOnlyList<_g2433> TypeInferences { get; private set; }
+        public IReadOnlyList<GenericTypeInfo> FunctionArguments { get; private set; }
+        public IReadOnlyList<NestedTypeInfo> TypeInferences { get; private set; }
         public List<Copyright_LorriVik_g1176> DataTypes { get; } = new List<Copyright_LorriVik_g1176>();
         public HashSet<_g162> VisibilityScopes { get; } = new HashSet<_g162>();
         public ScopeEntry(string typeName, IReadOnlyList<string> relatedNames, _g160 context, bool isInterface, bool isStatic, bool isGeneric, HashSet<_g424> unconvertedTypes, IReadOnlyDictionary<string, List<string>> typeMap) : base(typeName, relatedNames, context, typeMap)
@@ -134,7 +134,7 @@ internal sealed partial class VariableScopeTracker : _g1439
             foreach (_g424 currentUnconvertedType in unconvertedTypes)
             {
                 unconvertedMappedTypes.Add(new _g757(currentUnconvertedType._g427, currentUnconvertedType._g429));
-                foreach (_g162 currentVisibilityScope in _g163._g220(currentUnconvertedType._g427))
+                foreach (_g162 currentVisibilityScope in JavaLibraryConversion._g220(currentUnconvertedType._g427))
                 {
                     VisibilityScopes.Add(currentVisibilityScope);
                 }
@@ -145,8 +145,8 @@ internal sealed partial class VariableScopeTracker : _g1439
         {
             if (_g427.Length > 0)
             {
-                TypeInferences = Copyright_LorriVik_g2361._g2332._g1085(_g427);
-                FunctionArguments = Copyright_LorriVik_g2361._g2332._g1084(_g427);
+                TypeInferences = Source.Convert.DeclarationRegistry._g2332._g1085(_g427);
+                FunctionArguments = Source.Convert.DeclarationRegistry._g2332._g1084(_g427);
             }
         }
     }

@@ -11,38 +11,38 @@ internal static partial class JavaLibraryConversion
     {
         const string allBindingFlags = "System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public" +
             " | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance";
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".newInstance()", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".newInstance()", false, true))
         {
             // C# doesn't have the newInstance method that converts any constructor overload, so we replace the method identifier
-            csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, identifierStart, identifierEnd + ".newInstance()".Length - identifierStart,
+            csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierStart, identifierEnd + ".newInstance()".Length - identifierStart,
                 "System.Activator.CreateInstance(" + identifier + ")");
 
-            identifierStart = Copyright_LorriVik_g1491._g1502(csCode, identifier,
+            identifierStart = StringExtensions._g1502(csCode, identifier,
                 identifierStart + "System.Activator.CreateInstance".Length);
             identifierEnd = identifierStart + identifier.Length;
             return;
         }
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getField(", "GetField("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getField(", "GetField("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getFields(", "GetFields("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getFields(", "GetFields("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getDeclaredFields()", "GetFields(" + allBindingFlags + ")"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredFields()", "GetFields(" + allBindingFlags + ")"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getMethod(", "GetMethod("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getMethod(", "GetMethod("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getMethods(", "GetMethods("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getMethods(", "GetMethods("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getDeclaredMethods()", "GetMethods(" + allBindingFlags + ")"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredMethods()", "GetMethods(" + allBindingFlags + ")"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getConstructor(", "GetConstructor("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getConstructor(", "GetConstructor("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getConstructors(", "GetConstructors("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getConstructors(", "GetConstructors("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getDeclaredConstructors()", "GetConstructors(" + allBindingFlags + ")"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredConstructors()", "GetConstructors(" + allBindingFlags + ")"))
             return;
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getSimpleName()", "Name"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getSimpleName()", "Name"))
         {
             int conversionIndex = identifierEnd + ".Name".Length;
             _g2204.Copyright_LorriVik_g2266(
@@ -50,141 +50,141 @@ internal static partial class JavaLibraryConversion
             return;
         }
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getName()", "FullName"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getName()", "FullName"))
         {
             // Emit warning
-            _g1220._g1242(Copyright_LorriVik_g431.TypeFullNameNotEquivalentToJavaClassName);
+            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypeFullNameNotEquivalentToJavaClassName);
             int conversionIndex = identifierEnd + ".FullName".Length;
             _g2204.Copyright_LorriVik_g2266(
                 new _g2204("String", "string", "", ""), ref csCode, ref identifierStart, ref conversionIndex);
             return;
         }
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getCanonicalName()", "FullName"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getCanonicalName()", "FullName"))
         {
-            _g1220._g1242(Copyright_LorriVik_g431.TypeFullNameNotEquivalentToJavaClassCanonicalName);
+            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypeFullNameNotEquivalentToJavaClassCanonicalName);
             int conversionIndex = identifierEnd + ".FullName".Length;
             _g2204.Copyright_LorriVik_g2266(
                 new _g2204("String", "string", "", ""), ref csCode, ref identifierStart, ref conversionIndex);
             return;
         }
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getSuperclass()", "BaseType"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getSuperclass()", "BaseType"))
             return;
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "getDeclaringClass()", "DeclaringType"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaringClass()", "DeclaringType"))
             return;
 
-        if (_g1275._g1278(ref csCode, identifierEnd, "getComponentType", "GetElementType", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getComponentType", "GetElementType", 0))
             return;
-        if (_g1275._g1278(ref csCode, identifierEnd, "getClasses", "GetNestedTypes", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getClasses", "GetNestedTypes", 0))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "getDeclaredClasses()", "GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredClasses()", "GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)"))
             return;
-        if (_g1275._g1278(ref csCode, identifierEnd, "getInterfaces", "GetInterfaces", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getInterfaces", "GetInterfaces", 0))
             return;
 
-        if (_g1275._g1277(ref csCode, identifierEnd, "isArray()", "IsArray"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isArray()", "IsArray"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "isAssignableFrom(", "IsAssignableFrom("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isAssignableFrom(", "IsAssignableFrom("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "isEnum()", "IsEnum"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isEnum()", "IsEnum"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "isInstance(", "IsInstanceOfType("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isInstance(", "IsInstanceOfType("))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "isInterface()", "IsInterface"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isInterface()", "IsInterface"))
             return;
-        _g1275._g1277(ref csCode, identifierEnd, "isPrimitive()", "IsPrimitive");
+        ObjectInvocations._g1277(ref csCode, identifierEnd, "isPrimitive()", "IsPrimitive");
     }
 
     public static void Copyright_LorriVik_g266(ref string csCode, int identifierEnd)
     {
-        if (_g1275._g1277(ref csCode, identifierEnd, "isAlive()", "IsAlive"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isAlive()", "IsAlive"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "join(", "Join("))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "join(", "Join("))
             return;
 
-        if (_g1275._g1278(ref csCode, identifierEnd, "interrupt", "Interrupt", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "interrupt", "Interrupt", 0))
             return;
-        if (_g1275._g1278(ref csCode, identifierEnd, "suspend", "Suspend", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "suspend", "Suspend", 0))
             return;
-        if (_g1275._g1278(ref csCode, identifierEnd, "resume", "Resume", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "resume", "Resume", 0))
             return;
-        if (_g1275._g1278(ref csCode, identifierEnd, "stop", "Abort", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "stop", "Abort", 0))
             return;
-        _g1275._g1278(ref csCode, identifierEnd, "start", "Start", 0);
+        ObjectInvocations._g1278(ref csCode, identifierEnd, "start", "Start", 0);
     }
 
     public static void _g267(ref string csCode, string identifier, int identifierStart, int identifierEnd)
     {
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".setLength(", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".setLength(", false, true))
         {
-            _g1275._g1290(ref csCode, identifier, "setLength", "Length");
+            ObjectInvocations._g1290(ref csCode, identifier, "setLength", "Length");
             return;
         }
-        if (_g1275._g1278(ref csCode, identifierEnd, "substring", "Substring", 1))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "substring", "Substring", 1))
         {
-            _g163._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
+            JavaLibraryConversion._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (_g1275._g1278(ref csCode, identifierEnd, "substring", "Substring", 2))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "substring", "Substring", 2))
         {
-            _g163._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
+            JavaLibraryConversion._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (_g1275._g1277(ref csCode, identifierEnd, "length()", "Length"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "length()", "Length"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "capacity()", "Capacity"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "capacity()", "Capacity"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "ensureCapacity", "EnsureCapacity"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "ensureCapacity", "EnsureCapacity"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "indexOf", "ToString().IndexOf"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "indexOf", "ToString().IndexOf"))
             return;
-        if (_g1275._g1277(ref csCode, identifierEnd, "insert", "Insert"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "insert", "Insert"))
         {
-            _g163._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
+            JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".reverse(", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".reverse(", false, true))
         {
             // Emit warning
-            _g1220._g1242(Copyright_LorriVik_g431.NoDoNetStringBuilderReverse);
+            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.NoDoNetStringBuilderReverse);
             return;
         }
-        if (_g1275._g1277(ref csCode, identifierEnd, "append(\"\\r\\n\")", "AppendLine()"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "append(\"\\r\\n\")", "AppendLine()"))
         {
-            _g163._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
+            JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (_g1275._g1277(ref csCode, identifierEnd, "append", "Append"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "append", "Append"))
         {
-            _g163._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
+            JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (_g1275.Copyright_LorriVik_g1291(ref csCode, identifier, "setCharAt"))
+        if (ObjectInvocations.Copyright_LorriVik_g1291(ref csCode, identifier, "setCharAt"))
             return;
-        if (_g1275._g1289(ref csCode, identifier, identifierStart, "charAt"))
+        if (ObjectInvocations._g1289(ref csCode, identifier, identifierStart, "charAt"))
             return;
 
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".replace(", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".replace(", false, true))
         {
             // StringBuffer/StringBuilder.replace takes an int, int, and string parameter, but the .NET Replace does not,
             // so the invocation is converted to something like this: StringBuilder.Remove(x, y - x).Insert(x, newString)
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-            string methodCallArgsString = _g107._g108(csCode, openingParenIndex);
+            string methodCallArgsString = PatternMatchingHelperMethods._g108(csCode, openingParenIndex);
             if (methodCallArgsString.Length > 0)
             {
-                List<string> argsList = _g1523._g1559(methodCallArgsString, ',', false);
+                List<string> argsList = StringHelper._g1559(methodCallArgsString, ',', false);
                 // If the method signature is correct:
                 if (argsList.Count == 3)
                 {
                     string finalArgToRemove;
-                    _g159 firstType, secondType;
-                    if (Copyright_LorriVik_g1296.Copyright_LorriVik_g1301(argsList[0].Trim(), out firstType) && firstType == _g159.Int
-                        && Copyright_LorriVik_g1296.Copyright_LorriVik_g1301(argsList[1].Trim(), out secondType) && secondType == _g159.Int)
+                    CorrespondenceSearch.MetadataType firstType, secondType;
+                    if (JavaToCSharpLogic.NumberHelperClass.Copyright_LorriVik_g1301(argsList[0].Trim(), out firstType) && firstType == CorrespondenceSearch.MetadataType.Int
+                        && JavaToCSharpLogic.NumberHelperClass.Copyright_LorriVik_g1301(argsList[1].Trim(), out secondType) && secondType == CorrespondenceSearch.MetadataType.Int)
                     {
                         // If both arguments are int literals, evaluate the subtraction now, just to cut down on code noise:
-                        finalArgToRemove = (Copyright_LorriVik_g1296._g1323(argsList[1].Trim()) - Copyright_LorriVik_g1296._g1323(argsList[0].Trim())).ToString();
+                        finalArgToRemove = (JavaToCSharpLogic.NumberHelperClass._g1323(argsList[1].Trim()) - JavaToCSharpLogic.NumberHelperClass._g1323(argsList[0].Trim())).ToString();
                     }
                     else
                     {
@@ -193,38 +193,38 @@ internal static partial class JavaLibraryConversion
                         else
                             finalArgToRemove = argsList[1].Trim() + " - " + argsList[0].Trim();
                     }
-                    int groupingEndIndex = _g107._g112(csCode, openingParenIndex);
+                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     string methodCalls = ".Remove(" + argsList[0].Trim() + ", " + finalArgToRemove + ").Insert("
                         + argsList[0].Trim() + ", " + argsList[2].Trim() + ")";
-                    csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd, methodCalls);
+                    csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd, methodCalls);
                     openingParenIndex = csCode.IndexOf('(', identifierEnd);           // Must refresh the value of openingParenIndex, because we just changed csCode.
-                    groupingEndIndex = _g107._g112(csCode, openingParenIndex);
+                    groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     int conversionIndex = groupingEndIndex + 1;
-                    _g163._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref conversionIndex);
+                    JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref conversionIndex);
                 }
             }
             return;
         }
 
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".delete(", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".delete(", false, true))
         {
             // StringBuffer/StringBuilder.Delete takes 2 int parameters (start and end), but the .NET implementation takes a start and length, so we have to
             // insert some code.  The current conversion produces something like this: StringBuilder.Remove(x, y)
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-            string methodCallArgsString = _g107._g108(csCode, openingParenIndex);
+            string methodCallArgsString = PatternMatchingHelperMethods._g108(csCode, openingParenIndex);
             if (methodCallArgsString.Length > 0)
             {
-                List<string> argsList = _g1523._g1559(methodCallArgsString, ',', false);
+                List<string> argsList = StringHelper._g1559(methodCallArgsString, ',', false);
                 // If the method signature is correct:
                 if (argsList.Count == 2)
                 {
                     string finalArgToRemove;
-                    _g159 firstType, secondType;
-                    if (Copyright_LorriVik_g1296.Copyright_LorriVik_g1301(argsList[0].Trim(), out firstType) && firstType == _g159.Int
-                        && Copyright_LorriVik_g1296.Copyright_LorriVik_g1301(argsList[1].Trim(), out secondType) && secondType == _g159.Int)
+                    CorrespondenceSearch.MetadataType firstType, secondType;
+                    if (JavaToCSharpLogic.NumberHelperClass.Copyright_LorriVik_g1301(argsList[0].Trim(), out firstType) && firstType == CorrespondenceSearch.MetadataType.Int
+                        && JavaToCSharpLogic.NumberHelperClass.Copyright_LorriVik_g1301(argsList[1].Trim(), out secondType) && secondType == CorrespondenceSearch.MetadataType.Int)
                     {
                         // If both arguments are int literals, evaluate the subtraction now, just to cut down on code noise:
-                        finalArgToRemove = (Copyright_LorriVik_g1296._g1323(argsList[1].Trim()) - Copyright_LorriVik_g1296._g1323(argsList[0].Trim())).ToString();
+                        finalArgToRemove = (JavaToCSharpLogic.NumberHelperClass._g1323(argsList[1].Trim()) - JavaToCSharpLogic.NumberHelperClass._g1323(argsList[0].Trim())).ToString();
                     }
                     else
                     {
@@ -233,30 +233,30 @@ internal static partial class JavaLibraryConversion
                         else
                             finalArgToRemove = argsList[1].Trim() + " - " + argsList[0].Trim();
                     }
-                    int groupingEndIndex = _g107._g112(csCode, openingParenIndex);
-                    csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
+                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
                         ".Remove(" + argsList[0].Trim() + ", " + finalArgToRemove + ")");
-                    _g163._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
+                    JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
                 }
             }
             return;
         }
 
-        if (identifierEnd < csCode.Length && _g1523._g1539(csCode, identifierEnd, ".deleteCharAt(", false, true))
+        if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".deleteCharAt(", false, true))
         {
             // StringBuffer/StringBuilder.DeleteCharAt takes 1 int parameter (start), but the .NET implementation takes a start and length,
             // so we have to insert some code.  The current conversion produces something like this: StringBuilder.Remove(x, 1).
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-            string methodCallArgsString = _g107._g108(csCode, openingParenIndex);
+            string methodCallArgsString = PatternMatchingHelperMethods._g108(csCode, openingParenIndex);
             if (methodCallArgsString.Length > 0)
             {
-                List<string> argsList = _g1523._g1559(methodCallArgsString, ',', false);
+                List<string> argsList = StringHelper._g1559(methodCallArgsString, ',', false);
                 // If the method signature is correct:
                 if (argsList.Count == 1)
                 {
                     string finalArgToRemove = argsList[0].Trim() + ", 1";
-                    int groupingEndIndex = _g107._g112(csCode, openingParenIndex);
-                    csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
+                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
                         ".Remove(" + finalArgToRemove + ")");
                 }
             }
@@ -269,7 +269,7 @@ internal static partial class JavaLibraryConversion
         int startIndex;
         if (identifierEnd < csCode.Length && csCode[identifierEnd] == '.')
         {
-            if (Options._g2284._g2325 && !_g1523._g1539(csCode, identifierEnd, ".Value", false, true))
+            if (Options._g2284._g2325 && !StringHelper._g1539(csCode, identifierEnd, ".Value", false, true))
             {
                 csCode = csCode.Insert(identifierEnd, ".Value");
                 startIndex = identifierEnd + ".Value".Length;
@@ -279,14 +279,14 @@ internal static partial class JavaLibraryConversion
         }
         else
             return;
-        _g1275._g1278(ref csCode, startIndex, "compareTo", "CompareTo", 1);
+        ObjectInvocations._g1278(ref csCode, startIndex, "compareTo", "CompareTo", 1);
     }
 
     public static void _g269(ref string csCode, string identifier, ref int identifierStart, ref int identifierEnd)
     {
-        if (_g1275._g1278(ref csCode, identifierEnd, "countDown", "Signal", 0))
+        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "countDown", "Signal", 0))
             return;
-        _g1275._g1277(ref csCode, identifierEnd, "getCount()", "CurrentCount");
+        ObjectInvocations._g1277(ref csCode, identifierEnd, "getCount()", "CurrentCount");
     }
 
     public static void _g270(ref string csCode, string identifier, ref int identifierStart, ref int identifierEnd)
@@ -296,7 +296,7 @@ internal static partial class JavaLibraryConversion
 
         int methodIdentifierStart = identifierEnd + 1;
         // Get the java method name
-        string methodIdentifier = Copyright_LorriVik_g921._g930(csCode, methodIdentifierStart);
+        string methodIdentifier = IdentifierHelper._g930(csCode, methodIdentifierStart);
         if (methodIdentifier.Length == 0)
             return;
 
@@ -305,21 +305,21 @@ internal static partial class JavaLibraryConversion
             case "and":
             case "xor":
             case "or":
-                if (_g1523._g1539(csCode, 0, identifier + "." + methodIdentifier + "(", true, true))
+                if (StringHelper._g1539(csCode, 0, identifier + "." + methodIdentifier + "(", true, true))
                 {
                     // Get the parameter for the method e.g. result.or(expected) <- expected
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
-                        string methodParam = _g107._g109(csCode, openingParenIndex, closingParenIndex);
-                        if (methodParam.Length > 0 && _g1523._g1559(methodParam, ',', false).Count == 1
+                        string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
+                        if (methodParam.Length > 0 && StringHelper._g1559(methodParam, ',', false).Count == 1
                             && closingParenIndex == csCode.TrimEnd(';').Length - 1)
                         {
-                            csCode = _g1523._g1534(csCode) + identifier + "." + _g1523._g1547(methodIdentifier.TrimStart('@')) + "("
+                            csCode = StringHelper._g1534(csCode) + identifier + "." + StringHelper._g1547(methodIdentifier.TrimStart('@')) + "("
                                 + methodParam + ");";
 
-                            identifierStart = _g1523._g1565(csCode, identifier, 0, true);
+                            identifierStart = StringHelper._g1565(csCode, identifier, 0, true);
                             identifierEnd = identifierStart + identifier.Length;
                         }
                     }
@@ -329,18 +329,18 @@ internal static partial class JavaLibraryConversion
             case "clear":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
-                        string methodParam = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+                        string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         if (methodParam.Length == 0)
                         {
-                            _g1275._g1277(ref csCode, identifierEnd, "clear()", "SetAll(false)");
+                            ObjectInvocations._g1277(ref csCode, identifierEnd, "clear()", "SetAll(false)");
                             return;
                         }
-                        if (_g1523._g1559(methodParam, ',', false).Count == 1)
+                        if (StringHelper._g1559(methodParam, ',', false).Count == 1)
                         {
-                            csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(
+                            csCode = StringExtensions.Copyright_LorriVik_g1496(
                                 csCode, methodIdentifierStart,
                                 closingParenIndex + 1 - methodIdentifierStart, "Set(" + methodParam + ", false)");
                             return;
@@ -352,16 +352,16 @@ internal static partial class JavaLibraryConversion
             case "flip":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
-                        string methodParam = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+                        string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         if (methodParam.Length > 0)
                         {
-                            List<string> argsList = _g1523._g1559(methodParam, ',', false);
+                            List<string> argsList = StringHelper._g1559(methodParam, ',', false);
                             if (argsList.Count == 1)
                             {
-                                csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(
+                                csCode = StringExtensions.Copyright_LorriVik_g1496(
                                     csCode, methodIdentifierStart, closingParenIndex + 1 - methodIdentifierStart,
                                     "Set(" + methodParam + ", ! " + identifier + ".Get(" + methodParam + "))");
                                 return;
@@ -371,7 +371,7 @@ internal static partial class JavaLibraryConversion
                             if (argsList.Count == 2 && argsList[0].Trim() == "0"
                                 && argsList[1].Trim() == identifier + ".size()")
                             {
-                                csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(
+                                csCode = StringExtensions.Copyright_LorriVik_g1496(
                                     csCode, methodIdentifierStart, closingParenIndex + 1 - methodIdentifierStart, "Not()");
                                 return;
                             }
@@ -382,36 +382,36 @@ internal static partial class JavaLibraryConversion
 
             // Java's BitSet's get(int bitIndex) returns true if the bit is set.
             case "get":
-                _g1275._g1278(ref csCode, identifierEnd, "get", "Get", 1);
+                ObjectInvocations._g1278(ref csCode, identifierEnd, "get", "Get", 1);
                 return;
 
             case "set":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
-                        string methodParam = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+                        string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         if (methodParam.Length > 0)
                         {
-                            List<string> argsList = _g1523._g1559(methodParam, ',', false);
+                            List<string> argsList = StringHelper._g1559(methodParam, ',', false);
                             if (argsList.Count == 1)
                             {
-                                csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, methodIdentifierStart, closingParenIndex + 1 - methodIdentifierStart,
+                                csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, methodIdentifierStart, closingParenIndex + 1 - methodIdentifierStart,
                                     "Set(" + methodParam + ", true)");
                                 return;
                             }
 
                             if (argsList.Count == 2)
                             {
-                                _g1275._g1278(ref csCode, identifierEnd, "set", "Set", 2);
+                                ObjectInvocations._g1278(ref csCode, identifierEnd, "set", "Set", 2);
                                 return;
                             }
 
                             if (argsList.Count == 3 && argsList[0].Trim() == "0" && argsList[1].Trim() == identifier + ".size()"
-                                && argsList[2].Trim() == _g542.Copyright_LorriVik_g591)
+                                && argsList[2].Trim() == CSharpConstants.Copyright_LorriVik_g591)
                             {
-                                csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, methodIdentifierStart,
+                                csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, methodIdentifierStart,
                                     closingParenIndex + 1 - methodIdentifierStart, "SetAll(true)");
                                 return;
                             }
@@ -421,17 +421,17 @@ internal static partial class JavaLibraryConversion
                 }
 
             case "size":
-                _g1275._g1277(ref csCode, identifierEnd, "size()", "Count");
+                ObjectInvocations._g1277(ref csCode, identifierEnd, "size()", "Count");
                 return;
         }
     }
 
     public static void Copyright_LorriVik_g271(ref string csCode, int identifierEnd)
     {
-        if (_g1275._g1277(ref csCode, identifierEnd, "getKey()", "Key"))
+        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getKey()", "Key"))
             return;
 
-        _g1275._g1277(ref csCode, identifierEnd, "getValue()", "Value");
+        ObjectInvocations._g1277(ref csCode, identifierEnd, "getValue()", "Value");
     }
 
     public static void _g273(ref string csCode, string identifier, int identifierStart, int identifierEnd)
@@ -439,7 +439,7 @@ internal static partial class JavaLibraryConversion
         int startIndex;
         if (identifierEnd < csCode.Length && csCode[identifierEnd] == '.')
         {
-            if (Options._g2284.Copyright_LorriVik_g2321 && !_g1523._g1539(csCode, identifierEnd, ".Value", false, true))
+            if (Options._g2284.Copyright_LorriVik_g2321 && !StringHelper._g1539(csCode, identifierEnd, ".Value", false, true))
             {
                 csCode = csCode.Insert(identifierEnd, ".Value");
                 startIndex = identifierEnd + ".Value".Length;
@@ -449,86 +449,86 @@ internal static partial class JavaLibraryConversion
         }
         else
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getYear()", "Year"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getYear()", "Year"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getMonthValue()", "Month"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMonthValue()", "Month"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getDayOfWeek()", "DayOfWeek"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfWeek()", "DayOfWeek"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getDayOfYear()", "DayOfYear"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfYear()", "DayOfYear"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getDayOfMonth()", "Day"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfMonth()", "Day"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getHour()", "Hour"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getHour()", "Hour"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getMinute()", "Minute"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMinute()", "Minute"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getSecond()", "Second"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getSecond()", "Second"))
             return;
 
         foreach (string unit in _g272)
         {
-            if (_g1275._g1278(ref csCode, startIndex, "plus" + unit, "Add" + unit, 1))
+            if (ObjectInvocations._g1278(ref csCode, startIndex, "plus" + unit, "Add" + unit, 1))
             {
-                _g163._g290(ref csCode, "java.time.LocalDateTime", ref identifierStart, ref startIndex);
+                JavaLibraryConversion._g290(ref csCode, "java.time.LocalDateTime", ref identifierStart, ref startIndex);
                 return;
             }
-            if (_g1275._g1278(ref csCode, startIndex, "minus" + unit, "Add" + unit, 1))
+            if (ObjectInvocations._g1278(ref csCode, startIndex, "minus" + unit, "Add" + unit, 1))
             {
                 int openingParenIndex = csCode.IndexOf('(', startIndex);
                 if (openingParenIndex > -1)
                 {
-                    int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
-                        string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+                        string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         string finalArgToRemove;
-                        if (Copyright_LorriVik_g1296._g1299(methodArgsString))
+                        if (JavaToCSharpLogic.NumberHelperClass._g1299(methodArgsString))
                             finalArgToRemove = "-" + methodArgsString;
                         else if (_g1688._g1765(methodArgsString))
                             finalArgToRemove = "-1 * (" + methodArgsString + ")";
                         else
                             finalArgToRemove = "-1 * " + methodArgsString;
-                        csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode,
+                        csCode = StringExtensions.Copyright_LorriVik_g1496(csCode,
                                     openingParenIndex + 1, closingParenIndex - openingParenIndex - 1, finalArgToRemove);
-                        _g163._g290(ref csCode, "java.time.LocalDateTime", ref identifierStart, ref startIndex);
+                        JavaLibraryConversion._g290(ref csCode, "java.time.LocalDateTime", ref identifierStart, ref startIndex);
                     }
                 }
                 return;
             }
         }
 
-        if (_g1523._g1539(csCode, startIndex, ".compareTo(", false, true))
+        if (StringHelper._g1539(csCode, startIndex, ".compareTo(", false, true))
         {
             // LocalDateTime.compareTo() should be followed by something like "> 0" or "== 0":
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-            int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
             if (closingParenIndex > -1 && closingParenIndex + 1 < csCode.Length)
             {
-                string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+                string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                 // If the method signature is correct:
-                if (_g1523._g1559(methodArgsString, ',', false).Count == 1)
+                if (StringHelper._g1559(methodArgsString, ',', false).Count == 1)
                 {
                     string rest = csCode.Substring(closingParenIndex + 1).TrimStart();
                     string operatorStr = "";
-                    char firstChar = _g1523._g1578(csCode, closingParenIndex + 1);
+                    char firstChar = StringHelper._g1578(csCode, closingParenIndex + 1);
                     if (firstChar == '<')
                     {
-                        if (Copyright_LorriVik_g1491._g1498(rest, "<= 0") || Copyright_LorriVik_g1491._g1498(rest, "<=0"))
+                        if (StringExtensions._g1498(rest, "<= 0") || StringExtensions._g1498(rest, "<=0"))
                             operatorStr = "<=";
-                        else if (Copyright_LorriVik_g1491._g1498(rest, "< 0") || Copyright_LorriVik_g1491._g1498(rest, "<0"))
+                        else if (StringExtensions._g1498(rest, "< 0") || StringExtensions._g1498(rest, "<0"))
                             operatorStr = "<";
                     }
                     else if (firstChar == '>')
                     {
-                        if (Copyright_LorriVik_g1491._g1498(rest, ">= 0") || Copyright_LorriVik_g1491._g1498(rest, ">=0"))
+                        if (StringExtensions._g1498(rest, ">= 0") || StringExtensions._g1498(rest, ">=0"))
                             operatorStr = ">=";
-                        else if (Copyright_LorriVik_g1491._g1498(rest, "> 0") || Copyright_LorriVik_g1491._g1498(rest, ">0"))
+                        else if (StringExtensions._g1498(rest, "> 0") || StringExtensions._g1498(rest, ">0"))
                             operatorStr = ">";
                     }
                     else if (firstChar == '=')
                     {
-                        if (Copyright_LorriVik_g1491._g1498(rest, "== 0") || Copyright_LorriVik_g1491._g1498(rest, "==0"))
+                        if (StringExtensions._g1498(rest, "== 0") || StringExtensions._g1498(rest, "==0"))
                             operatorStr = "==";
                     }
 
@@ -536,7 +536,7 @@ internal static partial class JavaLibraryConversion
                     if (operatorStr.Length > 0)
                     {
                         int zeroIndex = csCode.IndexOf('0', closingParenIndex + 1) + 1;
-                        csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode,
+                        csCode = StringExtensions.Copyright_LorriVik_g1496(csCode,
                             identifierStart, zeroIndex - identifierStart, identifier + " " + operatorStr + " " + methodArgsString);
                     }
                 }
@@ -550,7 +550,7 @@ internal static partial class JavaLibraryConversion
         int startIndex;
         if (identifierEnd < csCode.Length && csCode[identifierEnd] == '.')
         {
-            if (Options._g2284.Copyright_LorriVik_g2321 && !_g1523._g1539(csCode, identifierEnd, ".Value", false, true))
+            if (Options._g2284.Copyright_LorriVik_g2321 && !StringHelper._g1539(csCode, identifierEnd, ".Value", false, true))
             {
                 csCode = csCode.Insert(identifierEnd, ".Value");
                 startIndex = identifierEnd + ".Value".Length;
@@ -561,58 +561,58 @@ internal static partial class JavaLibraryConversion
         else
             return;
 
-        if (_g1523._g1539(csCode, startIndex, ".after(", false, true))
+        if (StringHelper._g1539(csCode, startIndex, ".after(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
             if (closingParenIndex < 0)
                 return;
-            string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
+            string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
 
             // e.g. "date.after(date2)" becomes "date > date2"
-            csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, startIndex, closingParenIndex + 1 - startIndex, " > " + methodArgsString);
+            csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, startIndex, closingParenIndex + 1 - startIndex, " > " + methodArgsString);
             return;
         }
-        if (_g1523._g1539(csCode, startIndex, ".before(", false, true))
+        if (StringHelper._g1539(csCode, startIndex, ".before(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
             if (closingParenIndex < 0)
                 return;
-            string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
-            csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, startIndex, closingParenIndex + 1 - startIndex, " < " + methodArgsString);
+            string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
+            csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, startIndex, closingParenIndex + 1 - startIndex, " < " + methodArgsString);
             return;
         }
-        if (_g1523._g1539(csCode, startIndex, ".getTime()", false, true))
+        if (StringHelper._g1539(csCode, startIndex, ".getTime()", false, true))
         {
             // e.g. "date.getTime()" becomes "date.Ticks"
-            csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, startIndex, ".getTime()".Length, ".Ticks");
+            csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, startIndex, ".getTime()".Length, ".Ticks");
             return;
         }
-        if (_g1523._g1539(csCode, startIndex, ".setTime(", false, true))
+        if (StringHelper._g1539(csCode, startIndex, ".setTime(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = _g107._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
             if (closingParenIndex > -1)
             {
-                string methodArgsString = _g107._g109(csCode, openingParenIndex, closingParenIndex);
-                if (methodArgsString.Length > 0 && _g1523._g1559(methodArgsString, ',', false).Count == 1)
+                string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
+                if (methodArgsString.Length > 0 && StringHelper._g1559(methodArgsString, ',', false).Count == 1)
                 {
                     // e.g. "date.setTime(tickValue)" becomes "date = new DateTime(tickValue)"
-                    csCode = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(csCode, startIndex,
+                    csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, startIndex,
                         ".setTime".Length, " = new DateTime");
                 }
             }
             return;
         }
-        if (_g1275._g1277(ref csCode, startIndex, "getYear()", "Year"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getYear()", "Year"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getDate()", "Day"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDate()", "Day"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getHours()", "Hour"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getHours()", "Hour"))
             return;
-        if (_g1275._g1277(ref csCode, startIndex, "getMinutes()", "Minute"))
+        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMinutes()", "Minute"))
             return;
-        _g1275._g1277(ref csCode, startIndex, "getSeconds()", "Second");
+        ObjectInvocations._g1277(ref csCode, startIndex, "getSeconds()", "Second");
     }
 }

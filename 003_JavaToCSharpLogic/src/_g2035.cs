@@ -47,7 +47,7 @@ internal sealed class CodeBlock
 	{
 		if (IsMethodLikeBlock(BlockType) && label.Length > 0)
 		{
-			AppendLabelLine(output, _g1932._g1947 + label + _g990.Copyright_LorriVik_g1031 + ":", true, lines, lineIndex);
+			AppendLabelLine(output, _g1932._g1947 + label + SourceTools.Copyright_LorriVik_g1031 + ":", true, lines, lineIndex);
 		}
 
 		if (keepSemicolon)
@@ -61,12 +61,12 @@ internal sealed class CodeBlock
 
 		if (label.Length > 0)
 		{
-			AppendLabelLine(output, label + _g990._g1032 + ":", false, lines, lineIndex);
+			AppendLabelLine(output, label + SourceTools._g1032 + ":", false, lines, lineIndex);
 		}
 
 		if (trailingComment.Length > 0)
 		{
-			output.Append(" " + _g140._g142 + trailingComment);
+			output.Append(" " + CommentConstants._g142 + trailingComment);
 			trailingComment = "";
 		}
 	}
@@ -74,22 +74,22 @@ internal sealed class CodeBlock
 	public void CheckEnumSwitch(ref string line)
 	{
 		int openParen = line.IndexOf('(');
-		if (openParen > -1 && _g1808._g1630(_g107._g109(line, openParen), out string typeName, out string genArg, out _, false, false))
+		if (openParen > -1 && JavaToCSharpLogic.DataTypeHelperClass._g1630(PatternMatchingHelperMethods._g109(line, openParen), out string typeName, out string genArg, out _, false, false))
 		{
 			if (Options._g2284._g2317 && typeName == "System.Nullable" && genArg.Length > 0)
 			{
-				string innerTypeName = _g107._g109(genArg, 0);
-				if (Copyright_LorriVik_g2361._g2332._g1627(innerTypeName))
+				string innerTypeName = PatternMatchingHelperMethods._g109(genArg, 0);
+				if (Source.Convert.DeclarationRegistry._g2332._g1627(innerTypeName))
 				{
 					EnumTypeName = innerTypeName;
 				}
 			}
-			else if (Copyright_LorriVik_g2361._g2332._g1627(typeName))
+			else if (Source.Convert.DeclarationRegistry._g2332._g1627(typeName))
 			{
 				EnumTypeName = typeName;
 			}
 
-			if (EnumTypeName.Length > 0 && Options._g2284._g2315 && Copyright_LorriVik_g2361._g2332.IsStructType(EnumTypeName))
+			if (EnumTypeName.Length > 0 && Options._g2284._g2315 && Source.Convert.DeclarationRegistry._g2332.IsStructType(EnumTypeName))
 			{
 				UsesInnerEnumValue = true;
 				line = line.Substring(0, line.Length - 1) + ".innerEnumValue)";
@@ -128,7 +128,7 @@ internal sealed class CodeBlock
 				}
 				else
 				{
-					if (_g1523._g1539(lines[nextIndex], 0, '}', true))
+					if (StringHelper._g1539(lines[nextIndex], 0, '}', true))
 					{
 						needsSemiColon = true;
 					}

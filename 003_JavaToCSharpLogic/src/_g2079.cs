@@ -12,14 +12,14 @@ public static class _g2079
 
         string trailingText = "";
         bool continuationPending = false;
-        List<string> lines = _g1523._g1538(javaCode);
+        List<string> lines = StringHelper._g1538(javaCode);
         int joinLineIndex = -1;
 
         HashSet<string> usingStatements = new HashSet<string>();
         _g619 finalPassNamespaces = new _g619(); // the .NET types the final pass names (functional interfaces ...)
 
         int statementCount = 0;
-        bool phaseTiming = _g599._g610;
+        bool phaseTiming = CSTranslatorLog._g610;
 
         int lineIndex = -1;
 
@@ -40,9 +40,9 @@ public static class _g2079
             }
             if (phaseTiming)
             {
-                _g599._g614(statement, "FinalPass.Execute", fileName, false);
+                CSTranslatorLog._g614(statement, "FinalPass.Execute", fileName, false);
             }
-            _g1220._g1234();
+            Sharp_Conversion_Logic.Messages._g1234();
 
             bool isContinuation = false;
             string comment = "";
@@ -58,7 +58,7 @@ public static class _g2079
 
                     if (statement.Trim().Length > 1)
                     {
-                        _g1779._g1782(ref statement);
+                        DaldeLio.InternalExternalTypeReferenceIdentifier._g1782(ref statement);
 
                         if (continuationPending)
                         {
@@ -66,12 +66,12 @@ public static class _g2079
                             continuationPending = false;
                         }
 
-                        _g452._g474(ref statement, out trailingText, out skipToEnd, out continuationPending);
+                        LineFormatting._g474(ref statement, out trailingText, out skipToEnd, out continuationPending);
 
                         //remove marker
-                        if (!skipToEnd && _g1523._g1539(statement, 0, _g140._g142, true, true))
+                        if (!skipToEnd && StringHelper._g1539(statement, 0, CommentConstants._g142, true, true))
                         {
-                            if (_g452.ElvaLin_g471(lines, statement, lineIndex))
+                            if (LineFormatting.ElvaLin_g471(lines, statement, lineIndex))
                             {
                                 continue;
                             }
@@ -90,17 +90,17 @@ public static class _g2079
                             }
                         }
 
-                        _g140._g149(ref statement, out comment);
+                        CommentConstants._g149(ref statement, out comment);
                         _g5._g7 = statement;
 
-                        _g163._g195(ref statement);
-                        _g163._g293(ref statement);
+                        JavaLibraryConversion._g195(ref statement);
+                        JavaLibraryConversion._g293(ref statement);
                         finalPassNamespaces.ElvaLin_g626(ref statement);
 
                         //add scope operator
-                        ElvaLin_g2361._g2332.AddPriorityNamespaceUsings(ref statement, usingStatements);
+                        Source.Convert.DeclarationRegistry._g2332.AddPriorityNamespaceUsings(ref statement, usingStatements);
 
-                        _g645._g655(ref statement);
+                        IdiomaticNaming._g655(ref statement);
 
                         if (_g1688.ElvaLin_g1736(statement, lines, ref currentIndex, comment))
                         {
@@ -110,13 +110,13 @@ public static class _g2079
                         ConvertRectangularArrays(ref statement);
 
 
-                        if (_g1523._g1562(statement, "->", 0, true) > -1)
+                        if (StringHelper._g1562(statement, "->", 0, true) > -1)
                         {
-                            statement = _g1523.ElvaLin_g1556(statement, "->", "=>", true, true);
+                            statement = StringHelper.ElvaLin_g1556(statement, "->", "=>", true, true);
                         }
 
 
-                        if (_g2003._g2023(ref statement, ref comment, lineIndex, lines, ref currentIndex, fileName))
+                        if (JMethodPropertyGetterSetterHelper._g2023(ref statement, ref comment, lineIndex, lines, ref currentIndex, fileName))
                         {
                             continue;
                         }
@@ -127,16 +127,16 @@ public static class _g2079
                         {
                             comment = comment.Replace("Dorbevo note: chained constructor call", "");
                             int braceLine = _g1688._g1743(lines, lineIndex + 1);
-                            if (braceLine > -1 && _g1523._g1539(lines[braceLine], 0, '{', true))
+                            if (braceLine > -1 && StringHelper._g1539(lines[braceLine], 0, '{', true))
                             {
                                 int firstStatementLine = _g1688._g1743(lines, braceLine + 1);
                                 if (firstStatementLine > -1)
                                 {
                                     //(call to another constructor in this class must be first statement)
                                     string chainedCall = lines[firstStatementLine].Trim();
-                                    if (ElvaLin_g1491._g1498(chainedCall, _g542._g545) || ElvaLin_g1491._g1498(chainedCall, _g542._g588))
+                                    if (StringExtensions._g1498(chainedCall, CSharpConstants._g545) || StringExtensions._g1498(chainedCall, CSharpConstants._g588))
                                     {
-                                        _g140._g149(ref chainedCall, out string chainedComment);
+                                        CommentConstants._g149(ref chainedCall, out string chainedComment);
                                         switch (chainedComment.Length)
                                         {
                                             case 0:
@@ -157,13 +157,13 @@ public static class _g2079
                                                     break;
                                                 }
                                         }
-                                        _g163._g195(ref chainedCall);
-                                        _g163._g293(ref chainedCall);
-                                        if (_g1523._g1562(chainedCall, "->", 0, true) > -1)
+                                        JavaLibraryConversion._g195(ref chainedCall);
+                                        JavaLibraryConversion._g293(ref chainedCall);
+                                        if (StringHelper._g1562(chainedCall, "->", 0, true) > -1)
                                         {
-                                            chainedCall = _g1523.ElvaLin_g1556(chainedCall, "->", "=>", true, true);
+                                            chainedCall = StringHelper.ElvaLin_g1556(chainedCall, "->", "=>", true, true);
                                             int openParen = chainedCall.IndexOf('(');
-                                            int closeParen = _g107._g112(chainedCall, openParen);
+                                            int closeParen = PatternMatchingHelperMethods._g112(chainedCall, openParen);
                                             if (closeParen == -1)
                                             {
                                                 for (int nextLine = firstStatementLine + 1; nextLine < lines.Count; nextLine++)
@@ -171,11 +171,11 @@ public static class _g2079
                                                     //get next line without comments and embedded strings
                                                     string nextText = lines[nextLine].Trim();
                                                     string nextComment;
-                                                    _g140._g149(ref nextText, out nextComment);
+                                                    CommentConstants._g149(ref nextText, out nextComment);
                                                     chainedCall += nextText;
                                                     lines[nextLine] = "ignore";
                                                     //remove this line
-                                                    closeParen = _g107._g112(chainedCall, openParen);
+                                                    closeParen = PatternMatchingHelperMethods._g112(chainedCall, openParen);
                                                     if (closeParen > -1)
                                                     {
                                                         if (closeParen + 1 < chainedCall.Length)
@@ -183,7 +183,7 @@ public static class _g2079
                                                             string remainder = chainedCall.Substring(closeParen + 1);
                                                             if (remainder.Trim() != ";")
                                                             {
-                                                                lines[nextLine] = _g1523._g1534(nextText) + remainder;
+                                                                lines[nextLine] = StringHelper._g1534(nextText) + remainder;
                                                                 //match indentation to the constructor braces to maintain correct braces matching
                                                             }
                                                         }
@@ -200,49 +200,49 @@ public static class _g2079
                             }
                         }
 
-                        if (_g1523._g1539(statement, 0, "System.loadLibrary(", true, true))
+                        if (StringHelper._g1539(statement, 0, "System.loadLibrary(", true, true))
                         {
-                            _g1220._g1242(ElvaLin_g431.LibraryIsSpecifiedInDllImportAttribute);
-                            statement = _g140.ElvaLin_g151(statement);
-                            statement = _g1523._g1587(statement);
-                            _g1220._g1235(output);
+                            Sharp_Conversion_Logic.Messages._g1242(ConversionNote.LibraryIsSpecifiedInDllImportAttribute);
+                            statement = CommentConstants.ElvaLin_g151(statement);
+                            statement = StringHelper._g1587(statement);
+                            Sharp_Conversion_Logic.Messages._g1235(output);
                             skipToEnd = true;
                         }
                         else
                         {
-                            ElvaLin_g1101.ElvaLin_g1136(ref statement);
+                            Keywords.ElvaLin_g1136(ref statement);
                             if (statement.Trim() == "base.finalize();")
                             {
-                                _g1220._g1242(ElvaLin_g431.BaseClassFinalizer);
-                                statement = _g140.ElvaLin_g151(statement);
+                                Sharp_Conversion_Logic.Messages._g1242(ConversionNote.BaseClassFinalizer);
+                                statement = CommentConstants.ElvaLin_g151(statement);
                             }
 
                             int nullableIndex = -1;
-                            while ((nullableIndex = _g1523._g1565(statement, "System.Nullable<", nullableIndex + 1, true)) > -1)
+                            while ((nullableIndex = StringHelper._g1565(statement, "System.Nullable<", nullableIndex + 1, true)) > -1)
                             {
                                 if (AppCore._g43)
                                 {
                                     return "";
                                 }
                                 int openAngle = statement.IndexOf('<', nullableIndex);
-                                int closeAngle = _g107._g130(statement, openAngle);
+                                int closeAngle = PatternMatchingHelperMethods._g130(statement, openAngle);
                                 if (closeAngle > -1)
                                 {
-                                    string innerType = _g107._g109(statement, openAngle, closeAngle);
+                                    string innerType = PatternMatchingHelperMethods._g109(statement, openAngle, closeAngle);
                                     if (innerType.Length > 0)
                                     {
-                                        statement = ElvaLin_g1491.ElvaLin_g1496(statement, nullableIndex, 1 + closeAngle - nullableIndex, innerType + "?");
+                                        statement = StringExtensions.ElvaLin_g1496(statement, nullableIndex, 1 + closeAngle - nullableIndex, innerType + "?");
                                     }
                                 }
                             }
 
-                            statement = _g1523._g1558(statement, "Temp_DotNet_Byte", "byte", true, true);
+                            statement = StringHelper._g1558(statement, "Temp_DotNet_Byte", "byte", true, true);
 
                             _g1688._g1724(ref statement);
 
-                            _g1204._g1207(ref statement);
+                            MemberReplacements._g1207(ref statement);
 
-                            _g1220._g1235(output);
+                            Sharp_Conversion_Logic.Messages._g1235(output);
                         }
 
                     }
@@ -255,7 +255,7 @@ public static class _g2079
                         }
 
 
-                        statement = _g1523._g1587(statement);
+                        statement = StringHelper._g1587(statement);
 
 
                         if (!isMarkerLine)
@@ -280,13 +280,13 @@ public static class _g2079
                         {
                             //convert " to @" within strings
                             int quoteIndex = -1;
-                            while ((quoteIndex = _g1523._g1562(statement, '"', quoteIndex + 1)) > -1)
+                            while ((quoteIndex = StringHelper._g1562(statement, '"', quoteIndex + 1)) > -1)
                             {
                                 if (AppCore._g43)
                                 {
                                     return "";
                                 }
-                                int closeQuote = _g1523._g1554(statement, quoteIndex);
+                                int closeQuote = StringHelper._g1554(statement, quoteIndex);
 
                                 //Java allows EOL string terminator, so we'll live with compile C# compile error for this anomaly
                                 if (closeQuote <= -1)
@@ -300,13 +300,13 @@ public static class _g2079
                                 bool convertToVerbatim = false;
                                 string stringContent = statement.Substring(quoteIndex + 1, closeQuote - quoteIndex - 1);
                                 bool keepEscapes = HasOtherEscapes(stringContent);
-                                if (ElvaLin_g1491._g1502(stringContent, @"\\") > -1)
+                                if (StringExtensions._g1502(stringContent, @"\\") > -1)
                                 {
                                     convertToVerbatim = true;
                                     stringContent = stringContent.Replace(@"\\", @"\");
                                 }
 
-                                if (ElvaLin_g1491._g1502(stringContent, @"\""") > -1)
+                                if (StringExtensions._g1502(stringContent, @"\""") > -1)
                                 {
                                     convertToVerbatim = true;
                                     stringContent = stringContent.Replace(@"\""", @"""""");
@@ -340,7 +340,7 @@ public static class _g2079
 
                 if (statement.IndexOf('.') > -1 && statement.Length > "DorbevoGlobalScope".Length)
                 {
-                    statement = _g1523._g1558(statement, "DorbevoGlobalScope.", "global::", true, true);
+                    statement = StringHelper._g1558(statement, "DorbevoGlobalScope.", "global::", true, true);
                 }
 
                 if (isMarkerLine)
@@ -367,7 +367,7 @@ public static class _g2079
                 }
 
 
-                if (_g933._g950(statement, output))
+                if (JavaToCSharp.CleanupPass._g950(statement, output))
                 {
                     continue;
                 }
@@ -391,7 +391,7 @@ public static class _g2079
 
                 if (comment.Length > 0)
                 {
-                    output.Append(" " + Options.ElvaLin_g506._g538(_g140._g142 + comment));
+                    output.Append(" " + Options.ElvaLin_g506._g538(CommentConstants._g142 + comment));
                 }
                 else if (trailingText.Length > 0)
                 {
@@ -402,19 +402,19 @@ public static class _g2079
             }
             catch
             {
-                _g1220._g1252(output);
+                Sharp_Conversion_Logic.Messages._g1252(output);
             }
         }
 
         string result = output.ToString();
 
 
-        if (!_g5._g14 && !ElvaLin_g1491._g1500(result, "\r\n"))
+        if (!_g5._g14 && !StringExtensions._g1500(result, "\r\n"))
         {
             result += "\r\n";
         }
 
-        _g830._g1515(ref result);
+        JavaToCSharpLogic.ImportedTypes._g1515(ref result);
 
         //add "using" statements for new namespaces
         if (Options._g2284.ElvaLin_g2301)
@@ -423,7 +423,7 @@ public static class _g2079
             usingStatements.UnionWith(finalPassNamespaces._g628.Select(namespaceName => "using " + namespaceName + ";"));
             foreach (string usingStatement in usingStatements)
             {
-                if (ElvaLin_g1491._g1502(result, usingStatement) == -1)
+                if (StringExtensions._g1502(result, usingStatement) == -1)
                 {
                     usings += usingStatement + "\r\n";
                 }
@@ -439,7 +439,7 @@ public static class _g2079
 
         if (phaseTiming)
         {
-            _g599._g613(fileName, Environment.TickCount - startTicks, "FP");
+            CSTranslatorLog._g613(fileName, Environment.TickCount - startTicks, "FP");
         }
 
         if (fileName.Length > 0)
@@ -479,23 +479,23 @@ public static class _g2079
     private static void ConvertRectangularArrays(ref string statement)
     {
         int newIndex = -1;
-        while ((newIndex = _g1523._g1565(statement, ElvaLin_g1101._g1138 + " ", newIndex + 1, true)) > -1)
+        while ((newIndex = StringHelper._g1565(statement, Keywords._g1138 + " ", newIndex + 1, true)) > -1)
         {
             if (AppCore._g43)
             {
                 return;
             }
-            int typeStart = newIndex + ElvaLin_g1101._g1138.Length + 1;
+            int typeStart = newIndex + Keywords._g1138.Length + 1;
             string afterNew = statement.Substring(typeStart);
-            string typeName = ElvaLin_g921.ElvaLin_g931(afterNew, 0);
-            _g1523._g1580(statement, newIndex - 1);
+            string typeName = IdentifierHelper.ElvaLin_g931(afterNew, 0);
+            StringHelper._g1580(statement, newIndex - 1);
 
             int bracketOffset = -1;
 
-            if (ElvaLin_g1491._g1498(ElvaLin_g1491._g1495(afterNew), typeName + "<"))
+            if (StringExtensions._g1498(StringExtensions._g1495(afterNew), typeName + "<"))
             {
                 int openAngle = afterNew.IndexOf('<');
-                int closeAngle = _g107._g130(afterNew, openAngle);
+                int closeAngle = PatternMatchingHelperMethods._g130(afterNew, openAngle);
                 if (closeAngle > -1)
                 {
                     bracketOffset = closeAngle + 1;
@@ -510,27 +510,27 @@ public static class _g2079
                 bracketOffset = typeName.Length;
             }
 
-            if (_g1523._g1539(afterNew, bracketOffset, '[', true))
+            if (StringHelper._g1539(afterNew, bracketOffset, '[', true))
             {
                 int openBracket = statement.IndexOf('[', newIndex);
-                int closeBracket = _g107._g128(statement, openBracket);
+                int closeBracket = PatternMatchingHelperMethods._g128(statement, openBracket);
                 string dimensions = statement.Substring(openBracket, 1 + closeBracket - openBracket);
-                if (dimensions.Contains("][") && _g107._g113(statement, closeBracket) > -1)
+                if (dimensions.Contains("][") && PatternMatchingHelperMethods._g113(statement, closeBracket) > -1)
                 {
-                    if (_g107._g109(statement, openBracket) == "0")
+                    if (PatternMatchingHelperMethods._g109(statement, openBracket) == "0")
                     {
                         //fix instances of new int[5][0] to new int[5][];
                         string fixedDimensions = dimensions.Replace("[0]", "[]");
                         //avoid replacing the [] if [] exists
-                        fixedDimensions = _g1523.ElvaLin_g1556(fixedDimensions, "[]", "[0]", false, true);
-                        statement = ElvaLin_g1491.ElvaLin_g1496(statement, openBracket, 1 + closeBracket - openBracket, fixedDimensions);
-                        closeBracket = _g107._g128(statement, openBracket);
-                        _g107._g113(statement, closeBracket);
+                        fixedDimensions = StringHelper.ElvaLin_g1556(fixedDimensions, "[]", "[0]", false, true);
+                        statement = StringExtensions.ElvaLin_g1496(statement, openBracket, 1 + closeBracket - openBracket, fixedDimensions);
+                        closeBracket = PatternMatchingHelperMethods._g128(statement, openBracket);
+                        PatternMatchingHelperMethods._g113(statement, closeBracket);
                     }
                     else
                     {
-                        int secondDimension = ElvaLin_g1491._g1502(dimensions, "][") + 1;
-                        if (_g107._g109(dimensions, secondDimension).Length > 0)
+                        int secondDimension = StringExtensions._g1502(dimensions, "][") + 1;
+                        if (PatternMatchingHelperMethods._g109(dimensions, secondDimension).Length > 0)
                         {
                             string declaredType = statement.Substring(typeStart, openBracket - typeStart).Trim();
                             string baseType;
@@ -539,7 +539,7 @@ public static class _g2079
                             int angleIndex = declaredType.IndexOf('<');
                             if (angleIndex > -1)
                             {
-                                int closeAngleIndex = _g107._g130(declaredType, angleIndex);
+                                int closeAngleIndex = PatternMatchingHelperMethods._g130(declaredType, angleIndex);
                                 if (closeAngleIndex > -1)
                                 {
                                     genericArgs = declaredType.Substring(angleIndex, 1 + closeAngleIndex - angleIndex);
@@ -554,29 +554,29 @@ public static class _g2079
                             {
                                 baseType = declaredType;
                             }
-                            netType = _g2029._g2033(baseType);
+                            netType = JavaTypeConversion._g2033(baseType);
 
                             string fullType = netType + genericArgs;
-                            IReadOnlyList<string> sizes = _g452._g455(dimensions);
-                            if (sizes.Count == 2 && ElvaLin_g1296.ElvaLin_g1301(sizes[0]) && ElvaLin_g1296._g1323(sizes[0]) <= 3)
+                            IReadOnlyList<string> sizes = LineFormatting._g455(dimensions);
+                            if (sizes.Count == 2 && JavaToCSharpLogic.NumberHelperClass.ElvaLin_g1301(sizes[0]) && JavaToCSharpLogic.NumberHelperClass._g1323(sizes[0]) <= 3)
                             {
                                 //In Java, you can allocate a rectangular array in this manner, while you can't in C#.
                                 //But we can simulate this in C# by using an array initializer instead.
                                 string initializer = "{ ";
-                                for (int count = ElvaLin_g1296._g1323(sizes[0]), item = 1; item <= count; item++)
+                                for (int count = JavaToCSharpLogic.NumberHelperClass._g1323(sizes[0]), item = 1; item <= count; item++)
                                 {
                                     if (item > 1)
                                     {
                                         initializer += ", ";
                                     }
-                                    initializer += ElvaLin_g1101._g1138 + " " + fullType + "[" + sizes[1] + "]";
+                                    initializer += Keywords._g1138 + " " + fullType + "[" + sizes[1] + "]";
                                 }
                                 initializer += " }";
-                                statement = ElvaLin_g1491.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, initializer);
+                                statement = StringExtensions.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, initializer);
                             }
                             else
                             {
-                                string helperCall = _g1069.ElvaLin_g1076 + "." + _g1069._g1078(netType) + genericArgs + "(";
+                                string helperCall = Rectangular_Array_Methods.ElvaLin_g1076 + "." + Rectangular_Array_Methods._g1078(netType) + genericArgs + "(";
                                 for (int argIndex = 1; argIndex <= sizes.Count; argIndex++)
                                 {
                                     if (argIndex > 1)
@@ -586,9 +586,9 @@ public static class _g2079
                                     helperCall += sizes[argIndex - 1];
                                 }
                                 helperCall += ")";
-                                statement = ElvaLin_g1491.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, helperCall);
-                                _g1069._g1075(netType, genericArgs, sizes);
-                                _g1220._g1242(ElvaLin_g431.RectangularArrayInitialization);
+                                statement = StringExtensions.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, helperCall);
+                                Rectangular_Array_Methods._g1075(netType, genericArgs, sizes);
+                                Sharp_Conversion_Logic.Messages._g1242(ConversionNote.RectangularArrayInitialization);
 
                             }
 

@@ -8,24 +8,24 @@ internal static partial class JavaConstructConversion
 		foreach (string methodName in methodNames)
 		{
 			int callIndex = -1;
-			while ((callIndex = _g1523._g1562(line, "." + methodName + "(", callIndex + 1, true)) > -1)
+			while ((callIndex = StringHelper._g1562(line, "." + methodName + "(", callIndex + 1, true)) > -1)
 			{
 				if (AppCore._g43)
 				{
 					return;
 				}
 				int openParen = line.IndexOf('(', callIndex);
-				int closeParen = _g107._g112(line, openParen);
+				int closeParen = PatternMatchingHelperMethods._g112(line, openParen);
 				if (closeParen == -1)
 				{
 					return;
 				}
-				string arguments = _g107._g109(line, openParen, closeParen);
+				string arguments = PatternMatchingHelperMethods._g109(line, openParen, closeParen);
 				if (arguments.Length <= 0)
 				{
 					continue;
 				}
-				System.Collections.Generic.List<string> argumentList = _g1523._g1559(arguments, ',', false);
+				System.Collections.Generic.List<string> argumentList = StringHelper._g1559(arguments, ',', false);
 				if (argumentList.Count != 2)
 				{
 					continue;
@@ -33,13 +33,13 @@ internal static partial class JavaConstructConversion
 				string startIndex = argumentList[0].Trim();
 				string endIndex = argumentList[1].Trim();
 				bool needsHelperVariable;
-				string lengthExpression = _g990._g994(startIndex, endIndex, out needsHelperVariable);
+				string lengthExpression = SourceTools._g994(startIndex, endIndex, out needsHelperVariable);
 				if (needsHelperVariable)
 				{
 					string helperVariable = _g1932._g1960;
 					_g1687 lineInfo = _g1688._g1772(line);
-					string helperDeclaration = _g1523._g1534(line) + "var " + helperVariable + " = " + startIndex + ";";
-					helperDeclaration = _g2115._g2117(helperDeclaration, true, null, false);
+					string helperDeclaration = StringHelper._g1534(line) + "var " + helperVariable + " = " + startIndex + ";";
+					helperDeclaration = MainPass._g2117(helperDeclaration, true, null, false);
 					if (_g1688._g1765(startIndex))
 					{
 						lengthExpression = endIndex + " - (" + helperVariable + ")";
@@ -48,19 +48,19 @@ internal static partial class JavaConstructConversion
 					{
 						lengthExpression = endIndex + " - " + helperVariable;
 					}
-					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, helperVariable + ", " + lengthExpression);
+					line = StringExtensions.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, helperVariable + ", " + lengthExpression);
 					if (methodName == "subSequence")
 					{
-						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
+						line = StringExtensions.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
 					}
 					_g1688._g1773(ref line, lineInfo, output, helperDeclaration, lines, lineIndex, out var inserted, context, "", "");
 				}
 				else
 				{
-					line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, startIndex + ", " + lengthExpression);
+					line = StringExtensions.Copyright_LorriVik_g1496(line, openParen + 1, closeParen - openParen - 1, startIndex + ", " + lengthExpression);
 					if (methodName == "subSequence")
 					{
-						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
+						line = StringExtensions.Copyright_LorriVik_g1496(line, callIndex + 1, "subSequence".Length, "substring");
 					}
 				}
 			}
@@ -69,29 +69,29 @@ internal static partial class JavaConstructConversion
 
 	public static bool ConvertStaticInitializer(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)
 	{
-		if (line.Trim() == _g542._g413 && _g490._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex))
+		if (line.Trim() == CSharpConstants._g413 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex))
 		{
 			if (Copyright_LorriVik_g2331._g2332._g1424().Length > 0)
 			{
-				line = _g1523._g1558(line, _g542._g413, _g542._g413 + " " + Copyright_LorriVik_g2331._g2332._g1424() + "()", false, true);
+				line = StringHelper._g1558(line, CSharpConstants._g413, CSharpConstants._g413 + " " + Copyright_LorriVik_g2331._g2332._g1424() + "()", false, true);
 			}
 			else
 			{
-				_g1220._g1242(Copyright_LorriVik_g431.StaticInitializerButNoClass);
-				line = _g1523._g1558(line, _g542._g413, _g542._g413 + " ImpliedClass()", false, true);
+				Sharp_Conversion_Logic.Messages._g1242(ConversionNote.StaticInitializerButNoClass);
+				line = StringHelper._g1558(line, CSharpConstants._g413, CSharpConstants._g413 + " ImpliedClass()", false, true);
 			}
-			int closingIndex = _g490.Copyright_LorriVik_g496(lines, lineIndex);
+			int closingIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, lineIndex);
 			if (closingIndex > -1)
 			{
 				System.Collections.Generic.List<int> blockIndexes = new System.Collections.Generic.List<int>();
-				_g490._g499(lines, _g542._g413, closingIndex + 1, true, false, blockIndexes);
+				LorriVik.JavaToCSharpLogic.BlockHelper._g499(lines, CSharpConstants._g413, closingIndex + 1, true, false, blockIndexes);
 				if (blockIndexes.Count > 0)
 				{
 					System.Collections.Generic.List<string> movedLines = new System.Collections.Generic.List<string>();
 					for (int i = 0; i < blockIndexes.Count; i++)
 					{
 						lines[blockIndexes[i]] = "ignore";
-						_g490._g504(lines, blockIndexes[i], movedLines);
+						LorriVik.JavaToCSharpLogic.BlockHelper._g504(lines, blockIndexes[i], movedLines);
 					}
 					for (int j = 0; j < movedLines.Count; j++)
 					{
@@ -106,18 +106,18 @@ internal static partial class JavaConstructConversion
 
 	public static string GetOuterInstancePath(string typeName, string currentClassName)
 	{
-		int typeIndex = _g1523._g1562(currentClassName, typeName, 0, true);
+		int typeIndex = StringHelper._g1562(currentClassName, typeName, 0, true);
 		if (typeIndex > -1)
 		{
 			string nestedPart = currentClassName.Substring(typeIndex);
 			if (nestedPart.IndexOf('.') > -1)
 			{
-				return _g1523._g1584(_g1523.Copyright_LorriVik_g1576(nestedPart, '.') + 2, OuterInstanceName + ".").TrimEnd('.');
+				return StringHelper._g1584(StringHelper.Copyright_LorriVik_g1576(nestedPart, '.') + 2, OuterInstanceName + ".").TrimEnd('.');
 			}
 			return OuterInstanceName + "." + OuterInstanceName;
 		}
-		string fullyQualifiedName = _g1808.Copyright_LorriVik_g1906(typeName, 0);
-		if (Copyright_LorriVik_g1491._g1500(fullyQualifiedName, currentClassName + "." + typeName))
+		string fullyQualifiedName = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(typeName, 0);
+		if (StringExtensions._g1500(fullyQualifiedName, currentClassName + "." + typeName))
 		{
 			return OuterInstanceName;
 		}
@@ -134,9 +134,9 @@ internal static partial class JavaConstructConversion
 					return "";
 				}
 				depth++;
-				if (Copyright_LorriVik_g2361._g2332._g1622(enclosingName, 0, containingName, 0))
+				if (Source.Convert.DeclarationRegistry._g2332._g1622(enclosingName, 0, containingName, 0))
 				{
-					return _g1523._g1584(depth, OuterInstanceName + ".").TrimEnd('.');
+					return StringHelper._g1584(depth, OuterInstanceName + ".").TrimEnd('.');
 				}
 				int enclosingDot = enclosingName.LastIndexOf('.');
 				if (enclosingDot == -1)
@@ -148,22 +148,22 @@ internal static partial class JavaConstructConversion
 		}
 		if (currentClassName.IndexOf('.') > -1)
 		{
-			return _g1523._g1584(_g1523.Copyright_LorriVik_g1576(currentClassName, '.') + 1, OuterInstanceName + ".").TrimEnd('.');
+			return StringHelper._g1584(StringHelper.Copyright_LorriVik_g1576(currentClassName, '.') + 1, OuterInstanceName + ".").TrimEnd('.');
 		}
 		return OuterInstanceName;
 	}
 
-	public static void ClassifyClassLevelLine(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, out System.Collections.Generic.List<string> declarators, out bool handled, out _g987 lineKind, bool skipDeclaratorCheck)
+	public static void ClassifyClassLevelLine(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, out System.Collections.Generic.List<string> declarators, out bool handled, out SourceTools.HeaderKind lineKind, bool skipDeclaratorCheck)
 	{
 		declarators = null;
 		handled = false;
-		lineKind = _g987.MethodLogic;
-		bool opensBlock = _g490._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
+		lineKind = SourceTools.HeaderKind.MethodLogic;
+		bool opensBlock = LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
 		bool isDeclaratorList;
 		if (!opensBlock && !skipDeclaratorCheck)
 		{
 			isDeclaratorList = true;
-			declarators = _g1523._g1559(line, ',', false);
+			declarators = StringHelper._g1559(line, ',', false);
 			for (int i = 0; i < declarators.Count; i++)
 			{
 				string declarator = declarators[i].Trim().TrimEnd(new char[2] { ';', ' ' });
@@ -171,15 +171,15 @@ internal static partial class JavaConstructConversion
 				{
 					continue;
 				}
-				string identifier = Copyright_LorriVik_g921.Copyright_LorriVik_g931(declarator, 0);
-				if (identifier.Length > 0 && _g645._g695(identifier, out var replacement))
+				string identifier = IdentifierHelper.Copyright_LorriVik_g931(declarator, 0);
+				if (identifier.Length > 0 && IdiomaticNaming._g695(identifier, out var replacement))
 				{
-					line = _g1523._g1558(line, identifier, replacement, false, true);
-					declarators = _g1523._g1559(line, ',', false);
+					line = StringHelper._g1558(line, identifier, replacement, false, true);
+					declarators = StringHelper._g1559(line, ',', false);
 				}
 				if (declarator.EndsWith(')'))
 				{
-					int openParen = _g107._g113(declarator, declarator.Length - 1);
+					int openParen = PatternMatchingHelperMethods._g113(declarator, declarator.Length - 1);
 					if (openParen > -1)
 					{
 						if (declarator.Substring(0, openParen).Trim().Contains(' '))
@@ -188,22 +188,22 @@ internal static partial class JavaConstructConversion
 						}
 						else
 						{
-							string arguments = _g107._g109(declarator, openParen, declarator.Length - 1);
+							string arguments = PatternMatchingHelperMethods._g109(declarator, openParen, declarator.Length - 1);
 							if (arguments.Length > 0)
 							{
-								System.Collections.Generic.List<string> argumentList = _g1523._g1559(arguments, ',', false);
+								System.Collections.Generic.List<string> argumentList = StringHelper._g1559(arguments, ',', false);
 								if (argumentList.Count == 1)
 								{
-									if (Copyright_LorriVik_g1491._g1498(argumentList[0].TrimStart(), "\""))
+									if (StringExtensions._g1498(argumentList[0].TrimStart(), "\""))
 									{
-										lineKind = _g987.MemberDeclaration; // constants with a string argument: the enum's converter reads them as members
+										lineKind = SourceTools.HeaderKind.MemberDeclaration; // constants with a string argument: the enum's converter reads them as members
 										handled = true;
 										return;
 									}
 								}
 								else
 								{
-									lineKind = _g987.MemberDeclaration; // and with several arguments
+									lineKind = SourceTools.HeaderKind.MemberDeclaration; // and with several arguments
 									handled = true;
 									return;
 								}
@@ -219,7 +219,7 @@ internal static partial class JavaConstructConversion
 						isDeclaratorList = false;
 					}
 				}
-				else if (!Copyright_LorriVik_g921.Copyright_LorriVik_g926(declarator))
+				else if (!IdentifierHelper.Copyright_LorriVik_g926(declarator))
 				{
 					isDeclaratorList = false;
 				}
@@ -235,58 +235,58 @@ internal static partial class JavaConstructConversion
 		}
 		if (!isDeclaratorList)
 		{
-			lineKind = _g990._g1005(line, opensBlock, "");
+			lineKind = SourceTools._g1005(line, opensBlock, "");
 			switch (lineKind)
 			{
-			case _g987.StandardMethodHeader:
+			case SourceTools.HeaderKind.StandardMethodHeader:
 				handled = true;
 				return;
-			case _g987.ConstructorMethodHeader:
+			case SourceTools.HeaderKind.ConstructorMethodHeader:
 				handled = true;
 				return;
-			case _g987.FieldDeclaration:
+			case SourceTools.HeaderKind.FieldDeclaration:
 				handled = true;
 				return;
 			}
-			if (_g990._g1035(lineKind))
+			if (SourceTools._g1035(lineKind))
 			{
-				_g1220._g1242(Copyright_LorriVik_g431.TypesWithinEnumsAreNotConverted);
-				_g490._g493(ref line, lines, lineIndex);
+				Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypesWithinEnumsAreNotConverted);
+				LorriVik.JavaToCSharpLogic.BlockHelper._g493(ref line, lines, lineIndex);
 				handled = true;
 			}
 		}
 		else
-			lineKind = _g987.MemberDeclaration;
+			lineKind = SourceTools.HeaderKind.MemberDeclaration;
 	}
 
 	public static bool TryExtractAnonymousClass(System.Collections.Generic.List<string> lines, int lineIndex, int endIndex, out string arguments)
 	{
 		arguments = "";
 		int headerIndex = _g1688._g1743(lines, lineIndex + 1);
-		if (headerIndex > -1 && _g490._g495(lines[headerIndex], (System.Collections.Generic.IReadOnlyList<string>)lines, headerIndex, out var openingIndex))
+		if (headerIndex > -1 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(lines[headerIndex], (System.Collections.Generic.IReadOnlyList<string>)lines, headerIndex, out var openingIndex))
 		{
-			int closingIndex = _g490.Copyright_LorriVik_g496(lines, openingIndex);
+			int closingIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, openingIndex);
 			if (closingIndex > -1 && _g1688._g1743(lines, closingIndex + 1) == endIndex)
 			{
 				for (int i = openingIndex + 1; i <= closingIndex; i++)
 				{
-					if (_g1523._g1565(lines[i], Copyright_LorriVik_g1101._g1140, 0, true) > -1)
+					if (StringHelper._g1565(lines[i], Keywords._g1140, 0, true) > -1)
 					{
-						_g1220._g1242(Copyright_LorriVik_g431.ThisUsedInAnonymousInnerClass);
+						Sharp_Conversion_Logic.Messages._g1242(ConversionNote.ThisUsedInAnonymousInnerClass);
 					}
 				}
 				string header = lines[headerIndex].Trim();
 				int openParen = header.IndexOf('(');
-				int closeParen = _g107._g112(header, openParen);
+				int closeParen = PatternMatchingHelperMethods._g112(header, openParen);
 				if (closeParen > -1 && closeParen == header.Length - 1)
 				{
-					arguments = _g107._g109(header, openParen, closeParen);
+					arguments = PatternMatchingHelperMethods._g109(header, openParen, closeParen);
 					lines[headerIndex] = "ignore";
 					lines[openingIndex] = "ignore";
 					lines[closingIndex] = "ignore";
 					for (int j = openingIndex + 1; j < closingIndex; j++)
 					{
-						if (Copyright_LorriVik_g1491._g1498(lines[j], _g1932._g1947))
+						if (StringExtensions._g1498(lines[j], _g1932._g1947))
 						{
 							lines[j] = lines[j].Substring(_g1932._g1947.Length);
 						}
@@ -304,51 +304,51 @@ internal static partial class JavaConstructConversion
 		isOverride = false;
 		isAnnotationType = false;
 		isAttributeLine = false;
-		if (_g1523._g1562(line, "@@interface", 0, true) > -1)
+		if (StringHelper._g1562(line, "@@interface", 0, true) > -1)
 		{
 			isAnnotationType = true;
-			if (_g53.Copyright_LorriVik_g56)
+			if (ProductInfo.Copyright_LorriVik_g56)
 			{
-				line = _g1523.Copyright_LorriVik_g1556(line, "@@interface", _g542._g549, false, true);
-				line = line + " " + _g542._g557 + " System.Attribute";
+				line = StringHelper.Copyright_LorriVik_g1556(line, "@@interface", CSharpConstants._g549, false, true);
+				line = line + " " + CSharpConstants._g557 + " System.Attribute";
 			}
 			else
 			{
 				line = line.Replace("@@", "@");
 			}
 		}
-		if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), "@@"))
+		if (StringExtensions._g1498(line.TrimStart(), "@@"))
 		{
 			if (!skipAttributes)
 			{
-				_g2192._g2203(ref line, out attributeText, out isOverride, out isAttributeLine);
+				ConversionStepStatics._g2203(ref line, out attributeText, out isOverride, out isAttributeLine);
 			}
 		}
-		else if (_g1523._g1562(line, "@@Override", 0, true) > -1 && !keepOverride)
+		else if (StringHelper._g1562(line, "@@Override", 0, true) > -1 && !keepOverride)
 		{
 			isOverride = true;
-			line = _g1523._g1558(line, "@@Override ", "", false, true);
+			line = StringHelper._g1558(line, "@@Override ", "", false, true);
 		}
 		bool removedAnnotation = false;
 		int annotationIndex = -1;
-		while ((annotationIndex = _g1523._g1564(line, "@@", annotationIndex + 1, true)) > -1)
+		while ((annotationIndex = StringHelper._g1564(line, "@@", annotationIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 			{
 				return;
 			}
 			int nameStart = annotationIndex + 2;
-			string annotationName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line, nameStart);
+			string annotationName = IdentifierHelper.Copyright_LorriVik_g931(line, nameStart);
 			if (annotationName.Length <= 0)
 			{
 				continue;
 			}
 			removedAnnotation = true;
-			int nameEnd = Copyright_LorriVik_g1491._g1502(line, annotationName, nameStart) + annotationName.Length;
-			if (nameEnd < line.Length && _g1523._g1578(line, nameEnd) == '(')
+			int nameEnd = StringExtensions._g1502(line, annotationName, nameStart) + annotationName.Length;
+			if (nameEnd < line.Length && StringHelper._g1578(line, nameEnd) == '(')
 			{
 				int openParen = line.IndexOf('(', nameEnd);
-				int closeParen = _g107._g112(line, openParen);
+				int closeParen = PatternMatchingHelperMethods._g112(line, openParen);
 				if (closeParen > -1)
 				{
 					line = line.Remove(annotationIndex, 1 + closeParen - annotationIndex);
@@ -358,11 +358,11 @@ internal static partial class JavaConstructConversion
 			{
 				line = line.Remove(annotationIndex, "@@".Length + annotationName.Length);
 			}
-			_g1523.Copyright_LorriVik_g1566(ref line);
+			StringHelper.Copyright_LorriVik_g1566(ref line);
 		}
 		if (removedAnnotation)
 		{
-			_g1220._g1242(Copyright_LorriVik_g431.MostJavaAnnotationsWillNotHaveDirectEquivalents);
+			Sharp_Conversion_Logic.Messages._g1242(ConversionNote.MostJavaAnnotationsWillNotHaveDirectEquivalents);
 		}
 	}
 
@@ -373,9 +373,9 @@ internal static partial class JavaConstructConversion
 		for (i = startIndex; i < lines.Count; i++)
 		{
 			string text = lines[i].Trim();
-			if (text.Length > 0 && !Copyright_LorriVik_g1491._g1498(text, _g140._g143))
+			if (text.Length > 0 && !StringExtensions._g1498(text, CommentConstants._g143))
 			{
-				_g140._g149(ref text, out var comment);
+				CommentConstants._g149(ref text, out var comment);
 				if (text == "{")
 				{
 					depth++;
@@ -413,9 +413,9 @@ internal static partial class JavaConstructConversion
 		for (int i = startIndex; i < lines.Count; i++)
 		{
 			string text = lines[i].Trim();
-			if (text.Length > 0 && !Copyright_LorriVik_g1491._g1498(text, _g140._g143))
+			if (text.Length > 0 && !StringExtensions._g1498(text, CommentConstants._g143))
 			{
-				_g140._g149(ref text, out var comment);
+				CommentConstants._g149(ref text, out var comment);
 				if (text == "{")
 				{
 					depth++;
@@ -425,12 +425,12 @@ internal static partial class JavaConstructConversion
 					depth--;
 					if (depth == 0)
 					{
-						lines[i] = _g140.Copyright_LorriVik_g151(lines[i]);
+						lines[i] = CommentConstants.Copyright_LorriVik_g151(lines[i]);
 						return;
 					}
 				}
 			}
-			lines[i] = _g140.Copyright_LorriVik_g151(lines[i]);
+			lines[i] = CommentConstants.Copyright_LorriVik_g151(lines[i]);
 		}
 	}
 
@@ -441,40 +441,40 @@ internal static partial class JavaConstructConversion
 			return;
 		}
 		int newIndex = -1;
-		while ((newIndex = _g1523._g1565(line, Copyright_LorriVik_g1101._g1138, newIndex + 1, true)) > -1)
+		while ((newIndex = StringHelper._g1565(line, Keywords._g1138, newIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 			{
 				return;
 			}
-			int typeStart = newIndex + Copyright_LorriVik_g1101._g1138.Length;
-			string typeName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line, typeStart);
+			int typeStart = newIndex + Keywords._g1138.Length;
+			string typeName = IdentifierHelper.Copyright_LorriVik_g931(line, typeStart);
 			if (typeName.Length <= 0)
 			{
 				continue;
 			}
-			int typeEnd = Copyright_LorriVik_g1491._g1502(line, typeName, typeStart) + typeName.Length;
+			int typeEnd = StringExtensions._g1502(line, typeName, typeStart) + typeName.Length;
 			if (typeEnd == line.Length)
 			{
 				return;
 			}
 			string genericArguments = "";
 			int bracketIndex = -1;
-			if (_g1523._g1578(line, typeEnd) == '<')
+			if (StringHelper._g1578(line, typeEnd) == '<')
 			{
 				int openAngle = line.IndexOf('<', typeEnd);
-				int closeAngle = _g107._g130(line, openAngle);
+				int closeAngle = PatternMatchingHelperMethods._g130(line, openAngle);
 				if (closeAngle <= -1)
 				{
 					return;
 				}
 				genericArguments = line.Substring(openAngle, 1 + closeAngle - openAngle);
-				if (_g1523._g1578(line, closeAngle + 1) == '[')
+				if (StringHelper._g1578(line, closeAngle + 1) == '[')
 				{
 					bracketIndex = line.IndexOf('[', closeAngle + 1);
 				}
 			}
-			else if (_g1523._g1578(line, typeEnd) == '[')
+			else if (StringHelper._g1578(line, typeEnd) == '[')
 			{
 				bracketIndex = line.IndexOf('[', typeEnd);
 			}
@@ -482,7 +482,7 @@ internal static partial class JavaConstructConversion
 			{
 				continue;
 			}
-			int bracketEnd = _g107._g128(line, bracketIndex);
+			int bracketEnd = PatternMatchingHelperMethods._g128(line, bracketIndex);
 			if (bracketEnd <= -1)
 			{
 				continue;
@@ -492,17 +492,17 @@ internal static partial class JavaConstructConversion
 				return;
 			}
 			string brackets = line.Substring(bracketIndex, 1 + bracketEnd - bracketIndex);
-			int rank = 1 + _g1523._g1575(brackets, "][");
-			if (_g1523._g1578(line, bracketEnd + 1) != '{')
+			int rank = 1 + StringHelper._g1575(brackets, "][");
+			if (StringHelper._g1578(line, bracketEnd + 1) != '{')
 			{
 				continue;
 			}
-			int openBrace = _g1523._g1562(line, '{', bracketEnd + 1);
+			int openBrace = StringHelper._g1562(line, '{', bracketEnd + 1);
 			if (openBrace <= -1)
 			{
 				continue;
 			}
-			int closeBrace = _g107._g112(line, openBrace);
+			int closeBrace = PatternMatchingHelperMethods._g112(line, openBrace);
 			if (closeBrace > -1)
 			{
 				ConvertInitializerElements(ref line, typeName, genericArguments, _g155.ArrayType, rank, openBrace, ref closeBrace);
@@ -514,16 +514,16 @@ internal static partial class JavaConstructConversion
 	{
 		notConverted = false;
 		int switchIndex;
-		if (!_g990.Copyright_LorriVik_g1036(line, lines, lineIndex, out switchIndex))
+		if (!SourceTools.Copyright_LorriVik_g1036(line, lines, lineIndex, out switchIndex))
 		{
 			return false;
 		}
-		if (_g1523._g1578(line, switchIndex + _g542._g587.Length) == '(')
+		if (StringHelper._g1578(line, switchIndex + CSharpConstants._g587.Length) == '(')
 		{
-			int closingIndex = _g490.Copyright_LorriVik_g496(lines, lineIndex);
+			int closingIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, lineIndex);
 			if (closingIndex > -1)
 			{
-				string indentation = _g1523._g1534(line);
+				string indentation = StringHelper._g1534(line);
 				System.Collections.Generic.List<string> switchLines = new System.Collections.Generic.List<string>();
 				string resultVariable = _g1932._g1960;
 				switchLines.Add(indentation + line.Substring(switchIndex));
@@ -532,7 +532,7 @@ internal static partial class JavaConstructConversion
 				for (int i = lineIndex + 1; i < closingIndex; i++)
 				{
 					string current = lines[i].TrimEnd();
-					if (_g1523._g1539(current, 0, _g140._g142, true, true))
+					if (StringHelper._g1539(current, 0, CommentConstants._g142, true, true))
 					{
 						switchLines.Add(current);
 						continue;
@@ -542,50 +542,50 @@ internal static partial class JavaConstructConversion
 						switchLines.Add(current);
 						continue;
 					}
-					_g140._g149(ref current, out var trailingComment);
+					CommentConstants._g149(ref current, out var trailingComment);
 					bool addBreak = false;
-					if (_g1523._g1539(current, 0, "yield", true, true))
+					if (StringHelper._g1539(current, 0, "yield", true, true))
 					{
 						if (resultDeclaration.Length == 0)
 						{
-							int yieldIndex = Copyright_LorriVik_g1491._g1502(current, "yield");
-							if (_g1808._g1630(current.Substring(yieldIndex + "yield".Length).TrimStart().TrimEnd(new char[2] { ';', ' ' }), out var typeName, out var typeArguments, out var typeSuffix, false, true))
+							int yieldIndex = StringExtensions._g1502(current, "yield");
+							if (JavaToCSharpLogic.DataTypeHelperClass._g1630(current.Substring(yieldIndex + "yield".Length).TrimStart().TrimEnd(new char[2] { ';', ' ' }), out var typeName, out var typeArguments, out var typeSuffix, false, true))
 							{
 								resultDeclaration = indentation + typeName + typeArguments + typeSuffix + " " + resultVariable + ";";
 							}
 						}
-						current = _g1523._g1558(current, "yield", resultVariable + " = ", false, true);
+						current = StringHelper._g1558(current, "yield", resultVariable + " = ", false, true);
 						int nextIndex = _g1688._g1743(lines, i + 1);
-						if (nextIndex > -1 && !_g1523._g1539(lines[nextIndex], 0, _g542.Copyright_LorriVik_g546 + ";", true, true))
+						if (nextIndex > -1 && !StringHelper._g1539(lines[nextIndex], 0, CSharpConstants.Copyright_LorriVik_g546 + ";", true, true))
 						{
 							addBreak = true;
 						}
 					}
-					bool isCase = _g1523._g1539(current, 0, _g542._g547, true, true);
-					bool isDefault = !isCase && _g1523._g1539(current, 0, _g542._g552, true, true);
+					bool isCase = StringHelper._g1539(current, 0, CSharpConstants._g547, true, true);
+					bool isDefault = !isCase && StringHelper._g1539(current, 0, CSharpConstants._g552, true, true);
 					if (isCase || isDefault)
 					{
-						int arrowIndex = Copyright_LorriVik_g1491._g1502(current, "->");
+						int arrowIndex = StringExtensions._g1502(current, "->");
 						if (arrowIndex > -1)
 						{
 							if (isCase)
 							{
-								int labelStart = Copyright_LorriVik_g1491._g1502(current, _g542._g547) + _g542._g547.Length;
-								System.Collections.Generic.List<string> labels = _g1523._g1559(current.Substring(labelStart, arrowIndex - labelStart).Trim(), ',', false);
+								int labelStart = StringExtensions._g1502(current, CSharpConstants._g547) + CSharpConstants._g547.Length;
+								System.Collections.Generic.List<string> labels = StringHelper._g1559(current.Substring(labelStart, arrowIndex - labelStart).Trim(), ',', false);
 								for (int j = 0; j < labels.Count; j++)
 								{
-									string caseLine = indentation + _g1932._g1947 + _g542._g547 + " " + labels[j].Trim() + ":";
+									string caseLine = indentation + _g1932._g1947 + CSharpConstants._g547 + " " + labels[j].Trim() + ":";
 									switchLines.Add(caseLine);
 								}
 							}
 							else
 							{
-								switchLines.Add(indentation + _g1932._g1947 + _g542._g552 + ":");
+								switchLines.Add(indentation + _g1932._g1947 + CSharpConstants._g552 + ":");
 							}
 							if (current.EndsWith(';'))
 							{
 								string resultExpression = current.Substring(arrowIndex + "->".Length).TrimStart();
-								if (resultDeclaration.Length == 0 && _g1808._g1630(resultExpression.TrimEnd(new char[2] { ';', ' ' }), out var resultType, out var resultTypeArguments, out var resultTypeSuffix, false, true))
+								if (resultDeclaration.Length == 0 && JavaToCSharpLogic.DataTypeHelperClass._g1630(resultExpression.TrimEnd(new char[2] { ';', ' ' }), out var resultType, out var resultTypeArguments, out var resultTypeSuffix, false, true))
 								{
 									resultDeclaration = indentation + resultType + resultTypeArguments + resultTypeSuffix + " " + resultVariable + ";";
 								}
@@ -594,7 +594,7 @@ internal static partial class JavaConstructConversion
 							}
 							else
 							{
-								if (Copyright_LorriVik_g1491._g1500(current, "->"))
+								if (StringExtensions._g1500(current, "->"))
 								{
 									continue;
 								}
@@ -605,12 +605,12 @@ internal static partial class JavaConstructConversion
 					}
 					if (trailingComment.Length > 0)
 					{
-						current = current + " " + _g140._g142 + trailingComment;
+						current = current + " " + CommentConstants._g142 + trailingComment;
 					}
 					switchLines.Add(current);
 					if (addBreak)
 					{
-						switchLines.Add(indentation + _g1932._g1947 + _g1932._g1947 + _g542.Copyright_LorriVik_g546 + ";");
+						switchLines.Add(indentation + _g1932._g1947 + _g1932._g1947 + CSharpConstants.Copyright_LorriVik_g546 + ";");
 					}
 				}
 				if (convertible && resultDeclaration.Length > 0)
@@ -653,12 +653,12 @@ internal static partial class JavaConstructConversion
 					}
 					return true;
 				}
-				line = _g140.Copyright_LorriVik_g151(line);
-				_g490._g494(lines, lineIndex);
-				_g1220._g1242(Copyright_LorriVik_g431.SwitchExpressionNotConverted);
-				if (_g452._g453(lines, lineIndex) && Copyright_LorriVik_g1491._g1498(lines[closingIndex], _g140._g142))
+				line = CommentConstants.Copyright_LorriVik_g151(line);
+				LorriVik.JavaToCSharpLogic.BlockHelper._g494(lines, lineIndex);
+				Sharp_Conversion_Logic.Messages._g1242(ConversionNote.SwitchExpressionNotConverted);
+				if (LineFormatting._g453(lines, lineIndex) && StringExtensions._g1498(lines[closingIndex], CommentConstants._g142))
 				{
-					lines.Insert(closingIndex + 1, _g1523._g1534(lines[closingIndex].Substring(_g140._g142.Length)) + ";");
+					lines.Insert(closingIndex + 1, StringHelper._g1534(lines[closingIndex].Substring(CommentConstants._g142.Length)) + ";");
 				}
 				notConverted = true;
 			}
@@ -672,13 +672,13 @@ internal static partial class JavaConstructConversion
 		{
 			return;
 		}
-		string elements = _g107._g109(line, openBraceIndex);
+		string elements = PatternMatchingHelperMethods._g109(line, openBraceIndex);
 		if (elements.Length <= 0)
 		{
 			return;
 		}
-		_g2270 elementConverter = new _g2270(typeName, genericArguments, "");
-		System.Collections.Generic.List<string> elementList = _g1523._g1559(elements, ',', false);
+		ConverterBehavior elementConverter = new ConverterBehavior(typeName, genericArguments, "");
+		System.Collections.Generic.List<string> elementList = StringHelper._g1559(elements, ',', false);
 		string converted = "";
 		bool invalid = false;
 		for (int i = 0; i < elementList.Count; i++)
@@ -691,21 +691,21 @@ internal static partial class JavaConstructConversion
 			if (initializerKind == _g155.ArrayType && rank > 1 && element.EndsWith('}'))
 			{
 				int innerClose = element.Length - 1;
-				int innerOpen = _g107._g113(element, innerClose);
-				if (_g53._g58)
+				int innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
+				if (ProductInfo._g58)
 				{
-					if (Copyright_LorriVik_g1491._g1498(element, "new "))
+					if (StringExtensions._g1498(element, "new "))
 					{
 						element = element.Substring(innerOpen);
 						innerClose = element.Length - 1;
-						innerOpen = _g107._g113(element, innerClose);
+						innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
 					}
 				}
-				else if ((_g53.Copyright_LorriVik_g56 || _g53._g57) && !Copyright_LorriVik_g1491._g1498(element, "new "))
+				else if ((ProductInfo.Copyright_LorriVik_g56 || ProductInfo._g57) && !StringExtensions._g1498(element, "new "))
 				{
-					element = "new " + typeName + _g1523._g1584(rank - 1, "[]") + " " + element;
+					element = "new " + typeName + StringHelper._g1584(rank - 1, "[]") + " " + element;
 					innerClose = element.Length - 1;
-					innerOpen = _g107._g113(element, innerClose);
+					innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
 				}
 				if (AppCore._g43)
 				{
@@ -733,13 +733,13 @@ internal static partial class JavaConstructConversion
 			}
 			else
 			{
-				string pair = _g107._g109(element, 0, element.Length - 1);
+				string pair = PatternMatchingHelperMethods._g109(element, 0, element.Length - 1);
 				if (pair.Length <= 0)
 				{
 					invalid = true;
 					break;
 				}
-				pairParts = _g1523._g1559(pair, ',', false);
+				pairParts = StringHelper._g1559(pair, ',', false);
 				if (pairParts.Count != 2)
 				{
 					invalid = true;
@@ -763,13 +763,13 @@ internal static partial class JavaConstructConversion
 		}
 		if (converted.Length > 0)
 		{
-			line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1, converted);
+			line = StringExtensions.Copyright_LorriVik_g1496(line, openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1, converted);
 		}
 		else
 		{
 			line = line.Remove(openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1);
 		}
-		closeBraceIndex = _g107._g112(line, openBraceIndex);
+		closeBraceIndex = PatternMatchingHelperMethods._g112(line, openBraceIndex);
 	}
 
 	private static readonly System.Collections.Generic.IReadOnlyList<string> SubstringMethodNames = new b<string>(new string[2] { "substring", "subSequence" });
@@ -777,7 +777,7 @@ internal static partial class JavaConstructConversion
 
 internal static partial class JavaConstructConversion
 {
-	public static void _g979(ref string line, List<string> lines, int lineIndex, out List<string> declarators, out bool handled, out _g987 lineKind, bool skipDeclaratorCheck) => ClassifyClassLevelLine(ref line, lines, lineIndex, out declarators, out handled, out lineKind, skipDeclaratorCheck);
+	public static void _g979(ref string line, List<string> lines, int lineIndex, out List<string> declarators, out bool handled, out SourceTools.HeaderKind lineKind, bool skipDeclaratorCheck) => ClassifyClassLevelLine(ref line, lines, lineIndex, out declarators, out handled, out lineKind, skipDeclaratorCheck);
 	public static void Copyright_LorriVik_g981(ref string line, bool isRemoveParameters, bool isRemoveGenericParameters, out string attributeText, out bool isOverride, out bool isAnnotationType, out bool isAttributeLine) => ConvertAnnotations(ref line, isRemoveParameters, isRemoveGenericParameters, out attributeText, out isOverride, out isAnnotationType, out isAttributeLine);
 	public static void _g982(List<string> lines, int startIndex, List<string> removedLines) => RemoveBlock(lines, startIndex, removedLines);
 }

@@ -12,7 +12,7 @@ internal sealed class VariableTypeConverter
     private readonly bool _isByte;
     private readonly bool _isRawGeneric;
     public bool IsNullableWrapper { get; }
-    public _g159 PrimitiveType { get; }
+    public CorrespondenceSearch.MetadataType PrimitiveType { get; }
     public VariableTypeConverter(string fullType, string typeArguments, string arrayDimensions)
     {
         _fullType = fullType;
@@ -20,21 +20,21 @@ internal sealed class VariableTypeConverter
         _arrayDimensions = arrayDimensions;
         if (_arrayDimensions.Length > 0 || _typeArguments.Length > 0 || _fullType.EndsWith('>') || _fullType.EndsWith(']'))
         {
-            PrimitiveType = _g159.None;
+            PrimitiveType = CorrespondenceSearch.MetadataType.None;
         }
         else
         {
-            PrimitiveType = _g1808.Copyright_LorriVik_g1871(_fullType);
+            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(_fullType);
         }
-        if (_arrayDimensions.Length == 0 && PrimitiveType == _g159.None && _typeArguments.Length > 0)
+        if (_arrayDimensions.Length == 0 && PrimitiveType == CorrespondenceSearch.MetadataType.None && _typeArguments.Length > 0)
         {
-            IsNullableWrapper = _g1808._g1917(_fullType);
+            IsNullableWrapper = JavaToCSharpLogic.DataTypeHelperClass._g1917(_fullType);
         }
         if (IsNullableWrapper)
         {
-            string unwrappedTypeArg = _g903._g918(_typeArguments);
-            PrimitiveType = _g1808.Copyright_LorriVik_g1871(unwrappedTypeArg);
-            if (PrimitiveType != _g159.None)
+            string unwrappedTypeArg = GenericTypeHelper._g918(_typeArguments);
+            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg);
+            if (PrimitiveType != CorrespondenceSearch.MetadataType.None)
             {
                 //remove the wrapper type and work with just the primitive
                 _fullType = unwrappedTypeArg;
@@ -43,7 +43,7 @@ internal sealed class VariableTypeConverter
         }
         if (_arrayDimensions.Length == 0)
         {
-            if (PrimitiveType == _g159.None)
+            if (PrimitiveType == CorrespondenceSearch.MetadataType.None)
             {
                 if (_typeArguments.Length > 0)
                 {
@@ -60,15 +60,15 @@ internal sealed class VariableTypeConverter
                         _isComparer = true;
                     }
                 }
-                else if (_g163._g199(fullType))
+                else if (JavaLibraryConversion._g199(fullType))
                 {
                     _isRawGeneric = true;
                 }
             }
             else
             {
-                _isNumeric = _g1808._g1862(PrimitiveType);
-                _isByte = _isNumeric && (PrimitiveType == _g159.SByte || PrimitiveType == _g159.Byte);
+                _isNumeric = JavaToCSharpLogic.DataTypeHelperClass._g1862(PrimitiveType);
+                _isByte = _isNumeric && (PrimitiveType == CorrespondenceSearch.MetadataType.SByte || PrimitiveType == CorrespondenceSearch.MetadataType.Byte);
             }
         }
     }
@@ -84,13 +84,13 @@ internal sealed class VariableTypeConverter
             {
                 return true;
             }
-            if (_isByte && _g1523.Copyright_LorriVik_g1541(value))
+            if (_isByte && StringHelper.Copyright_LorriVik_g1541(value))
             {
                 value = "(sbyte)" + value;
                 return true;
             }
         }
-        else if (PrimitiveType == _g159.Char && _g1808.Copyright_LorriVik_g1856(value))
+        else if (PrimitiveType == CorrespondenceSearch.MetadataType.Char && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1856(value))
         {
             if (_g1688._g1765(value))
             {
@@ -124,17 +124,17 @@ internal sealed class VariableTypeConverter
         {
             if (value.IndexOf('<') > -1)
             {
-                value = _g1523._g1558(value, _fullType + " <>", _fullType + "<>", true, true);
-                int idx = _g1523._g1562(value, "<>", 0, true);
-                if (idx > -1 && !_g107._g119(value, idx, _g105.Round))
+                value = StringHelper._g1558(value, _fullType + " <>", _fullType + "<>", true, true);
+                int idx = StringHelper._g1562(value, "<>", 0, true);
+                if (idx > -1 && !PatternMatchingHelperMethods._g119(value, idx, BracketType.Round))
                 {
                     if (_isRawGeneric)
                     {
-                        value = _g1523._g1558(value, "<>", "<object>", true, true);
+                        value = StringHelper._g1558(value, "<>", "<object>", true, true);
                     }
                     else
                     {
-                        value = _g1523._g1558(value, "<>", _typeArguments, true, true);
+                        value = StringHelper._g1558(value, "<>", _typeArguments, true, true);
                     }
                     _g1783.Copyright_LorriVik_g1791(ref value);
                     return true;
@@ -143,32 +143,32 @@ internal sealed class VariableTypeConverter
         }
         if (_isList)
         {
-            if (_g299._g300(ref value, _fullType, _typeArguments))
+            if (CollectionInitialization._g300(ref value, _fullType, _typeArguments))
             {
                 return true;
             }
         }
         else if (_isDictionary)
         {
-            if (_g299.Copyright_LorriVik_g301(ref value, _fullType, _typeArguments))
+            if (CollectionInitialization.Copyright_LorriVik_g301(ref value, _fullType, _typeArguments))
             {
                 return true;
             }
         }
         else if (_isComparer)
         {
-            if (_g163._g249(ref value, _fullType, _typeArguments))
+            if (JavaLibraryConversion._g249(ref value, _fullType, _typeArguments))
             {
                 return true;
             }
         }
         return false;
     }
-    public static bool AddIntegerCast(ref string value, _g159 primitiveType)
+    public static bool AddIntegerCast(ref string value, CorrespondenceSearch.MetadataType primitiveType)
     {
-        if (Copyright_LorriVik_g1296._g1302(value, primitiveType))
+        if (JavaToCSharpLogic.NumberHelperClass._g1302(value, primitiveType))
         {
-            string convertText = primitiveType == _g159.SByte || primitiveType == _g159.Byte ? "(sbyte)" : primitiveType == _g159.Short ? "(short)" : primitiveType == _g159.Int ? "(int)" : primitiveType == _g159.Long ? "(long)" : "";
+            string convertText = primitiveType == CorrespondenceSearch.MetadataType.SByte || primitiveType == CorrespondenceSearch.MetadataType.Byte ? "(sbyte)" : primitiveType == CorrespondenceSearch.MetadataType.Short ? "(short)" : primitiveType == CorrespondenceSearch.MetadataType.Int ? "(int)" : primitiveType == CorrespondenceSearch.MetadataType.Long ? "(long)" : "";
             if (convertText.Length > 0)
             {
                 value = convertText + value;
@@ -177,11 +177,11 @@ internal sealed class VariableTypeConverter
         }
         string replacementValue = _g1688._g1764(value.Trim());
         bool anyVariableChange = false;
-        foreach (char delimValue in Copyright_LorriVik_g1296._g1297)
+        foreach (char delimValue in JavaToCSharpLogic.NumberHelperClass._g1297)
         {
             if (replacementValue.IndexOf(delimValue) > 0)
             {
-                List<string> subCoreIdentifiersList = _g1523._g1559(replacementValue, delimValue, false);
+                List<string> subCoreIdentifiersList = StringHelper._g1559(replacementValue, delimValue, false);
                 if (subCoreIdentifiersList.Count > 1)
                 {
                     for (int identifierIndex = 0; identifierIndex < subCoreIdentifiersList.Count; identifierIndex++)
@@ -193,7 +193,7 @@ internal sealed class VariableTypeConverter
                         }
                         if (AddIntegerCast(ref replacementSubValue, primitiveType))
                         {
-                            value = _g1523.Copyright_LorriVik_g1556(value, subCoreIdentifiersList[identifierIndex].Trim(), replacementSubValue, true, true);
+                            value = StringHelper.Copyright_LorriVik_g1556(value, subCoreIdentifiersList[identifierIndex].Trim(), replacementSubValue, true, true);
                             anyVariableChange = true;
                         }
                     }
@@ -206,17 +206,17 @@ internal sealed class VariableTypeConverter
     {
         if (_g1688._g1727(value, out int variableStart, out string variableValue, out int castStart, out string castValue))
         {
-            if (PrimitiveType == _g159.None && !variableValue.StartsWith('(') && !castValue.StartsWith('('))
+            if (PrimitiveType == CorrespondenceSearch.MetadataType.None && !variableValue.StartsWith('(') && !castValue.StartsWith('('))
             {
-                if (_g1808._g1630(variableValue, out string targetFullType, out string targetType, out string targetArgs, false, false) && targetArgs.Length == 0 && targetType.Length == 0)
+                if (JavaToCSharpLogic.DataTypeHelperClass._g1630(variableValue, out string targetFullType, out string targetType, out string targetArgs, false, false) && targetArgs.Length == 0 && targetType.Length == 0)
                 {
-                    _g424 variableType = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1626(targetFullType, _g903._g912(targetType));
-                    if (variableType != null && _g1808._g1630(castValue, out string castTargetFullType, out string castTargetType, out string castTargetArgs, false, false) && castTargetArgs.Length == 0 && castTargetType.Length == 0 && targetFullType != castTargetFullType)
+                    _g424 variableType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(targetFullType, GenericTypeHelper._g912(targetType));
+                    if (variableType != null && JavaToCSharpLogic.DataTypeHelperClass._g1630(castValue, out string castTargetFullType, out string castTargetType, out string castTargetArgs, false, false) && castTargetArgs.Length == 0 && castTargetType.Length == 0 && targetFullType != castTargetFullType)
                     {
-                        _g424 castType = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1626(castTargetFullType, _g903._g912(castTargetType));
+                        _g424 castType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(castTargetFullType, GenericTypeHelper._g912(castTargetType));
                         if (castType != null && variableType._g427 == castType._g427)
                         {
-                            value = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(value, variableStart, variableValue.Length, "(" + variableType._g427 + ")" + variableValue);
+                            value = StringExtensions.Copyright_LorriVik_g1496(value, variableStart, variableValue.Length, "(" + variableType._g427 + ")" + variableValue);
                             return true;
                         }
                     }
@@ -229,7 +229,7 @@ internal sealed class VariableTypeConverter
                 if (AdjustValue(ref castValue, false))
                 {
                     castChange = true;
-                    value = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(value, castStart, previousCastLength, castValue);
+                    value = StringExtensions.Copyright_LorriVik_g1496(value, castStart, previousCastLength, castValue);
                 }
             }
             bool variableChange = false;
@@ -239,7 +239,7 @@ internal sealed class VariableTypeConverter
                 if (AdjustValue(ref variableValue, false))
                 {
                     variableChange = true;
-                    value = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(value, variableStart, previousVariableValueLength, variableValue);
+                    value = StringExtensions.Copyright_LorriVik_g1496(value, variableStart, previousVariableValueLength, variableValue);
                 }
             }
             if (variableChange || castChange)
@@ -251,7 +251,7 @@ internal sealed class VariableTypeConverter
     }
     public void AdjustAssignment(ref string line, ref int startIndex, ref int endIndex)
     {
-        if (startIndex > 0 && _g1523._g1580(line, startIndex - 1) == ')')
+        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == ')')
         {
             return;//skip cast expressions
         }
@@ -260,60 +260,60 @@ internal sealed class VariableTypeConverter
             string assignmentEquality = _g1688.Copyright_LorriVik_g1751(line, endIndex, out bool isAddNode);
             if (assignmentEquality.Length > 0)
             {
-                int equalityIndex = Copyright_LorriVik_g1491._g1502(line, assignmentEquality, endIndex) + assignmentEquality.Length;
+                int equalityIndex = StringExtensions._g1502(line, assignmentEquality, endIndex) + assignmentEquality.Length;
                 string value = _g1688._g1754(line, equalityIndex - 1, Copyright_LorriVik_g1686.None).Trim();
                 int valueLength = value.Length;
                 if (valueLength == 0)
                 {
                     return;
                 }
-                int valueIndex = Copyright_LorriVik_g1491._g1502(line, value, equalityIndex); //this works even with multiple equal operators, ex: a = b = 1;
+                int valueIndex = StringExtensions._g1502(line, value, equalityIndex); //this works even with multiple equal operators, ex: a = b = 1;
                 if (AdjustValue(ref value, isAddNode))
                 {
-                    line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, valueIndex, valueLength, value);
+                    line = StringExtensions.Copyright_LorriVik_g1496(line, valueIndex, valueLength, value);
                 }
                 return;
             }
         }
         if (startIndex > 0)
         {
-            if (endIndex < line.Length && _g1523._g1578(line, endIndex) == '.')
+            if (endIndex < line.Length && StringHelper._g1578(line, endIndex) == '.')
             {
                 return;//do not convert cast types of function calls but do convert continuation calls
             }
             string returnToken = _g1688._g1750(line, startIndex);
             if (returnToken.Length > 0)
             {
-                int returnIndex = Copyright_LorriVik_g1491._g1507(line, returnToken, startIndex - 1);
+                int returnIndex = StringExtensions._g1507(line, returnToken, startIndex - 1);
                 string value = _g1688._g1753(line, returnIndex, Copyright_LorriVik_g1686.None).Trim();
                 int valueLength = value.Length;
                 if (valueLength == 0)
                 {
                     return;
                 }
-                int valueIndex = Copyright_LorriVik_g1491._g1507(line, value, returnIndex);
+                int valueIndex = StringExtensions._g1507(line, value, returnIndex);
                 if (AdjustValue(ref value, true))
                 {
-                    line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, valueIndex, valueLength, value);
+                    line = StringExtensions.Copyright_LorriVik_g1496(line, valueIndex, valueLength, value);
                     startIndex = startIndex + (value.Length - valueLength);
                     endIndex = endIndex + (value.Length - valueLength);
                 }
             }
         }
     }
-    public static bool UnwrapNullableValue(ref string value, _g159 primitiveType)
+    public static bool UnwrapNullableValue(ref string value, CorrespondenceSearch.MetadataType primitiveType)
     {
-        if (primitiveType != _g159.None && _g1808._g1630(value.TrimStart(new char[]{'!', ' '}), out string objectValue, out string objectType, out string objectArgs, false, false))
+        if (primitiveType != CorrespondenceSearch.MetadataType.None && JavaToCSharpLogic.DataTypeHelperClass._g1630(value.TrimStart(new char[]{'!', ' '}), out string objectValue, out string objectType, out string objectArgs, false, false))
         {
             if (objectType.Length > 0 && objectArgs.Length == 0)
             {
-                if (_g1808._g1917(objectValue))
+                if (JavaToCSharpLogic.DataTypeHelperClass._g1917(objectValue))
                 {
-                    string unwrappedTypeArg = _g903._g918(objectType);
-                    _g159 wrappedType = _g1808.Copyright_LorriVik_g1871(unwrappedTypeArg);
-                    if (_g1808._g1862(wrappedType))
+                    string unwrappedTypeArg = GenericTypeHelper._g918(objectType);
+                    CorrespondenceSearch.MetadataType wrappedType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg);
+                    if (JavaToCSharpLogic.DataTypeHelperClass._g1862(wrappedType))
                     {
-                        if (_g1808._g1902(wrappedType, primitiveType))
+                        if (JavaToCSharpLogic.DataTypeHelperClass._g1902(wrappedType, primitiveType))
                         {
                             if (_g1688._g1765(value))
                             {
@@ -326,7 +326,7 @@ internal sealed class VariableTypeConverter
                             return true;
                         }
                     }
-                    else if (_g1808.Copyright_LorriVik_g1871(unwrappedTypeArg) == primitiveType)
+                    else if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg) == primitiveType)
                     {
                         if (_g1688._g1765(value))
                         {

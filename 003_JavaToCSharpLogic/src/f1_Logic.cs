@@ -19,7 +19,7 @@ internal static class JavadocCommentConverter
 
 	public static void ConvertComments(List<string> lines)
 	{
-		_g452.Copyright_LorriVik_g456(lines);
+		LineFormatting.Copyright_LorriVik_g456(lines);
 
 		bool multilineComment = false;
 		bool foundSummary = false;
@@ -47,7 +47,7 @@ internal static class JavadocCommentConverter
 			if (AppCore._g43 == true)
 				return;
 
-			_g1220._g1234();
+			Sharp_Conversion_Logic.Messages._g1234();
 			i++;
 			int cIndex = i;
 
@@ -55,7 +55,7 @@ internal static class JavadocCommentConverter
 
 			if (exposingCommentFinished)
 			{
-				if (_g1523._g1539(currentLine, 0, _g140.Copyright_LorriVik_g141, true, true) && _g1523._g1562(currentLine, closingExposeCommentTag, 0, true) > -1)
+				if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true) && StringHelper._g1562(currentLine, closingExposeCommentTag, 0, true) > -1)
 					exposingCommentFinished = false;
 
 				lines[i] = "ignore";
@@ -63,7 +63,7 @@ internal static class JavadocCommentConverter
 			}
 			else if (breakOutOfCommentGroup)
 			{
-				if (_g1523._g1539(currentLine, 0, _g140.Copyright_LorriVik_g141, true, true) && _g1523._g1562(currentLine, closingDocCommentTag, 0, true) > -1)
+				if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true) && StringHelper._g1562(currentLine, closingDocCommentTag, 0, true) > -1)
 				{
 					breakOutOfCommentGroup = false;
 					lines[i] = "ignore";
@@ -71,14 +71,14 @@ internal static class JavadocCommentConverter
 				}
 				else
 				{
-					lines[i] = _g140.Copyright_LorriVik_g151(currentLine);
+					lines[i] = CommentConstants.Copyright_LorriVik_g151(currentLine);
 					continue;
 				}
 			}
 
-			if (_g1523._g1539(currentLine, 0, _g140.Copyright_LorriVik_g141, true, true))
+			if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true))
 			{
-				if (Options._g1042._g1054.Length > 0 && _g1523._g1562(currentLine, exposeCommentTag, 0, true) > -1)
+				if (Options._g1042._g1054.Length > 0 && StringHelper._g1562(currentLine, exposeCommentTag, 0, true) > -1)
 				{
 					exposingCommentFinished = true;
 					lines[i] = "ignore";
@@ -87,11 +87,11 @@ internal static class JavadocCommentConverter
 
 				if (Options._g1042.Copyright_LorriVik_g1056.Length > 0 && !foundDocumentation)
 				{
-					if (_g1523._g1562(currentLine, openingDocCommentTag, 0, true) > -1)
+					if (StringHelper._g1562(currentLine, openingDocCommentTag, 0, true) > -1)
 					{
-						int commentTagIndex = Copyright_LorriVik_g1491._g1502(currentLine, _g140.Copyright_LorriVik_g141);
+						int commentTagIndex = StringExtensions._g1502(currentLine, CommentConstants.Copyright_LorriVik_g141);
 
-						if (Copyright_LorriVik_g1491._g1498(currentLine.Substring(commentTagIndex + _g140.Copyright_LorriVik_g141.Length).TrimStart(), openingDocCommentTag))
+						if (StringExtensions._g1498(currentLine.Substring(commentTagIndex + CommentConstants.Copyright_LorriVik_g141.Length).TrimStart(), openingDocCommentTag))
 						{
 							breakOutOfCommentGroup = true;
 							lines[i] = "ignore";
@@ -103,7 +103,7 @@ internal static class JavadocCommentConverter
 
 			if (!foundDocumentation)
 			{
-				if (_g1523._g1539(currentLine, 0, _g140.Copyright_LorriVik_g141, true, true))
+				if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true))
 				{
 					continue;
 				}
@@ -121,7 +121,7 @@ internal static class JavadocCommentConverter
 
 			if (multilineComment || lastMultilineCommentWasPreserved)
 			{
-				currentLine = _g1523.Copyright_LorriVik_g1556(currentLine, "//", "///", false, true);
+				currentLine = StringHelper.Copyright_LorriVik_g1556(currentLine, "//", "///", false, true);
 
 				if (!lastMultilineCommentWasPreserved)
 				{
@@ -134,24 +134,24 @@ internal static class JavadocCommentConverter
 
 			if (!breakOutOfComment && methodDeprecatedMessage.Length > 0)
 			{
-				currentLine = _g1523._g1558(currentLine, "@java.lang.Deprecated", "@Deprecated", false, true);
+				currentLine = StringHelper._g1558(currentLine, "@java.lang.Deprecated", "@Deprecated", false, true);
 
-				if (_g1523._g1539(currentLine, 0, "@Deprecated", true, true))
+				if (StringHelper._g1539(currentLine, 0, "@Deprecated", true, true))
 				{
 					string message = "(\"" + methodDeprecatedMessage + "\")";
 
-					if (_g1523._g1540(currentLine, currentLine.Length - 1, "@Deprecated", true, true))
+					if (StringHelper._g1540(currentLine, currentLine.Length - 1, "@Deprecated", true, true))
 						currentLine += message;
 					else
 					{
-						int tagIndex = Copyright_LorriVik_g1491._g1502(currentLine, "@Deprecated");
+						int tagIndex = StringExtensions._g1502(currentLine, "@Deprecated");
 						currentLine = currentLine.Insert(tagIndex + "@Deprecated".Length, message);
 					}
 				}
 				methodDeprecatedMessage = "";
 			}
 
-			_g1220._g1238(lines, i, out int lineCount);
+			Sharp_Conversion_Logic.Messages._g1238(lines, i, out int lineCount);
 			i += lineCount;
 
 			if (!lastMultilineCommentWasPreserved && currentLine.Trim() == "///")
@@ -172,7 +172,7 @@ internal static class JavadocCommentConverter
 
 			string currentLine = lines[i];
 
-			if (_g1523._g1539(currentLine, 0, _g140.Copyright_LorriVik_g141, true, true))
+			if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true))
 			{
 				int line = i;
 				Options._g1042._g1065(currentLine, lines, i, ref line, ref ignoreNextLyingComment);
@@ -189,7 +189,7 @@ internal static class JavadocCommentConverter
 		{
 			if (docComment)
 			{
-				if (Copyright_LorriVik_g1491._g1500(line.TrimEnd(), "*/") && line.Trim() != "*/")
+				if (StringExtensions._g1500(line.TrimEnd(), "*/") && line.Trim() != "*/")
 				{
 					//split the current line of text up if it includes the terminating characters:
 					int lastAsterisk = line.LastIndexOf('*');
@@ -199,7 +199,7 @@ internal static class JavadocCommentConverter
 				}
 			}
 
-			int terminatingIndex = Copyright_LorriVik_g1491._g1502(line, "*/");
+			int terminatingIndex = StringExtensions._g1502(line, "*/");
 
 			if (terminatingIndex > -1) //multiline comment ends in this line
 			{
@@ -208,10 +208,10 @@ internal static class JavadocCommentConverter
 					line = line.Remove(terminatingIndex, 2);
 					line = "//" + line;
 				}
-				else if (Copyright_LorriVik_g1491._g1498(line, preservedIndent))
+				else if (StringExtensions._g1498(line, preservedIndent))
 					line = preservedIndent + "//Dorbevo multiline preserve" + line.Substring(preservedIndent.Length);
 				else
-					line = _g1523._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+					line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 
 				commentHandled = true;
 				insideComment = false;
@@ -225,22 +225,22 @@ internal static class JavadocCommentConverter
 				//remove redundant star (asterisk) character(s) within and at the end of the javadoc comment block:
 				string additional;
 
-				if (_g1523._g1539(line, 0, '*', true) && !Copyright_LorriVik_g1491._g1498(line.TrimStart(), "**"))
+				if (StringHelper._g1539(line, 0, '*', true) && !StringExtensions._g1498(line.TrimStart(), "**"))
 				{
 					int firstAsterisk = line.IndexOf('*');
 					if ((firstAsterisk + 1) < line.Length)
-						additional = _g1523._g1534(line.Substring(firstAsterisk + 1));
+						additional = StringHelper._g1534(line.Substring(firstAsterisk + 1));
 					else if (line.Length < linePrefix.Length)
 						additional = "";
 					else
-						additional = _g1523._g1534(line.Substring(linePrefix.Length));
+						additional = StringHelper._g1534(line.Substring(linePrefix.Length));
 
-					line = _g1523._g1534(line) + line.TrimStart().TrimStart('*');
+					line = StringHelper._g1534(line) + line.TrimStart().TrimStart('*');
 				}
 				else if (line.Length < linePrefix.Length)
 					additional = "";
 				else
-					additional = _g1523._g1534(line.Substring(linePrefix.Length));
+					additional = StringHelper._g1534(line.Substring(linePrefix.Length));
 
 				if (additional.Length > 1)
 					line = linePrefix + "//" + additional + line.TrimStart();
@@ -249,24 +249,24 @@ internal static class JavadocCommentConverter
 			}
 			else if (preserveComment)
 				line = "//" + line;
-			else if (Copyright_LorriVik_g1491._g1498(line, preservedIndent))
+			else if (StringExtensions._g1498(line, preservedIndent))
 				line = preservedIndent + "//Dorbevo multiline preserve" + line.Substring(preservedIndent.Length);
 			else
-				line = _g1523._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+				line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 
 			commentHandled = true;
 
 			return;
 		}
 
-		if (_g1523._g1562(line, "/*", 0, true) > -1)
+		if (StringHelper._g1562(line, "/*", 0, true) > -1)
 		{
 			preservedIndent = "";
 
-			int commentIndex = _g140._g147(line);
+			int commentIndex = CommentConstants._g147(line);
 			int commentStart = -1;
 
-			while ((commentStart = _g1523._g1562(line, "/*", commentStart + 1, true)) > -1)
+			while ((commentStart = StringHelper._g1562(line, "/*", commentStart + 1, true)) > -1)
 			{
 				if (AppCore._g43 == true)
 					return;
@@ -275,7 +275,7 @@ internal static class JavadocCommentConverter
 					continue;
 
 				bool multilineCommentStart;
-				if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), "/*"))
+				if (StringExtensions._g1498(line.TrimStart(), "/*"))
 					multilineCommentStart = true;
 				else
 				{
@@ -285,10 +285,10 @@ internal static class JavadocCommentConverter
 					multilineCommentStart = false;
 				}
 
-				int lineEndIndex = Copyright_LorriVik_g1491._g1502(line, "*/", commentStart + 2);
+				int lineEndIndex = StringExtensions._g1502(line, "*/", commentStart + 2);
 
-				if (lineEndIndex > -1 && (lineEndIndex + 2) < line.Length && Copyright_LorriVik_g1491._g1498(line.Substring(lineEndIndex + 2), "/*"))
-					lineEndIndex = Copyright_LorriVik_g1491._g1502(line, "*/", lineEndIndex + 2);
+				if (lineEndIndex > -1 && (lineEndIndex + 2) < line.Length && StringExtensions._g1498(line.Substring(lineEndIndex + 2), "/*"))
+					lineEndIndex = StringExtensions._g1502(line, "*/", lineEndIndex + 2);
 
 				if (lineEndIndex == -1)
 				{
@@ -296,7 +296,7 @@ internal static class JavadocCommentConverter
 
 					if (multilineCommentStart)
 					{
-						if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), "/**"))
+						if (StringExtensions._g1498(line.TrimStart(), "/**"))
 							docComment = true;
 
 						if (docComment)
@@ -315,7 +315,7 @@ internal static class JavadocCommentConverter
 
 							if (remainingPortionOfCurrentLine.Length > 0 && remainingPortionOfCurrentLine[0] == '<') //a tag
 							{
-								if (Copyright_LorriVik_g1491._g1498(remainingPortionOfCurrentLine, "<" + Options._g1042._g1058 + ">") || Copyright_LorriVik_g1491._g1498(remainingPortionOfCurrentLine, "<" + Options._g1042._g1060 + ">"))
+								if (StringExtensions._g1498(remainingPortionOfCurrentLine, "<" + Options._g1042._g1058 + ">") || StringExtensions._g1498(remainingPortionOfCurrentLine, "<" + Options._g1042._g1060 + ">"))
 								{
 									line = "//" + line.Remove(commentStart, 2);
 									preserveComment = true;
@@ -325,8 +325,8 @@ internal static class JavadocCommentConverter
 
 							if (!tagComment)
 							{
-								preservedIndent = _g1523._g1534(line);
-								line = _g1523._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+								preservedIndent = StringHelper._g1534(line);
+								line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 								commentStart += "//Dorbevo multiline preserve".Length;
 							}
 						}
@@ -335,21 +335,21 @@ internal static class JavadocCommentConverter
 					}
 					else
 					{
-						if (_g1523._g1580(line, commentStart - 1) == '{') //the comment is preceded with a '{' character
+						if (StringHelper._g1580(line, commentStart - 1) == '{') //the comment is preceded with a '{' character
 						{
 							int precededCommentStart = line.LastIndexOf('{', commentStart);
 							string commentText = line.Substring(commentStart);
 							lineIndex = lineIndex + 1;
-							lines.Insert(lineIndex, _g1523._g1534(line) + "{");
+							lines.Insert(lineIndex, StringHelper._g1534(line) + "{");
 							lineIndex = lineIndex + 1;
-							lines.Insert(lineIndex, _g1523._g1534(line) + commentText);
+							lines.Insert(lineIndex, StringHelper._g1534(line) + commentText);
 							line = line.Substring(0, precededCommentStart).TrimEnd();
 							insideComment = false;
 							return;
 						}
 
 						if (preserveComment)
-							line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
+							line = StringExtensions.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
 						else
 						{
 							line = line.Insert(commentStart, "//Dorbevo multiline preserve");
@@ -363,34 +363,34 @@ internal static class JavadocCommentConverter
 					{
 						if (multilineCommentStart)
 						{
-							line = _g1523._g1534(line) + line.Substring(lineEndIndex + 2).Trim();
+							line = StringHelper._g1534(line) + line.Substring(lineEndIndex + 2).Trim();
 						}
 						else
 						{
 							line = line.Substring(0, commentStart) + line.Substring(lineEndIndex + 2);
-							_g1523.Copyright_LorriVik_g1566(ref line);
+							StringHelper.Copyright_LorriVik_g1566(ref line);
 						}
 					}
 					else
 					{
 						if (multilineCommentStart)
 						{
-							if (Copyright_LorriVik_g1491._g1498(line.TrimStart(), "/**"))
+							if (StringExtensions._g1498(line.TrimStart(), "/**"))
 							{
 								docComment = true;
 								singleLineDocComment = true;
 								linePrefix = line.Substring(0, commentStart);
 								line = line.Remove(lineEndIndex, 2);
-								line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, commentStart, 3, "//");
+								line = StringExtensions.Copyright_LorriVik_g1496(line, commentStart, 3, "//");
 							}
 							else if (preserveComment)
 							{
 								line = line.Remove(lineEndIndex, 2);
-								line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
+								line = StringExtensions.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
 							}
 							else
 							{
-								line = _g1523._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+								line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 								commentStart += "//Dorbevo multiline preserve".Length;
 							}
 
@@ -399,7 +399,7 @@ internal static class JavadocCommentConverter
 						else
 						{
 							line = line.Remove(lineEndIndex, 2);
-							line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
+							line = StringExtensions.Copyright_LorriVik_g1496(line, commentStart, 2, "//");
 						}
 					}
 				}
@@ -409,62 +409,62 @@ internal static class JavadocCommentConverter
 
 	private static void ConvertDocTags(ref string line, bool closeOpenTag, ref DocTag currentTag, List<string> lines, ref int index, ref bool foundSummary, ref bool multilineComment, ref string deprecatedMessage, string linePrefix, ref bool paragraphOpen)
 	{
-		int urlIndex = _g1523._g1562(line, "<p>", 0, true);
+		int urlIndex = StringHelper._g1562(line, "<p>", 0, true);
 		if (urlIndex > -1)
 		{
 			CloseParagraph(lines, ref index, ref paragraphOpen, linePrefix);
 			paragraphOpen = true;
-			line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, urlIndex, "<p>".Length, "<para>");
+			line = StringExtensions.Copyright_LorriVik_g1496(line, urlIndex, "<p>".Length, "<para>");
 		}
 
 		if (paragraphOpen)
 		{
-			urlIndex = _g1523._g1562(line, "</p>", 0, true);
+			urlIndex = StringHelper._g1562(line, "</p>", 0, true);
 			if (urlIndex > -1)
 			{
 				paragraphOpen = false;
-				line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, urlIndex, "</p>".Length, "</para>");
+				line = StringExtensions.Copyright_LorriVik_g1496(line, urlIndex, "</p>".Length, "</para>");
 			}
 		}
 
-		line = _g1523.Copyright_LorriVik_g1556(line, "{@linkplain ", "{@link ", true, true);
+		line = StringHelper.Copyright_LorriVik_g1556(line, "{@linkplain ", "{@link ", true, true);
 
 		urlIndex = -1;
-		while ((urlIndex = _g1523._g1562(line, "{@link ", urlIndex + 1, true)) > -1)
+		while ((urlIndex = StringHelper._g1562(line, "{@link ", urlIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43 == true)
 				return;
 
-			int tagCloseBrace = _g107._g112(line, urlIndex);
+			int tagCloseBrace = PatternMatchingHelperMethods._g112(line, urlIndex);
 
 			if (tagCloseBrace > -1)
 			{
-				line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, tagCloseBrace, 1, "\"/>");
+				line = StringExtensions.Copyright_LorriVik_g1496(line, tagCloseBrace, 1, "\"/>");
 
 				int absoluteURLStart = urlIndex + "{@link ".Length;
 				string remainingComment = line.Substring(absoluteURLStart);
-				_g2192._g2194(ref remainingComment);
+				ConversionStepStatics._g2194(ref remainingComment);
 
 				line = line.Substring(0, absoluteURLStart) + remainingComment;
 
-				if (_g1523._g1578(line, absoluteURLStart) == '#')
+				if (StringHelper._g1578(line, absoluteURLStart) == '#')
 				{
 					int removeIndex = line.IndexOf('#', absoluteURLStart);
 					line = line.Remove(removeIndex, 1);
 				}
 
 				int periodIndex = absoluteURLStart;
-				while ((periodIndex = _g1523._g1562(line, '#', periodIndex + 1)) > -1)
+				while ((periodIndex = StringHelper._g1562(line, '#', periodIndex + 1)) > -1)
 				{
-					line = Copyright_LorriVik_g1491._g1497(line, periodIndex, '.');
+					line = StringExtensions._g1497(line, periodIndex, '.');
 				}
 
-				line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, urlIndex, absoluteURLStart - urlIndex, "<seealso cref=\"");
+				line = StringExtensions.Copyright_LorriVik_g1496(line, urlIndex, absoluteURLStart - urlIndex, "<seealso cref=\"");
 			}
 		}
 
 		int atIndex = -1;
-		while ((atIndex = _g1523._g1564(line, "@", atIndex + 1, true)) > -1)
+		while ((atIndex = StringHelper._g1564(line, "@", atIndex + 1, true)) > -1)
 		{
 			if (AppCore._g43 == true)
 				return;
@@ -473,17 +473,17 @@ internal static class JavadocCommentConverter
 
 			DocTag tag;
 
-			if (Copyright_LorriVik_g1491._g1498(atTag, "@param "))
+			if (StringExtensions._g1498(atTag, "@param "))
 				tag = DocTag.DocParameter;
-			else if (Copyright_LorriVik_g1491._g1498(atTag, "@return "))
+			else if (StringExtensions._g1498(atTag, "@return "))
 				tag = DocTag.DocReturns;
-			else if (Copyright_LorriVik_g1491._g1498(atTag, "@exception "))
+			else if (StringExtensions._g1498(atTag, "@exception "))
 				tag = DocTag.DocException;
-			else if (Copyright_LorriVik_g1491._g1498(atTag, "@throws "))
+			else if (StringExtensions._g1498(atTag, "@throws "))
 				tag = DocTag.DocThrows;
-			else if (Copyright_LorriVik_g1491._g1498(atTag, "@see "))
+			else if (StringExtensions._g1498(atTag, "@see "))
 				tag = DocTag.DocSeeAlso;
-			else if (Copyright_LorriVik_g1491._g1498(atTag, "@deprecated "))
+			else if (StringExtensions._g1498(atTag, "@deprecated "))
 			{
 				tag = DocTag.DocDeprecated;
 				deprecatedMessage = line.Substring(atIndex + "@deprecated ".Length).TrimEnd();
@@ -517,13 +517,13 @@ internal static class JavadocCommentConverter
 				case DocTag.DocParameter:
 				{
 					int parameterStartIndex = atIndex + "@param ".Length;
-					String parameterName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line.Substring(parameterStartIndex), 0);
+					String parameterName = IdentifierHelper.Copyright_LorriVik_g931(line.Substring(parameterStartIndex), 0);
 
 					if (parameterName.Length > 0)
 					{
-						int parameterEndIndex = _g1523._g1562(line, parameterName, parameterStartIndex, true) + parameterName.Length;
+						int parameterEndIndex = StringHelper._g1562(line, parameterName, parameterStartIndex, true) + parameterName.Length;
 
-						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, atIndex, parameterEndIndex - atIndex, "<param name=\"" + parameterName + "\">");
+						line = StringExtensions.Copyright_LorriVik_g1496(line, atIndex, parameterEndIndex - atIndex, "<param name=\"" + parameterName + "\">");
 					}
 
 					break;
@@ -538,25 +538,25 @@ internal static class JavadocCommentConverter
 					else
 						exceptionStartIndex = atIndex + "@throws ".Length;
 
-					String exceptionName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(line.Substring(exceptionStartIndex), 0);
+					String exceptionName = IdentifierHelper.Copyright_LorriVik_g931(line.Substring(exceptionStartIndex), 0);
 
 					if (exceptionName.Length > 0)
 					{
-						int exceptionEndIndex = _g1523._g1562(line, exceptionName, exceptionStartIndex, true) + exceptionName.Length;
+						int exceptionEndIndex = StringHelper._g1562(line, exceptionName, exceptionStartIndex, true) + exceptionName.Length;
 
-						line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, atIndex, exceptionEndIndex - atIndex, "<exception cref=\"" + exceptionName + "\">");
+						line = StringExtensions.Copyright_LorriVik_g1496(line, atIndex, exceptionEndIndex - atIndex, "<exception cref=\"" + exceptionName + "\">");
 					}
 
 					break;
 				}
 				case DocTag.DocReturns:
 				{
-					line = _g1523.Copyright_LorriVik_g1556(line, "@return", "<returns>", false, true);
+					line = StringHelper.Copyright_LorriVik_g1556(line, "@return", "<returns>", false, true);
 					break;
 				}
 				case DocTag.DocSeeAlso:
 				{
-					int startIndex = Copyright_LorriVik_g1491._g1502(line, "@see");
+					int startIndex = StringExtensions._g1502(line, "@see");
 
 					if (startIndex > -1)
 					{
@@ -573,9 +573,9 @@ internal static class JavadocCommentConverter
 
 		if (!foundSummary && currentTag == DocTag.DocNone)
 		{
-			int commentStart = Copyright_LorriVik_g1491._g1502(line, "///");
+			int commentStart = StringExtensions._g1502(line, "///");
 
-			if (_g1523._g1578(line, commentStart + "///".Length) != '\0')
+			if (StringHelper._g1578(line, commentStart + "///".Length) != '\0')
 			{
 				currentTag = DocTag.DocSummary;
 				lines.Insert(index, linePrefix + "/// <summary>");

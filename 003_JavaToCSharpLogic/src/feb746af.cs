@@ -22,9 +22,9 @@ internal sealed class ParameterInferenceContext
     public bool ProcessPrimaryKeyword(ref string line, int startIndex, bool isStatement)
     {
         string type;
-        if (_g1145._g1152(line, _g542._g588, startIndex, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
+        if (MemberReferenceMatcher._g1152(line, CSharpConstants._g588, startIndex, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
         {
-            return UpdateParameters(ref line, _g542._g588, type, startIndex);
+            return UpdateParameters(ref line, CSharpConstants._g588, type, startIndex);
         }
         return false;
     }
@@ -33,18 +33,18 @@ internal sealed class ParameterInferenceContext
         if (_targetName == name)
         {
             string type;
-            if (_g1145._g1152(line, _g542._g545, startIndex, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
+            if (MemberReferenceMatcher._g1152(line, CSharpConstants._g545, startIndex, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
             {
-                return UpdateParameters(ref line, _g542._g545, type, startIndex);
+                return UpdateParameters(ref line, CSharpConstants._g545, type, startIndex);
             }
         }
         return false;
     }
     public bool ProcessNamedCall(ref string line, string name, int startIndex, bool isStatement)
     {
-        int returnNameStart = Copyright_LorriVik_g1491._g1502(line, name, startIndex);
+        int returnNameStart = StringExtensions._g1502(line, name, startIndex);
         string type;
-        if (_g1145._g1152(line, name, returnNameStart, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
+        if (MemberReferenceMatcher._g1152(line, name, returnNameStart, out type, out _, out _, isStatement, Method, Variables, _inferenceEnabled, false))
         {
             return UpdateParameters(ref line, name, type, returnNameStart);
         }
@@ -54,23 +54,23 @@ internal sealed class ParameterInferenceContext
     {
         if (Variables != null)
         {
-            if (startIndex < line.Length && _g1523._g1539(line, startIndex, name, false, true))
+            if (startIndex < line.Length && StringHelper._g1539(line, startIndex, name, false, true))
             {
                 int commandLocation = _g1688._g1730(line, startIndex, name, out string indentString);
                 if (commandLocation == -1)
                 {
                     return false;
                 }
-                string parameters = _g107._g109(line, commandLocation);
+                string parameters = PatternMatchingHelperMethods._g109(line, commandLocation);
                 if (parameters.Length > 0)
                 {
-                    string result = _g2192._g2193(parameters, Method, Variables, type, indentString, out bool anyInfChanges);
+                    string result = ConversionStepStatics._g2193(parameters, Method, Variables, type, indentString, out bool anyInfChanges);
                     if (anyInfChanges)
                     {
-                        int parameterEnd = _g107._g112(line, commandLocation);
+                        int parameterEnd = PatternMatchingHelperMethods._g112(line, commandLocation);
                         if (parameterEnd > -1)
                         {
-                            line = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(line, commandLocation + 1, parameterEnd - commandLocation - 1, result);
+                            line = StringExtensions.Copyright_LorriVik_g1496(line, commandLocation + 1, parameterEnd - commandLocation - 1, result);
                         }
                     }
                 }

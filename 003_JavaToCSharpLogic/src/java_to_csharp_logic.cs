@@ -30,24 +30,24 @@ internal static partial class GenericTypeHelper
         result += ">";
         return result;
     }
-    public static string InferTypeArguments(string line, int startIndex, int endIndex, IReadOnlyList<Copyright_LorriVik_g2326> parameters)
+    public static string InferTypeArguments(string line, int startIndex, int endIndex, IReadOnlyList<VariableInfo> parameters)
     {
         if (line[endIndex - 1] == ')')
         {
             int openIndex = line.IndexOf('(', startIndex);
             if (openIndex > -1)
             {
-                string arguments = _g107._g109(line, openIndex, endIndex - 1);
+                string arguments = PatternMatchingHelperMethods._g109(line, openIndex, endIndex - 1);
                 if (arguments.Length > 0)
                     return InferTypeArguments(arguments, parameters);
             }
         }
         return "";
     }
-    public static string InferTypeArguments(string arguments, IReadOnlyList<Copyright_LorriVik_g2326> parameters)
+    public static string InferTypeArguments(string arguments, IReadOnlyList<VariableInfo> parameters)
     {
         bool hasGenericParameter = false;
-        foreach (Copyright_LorriVik_g2326 parameter in parameters)
+        foreach (VariableInfo parameter in parameters)
         {
             if (parameter._g2249._g635)
             {
@@ -66,7 +66,7 @@ internal static partial class GenericTypeHelper
         }
         else
         {
-            argumentList = _g1523._g1559(arguments, ',');
+            argumentList = StringHelper._g1559(arguments, ',');
         }
 
         int maxIndex = -1;
@@ -74,7 +74,7 @@ internal static partial class GenericTypeHelper
         {
             if ((parameters[i]._g2249._g630 > -1) || (parameters[i]._g2249.Copyright_LorriVik_g631 > -1))
             {
-                if ((i < argumentList.Count) && (_g1808._g1630(argumentList[i].Trim(), out string typeName, out string typeArguments, out string suffix)))   // see if valid type argument
+                if ((i < argumentList.Count) && (JavaToCSharpLogic.DataTypeHelperClass._g1630(argumentList[i].Trim(), out string typeName, out string typeArguments, out string suffix)))   // see if valid type argument
                 {
                     string lastTypeArgument;
                     if (typeArguments.Length > 0)
@@ -153,7 +153,7 @@ internal static partial class GenericTypeHelper
                         string elementType = GetElementTypeArgument(genericPart);
                         if ((genericPart.Length > 0) && elementType.EndsWith(']'))
                         {
-                            int bracketIndex = _g107._g118(elementType, elementType.Length - 1);
+                            int bracketIndex = PatternMatchingHelperMethods._g118(elementType, elementType.Length - 1);
                             string arrayPart = elementType.Substring(bracketIndex);
                             result = typeName + "<" + typeArgument + arrayPart + ">";
                         }
@@ -173,9 +173,9 @@ internal static partial class GenericTypeHelper
             {
                 // The 'Type Argument's Index' and 'Type Parameter's Index' are the same:
                 if (AppCore._g28 & useAlternate)
-                    result = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1666(typeParameters, typeInfo._g632);
+                    result = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1666(typeParameters, typeInfo._g632);
                 else
-                    result = Copyright_LorriVik_g2361._g2332._g1665(typeParameters, typeInfo._g632);
+                    result = Source.Convert.DeclarationRegistry._g2332._g1665(typeParameters, typeInfo._g632);
                 if (result.Length > 0)
                     result += suffix;
             }
@@ -184,9 +184,9 @@ internal static partial class GenericTypeHelper
                 string typeParameter;
                 // The 'Type Argument's Index' and 'Type Parameter's Index' are NOT the same:
                 if (AppCore._g28 & useAlternate)
-                    typeParameter = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1666(typeParameters, typeInfo._g633);
+                    typeParameter = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1666(typeParameters, typeInfo._g633);
                 else
-                    typeParameter = Copyright_LorriVik_g2361._g2332._g1665(typeParameters, typeInfo._g633);
+                    typeParameter = Source.Convert.DeclarationRegistry._g2332._g1665(typeParameters, typeInfo._g633);
                 if (typeParameter.Length > 0)
                 {
                     if (genericPart.Length > 0)
@@ -194,7 +194,7 @@ internal static partial class GenericTypeHelper
                         string elementType = GetElementTypeArgument(genericPart);
                         if (elementType.EndsWith(']'))
                         {
-                            int bracketIndex = _g107._g118(elementType, elementType.Length - 1);
+                            int bracketIndex = PatternMatchingHelperMethods._g118(elementType, elementType.Length - 1);
                             string arrayPart = elementType.Substring(bracketIndex);
                             result = typeName + "<" + typeParameter + arrayPart + ">";
                         }
@@ -226,11 +226,11 @@ internal static partial class GenericTypeHelper
     {
         if (expression.EndsWith(')'))
         {
-            int openIndex = _g107._g113(expression, expression.Length - 1);
-            if ((openIndex > 0) && (_g1523._g1580(expression, openIndex - 1) == '>'))
+            int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
+            if ((openIndex > 0) && (StringHelper._g1580(expression, openIndex - 1) == '>'))
             {
                 int closeAngleIndex = expression.LastIndexOf('>', openIndex - 1);
-                int openAngleIndex = _g107.Copyright_LorriVik_g131(expression, closeAngleIndex);
+                int openAngleIndex = PatternMatchingHelperMethods.Copyright_LorriVik_g131(expression, closeAngleIndex);
                 if (openAngleIndex > -1)
                     return expression.Substring(openAngleIndex, 1 + closeAngleIndex - openAngleIndex);
             }
@@ -253,7 +253,7 @@ internal static partial class GenericTypeHelper
         }
         else
         {
-            parts = _g1523._g1559(content, ',');
+            parts = StringHelper._g1559(content, ',');
         }
 
         if (index < parts.Count)
@@ -300,7 +300,7 @@ internal static partial class GenericTypeHelper
         }
         else
         {
-            parts = _g1523._g1559(content, ',');
+            parts = StringHelper._g1559(content, ',');
         }
 
         foreach (string part in parts)
@@ -317,7 +317,7 @@ internal static partial class GenericTypeHelper
             string content = typeArguments.Substring(1, typeArguments.AsSpan().Trim().Length - 2).Trim();
             if (content.IndexOf(',') == -1)
                 return 1;
-            return _g1523._g1559(content, ',').Count;
+            return StringHelper._g1559(content, ',').Count;
         }
         return 0;
     }
@@ -330,12 +330,12 @@ internal static partial class GenericTypeHelper
     public static void RemoveAllTypeArguments(ref string text)
     {
         int i = -1;
-        while ((i < text.Length - 1) && ((i = _g1523._g1562(text, '<', i + 1)) > -1))
+        while ((i < text.Length - 1) && ((i = StringHelper._g1562(text, '<', i + 1)) > -1))
         {
             if (AppCore._g43)
                 return;
 
-            int closeIndex = _g107._g130(text, i);
+            int closeIndex = PatternMatchingHelperMethods._g130(text, i);
             if (closeIndex > -1)
             {
                 bool followedByPeriod = false;
@@ -346,7 +346,7 @@ internal static partial class GenericTypeHelper
                         text = text.Insert(closeIndex + 1, " ");
                 }
                 text = text.Remove(i, 1 + closeIndex - i);
-                _g1523.Copyright_LorriVik_g1566(ref text);
+                StringHelper.Copyright_LorriVik_g1566(ref text);
             }
         }
     }
@@ -356,7 +356,7 @@ internal static partial class GenericTypeHelper
         {
             if (!typeArguments.EndsWith('>'))
                 return "";
-            string content = _g107._g109(typeArguments, 0, typeArguments.Length - 1);
+            string content = PatternMatchingHelperMethods._g109(typeArguments, 0, typeArguments.Length - 1);
             if (content.Length > 0)
             {
                 List<string> parts;
@@ -366,7 +366,7 @@ internal static partial class GenericTypeHelper
                 }
                 else
                 {
-                    parts = _g1523._g1559(content, ',');
+                    parts = StringHelper._g1559(content, ',');
                 }
 
                 if (parts.Count == 1)
@@ -383,7 +383,7 @@ internal static partial class GenericTypeHelper
         {
             if (!typeArguments.EndsWith('>'))
                 return "";
-            return _g107._g109(typeArguments, 0, typeArguments.Length - 1);
+            return PatternMatchingHelperMethods._g109(typeArguments, 0, typeArguments.Length - 1);
         }
         return "";
     }
@@ -393,18 +393,18 @@ internal static partial class GenericTypeHelper
             return null;
 
         bool isAngleSyntax = text[0] == '<';
-        bool isOfSyntax = !isAngleSyntax && Copyright_LorriVik_g1491._g1498(text, "(Of ");
+        bool isOfSyntax = !isAngleSyntax && StringExtensions._g1498(text, "(Of ");
         if (!isAngleSyntax && !isOfSyntax)
             return null;
 
         List<string> result = new();
-        List<string> parts = _g1523._g1559(_g107._g109(text, 0), ',');
+        List<string> parts = StringHelper._g1559(PatternMatchingHelperMethods._g109(text, 0), ',');
         for (int i = 0; i < parts.Count; ++i)
         {
             string typeArgument;
             if (isOfSyntax && (i == 0))
             {
-                if (_g1523._g1539(parts[i], 0, "Of ", true, true))
+                if (StringHelper._g1539(parts[i], 0, "Of ", true, true))
                     typeArgument = parts[i].Trim().Substring("Of ".Length);
                 else
                     typeArgument = parts[i].Trim();
@@ -637,7 +637,7 @@ public static partial class IdentifierHelper
 
 internal static partial class GenericTypeHelper
 {
-    public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<Copyright_LorriVik_g2326> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
+    public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<VariableInfo> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
     public static bool _g907(string typeArguments, _g629 typeInfo, string typeParameters, ref string typeName, ref string genericPart, ref string suffix, bool useAlternate = false) => TryApplyTypeArgument(typeArguments, typeInfo, typeParameters, ref typeName, ref genericPart, ref suffix, useAlternate);
     public static int _g912(string typeArguments) => CountTypeArguments(typeArguments);
     public static string _g919(string typeArguments) => GetTypeArgumentsContent(typeArguments);

@@ -124,7 +124,7 @@ public class LibraryCallConversionTests
         Assert.Contains("bool e = s == \"a\";", lines);
     }
 
-    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299._g300)
+    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization._g300)
     [Fact]
     public void ListInitialization()
     {
@@ -149,7 +149,7 @@ public class LibraryCallConversionTests
         Assert.Contains("decimal c = -a;", lines);
     }
 
-    // rectangular arrays: the final pass's _g1069 (Rectangular_Array_Methods) helper call; a literal first size up to 3 becomes an initializer
+    // rectangular arrays: the final pass's Rectangular_Array_Methods helper call; a literal first size up to 3 becomes an initializer
     [Fact]
     public void RectangularArrays()
     {
@@ -158,7 +158,7 @@ public class LibraryCallConversionTests
         Assert.Contains("int[][] c = RectangularArrays.RectangularIntArray(n, n);", lines);
     }
 
-    // member calls at a position: _g1275 = ObjectInvocations (ConvertSetterToAssignment, ConvertToIndexer, ConvertToIndexerAssignment)
+    // member calls at a position: ObjectInvocations (ConvertSetterToAssignment, ConvertToIndexer, ConvertToIndexerAssignment)
     [Fact]
     public void StringBuilderSetterAndIndexerCalls()
     {
@@ -197,7 +197,7 @@ public class LibraryCallConversionTests
         Assert.Contains("Func<string> g = () => \"a\";", lines);
     }
 
-    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (_g299.Copyright_LorriVik_g301)
+    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization.Copyright_LorriVik_g301)
     [Fact]
     public void MapInitialization()
     {

@@ -5,7 +5,7 @@ internal enum DialogResult
 	Cancel
 }
 
-// Every options dialog that winFindInOptionDialogs opens gives its result through this (_g2695._g2693).
+// Every options dialog that winFindInOptionDialogs opens gives its result through this (IDialogResultWindow._g2693).
 internal interface IDialogResultWindow
 {
 	DialogResult _g2693 { get; }

@@ -1,10 +1,8 @@
 global using BraceTracker = BraceCounter;
-global using _g99 = BraceCounter;
 global using UserDefinedType = EnumTypeInfo;
 global using EnumFeatures = EnumTypeOptions;
 global using ClassType = _g160;
 global using KeyValueTypeCodeConverter = ConverterBehavior;
-global using _g2270 = ConverterBehavior;
 global using CS_TypeKind = _g160;
 global using VarType = JavaVariableType;
 global using enumVarType = JavaVariableType;
@@ -13,4 +11,3 @@ global using TypeCheck = ConverterBehavior;
 global using ParameterType = CS_TypeInfo;
 global using TypeMapping = VariableDetails_3;
 global using ChainedCallConverter = VariableDetails_3;
-global using _g2002 = JMethodTypeEnum;

@@ -1,5 +1,4 @@
 // Bracket, block, line-formatting, comment and keyword helpers under the other names the files use.
-global using _g107 = PatternMatchingHelperMethods;
 global using BracketHelper = PatternMatchingHelperMethods;
 global using BracketMatcher = PatternMatchingHelperMethods;
 global using BracketRoutines = PatternMatchingHelperMethods;
@@ -14,13 +13,7 @@ global using BracketMatching = PatternMatchingHelperMethods;
 global using AngleBracket = PatternMatchingHelperMethods;
 global using BracketKind = BracketType;
 global using ParenStyle = BracketType;
-global using _g490 = LorriVik.JavaToCSharpLogic.BlockHelper;
 global using BracketNavigator = LorriVik.JavaToCSharpLogic.BlockHelper;
-global using _g452 = LineFormatting;
-global using _g140 = CommentConstants;
-global using _g542 = CSharpConstants;
-global using Copyright_LorriVik_g1101 = Keywords;
-global using ElvaLin_g1101 = Keywords;
 global using KeywordValidator = Keywords;
 global using KeywordHelper = Keywords;
 global using CSharpKeyWords = Keywords;

@@ -1,6 +1,5 @@
 // Edition, update and message names that stand for one class each.
 global using NoticeText = Sharp_Conversion_Logic.EncodedStrings;
-global using _g1067 = ConversionNotes;
 global using Warnings = ConversionNotes;
 global using ConversionNoteKind = ConversionNote;
 global using WarningMessages = ConversionNote;

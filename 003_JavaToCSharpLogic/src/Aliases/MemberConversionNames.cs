@@ -13,6 +13,5 @@ global using InvocationScope = _g158;
 global using RunTimeType = Field.OriginKind;
 global using ConversionResources = Keywords;
 global using Packages = ConversionNote;
-global using _g1204 = MemberReplacements;
 global using ProductNames = ProductDetails;
 global using CodeOrigin = Field.OriginKind;

@@ -3,6 +3,5 @@ global using GeneralOptions = AppCore.OptionsSettings;
 global using OptionsHelper = AppCore.OptionsSettings;
 global using AppUtilities = AppCore.OptionsSettings;
 global using TextBlockStyle = MultilineStringConversion;
-global using Copyright_LorriVik_g161 = RenameType;
 global using CustomReplacementOption = StringReplacement;
 global using Logger = Sharp_Conversion_Logic.Logger.logger;

@@ -1,5 +1,3 @@
-global using _g163 = JavaLibraryConversion;
-global using _g599 = CSTranslatorLog;
 global using ProcessLog = CSTranslatorLog;
 // the snippet conversion's names for the passes (SnippetConversionLogic)
 global using CSharpCleanupPart = PassConverter;

@@ -1,9 +1,5 @@
 global using CodeConverterType = ConverterProduct;
 global using Severity = NoteKind;
 global using CommentType = NoteKind;
-global using _g1219 = NoteKind;
 global using Message = ConversionNote;
-global using Copyright_LorriVik_g431 = ConversionNote;
-global using ElvaLin_g431 = ConversionNote;
 global using MsgInfo = ConversionNotes.NoteData;
-global using _g432 = ConversionNotes.NoteData;

@@ -14,21 +14,17 @@ global using ProgramInformation = ConversionState;
 global using gCurrentInputLine = CurrentLine;
 
 // product flags
-global using _g53 = ProductInfo;
 global using Product = ProductInfo;
 global using CSharpCode = ProductInfo;
 
 // helper classes needed by the converted code
 global using HelperClass = HelperClassKind;
 global using HelperClassKinds = HelperClassKind;
-global using _g2081 = HelperClassKind;
-global using Copyright_LorriVik_g2081 = HelperClassKind;
 global using HelperClassUsage = HelperClasses;
 global using HelperMethodsGenerator = HelperClasses;
 global using HelperClassConverter = HelperClasses;
 global using LanguageConversion = HelperClasses;
 global using HelperTracker = HelperClasses;
-global using _g2082 = HelperClasses;
 global using HelperClassName = HelperClassKind;
 global using CSharpOutputHelper = HelperClasses;
 
@@ -40,5 +36,4 @@ global using DotNetTypeRules = JavaToCSharpLogic.DataTypeHelperClass;
 
 // the declaration registry as the source information passes name it
 global using OuterAcknowledgement = Source.Convert.DeclarationRegistry;
-global using _g2326 = VariableInfo;
 global using ProgramTypes = Source.Convert.DeclarationRegistry;

@@ -1,6 +1,4 @@
 // StringExtensions (Converter/CoreUtil.cs) under the names the files use.
-global using Copyright_LorriVik_g1491 = StringExtensions;
-global using ElvaLin_g1491 = StringExtensions;
 global using CommonMethods = StringExtensions;
 global using StringFunctions = StringExtensions;
 global using TextUtilities = StringExtensions;

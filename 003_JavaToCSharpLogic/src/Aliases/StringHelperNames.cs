@@ -1,5 +1,4 @@
 // StringHelper (StringHelper.cs) under the other names the files use.
-global using _g1523 = StringHelper;
 global using TextHelper = StringHelper;
 global using StringUtility = StringHelper;
 global using CodeStringUtils = StringHelper;

@@ -18,24 +18,24 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		return null;
 	}
 
-	public System.Collections.Generic.IReadOnlyList<_g2393> _g1084(string typeName)
+	public System.Collections.Generic.IReadOnlyList<GenericTypeInfo> _g1084(string typeName)
 	{
 		string parameterString;
 		if (typeName.IndexOf('<') > -1)
 		{ // typeArgs being included in parameter declarations does occur in code, such as in the case of the return type for a generic method.
-			parameterString = Copyright_LorriVik_g921.Copyright_LorriVik_g931(typeName, 0); // We don't need the typeArgs.
+			parameterString = IdentifierHelper.Copyright_LorriVik_g931(typeName, 0); // We don't need the typeArgs.
 		}
 		else
 		{
 			parameterString = typeName;
 		}
 
-		System.Collections.Generic.List<_g2393> interfaceMemberList = new System.Collections.Generic.List<_g2393>();
+		System.Collections.Generic.List<GenericTypeInfo> interfaceMemberList = new System.Collections.Generic.List<GenericTypeInfo>();
 		foreach (string interfaceType in _g1597.Keys)
 		{
-			if (_g1808.Copyright_LorriVik_g1911(parameterString, interfaceType))
+			if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(parameterString, interfaceType))
 			{
-				foreach (_g2393 member in _g1597[interfaceType])
+				foreach (GenericTypeInfo member in _g1597[interfaceType])
 				{
 					if (!member.IsStatic)
 					{
@@ -47,24 +47,24 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		return interfaceMemberList;
 	}
 
-	public System.Collections.Generic.IReadOnlyList<_g2433> _g1085(string typeName)
+	public System.Collections.Generic.IReadOnlyList<NestedTypeInfo> _g1085(string typeName)
 	{
 		string parameterString;
 		if (typeName.IndexOf('<') > -1)
 		{ // typeArgs being included in parameter declarations does occur in code, such as in the case of the return type for a generic method.
-			parameterString = Copyright_LorriVik_g921.Copyright_LorriVik_g931(typeName, 0); // We don't need the typeArgs.
+			parameterString = IdentifierHelper.Copyright_LorriVik_g931(typeName, 0); // We don't need the typeArgs.
 		}
 		else
 		{
 			parameterString = typeName;
 		}
 
-		System.Collections.Generic.List<_g2433> classMemberList = new System.Collections.Generic.List<_g2433>();
+		System.Collections.Generic.List<NestedTypeInfo> classMemberList = new System.Collections.Generic.List<NestedTypeInfo>();
 		foreach (string classType in Copyright_LorriVik_g1596.Keys)
 		{
-			if (_g1808.Copyright_LorriVik_g1911(parameterString, classType))
+			if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(parameterString, classType))
 			{
-				foreach (_g2433 member in Copyright_LorriVik_g1596[classType])
+				foreach (NestedTypeInfo member in Copyright_LorriVik_g1596[classType])
 				{
 					if (!member.IsStatic)
 					{
@@ -79,7 +79,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 	public bool Copyright_LorriVik_g1086(string typeName)
 	{
 		bool collectionsFromCurrentFile, collectionsFromOtherFile;
-		_g2433 member = _g1684(typeName, out collectionsFromCurrentFile, out collectionsFromOtherFile);
+		NestedTypeInfo member = _g1684(typeName, out collectionsFromCurrentFile, out collectionsFromOtherFile);
 		if (collectionsFromCurrentFile || collectionsFromOtherFile)
 		{
 			return false;
@@ -118,12 +118,12 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		{
 			return false;
 		}
-		if (Copyright_LorriVik_g921.Copyright_LorriVik_g926(typeName))
+		if (IdentifierHelper.Copyright_LorriVik_g926(typeName))
 		{
 			foreach (string namespaceName in _namespaceNamesInUse)
 			{
 				string nameSpace = _g1688._g1739(namespaceName);
-				int indexOfNameSpace = _g1523._g1562(typeName, (nameSpace + "."), 0, true);
+				int indexOfNameSpace = StringHelper._g1562(typeName, (nameSpace + "."), 0, true);
 				// If there is only one '.' after the namespace, all is okay: we haven't carried past the namespace name
 				if (indexOfNameSpace > -1 && typeName.LastIndexOf('.') == indexOfNameSpace + nameSpace.Length)
 				{
@@ -141,20 +141,20 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			return;
 		}
 
-		if (_g1523._g1565(code, "enum", 0, true) > -1)
+		if (StringHelper._g1565(code, "enum", 0, true) > -1)
 		{
 			return;
 		}
 
 		string classOrInterface = "";
-		int indexOfClassOrInterface = _g1523._g1565(code, "class", 0, true);
+		int indexOfClassOrInterface = StringHelper._g1565(code, "class", 0, true);
 		if (indexOfClassOrInterface > -1)
 		{
 			classOrInterface = "class";
 		}
 		else
 		{
-			indexOfClassOrInterface = _g1523._g1565(code, "interface", 0, true);
+			indexOfClassOrInterface = StringHelper._g1565(code, "interface", 0, true);
 			if (indexOfClassOrInterface > -1)
 			{
 				classOrInterface = "interface";
@@ -165,10 +165,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			int indexOfFormerType = (indexOfClassOrInterface + classOrInterface.Length);
 			if (indexOfFormerType < code.Length)
 			{
-				string formerType = Copyright_LorriVik_g921.Copyright_LorriVik_g931(code, indexOfFormerType);
+				string formerType = IdentifierHelper.Copyright_LorriVik_g931(code, indexOfFormerType);
 				if (formerType.Length > 0)
 				{
-					int indexOfParameterOrBase = Copyright_LorriVik_g1491._g1502(code, formerType, indexOfFormerType) + formerType.Length;
+					int indexOfParameterOrBase = StringExtensions._g1502(code, formerType, indexOfFormerType) + formerType.Length;
 					if (indexOfParameterOrBase < code.Length)
 					{
 						// The declaration part is left out of the search and replacement operations.
@@ -177,7 +177,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 						foreach (string formerTypeKey in typeMapping.Keys)
 						{
-							generalCode = _g1523._g1558(generalCode, formerTypeKey, typeMapping[formerTypeKey], true, true);
+							generalCode = StringHelper._g1558(generalCode, formerTypeKey, typeMapping[formerTypeKey], true, true);
 						}
 
 						code = classDeclaration + generalCode;
@@ -190,11 +190,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			foreach (string formerTypeKey in typeMapping.Keys)
 			{
 				int indexOfType = -1;
-				while ((indexOfType = _g1523._g1565(code, formerTypeKey, indexOfType + 1, true)) > -1)
+				while ((indexOfType = StringHelper._g1565(code, formerTypeKey, indexOfType + 1, true)) > -1)
 				{
-					if (!_g1808._g1925(code, indexOfType, formerTypeKey, false))
+					if (!JavaToCSharpLogic.DataTypeHelperClass._g1925(code, indexOfType, formerTypeKey, false))
 					{
-						code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, indexOfType, formerTypeKey.Length, typeMapping[formerTypeKey]);
+						code = StringExtensions.Copyright_LorriVik_g1496(code, indexOfType, formerTypeKey.Length, typeMapping[formerTypeKey]);
 					}
 				}
 			}
@@ -208,32 +208,32 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			return;
 		}
 
-		if (_g53.Copyright_LorriVik_g56 && _g1523._g1565(code, "namespace", 0, true) > -1)
+		if (ProductInfo.Copyright_LorriVik_g56 && StringHelper._g1565(code, "namespace", 0, true) > -1)
 		{
 			return;
 		}
 
-		if (_g1523._g1565(code, "enum", 0, true) > -1)
+		if (StringHelper._g1565(code, "enum", 0, true) > -1)
 		{
 			return;
 		}
 
 		string classOrInterface = "";
-		int indexOfClassOrInterface = _g1523._g1565(code, "class", 0, true);
+		int indexOfClassOrInterface = StringHelper._g1565(code, "class", 0, true);
 		if (indexOfClassOrInterface > -1)
 		{
 			classOrInterface = "class";
 		}
 		else
 		{
-			indexOfClassOrInterface = _g1523._g1565(code, "interface", 0, true);
+			indexOfClassOrInterface = StringHelper._g1565(code, "interface", 0, true);
 			if (indexOfClassOrInterface > -1)
 			{
 				classOrInterface = "interface";
 			}
-			else if (_g53.Copyright_LorriVik_g56)
+			else if (ProductInfo.Copyright_LorriVik_g56)
 			{
-				indexOfClassOrInterface = _g1523._g1565(code, "struct", 0, true);
+				indexOfClassOrInterface = StringHelper._g1565(code, "struct", 0, true);
 				if (indexOfClassOrInterface > -1)
 				{
 					classOrInterface = "struct";
@@ -245,10 +245,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			int indexOfFormerType = (indexOfClassOrInterface + classOrInterface.Length);
 			if (indexOfFormerType < code.Length)
 			{
-				string formerType = Copyright_LorriVik_g921.Copyright_LorriVik_g931(code, indexOfFormerType);
+				string formerType = IdentifierHelper.Copyright_LorriVik_g931(code, indexOfFormerType);
 				if (formerType.Length > 0)
 				{
-					int indexOfParameterOrBase = Copyright_LorriVik_g1491._g1502(code, formerType, indexOfFormerType) + formerType.Length;
+					int indexOfParameterOrBase = StringExtensions._g1502(code, formerType, indexOfFormerType) + formerType.Length;
 					if (indexOfParameterOrBase < code.Length)
 					{
 						// The declaration part is left out of the search and replacement operations.
@@ -257,10 +257,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 						foreach (string formerTypeKey in typeMapping.Keys)
 						{
-							generalCode = _g1523._g1558(generalCode, typeMapping[formerTypeKey], formerTypeKey, true, true);
-							if (_g53._g57)
+							generalCode = StringHelper._g1558(generalCode, typeMapping[formerTypeKey], formerTypeKey, true, true);
+							if (ProductInfo._g57)
 							{
-								generalCode = _g1523._g1558(generalCode, typeMapping[formerTypeKey].Replace(".", "::"), formerTypeKey, true, true);
+								generalCode = StringHelper._g1558(generalCode, typeMapping[formerTypeKey].Replace(".", "::"), formerTypeKey, true, true);
 							}
 						}
 
@@ -273,10 +273,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		{
 			foreach (string formerTypeKey in typeMapping.Keys)
 			{
-				code = _g1523._g1558(code, typeMapping[formerTypeKey], formerTypeKey, true, true);
-				if (_g53._g57)
+				code = StringHelper._g1558(code, typeMapping[formerTypeKey], formerTypeKey, true, true);
+				if (ProductInfo._g57)
 				{
-					code = _g1523._g1558(code, typeMapping[formerTypeKey].Replace(".", "::"), formerTypeKey, true, true);
+					code = StringHelper._g1558(code, typeMapping[formerTypeKey].Replace(".", "::"), formerTypeKey, true, true);
 				}
 			}
 		}
@@ -285,7 +285,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 	public void Copyright_LorriVik_g1091(ref string code, bool loop)
 	{
 		int indexOfThisKeyWord = -1;
-		while ((indexOfThisKeyWord = _g1523._g1562(code, ".this", indexOfThisKeyWord + 1, true)) > -1)
+		while ((indexOfThisKeyWord = StringHelper._g1562(code, ".this", indexOfThisKeyWord + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 			{
@@ -293,12 +293,12 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			}
 
 			string instanceName = _g1688._g1753(code, indexOfThisKeyWord, Copyright_LorriVik_g1686.None).Trim();
-			int indexOfInstanceName = Copyright_LorriVik_g1491._g1507(code, instanceName, indexOfThisKeyWord);
+			int indexOfInstanceName = StringExtensions._g1507(code, instanceName, indexOfThisKeyWord);
 			string className = Copyright_LorriVik_g2331._g2332._g1425;
-			int indexOfClassName = _g1523._g1562(className, (instanceName + "."), 0, true);
+			int indexOfClassName = StringHelper._g1562(className, (instanceName + "."), 0, true);
 			if (indexOfClassName > -1)
 			{
-				int numberOfPeriods = _g1523.Copyright_LorriVik_g1576(className.Substring(indexOfClassName), '.');
+				int numberOfPeriods = StringHelper.Copyright_LorriVik_g1576(className.Substring(indexOfClassName), '.');
 				if (numberOfPeriods > 0)
 				{
 					int indexAfterThis = (indexOfThisKeyWord + ".this".Length);
@@ -316,14 +316,14 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					}
 					else if (loop)
 					{
-						newOuterReference = _g1523._g1584(numberOfPeriods + 1, "outerInstance.").TrimEnd('.');
+						newOuterReference = StringHelper._g1584(numberOfPeriods + 1, "outerInstance.").TrimEnd('.');
 					}
 					else
 					{
-						newOuterReference = _g1523._g1584(numberOfPeriods, "outerInstance.").TrimEnd('.');
+						newOuterReference = StringHelper._g1584(numberOfPeriods, "outerInstance.").TrimEnd('.');
 					}
 
-					code = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(code, indexOfInstanceName, (indexAfterThis - indexOfInstanceName), newOuterReference);
+					code = StringExtensions.Copyright_LorriVik_g1496(code, indexOfInstanceName, (indexAfterThis - indexOfInstanceName), newOuterReference);
 				}
 			}
 		}
@@ -340,7 +340,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				return;
 			}
 
-			_g2420 innerType = _g1613(className);
+			EnumTypeInfo innerType = _g1613(className);
 			if (innerType == null)
 			{
 				break;
@@ -348,7 +348,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 			AddOuterInstanceArguments(ref code, className, numPeriods, isInMethod);
 
-			foreach (_g2420 parent in _g1685(innerType))
+			foreach (EnumTypeInfo parent in _g1685(innerType))
 			{
 				AddOuterInstanceArguments(ref code, parent._g1459, numPeriods, isInMethod);
 			}
@@ -370,7 +370,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 		// Check each instance of typeName.new - new type instances that are created with outerTypeInstance.new
 		int indexOfInstance = -1;
-		while ((indexOfInstance = _g1523._g1562(code, ".new", indexOfInstance + 1, true)) > -1)
+		while ((indexOfInstance = StringHelper._g1562(code, ".new", indexOfInstance + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 			{
@@ -378,28 +378,28 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			}
 
 			string typeName = _g1688._g1753(code, indexOfInstance, Copyright_LorriVik_g1686.None).Trim();
-			string noQualifiersName = _g1808._g1628(typeName, false);
+			string noQualifiersName = JavaToCSharpLogic.DataTypeHelperClass._g1628(typeName, false);
 			if (isInMethod == false || noQualifiersName.Length > 0)
 			{
-				int indexOfTypeName = Copyright_LorriVik_g1491._g1507(code, typeName, indexOfInstance);
+				int indexOfTypeName = StringExtensions._g1507(code, typeName, indexOfInstance);
 				// Remove the instance typeName and the period before new.
 				code = code.Remove(indexOfTypeName, (typeName.Length + 1));
 
 				// Insert the outer object instance name as the first argument.
-				int indexOfNewKeyword = Copyright_LorriVik_g1491._g1502(code, "new", indexOfTypeName);
-				string typeNameAfterNew = Copyright_LorriVik_g921.Copyright_LorriVik_g931(code, (indexOfNewKeyword + "new".Length));
+				int indexOfNewKeyword = StringExtensions._g1502(code, "new", indexOfTypeName);
+				string typeNameAfterNew = IdentifierHelper.Copyright_LorriVik_g931(code, (indexOfNewKeyword + "new".Length));
 				if (typeNameAfterNew.Length > 0)
 				{
-					int indexOfTypeAfterNew = Copyright_LorriVik_g1491._g1502(code, typeNameAfterNew, (indexOfNewKeyword + "new".Length));
+					int indexOfTypeAfterNew = StringExtensions._g1502(code, typeNameAfterNew, (indexOfNewKeyword + "new".Length));
 					int indexOfParameterList = (indexOfTypeAfterNew + typeNameAfterNew.Length);
 
 					int indexOfOpenParen = -1;
-					char charAfterTypeName = _g1523._g1578(code, indexOfParameterList);
+					char charAfterTypeName = StringHelper._g1578(code, indexOfParameterList);
 					if (charAfterTypeName == '<')
 					{ // The type name has type arguments
 						int indexOfTypeArgs = code.IndexOf('<', indexOfParameterList);
-						int indexOfCloseAngle = _g107._g130(code, indexOfTypeArgs);
-						if (indexOfCloseAngle > -1 && _g1523._g1578(code, (indexOfCloseAngle + 1)) == '(')
+						int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
+						if (indexOfCloseAngle > -1 && StringHelper._g1578(code, (indexOfCloseAngle + 1)) == '(')
 						{
 							indexOfOpenParen = code.IndexOf('(', indexOfCloseAngle + 1);
 						}
@@ -411,10 +411,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 					if (indexOfOpenParen > -1)
 					{
-						int indexOfCloseParen = _g107._g112(code, indexOfOpenParen);
+						int indexOfCloseParen = PatternMatchingHelperMethods._g112(code, indexOfOpenParen);
 						if (indexOfCloseParen > -1)
 						{
-							if (_g107._g109(code, indexOfOpenParen, indexOfCloseParen).Length == 0)
+							if (PatternMatchingHelperMethods._g109(code, indexOfOpenParen, indexOfCloseParen).Length == 0)
 							{
 								code = code.Insert(indexOfOpenParen + 1, typeName);
 							}
@@ -424,9 +424,9 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 							}
 						}
 
-						if (typeNameAfterNew.IndexOf('.') == -1 && Copyright_LorriVik_g1491._g1498(typeNameAfterNew, noQualifiersName) == false)
+						if (typeNameAfterNew.IndexOf('.') == -1 && StringExtensions._g1498(typeNameAfterNew, noQualifiersName) == false)
 						{ // only when it's not a nested type
-							if (_g53._g57)
+							if (ProductInfo._g57)
 							{
 								code = code.Insert(indexOfTypeAfterNew, noQualifiersName + "::");
 							}
@@ -443,7 +443,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 	private void AddOuterInstanceArguments(ref string code, string typeName, int numPeriods, bool isInMethod)
 	{
-		_g2420 innerType = _g1614(typeName);
+		EnumTypeInfo innerType = _g1614(typeName);
 		if (innerType == null)
 		{ // The inner type was never instantiated.
 			return;
@@ -452,7 +452,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		foreach (string constructorInstanceName in innerType._g1470)
 		{
 			int indexOfInstance = -1;
-			while ((indexOfInstance = _g1523._g1565(code, Copyright_LorriVik_g1101._g1138, indexOfInstance + 1, true)) > -1)
+			while ((indexOfInstance = StringHelper._g1565(code, Keywords._g1138, indexOfInstance + 1, true)) > -1)
 			{
 				if (AppCore._g43)
 				{
@@ -460,21 +460,21 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				}
 
 				// get the instance name
-				int indexAfterNew = indexOfInstance + Copyright_LorriVik_g1101._g1138.Length;
-				string instanceName = Copyright_LorriVik_g921.Copyright_LorriVik_g931(code, indexAfterNew);
-				int indexOfInstanceName = Copyright_LorriVik_g1491._g1502(code, instanceName, indexOfInstance) + instanceName.Length;
+				int indexAfterNew = indexOfInstance + Keywords._g1138.Length;
+				string instanceName = IdentifierHelper.Copyright_LorriVik_g931(code, indexAfterNew);
+				int indexOfInstanceName = StringExtensions._g1502(code, instanceName, indexOfInstance) + instanceName.Length;
 				if (indexOfInstanceName == code.Length)
 				{
 					break;
 				}
 
-				if (_g1808.Copyright_LorriVik_g1911(instanceName, (typeName + "." + constructorInstanceName)))
+				if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(instanceName, (typeName + "." + constructorInstanceName)))
 				{
-					char charAfterInstance = _g1523._g1578(code, indexOfInstanceName);
+					char charAfterInstance = StringHelper._g1578(code, indexOfInstanceName);
 					if (charAfterInstance == '<')
 					{
 						int indexOfTypeArgs = code.IndexOf('<', indexOfInstanceName);
-						int indexOfCloseAngle = _g107._g130(code, indexOfTypeArgs);
+						int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
 						if (indexOfCloseAngle == -1 || indexOfCloseAngle == code.Length - 1)
 						{
 							break;
@@ -482,14 +482,14 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else
 						{
 							indexOfInstanceName = (indexOfCloseAngle + 1);
-							charAfterInstance = _g1523._g1578(code, (indexOfCloseAngle + 1));
+							charAfterInstance = StringHelper._g1578(code, (indexOfCloseAngle + 1));
 						}
 					}
 
 					if (charAfterInstance == '(')
 					{
 						int indexOfOpenParen = code.IndexOf('(', indexOfInstanceName);
-						if (_g1523._g1539(code.Substring(indexOfOpenParen), 1, "outerInstance", true, true) == false)
+						if (StringHelper._g1539(code.Substring(indexOfOpenParen), 1, "outerInstance", true, true) == false)
 						{
 							string outerReference;
 							if (numPeriods == 1)
@@ -500,22 +500,22 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 								}
 								else
 								{
-									outerReference = Copyright_LorriVik_g1101._g1140;
+									outerReference = Keywords._g1140;
 								}
 							}
 							else
 							{
 								if (isInMethod)
 								{
-									outerReference = _g1523._g1584(numPeriods, "outerInstance.").TrimEnd('.');
+									outerReference = StringHelper._g1584(numPeriods, "outerInstance.").TrimEnd('.');
 								}
 								else
 								{
-									outerReference = _g1523._g1584((numPeriods - 1), "outerInstance.").TrimEnd('.');
+									outerReference = StringHelper._g1584((numPeriods - 1), "outerInstance.").TrimEnd('.');
 								}
 							}
 
-							if (_g107._g109(code, indexOfOpenParen).Length == 0)
+							if (PatternMatchingHelperMethods._g109(code, indexOfOpenParen).Length == 0)
 							{
 								code = code.Insert((indexOfOpenParen + 1), outerReference);
 							}
@@ -532,36 +532,36 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 	public bool _g1094(string code)
 	{
-		_g2420 rootType = Copyright_LorriVik_g1611;
+		EnumTypeInfo rootType = Copyright_LorriVik_g1611;
 		if (rootType != null)
 		{
 			foreach (string constructorName in rootType._g1470)
 			{
-				if ((_g1523._g1562(code, Copyright_LorriVik_g1101._g1138 + " " + Copyright_LorriVik_g2331._g2332._g1433 + "." + constructorName, 0, true) > -1))
+				if ((StringHelper._g1562(code, Keywords._g1138 + " " + Copyright_LorriVik_g2331._g2332._g1433 + "." + constructorName, 0, true) > -1))
 				{
 					return true;
 				}
 
 				int indexOfInstance = -1;
-				while ((indexOfInstance = _g1523._g1565(code, (Copyright_LorriVik_g1101._g1138 + " " + constructorName), indexOfInstance + 1, true)) > -1)
+				while ((indexOfInstance = StringHelper._g1565(code, (Keywords._g1138 + " " + constructorName), indexOfInstance + 1, true)) > -1)
 				{
 					if (AppCore._g43)
 					{
 						return false;
 					}
 
-					int indexAfterNew = indexOfInstance + Copyright_LorriVik_g1101._g1138.Length + " ".Length + constructorName.Length;
+					int indexAfterNew = indexOfInstance + Keywords._g1138.Length + " ".Length + constructorName.Length;
 					if (indexAfterNew == code.Length)
 					{
 						break;
 					}
 
-					char charAfterInstance = _g1523._g1578(code, indexAfterNew);
+					char charAfterInstance = StringHelper._g1578(code, indexAfterNew);
 					if (charAfterInstance == '<')
 					{
 						// pass any typeArgs
 						int indexOfTypeArgs = code.IndexOf('<', indexAfterNew);
-						int indexOfCloseAngle = _g107._g130(code, indexOfTypeArgs);
+						int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
 						if (indexOfCloseAngle == -1 || indexOfCloseAngle == code.Length - 1)
 						{
 							break;
@@ -569,7 +569,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else
 						{
 							indexAfterNew = (indexOfCloseAngle + 1);
-							charAfterInstance = _g1523._g1578(code, (indexOfCloseAngle + 1));
+							charAfterInstance = StringHelper._g1578(code, (indexOfCloseAngle + 1));
 						}
 					}
 
@@ -583,7 +583,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 		// Check for an instance created with typeName.new anywhere in the code.
 		int indexOfInstance2 = -1;
-		while ((indexOfInstance2 = _g1523._g1562(code, ".new", indexOfInstance2 + 1, true)) > -1)
+		while ((indexOfInstance2 = StringHelper._g1562(code, ".new", indexOfInstance2 + 1, true)) > -1)
 		{
 			if (AppCore._g43)
 			{
@@ -591,24 +591,24 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			}
 
 			string typeName = _g1688._g1753(code, indexOfInstance2, Copyright_LorriVik_g1686.None).Trim();
-			int indexOfTypeName = Copyright_LorriVik_g1491._g1507(code, typeName, indexOfInstance2);
+			int indexOfTypeName = StringExtensions._g1507(code, typeName, indexOfInstance2);
 
 			// Remove the instance typeName and the period before new.
 			code = code.Remove(indexOfTypeName, (typeName.Length + 1));
 
-			int indexOfNewKeyword = Copyright_LorriVik_g1491._g1502(code, "new", indexOfTypeName);
-			string typeNameAfterNew = Copyright_LorriVik_g921.Copyright_LorriVik_g931(code, (indexOfNewKeyword + "new".Length));
+			int indexOfNewKeyword = StringExtensions._g1502(code, "new", indexOfTypeName);
+			string typeNameAfterNew = IdentifierHelper.Copyright_LorriVik_g931(code, (indexOfNewKeyword + "new".Length));
 			if (typeNameAfterNew.Length > 0)
 			{
-				int indexOfTypeAfterNew = Copyright_LorriVik_g1491._g1502(code, typeNameAfterNew, (indexOfNewKeyword + "new".Length));
+				int indexOfTypeAfterNew = StringExtensions._g1502(code, typeNameAfterNew, (indexOfNewKeyword + "new".Length));
 				int indexAfterNew = (indexOfTypeAfterNew + typeNameAfterNew.Length);
 				int indexOfOpenParen = -1;
-				char charAfterTypeName = _g1523._g1578(code, indexAfterNew);
+				char charAfterTypeName = StringHelper._g1578(code, indexAfterNew);
 				if (charAfterTypeName == '<')
 				{ // The type name has type arguments
 					int indexOfTypeArgs = code.IndexOf('<', indexAfterNew);
-					int indexOfCloseAngle = _g107._g130(code, indexOfTypeArgs);
-					if (indexOfCloseAngle > -1 && _g1523._g1578(code, (indexOfCloseAngle + 1)) == '(')
+					int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
+					if (indexOfCloseAngle > -1 && StringHelper._g1578(code, (indexOfCloseAngle + 1)) == '(')
 					{
 						indexOfOpenParen = code.IndexOf('(', indexOfCloseAngle + 1);
 					}
@@ -620,7 +620,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 				if (indexOfOpenParen > -1)
 				{
-					int indexOfCloseParen = _g107._g112(code, indexOfOpenParen);
+					int indexOfCloseParen = PatternMatchingHelperMethods._g112(code, indexOfOpenParen);
 					if (indexOfCloseParen > -1)
 					{
 						return true;
@@ -634,27 +634,27 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 	public bool _g1095(string typeName)
 	{
-		_g2420 innerType = _g1613(typeName);
+		EnumTypeInfo innerType = _g1613(typeName);
 		return (innerType != null && innerType._g1458 != null && innerType._g1458.Count > 0);
 	}
 
-	public bool Copyright_LorriVik_g1096(System.Collections.Generic.List<string> statements, int startIndex, System.Collections.Generic.List<_g2433> skippedMethodInvocations)
+	public bool Copyright_LorriVik_g1096(System.Collections.Generic.List<string> statements, int startIndex, System.Collections.Generic.List<NestedTypeInfo> skippedMethodInvocations)
 	{
-		foreach (_g2433 member in _g1594)
+		foreach (NestedTypeInfo member in _g1594)
 		{
 			for (int j = startIndex; j < statements.Count; j++)
 			{
 				string statement = statements[j].Trim();
-				if (statement.Length == 0 || Copyright_LorriVik_g1491._g1498(statement, _g140._g142))
+				if (statement.Length == 0 || StringExtensions._g1498(statement, CommentConstants._g142))
 				{
 					continue;
 				}
 				int indexOfMethod;
-				if ((indexOfMethod = _g1523._g1565(statement, member.TypeName, 0, true)) > -1)
+				if ((indexOfMethod = StringHelper._g1565(statement, member.TypeName, 0, true)) > -1)
 				{ // found the method name
 					if (indexOfMethod > 0)
 					{
-						char charBeforeMethodName = _g1523._g1580(statement, indexOfMethod - 1);
+						char charBeforeMethodName = StringHelper._g1580(statement, indexOfMethod - 1);
 						if (charBeforeMethodName == ']')
 						{
 							break;
@@ -662,11 +662,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else if (charBeforeMethodName == '>')
 						{
 							int indexOfCloseAngle = statement.LastIndexOf('>', (indexOfMethod - 1));
-							int indexOfMatchingOpenAngle = _g107.Copyright_LorriVik_g131(statement, indexOfCloseAngle);
+							int indexOfMatchingOpenAngle = PatternMatchingHelperMethods.Copyright_LorriVik_g131(statement, indexOfCloseAngle);
 							if (indexOfMatchingOpenAngle > 0)
 							{
-								string wordBeforeOpenAngle = Copyright_LorriVik_g921._g928(statement.Substring(0, indexOfMatchingOpenAngle), -1);
-								if (wordBeforeOpenAngle.Length > 0 && Copyright_LorriVik_g1101._g1117(wordBeforeOpenAngle) == false)
+								string wordBeforeOpenAngle = IdentifierHelper._g928(statement.Substring(0, indexOfMatchingOpenAngle), -1);
+								if (wordBeforeOpenAngle.Length > 0 && Keywords._g1117(wordBeforeOpenAngle) == false)
 								{
 									break;
 								}
@@ -674,10 +674,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						}
 						else
 						{ // The preceding word can decide whether this is a method invocation.
-							string wordBeforeMethodName = Copyright_LorriVik_g921._g928(statement.Substring(0, indexOfMethod), -1);
+							string wordBeforeMethodName = IdentifierHelper._g928(statement.Substring(0, indexOfMethod), -1);
 							if (wordBeforeMethodName.Length > 0)
 							{
-								if (Copyright_LorriVik_g1101._g1117(wordBeforeMethodName) == false)
+								if (Keywords._g1117(wordBeforeMethodName) == false)
 								{
 									break;
 								}
@@ -685,7 +685,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						}
 					}
 
-					if (_g1145._g1159(statement, member.TypeName, indexOfMethod, false, false))
+					if (MemberReferenceMatcher._g1159(statement, member.TypeName, indexOfMethod, false, false))
 					{
 						skippedMethodInvocations.Add(member);
 						break;
@@ -699,15 +699,15 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 	public void _g1097(string declaration)
 	{
-		_g2420 rootType = Copyright_LorriVik_g1611;
+		EnumTypeInfo rootType = Copyright_LorriVik_g1611;
 		if (rootType == null)
 		{
 			return;
 		}
-		int indexOfExtends = _g1523._g1565(declaration, _g542._g557, 0, true);
-		if (indexOfExtends > -1 && _g107._g119(declaration, indexOfExtends, _g105.Angle) == false)
+		int indexOfExtends = StringHelper._g1565(declaration, CSharpConstants._g557, 0, true);
+		if (indexOfExtends > -1 && PatternMatchingHelperMethods._g119(declaration, indexOfExtends, BracketType.Angle) == false)
 		{
-			var parents = _g1523._g1559(declaration.Substring(indexOfExtends + _g542._g557.Length).Trim(), ',', false);
+			var parents = StringHelper._g1559(declaration.Substring(indexOfExtends + CSharpConstants._g557.Length).Trim(), ',', false);
 			foreach (string parent in parents)
 			{
 				string parentName, typeArgs;
@@ -715,7 +715,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 				string parentNameToUse = _g1688._g1739(parentName);
 
-				string constructor = _g1808.Copyright_LorriVik_g1906(parentName, _g903._g912(typeArgs));
+				string constructor = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(parentName, GenericTypeHelper._g912(typeArgs));
 
 				_g424 implemented = new _g424(parentNameToUse, parentName, constructor, typeArgs);
 				rootType.Copyright_LorriVik_g1476(implemented);
@@ -723,9 +723,9 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		}
 	}
 
-	public System.Collections.Generic.IReadOnlyList<_g2393> _g1098(string instanceName)
+	public System.Collections.Generic.IReadOnlyList<GenericTypeInfo> _g1098(string instanceName)
 	{
-		_g2420 instanceData;
+		EnumTypeInfo instanceData;
 		if (_g1615(instanceName, out instanceData) && instanceData.Copyright_LorriVik_g1396 == _g160.InterfaceType && _g1597.ContainsKey(instanceData._g1459))
 		{
 			return _g1597[instanceData._g1459];
@@ -745,18 +745,18 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		}
 
 		string objectClass = Copyright_LorriVik_g2331._g2332._g1433;
-		System.Collections.Generic.List<_g2433> extendsImplementsConsts;
+		System.Collections.Generic.List<NestedTypeInfo> extendsImplementsConsts;
 		if (Copyright_LorriVik_g1596.TryGetValue(typeName, out extendsImplementsConsts))
 		{
-			foreach (_g2433 constStruct in extendsImplementsConsts)
+			foreach (NestedTypeInfo constStruct in extendsImplementsConsts)
 			{
 				string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
-				_g2433 newConstStruct = _g2433.CreateForOwner(constStruct, sourceName, sourceIndex, saveFromPart, typeName);
+				NestedTypeInfo newConstStruct = NestedTypeInfo.CreateForOwner(constStruct, sourceName, sourceIndex, saveFromPart, typeName);
 
 				if (!constStruct.IsStatic && !constStruct.IsTopLevel)
 				{
 					newConstStruct.RefreshConversionAttribute();
-					Copyright_LorriVik_g1596.TryAdd(objectClass, new System.Collections.Generic.List<_g2433>());
+					Copyright_LorriVik_g1596.TryAdd(objectClass, new System.Collections.Generic.List<NestedTypeInfo>());
 					if (!Copyright_LorriVik_g1596[objectClass].Contains(newConstStruct))
 					{
 						Copyright_LorriVik_g1596[objectClass].Add(newConstStruct);
@@ -766,11 +766,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 		}
 
 		// now get members
-		System.Collections.Generic.List<_g2393> clonedInterfaceMembers;
-		System.Collections.Generic.List<_g2393> constructedInterfaceMembers;
+		System.Collections.Generic.List<GenericTypeInfo> clonedInterfaceMembers;
+		System.Collections.Generic.List<GenericTypeInfo> constructedInterfaceMembers;
 		if (_g1597.TryGetValue(objectClass, out constructedInterfaceMembers))
 		{
-			clonedInterfaceMembers = new System.Collections.Generic.List<_g2393>();
+			clonedInterfaceMembers = new System.Collections.Generic.List<GenericTypeInfo>();
 			clonedInterfaceMembers.AddRange(constructedInterfaceMembers);
 		}
 		else
@@ -778,17 +778,17 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			clonedInterfaceMembers = null;
 		}
 
-		System.Collections.Generic.List<_g2393> extendsImplementsInterfaceMembers;
+		System.Collections.Generic.List<GenericTypeInfo> extendsImplementsInterfaceMembers;
 		if (_g1597.TryGetValue(typeName, out extendsImplementsInterfaceMembers))
 		{
-			foreach (_g2393 member in extendsImplementsInterfaceMembers)
+			foreach (GenericTypeInfo member in extendsImplementsInterfaceMembers)
 			{
 				if (member.Declaration.ElvaLin_g411 == false && !member.IsStatic && !member._g2397)
 				{
 					if (clonedInterfaceMembers != null)
 					{
 						bool needToAdd = true;
-						foreach (_g2393 constructedMember in clonedInterfaceMembers)
+						foreach (GenericTypeInfo constructedMember in clonedInterfaceMembers)
 						{
 							if (constructedMember.Declaration._g413 == member.Declaration._g413 && constructedMember.Declaration._g409 == member.Declaration._g409)
 							{
@@ -814,7 +814,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					}
 
 					string saveFromPart = (typeNestForm.Length > 0 ? typeNestForm + "." : "") + (namespaceForm.Length > 0 ? namespaceForm + "." : "") + sourceName;
-					_g2393 newMember = _g2393.CreateForOwner(member, sourceName, sourceIndex, saveFromPart, typeName);
+					GenericTypeInfo newMember = GenericTypeInfo.CreateForOwner(member, sourceName, sourceIndex, saveFromPart, typeName);
 
 					if (!member.IsStatic && !member.IsTopLevel)
 					{
@@ -825,7 +825,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 						newMember.ResetTypeArguments();
 
-						System.Collections.Generic.List<_g2393> members;
+						System.Collections.Generic.List<GenericTypeInfo> members;
 						if (_g1597.TryGetValue(objectClass, out members))
 						{
 							if (!members.Contains(newMember))
@@ -835,7 +835,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						}
 						else
 						{
-							_g1597.TryAdd(objectClass, new System.Collections.Generic.List<_g2393>());
+							_g1597.TryAdd(objectClass, new System.Collections.Generic.List<GenericTypeInfo>());
 							_g1597[objectClass].Add(newMember);
 						}
 					}
@@ -846,7 +846,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 	public void _g1100(System.Collections.Generic.List<string> typeArgsList)
 	{
-		System.Collections.Generic.List<_g2393> nonObjectCloneExistingMembers;
+		System.Collections.Generic.List<GenericTypeInfo> nonObjectCloneExistingMembers;
 		if (_g1597.ContainsKey(Copyright_LorriVik_g2331._g2332._g1433))
 		{
 			nonObjectCloneExistingMembers = _g1597[Copyright_LorriVik_g2331._g2332._g1433];
@@ -858,15 +858,15 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 		foreach (string typeArg in typeArgsList)
 		{
-			_g2420 typeInstanceData;
+			EnumTypeInfo typeInstanceData;
 			if (_g1615(typeArg, out typeInstanceData) && _g1597.ContainsKey(typeInstanceData._g1459))
 			{
-				foreach (_g2393 typeArgMember in _g1597[typeInstanceData._g1459])
+				foreach (GenericTypeInfo typeArgMember in _g1597[typeInstanceData._g1459])
 				{
 					bool isAlreadyPresent = false;
 					if (nonObjectCloneExistingMembers != null)
 					{
-						foreach (_g2393 constructedMember in nonObjectCloneExistingMembers)
+						foreach (GenericTypeInfo constructedMember in nonObjectCloneExistingMembers)
 						{
 							if (constructedMember.Declaration._g409 == typeArgMember.Declaration._g409 && _g1624(constructedMember.TypeArguments, typeArgMember.TypeArguments))
 							{
@@ -878,10 +878,10 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 					if (!isAlreadyPresent)
 					{
-						_g2393 clonedMember = typeArgMember.Clone;
+						GenericTypeInfo clonedMember = typeArgMember.Clone;
 						clonedMember.RetargetToCurrentOwner();
 						string objectClassName = Copyright_LorriVik_g2331._g2332._g1433;
-						_g1597.TryAdd(objectClassName, new System.Collections.Generic.List<_g2393>());
+						_g1597.TryAdd(objectClassName, new System.Collections.Generic.List<GenericTypeInfo>());
 						_g1597[objectClassName].Add(clonedMember);
 					}
 				}

@@ -1,6 +1,5 @@
-// _g1779 = InternalExternalTypeReferenceIdentifier: its three members _g1780-_g1782 in declaration order (the marker
+// DaldeLio.InternalExternalTypeReferenceIdentifier: its three members _g1780-_g1782 in declaration order (the marker
 // constant, MarkReferences, RemoveMarkers); the final pass removes the markers first on each statement
-global using _g1779 = DaldeLio.InternalExternalTypeReferenceIdentifier;
 
 namespace DaldeLio
 {

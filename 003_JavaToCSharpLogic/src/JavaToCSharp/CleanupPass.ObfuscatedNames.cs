@@ -3,7 +3,7 @@ using System.Text;
 
 namespace JavaToCSharp
 {
-    // the obfuscated names callers use for CleanupPass (_g933) members
+    // the obfuscated names callers use for CleanupPass (JavaToCSharp.CleanupPass) members
     public static partial class CleanupPass
     {
         public static string _g939(string source, out int convertedLineCount, bool stopAtEnd, bool isSnippet, string fileName, bool skipKeywordEscaping = false) => Process(source, out convertedLineCount, stopAtEnd, isSnippet, fileName, skipKeywordEscaping);

@@ -11,20 +11,20 @@ internal static class FieldTools
 		if (!line.TrimEnd().EndsWith(';'))
 			return;
 		if (typeMappings != null)
-			Copyright_LorriVik_g2361._g2332._g1089(ref line, typeMappings);
+			Source.Convert.DeclarationRegistry._g2332._g1089(ref line, typeMappings);
 		if (memberMappings != null)
-			Copyright_LorriVik_g2361._g2332._g1089(ref line, memberMappings);
+			Source.Convert.DeclarationRegistry._g2332._g1089(ref line, memberMappings);
 		handled = true;
 		if (passNumber == SourcePassNumber.None)
 			return;
 		string statement = line.Trim();
 		int equalsIndex = statement.IndexOf('=');
 		string declaration = (equalsIndex > -1 ? statement.Substring(0, equalsIndex) : statement.TrimEnd(';')).Trim();
-		bool isStatic = isFieldDeclaration || _g1523._g1565(declaration, "static", 0, true) > -1;
-		bool isFinal = isFieldDeclaration || _g1523._g1565(declaration, "final", 0, true) > -1;
-		Copyright_LorriVik_g2361._g2332.GatheringField = true;
-		Copyright_LorriVik_g2361._g2332.GatherFieldInfo(declaration, _g990._g997(declaration), typeName, isStatic, isFinal, false, false, false, isFieldDeclaration, !isUsingRecordName, false);
-		Copyright_LorriVik_g2361._g2332.GatheringField = false;
+		bool isStatic = isFieldDeclaration || StringHelper._g1565(declaration, "static", 0, true) > -1;
+		bool isFinal = isFieldDeclaration || StringHelper._g1565(declaration, "final", 0, true) > -1;
+		Source.Convert.DeclarationRegistry._g2332.GatheringField = true;
+		Source.Convert.DeclarationRegistry._g2332.GatherFieldInfo(declaration, SourceTools._g997(declaration), typeName, isStatic, isFinal, false, false, false, isFieldDeclaration, !isUsingRecordName, false);
+		Source.Convert.DeclarationRegistry._g2332.GatheringField = false;
 	}
 
 	public static void Copyright_LorriVik_g2446(ref string line, string typeName, SourcePassNumber passNumber, string typeParameters, bool isUsingRecordName, bool isFieldDeclaration, IReadOnlyList<string> lines, string sourceContext, out bool handled, IReadOnlyDictionary<string, string> typeMappings, IReadOnlyDictionary<string, string> memberMappings) => AutoImplementedExplicitProperty(ref line, typeName, passNumber, typeParameters, isUsingRecordName, isFieldDeclaration, lines, sourceContext, out handled, typeMappings, memberMappings);

@@ -8,6 +8,6 @@ internal sealed partial class _g2119
 	{
 		Match header = memberHeader.Match(line.Trim());
 		if (header.Success)
-			_g2003.CreateProperty(line, header.Groups["name"].Value, methodKind, ref trailingComment);
+			JMethodPropertyGetterSetterHelper.CreateProperty(line, header.Groups["name"].Value, methodKind, ref trailingComment);
 	}
 }

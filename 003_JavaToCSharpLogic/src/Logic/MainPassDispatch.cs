@@ -1,4 +1,3 @@
-global using _g2115 = MainPass;
 
 using System;
 using System.Collections.Generic;
@@ -48,9 +47,9 @@ internal sealed partial class _g2119
 				return;
 		}
 
-		_g1220._g1234();
+		Sharp_Conversion_Logic.Messages._g1234();
 		_g5._g8 = line;
-		string indent = _g1523._g1534(line);
+		string indent = StringHelper._g1534(line);
 		string code = line.Trim();
 
 		if (code.Length == 0 && atNamespaceStart)
@@ -63,13 +62,13 @@ internal sealed partial class _g2119
 			output.Append("\r\n" + line);
 			return;
 		}
-		if (code.Length == 0 || code.StartsWith(_g140._g142))
+		if (code.Length == 0 || code.StartsWith(CommentConstants._g142))
 		{
 			output.Append("\r\n" + line);
 			return;
 		}
 
-		_g140._g149(ref line, out string trailingComment);
+		CommentConstants._g149(ref line, out string trailingComment);
 		code = line.Trim();
 		_g5._g7 = code;
 
@@ -115,14 +114,14 @@ internal sealed partial class _g2119
 				return;
 			braceDepth--;
 			if (code.Length > 1 && char.IsLetter(code.TrimStart('}').TrimStart().FirstOrDefault()))
-				ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic); // "} catch (...)", "} while (...);"
+				ConvertCode(ref line, lines, lineIndex, output, SourceTools.HeaderKind.MethodLogic); // "} catch (...)", "} while (...);"
 			Write(line, trailingComment, output, indent);
 			return;
 		}
 
 		bool inTypeBody = _g2135.Count > 0 ? _g2135.Peek().BlockType == _g2035.ClassBlock || _g2135.Peek().BlockType == _g2035.EnumBlock : isFragment && !_g2146IsFragment; // a fragment converted as class-level code (no statements)
 
-		if (inTypeBody && code == _g542._g413 && JavaConstructConversion.ConvertStaticInitializer(ref line, lines, lineIndex))
+		if (inTypeBody && code == CSharpConstants._g413 && JavaConstructConversion.ConvertStaticInitializer(ref line, lines, lineIndex))
 		{
 			PushBlock(_g2035.StaticInitializer, true);
 			Write(line, trailingComment, output, indent);
@@ -131,9 +130,9 @@ internal sealed partial class _g2119
 
 		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock)
 		{
-			if (code.Length > 1 && code.EndsWith('}') && _g107._g113(code, code.Length - 1) == -1)
+			if (code.Length > 1 && code.EndsWith('}') && PatternMatchingHelperMethods._g113(code, code.Length - 1) == -1)
 			{ // "RED, GREEN }": the enum's closing brace goes on a line of its own
-				lines.Insert(lineIndex + 1, _g1523._g1534(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
+				lines.Insert(lineIndex + 1, StringHelper._g1534(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
 				line = line.Substring(0, line.LastIndexOf('}')).TrimEnd();
 			}
 			ConvertEnumBodyLine(ref line, lines, ref lineIndex, output, ref trailingComment, indent);
@@ -156,14 +155,14 @@ internal sealed partial class _g2119
 		{
 			if (ElvaLin_g2141)
 			{ // a class declared inside a method
-				_g1220._g1242(Message.LocalClass);
+				Sharp_Conversion_Logic.Messages._g1242(Message.LocalClass);
 				JavaConstructConversion.CommentOutBlock(lines, lineIndex);
 				Write(lines[lineIndex], "", output, indent);
 				return;
 			}
 			if (type.Groups["kind"].Value == "enum")
 			{
-				_g987 lineType = _g987.ClassHeader;
+				SourceTools.HeaderKind lineType = SourceTools.HeaderKind.ClassHeader;
 				enumConverter.ConvertEnumHeader(ref line, this, ref lineType);
 				enumBlock = _g2135.Peek();
 				ConversionStepStatics.ConvertTypes(ref line);
@@ -175,7 +174,7 @@ internal sealed partial class _g2119
 		}
 
 		Match member = memberHeader.Match(code);
-		if (member.Success && IsMemberHeader(member) && (inTypeBody ? !ElvaLin_g2141 : !IsInType() && _g490._g495(line, lines, lineIndex)))
+		if (member.Success && IsMemberHeader(member) && (inTypeBody ? !ElvaLin_g2141 : !IsInType() && LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, lines, lineIndex)))
 		{
 			ConvertMemberHeaderLine(ref line, member, lines, lineIndex, output, ref trailingComment, indent);
 			return;
@@ -190,12 +189,12 @@ internal sealed partial class _g2119
 				if (ElvaLin_g2331._g2332.TargetProgBaseClassType == _g160.InterfaceType) // an interface field is implicitly public static final: a constant
 					line = indent + "public static final " + Regex.Replace(line.Trim(), @"^((public|static|final)\s+)*", "");
 				ConvertField(ref line);
-				ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
+				ConvertCode(ref line, lines, lineIndex, output, SourceTools.HeaderKind.FieldDeclaration);
 			}
 			else
 			{
-				_g1220._g1242(Message.LineCouldNotBeConverted);
-				line = indent + _g140.ElvaLin_g151(line);
+				Sharp_Conversion_Logic.Messages._g1242(Message.LineCouldNotBeConverted);
+				line = indent + CommentConstants.ElvaLin_g151(line);
 			}
 			Write(line, trailingComment, output, indent);
 			return;
@@ -209,14 +208,14 @@ internal sealed partial class _g2119
 	/// <summary>Converts a standard method header (with a body).</summary>
 	public void _g2150(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
 	{
-		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
+		ConvertMemberHeader(ref line, relatedLines, SourceTools.HeaderKind.StandardMethodHeader);
 		MarkPropertyCandidate(line, JMethodKindEnum.NormalMethod, ref trailingComment);
 	}
 
 	/// <summary>Converts a constructor header; a constructor that starts by calling another one is marked for the final pass.</summary>
 	public void ElvaLin_g2151(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
 	{
-		ConvertMemberHeader(ref line, relatedLines, _g987.ConstructorMethodHeader);
+		ConvertMemberHeader(ref line, relatedLines, SourceTools.HeaderKind.ConstructorMethodHeader);
 		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock && enumConverter.IsConvertingToClass)
 			enumConverter.AddConstructorParameters(ref line);
 
@@ -232,8 +231,8 @@ internal sealed partial class _g2119
 	/// <summary>Converts a method header without a body (abstract, interface or native method).</summary>
 	public void _g2159(ref string line, List<string> lines, int lineIndex, List<string> relatedLines, ref string trailingComment)
 	{
-		ConvertMemberHeader(ref line, relatedLines, _g987.StandardMethodHeader);
-		line = _g1523._g1558(line, "native", "extern", false, true);
+		ConvertMemberHeader(ref line, relatedLines, SourceTools.HeaderKind.StandardMethodHeader);
+		line = StringHelper._g1558(line, "native", "extern", false, true);
 		if (!line.Contains("extern "))
 			MarkPropertyCandidate(line, line.Contains("abstract ") ? JMethodKindEnum.AbstractMethod : JMethodKindEnum.InterfaceMethod, ref trailingComment);
 	}
@@ -275,7 +274,7 @@ internal sealed partial class _g2119
 
 		CodeBlock block = _g2135.Peek();
 		int insertionIndex = block.BlockType == _g2035.ClassBlock ? lineIndex - 1 : lineIndex; // before a class's closing brace, after a member's
-		_g1523.SharedText = _g1523._g1534(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
+		StringHelper.SharedText = StringHelper._g1534(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
 		if ((block.BlockType == _g2035.ClassBlock || (block.BlockType != _g2035.EnumBlock && _g2135.Count > 1 && _g2135.ToArray()[1].BlockType == _g2035.ClassBlock))
 			&& AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex) && block.BlockType == _g2035.ClassBlock)
 		{
@@ -312,30 +311,30 @@ internal sealed partial class _g2119
 		int nextLineIndex = lineIndex;
 		bool appendedToOutput = false;
 		bool skipFurtherConversion = false;
-		enumConverter.ConvertEnumLine(ref line, this, lines, lineIndex, ref nextLineIndex, output, relatedLines, "", ref pendingAttributes, ref trailingComment, ref appendedToOutput, ref skipFurtherConversion, out _g987 lineType);
+		enumConverter.ConvertEnumLine(ref line, this, lines, lineIndex, ref nextLineIndex, output, relatedLines, "", ref pendingAttributes, ref trailingComment, ref appendedToOutput, ref skipFurtherConversion, out SourceTools.HeaderKind lineType);
 		lineIndex = Math.Max(lineIndex, nextLineIndex);
 		if (appendedToOutput)
 		{
 			pendingAttributes = "";
-			_g1220.Display_messages(output, indent);
+			Sharp_Conversion_Logic.Messages.Display_messages(output, indent);
 			return;
 		}
 
 		foreach (string relatedLine in relatedLines)
 			Write(relatedLine, "", output, indent);
-		if (enumConverter.IsConvertingToClass && lineType == _g987.FieldDeclaration)
+		if (enumConverter.IsConvertingToClass && lineType == SourceTools.HeaderKind.FieldDeclaration)
 		{ // as a class's field: modifiers, then its types and initializer
 			ConvertField(ref line);
-			ConvertCode(ref line, lines, lineIndex, output, _g987.FieldDeclaration);
+			ConvertCode(ref line, lines, lineIndex, output, SourceTools.HeaderKind.FieldDeclaration);
 		}
-		if (enumConverter.IsConvertingToClass && (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
-			PushBlock(lineType == _g987.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, _g1523._g1565(line, _g542._g413, 0, true) > -1);
+		if (enumConverter.IsConvertingToClass && (lineType == SourceTools.HeaderKind.StandardMethodHeader || lineType == SourceTools.HeaderKind.ConstructorMethodHeader) && !line.TrimEnd().EndsWith(';'))
+			PushBlock(lineType == SourceTools.HeaderKind.ConstructorMethodHeader ? _g2035.Constructor : _g2035.Method, StringHelper._g1565(line, CSharpConstants._g413, 0, true) > -1);
 		Write(line, trailingComment, output, indent);
 	}
 
 	private void ConvertTypeHeader(ref string line, Match header)
 	{
-		string indent = _g1523._g1534(line);
+		string indent = StringHelper._g1534(line);
 		string kind = header.Groups["kind"].Value;
 		string name = header.Groups["name"].Value;
 		string rest = header.Groups["rest"].Value.Trim();
@@ -343,7 +342,7 @@ internal sealed partial class _g2119
 		string typeParameters = "";
 		if (rest.StartsWith('<'))
 		{
-			int closing = _g107._g130(rest, 0);
+			int closing = PatternMatchingHelperMethods._g130(rest, 0);
 			if (closing > -1)
 			{
 				typeParameters = rest.Substring(0, closing + 1);
@@ -352,9 +351,9 @@ internal sealed partial class _g2119
 		}
 
 		string components = "";
-		if (kind == "record" && rest.StartsWith('(') && _g107._g112(rest, 0) > 0)
+		if (kind == "record" && rest.StartsWith('(') && PatternMatchingHelperMethods._g112(rest, 0) > 0)
 		{ // a record's components: its C# primary constructor
-			components = rest.Substring(0, _g107._g112(rest, 0) + 1);
+			components = rest.Substring(0, PatternMatchingHelperMethods._g112(rest, 0) + 1);
 			rest = rest.Substring(components.Length).Trim();
 		}
 
@@ -430,14 +429,14 @@ internal sealed partial class _g2119
 		CodeBlock block = PushBlock(isConstructor ? _g2035.Constructor : _g2035.Method, isStatic);
 		CustomExternalTypeReplacer.Replace(ref line); // as Write does
 		_g2140.ElvaLin_g626(ref line);
-		_g1220.Display_messages(output, indent);
+		Sharp_Conversion_Logic.Messages.Display_messages(output, indent);
 		block.WriteLine(line, lines, lineIndex, output, ref trailingComment, true);
 	}
 
 	/// <summary>Modifiers, parameters and throws clause of a method or constructor header.</summary>
-	private void ConvertMemberHeader(ref string line, List<string> relatedLines, _g987 lineType)
+	private void ConvertMemberHeader(ref string line, List<string> relatedLines, SourceTools.HeaderKind lineType)
 	{
-		string indent = _g1523._g1534(line);
+		string indent = StringHelper._g1534(line);
 		if (line.Contains("@@"))
 		{
 			JavaConstructConversion.ConvertAnnotations(ref line, false, false, out string attributes, out bool isOverride, out _, out _);
@@ -451,18 +450,18 @@ internal sealed partial class _g2119
 			return;
 
 		if (header.Groups["throws"].Success)
-			_g1220._g1242(Message.MethodThrowsClause);
+			Sharp_Conversion_Logic.Messages._g1242(Message.MethodThrowsClause);
 
 		string parameters = header.Groups["parameters"].Value;
 		if (Regex.IsMatch(parameters, @"\bfinal\s+"))
 		{
-			_g1220._g1242(Message.FinalParameter);
+			Sharp_Conversion_Logic.Messages._g1242(Message.FinalParameter);
 			parameters = Regex.Replace(parameters, @"\bfinal\s+", "");
 		}
 		parameters = varArgsParameter.Replace(parameters, "params ${type}[] ${name}");
 
 		string modifiers = " " + header.Groups["modifiers"].Value;
-		if (pendingOverride && lineType == _g987.StandardMethodHeader && (ElvaLin_g2331._g2332._g1449.Length > 0 || ElvaLin_g2331._g2332._g1424().Length == 0)) // override is for a base class's method, not an interface's (a snippet's method keeps it)
+		if (pendingOverride && lineType == SourceTools.HeaderKind.StandardMethodHeader && (ElvaLin_g2331._g2332._g1449.Length > 0 || ElvaLin_g2331._g2332._g1424().Length == 0)) // override is for a base class's method, not an interface's (a snippet's method keeps it)
 			modifiers += "override ";
 		pendingOverride = false;
 		if (ElvaLin_g2331._g2332.TargetProgBaseClassType != _g160.InterfaceType)
@@ -471,8 +470,8 @@ internal sealed partial class _g2119
 			ConversionState.Instance.VirtualNotAllowed = ElvaLin_g2331._g2332._g1424().Contains("AnonymousInnerClass");
 			ConversionState.Instance.IsInFinalClass = finalTypes.Contains(ElvaLin_g2331._g2332._g1425) || (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock); // an enum class is sealed
 			CurrentLine.Original = line.Trim();
-			if (lineType == _g987.StandardMethodHeader && !header.Groups["semicolon"].Success && !(" " + modifiers + " ").Contains(" static "))
-				_g2185.Convert_Method_Modifiers(ref modifiers, header.Groups["name"].Value, false);
+			if (lineType == SourceTools.HeaderKind.StandardMethodHeader && !header.Groups["semicolon"].Success && !(" " + modifiers + " ").Contains(" static "))
+				Java_Member_Method.Convert_Method_Modifiers(ref modifiers, header.Groups["name"].Value, false);
 			modifiers = " " + modifiers.Trim() + " ";
 		}
 		foreach (string javaOnly in new[] {"final", "default", "strictfp", "synchronized"})
@@ -481,7 +480,7 @@ internal sealed partial class _g2119
 
 		string returnType = header.Groups["type"].Value;
 		string name = header.Groups["name"].Value;
-		if (name == "main" && modifiers.Contains("static ") && returnType.Trim() == _g542._g597)
+		if (name == "main" && modifiers.Contains("static ") && returnType.Trim() == CSharpConstants._g597)
 			name = "Main";
 
 		line = indent + modifiers + returnType + name + header.Groups["typeParameters"].Value.Trim() + "(" + parameters + ")";
@@ -505,7 +504,7 @@ internal sealed partial class _g2119
 	/// <summary>A statement line: anonymous inner classes, lambda blocks, loops and switch expressions go to their converters. False when the lines were rewritten and the loop goes back.</summary>
 	private bool ConvertStatement(ref string line, List<string> lines, ref int lineIndex, StringBuilder output)
 	{
-		string indent = _g1523._g1534(line);
+		string indent = StringHelper._g1534(line);
 
 		ConvertAnonymousInnerClass(ref line, lines, lineIndex, _g2139);
 
@@ -514,7 +513,7 @@ internal sealed partial class _g2119
 		LambdaBlockConverter.ConvertLambdaParameters(ref line, this);
 
 		string code = line.Trim();
-		if (_g1523._g1565(code, _g542._g587, 1, true) > 0 && JavaConstructConversion.TryConvertSwitchExpression(ref line, lines, ref lineIndex, out _))
+		if (StringHelper._g1565(code, CSharpConstants._g587, 1, true) > 0 && JavaConstructConversion.TryConvertSwitchExpression(ref line, lines, ref lineIndex, out _))
 			return false;
 
 		Match forEach = forEachHeader.Match(code);
@@ -538,7 +537,7 @@ internal sealed partial class _g2119
 		else if (_g2135.Count > 0 && _g2135.Peek().EnumTypeName.Length > 0)
 			QualifyEnumLabels(ref line, _g2135.Peek().EnumTypeName);
 
-		ConvertCode(ref line, lines, lineIndex, output, _g987.MethodLogic);
+		ConvertCode(ref line, lines, lineIndex, output, SourceTools.HeaderKind.MethodLogic);
 		return true;
 	}
 
@@ -556,25 +555,25 @@ internal sealed partial class _g2119
 	{
 		if (AnonymousInnerClassConverter.IsAnonymousInnerClassCreation(line, lines, lineIndex, out string baseTypeName, out string genericArguments, out int newKeywordIndex, out int openingBraceIndex, out int closingBraceIndex)
 			&& !AnonymousInnerClassConverter.ConvertAnonymousInnerClass(ref line, ElvaLin_g2331._g2332._g1415 > 0, isStaticContext, baseTypeName, genericArguments, lines, openingBraceIndex, newKeywordIndex, closingBraceIndex))
-			_g1220._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
+			Sharp_Conversion_Logic.Messages._g1242(Message.AnonymousInnerClassCouldNotBeConverted);
 	}
 
 	/// <summary>Expressions of a statement or field initializer: 'final' locals, array initializers, substring, instanceof, Java library calls and types.</summary>
-	private void ConvertCode(ref string line, List<string> lines, int lineIndex, StringBuilder output, _g987 lineType)
+	private void ConvertCode(ref string line, List<string> lines, int lineIndex, StringBuilder output, SourceTools.HeaderKind lineType)
 	{
 		int finalIndex;
-		while ((finalIndex = _g1523._g1565(line, _g542._g560, 0, true)) > -1)
+		while ((finalIndex = StringHelper._g1565(line, CSharpConstants._g560, 0, true)) > -1)
 		{ // 'final' locals and catch parameters
-			int end = finalIndex + _g542._g560.Length;
+			int end = finalIndex + CSharpConstants._g560.Length;
 			while (end < line.Length && line[end] == ' ')
 				end++;
 			line = line.Remove(finalIndex, end - finalIndex);
 		}
-		ElvaLin_g2361._g2332.RenameConflictingMemberUses(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // fields renamed for a name conflict
-		ElvaLin_g2361._g2332.ConvertPropertyAccessorUses(ref line, ElvaLin_g2331._g2332._g1424()); // calls of getters and setters (now properties) on variables of a type declared in the file
-		if (lineType == _g987.MethodLogic)
+		Source.Convert.DeclarationRegistry._g2332.RenameConflictingMemberUses(ref line, ElvaLin_g2331._g2332._g1424(), _g2139); // fields renamed for a name conflict
+		Source.Convert.DeclarationRegistry._g2332.ConvertPropertyAccessorUses(ref line, ElvaLin_g2331._g2332._g1424()); // calls of getters and setters (now properties) on variables of a type declared in the file
+		if (lineType == SourceTools.HeaderKind.MethodLogic)
 			InheritedCollectionMethods.QualifyInheritedMethods(ref line, ElvaLin_g2331._g2332._g1449.Split('<')[0]); // calls of methods inherited from a Java collection base type
-		if (lineType == _g987.MethodLogic)
+		if (lineType == SourceTools.HeaderKind.MethodLogic)
 			AdjustParameterAssignments(ref line); // assignments to the method's parameters
 		JavaConstructConversion.ConvertArrayInitializers(ref line);
 		JavaConstructConversion.ConvertSubstringCalls(ref line, output, lines, lineIndex, this);
@@ -593,7 +592,7 @@ internal sealed partial class _g2119
 		JavaLibraryConversion.ConvertReflectionCalls(ref line);
 		JavaLibraryConversion.ConvertJavaTypeNames(ref line);
 		JavaToCSharpLogic.JavaFileProcessing.ConvertOptionalTypes(ref line);
-		line = _g1523._g1558(line, "super", _g542._g545, false, true);
+		line = StringHelper._g1558(line, "super", CSharpConstants._g545, false, true);
 		MemberReplacements.ReplaceAllConstructorCalls(ref line); // the options' member replacements (ClassRegistry.Members)
 		MemberReplacements.ReplaceAllStaticUsages(ref line, lines, lineIndex);
 		ReplaceInstanceMembers(ref line);
@@ -605,10 +604,10 @@ internal sealed partial class _g2119
 	private static void ReplaceInstanceMembers(ref string line)
 	{
 		int dotIndex = -1;
-		while (ClassRegistry.Members.Count > 0 && (dotIndex = _g1523._g1562(line, '.', dotIndex + 1)) > -1)
+		while (ClassRegistry.Members.Count > 0 && (dotIndex = StringHelper._g1562(line, '.', dotIndex + 1)) > -1)
 		{
 			string instance = _g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None);
-			_g422 instanceType = instance.Length == 0 ? null : _g1145.Copyright_LorriVik_g1156(instance, out _);
+			_g422 instanceType = instance.Length == 0 ? null : MemberReferenceMatcher.Copyright_LorriVik_g1156(instance, out _);
 			if (instanceType == null)
 				continue;
 			ConversionSession.Current.ExternalMethodReplacements.Clear(); // the replacements of this instance's type only
@@ -628,11 +627,11 @@ internal sealed partial class _g2119
 	{
 		CustomExternalTypeReplacer.Replace(ref line); // the options' type replacements
 		_g2140.ElvaLin_g626(ref line);
-		_g1220.Display_messages(output, indent);
+		Sharp_Conversion_Logic.Messages.Display_messages(output, indent);
 		if (!LambdaBlockConverter.ExpandLambdaTokens(ref line, output, this) && !JavaToCSharp.CleanupPass.RestoreTextBlocks(line, output))
 			output.Append("\r\n" + line);
 		if (trailingComment.Length > 0)
-			output.Append(" " + _g140._g142 + trailingComment);
+			output.Append(" " + CommentConstants._g142 + trailingComment);
 	}
 
 	private CodeBlock PushBlock(_g2035 blockType, bool isStatic)
@@ -690,7 +689,7 @@ internal sealed partial class _g2119
 		for (int index = startIndex; index < lines.Count; index++)
 		{
 			string text = lines[index].Trim();
-			if (text.Length > 0 && text != "ignore" && !text.StartsWith(_g140._g142))
+			if (text.Length > 0 && text != "ignore" && !text.StartsWith(CommentConstants._g142))
 				return index;
 		}
 		return -1;

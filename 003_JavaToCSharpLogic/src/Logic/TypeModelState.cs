@@ -81,13 +81,13 @@ internal abstract class _g1439
 /// <summary>Registry base: declared nested types, fields and constructors per type.</summary>
 internal abstract class _g1592
 {
-	protected readonly List<_g2433> _g1594 = new List<_g2433>();
-	protected readonly Dictionary<string, List<_g2433>> Copyright_LorriVik_g1596 = new Dictionary<string, List<_g2433>>();
-	protected readonly Dictionary<string, List<_g2393>> _g1597 = new Dictionary<string, List<_g2393>>();
+	protected readonly List<NestedTypeInfo> _g1594 = new List<NestedTypeInfo>();
+	protected readonly Dictionary<string, List<NestedTypeInfo>> Copyright_LorriVik_g1596 = new Dictionary<string, List<NestedTypeInfo>>();
+	protected readonly Dictionary<string, List<GenericTypeInfo>> _g1597 = new Dictionary<string, List<GenericTypeInfo>>();
 	protected readonly Dictionary<string, List<_g2351>> _g1598 = new Dictionary<string, List<_g2351>>();
 
-	protected readonly Dictionary<string, List<_g2420>> _g747 = new Dictionary<string, List<_g2420>>();
-	private readonly Dictionary<string, List<_g2420>> _typesByQualifiedName = new Dictionary<string, List<_g2420>>();
+	protected readonly Dictionary<string, List<EnumTypeInfo>> _g747 = new Dictionary<string, List<EnumTypeInfo>>();
+	private readonly Dictionary<string, List<EnumTypeInfo>> _typesByQualifiedName = new Dictionary<string, List<EnumTypeInfo>>();
 
 	public virtual void Copyright_LorriVik_g26()
 	{
@@ -100,19 +100,19 @@ internal abstract class _g1592
 	}
 
 	/// <summary>Records a declared type under its simple and its qualified name.</summary>
-	public void _g1612(string typeName, _g2420 type)
+	public void _g1612(string typeName, EnumTypeInfo type)
 	{
-		_g747.TryAdd(typeName, new List<_g2420>());
+		_g747.TryAdd(typeName, new List<EnumTypeInfo>());
 		_g747[typeName].Add(type);
-		_typesByQualifiedName.TryAdd(type._g1459, new List<_g2420>());
+		_typesByQualifiedName.TryAdd(type._g1459, new List<EnumTypeInfo>());
 		_typesByQualifiedName[type._g1459].Add(type);
 	}
 
-	private static _g2420 FindType(Dictionary<string, List<_g2420>> types, string name, int typeParameterCount)
+	private static EnumTypeInfo FindType(Dictionary<string, List<EnumTypeInfo>> types, string name, int typeParameterCount)
 	{
-		if (!types.TryGetValue(name, out List<_g2420> candidates))
+		if (!types.TryGetValue(name, out List<EnumTypeInfo> candidates))
 			return null;
-		foreach (_g2420 candidate in candidates)
+		foreach (EnumTypeInfo candidate in candidates)
 		{
 			if (typeParameterCount < 0 || (candidate._g1458?.Count ?? 0) == typeParameterCount)
 				return candidate;
@@ -120,24 +120,24 @@ internal abstract class _g1592
 		return null;
 	}
 
-	public _g2420 _g1613(string typeName) => FindType(_g747, typeName, -1);
-	public _g2420 _g1613(string typeName, int typeParameterCount) => FindType(_g747, typeName, typeParameterCount);
-	public _g2420 _g1614(string qualifiedName) => FindType(_typesByQualifiedName, qualifiedName, -1);
-	public _g2420 _g1614(string qualifiedName, int typeParameterCount) => FindType(_typesByQualifiedName, qualifiedName, typeParameterCount);
+	public EnumTypeInfo _g1613(string typeName) => FindType(_g747, typeName, -1);
+	public EnumTypeInfo _g1613(string typeName, int typeParameterCount) => FindType(_g747, typeName, typeParameterCount);
+	public EnumTypeInfo _g1614(string qualifiedName) => FindType(_typesByQualifiedName, qualifiedName, -1);
+	public EnumTypeInfo _g1614(string qualifiedName, int typeParameterCount) => FindType(_typesByQualifiedName, qualifiedName, typeParameterCount);
 
 	public bool _g1615(string typeName) => _g1615(typeName, -1, out _);
-	public bool _g1615(string typeName, out _g2420 type) => _g1615(typeName, -1, out type);
+	public bool _g1615(string typeName, out EnumTypeInfo type) => _g1615(typeName, -1, out type);
 	public bool _g1615(string typeName, int typeParameterCount) => _g1615(typeName, typeParameterCount, out _);
 
 	/// <summary>Looks a type up by simple name, then by qualified name; a negative count accepts any arity.</summary>
-	public bool _g1615(string typeName, int typeParameterCount, out _g2420 type)
+	public bool _g1615(string typeName, int typeParameterCount, out EnumTypeInfo type)
 	{
 		type = FindType(_g747, typeName, typeParameterCount) ?? FindType(_typesByQualifiedName, typeName, typeParameterCount);
 		return type != null;
 	}
 
 	/// <summary>Two member signatures match when their parameter types match one by one.</summary>
-	protected static bool _g1624(IReadOnlyList<_g2326> first, IReadOnlyList<_g2326> second)
+	protected static bool _g1624(IReadOnlyList<VariableInfo> first, IReadOnlyList<VariableInfo> second)
 	{
 		if ((first?.Count ?? 0) != (second?.Count ?? 0))
 			return false;
@@ -150,11 +150,11 @@ internal abstract class _g1592
 	}
 
 	/// <summary>The first declared generic-type member with the given name.</summary>
-	public _g2393 _g1683(string memberName)
+	public GenericTypeInfo _g1683(string memberName)
 	{
-		foreach (List<_g2393> members in _g1597.Values)
+		foreach (List<GenericTypeInfo> members in _g1597.Values)
 		{
-			foreach (_g2393 member in members)
+			foreach (GenericTypeInfo member in members)
 			{
 				if (member.Declaration._g409 == memberName)
 					return member;
@@ -164,9 +164,9 @@ internal abstract class _g1592
 	}
 
 	/// <summary>The declared nested-type/field item with the given name.</summary>
-	public _g2433 _g1684(string name)
+	public NestedTypeInfo _g1684(string name)
 	{
-		foreach (_g2433 item in _g1594)
+		foreach (NestedTypeInfo item in _g1594)
 		{
 			if (item.TypeName == name)
 				return item;
@@ -175,13 +175,13 @@ internal abstract class _g1592
 	}
 
 	/// <summary>The declared item with the given name, telling whether the current type or another type declares it as a member.</summary>
-	public _g2433 _g1684(string name, out bool isCurrentTypeMember, out bool isOtherTypeMember)
+	public NestedTypeInfo _g1684(string name, out bool isCurrentTypeMember, out bool isOtherTypeMember)
 	{
 		isCurrentTypeMember = false;
 		isOtherTypeMember = false;
-		foreach (KeyValuePair<string, List<_g2433>> owner in Copyright_LorriVik_g1596)
+		foreach (KeyValuePair<string, List<NestedTypeInfo>> owner in Copyright_LorriVik_g1596)
 		{
-			foreach (_g2433 item in owner.Value)
+			foreach (NestedTypeInfo item in owner.Value)
 			{
 				if (item.TypeName != name)
 					continue;
@@ -195,7 +195,7 @@ internal abstract class _g1592
 	}
 
 	/// <summary>The type currently being converted.</summary>
-	public _g2420 Copyright_LorriVik_g1611 => _g1614(_g2331._g2332._g1433);
+	public EnumTypeInfo Copyright_LorriVik_g1611 => _g1614(_g2331._g2332._g1433);
 
 	/// <summary>Splits a type argument or parameter list ("&lt;K, V&gt;" or "K, V") at its top-level commas.</summary>
 	private static List<string> SplitTypeList(string typeList)
@@ -226,7 +226,7 @@ internal abstract class _g1592
 	/// <summary>Whether the type 'name' encloses the declared type 'typeName'.</summary>
 	public bool _g1619(string name, int typeParameterCount, string typeName)
 	{
-		_g2420 type = _g1613(typeName);
+		EnumTypeInfo type = _g1613(typeName);
 		return type != null && type._g704 != name && _g1613(name, typeParameterCount) != null
 			&& ("." + type._g1459 + ".").Contains("." + name + ".");
 	}
@@ -241,7 +241,7 @@ internal abstract class _g1592
 	{
 		if (name == baseName && typeParameterCount == baseTypeParameterCount)
 			return true;
-		_g2420 type = _g1613(name, typeParameterCount);
+		EnumTypeInfo type = _g1613(name, typeParameterCount);
 		if (type == null || !visited.Add(type._g1459))
 			return false;
 		foreach (_g424 parent in type.Copyright_LorriVik_g1471)
@@ -271,9 +271,9 @@ internal abstract class _g1592
 	/// <summary>Whether the current type declares a field with the name.</summary>
 	public bool Copyright_LorriVik_g1636(string name)
 	{
-		if (!_g1597.TryGetValue(_g2331._g2332._g1433, out List<_g2393> fields))
+		if (!_g1597.TryGetValue(_g2331._g2332._g1433, out List<GenericTypeInfo> fields))
 			return false;
-		foreach (_g2393 field in fields)
+		foreach (GenericTypeInfo field in fields)
 		{
 			if (field.Declaration._g409 == name)
 				return true;
@@ -284,9 +284,9 @@ internal abstract class _g1592
 	/// <summary>Whether the current type declares a method with the name.</summary>
 	public virtual bool _g1637(string name)
 	{
-		if (!Copyright_LorriVik_g1596.TryGetValue(_g2331._g2332._g1433, out List<_g2433> members))
+		if (!Copyright_LorriVik_g1596.TryGetValue(_g2331._g2332._g1433, out List<NestedTypeInfo> members))
 			return false;
-		foreach (_g2433 member in members)
+		foreach (NestedTypeInfo member in members)
 		{
 			if (member.TypeName == name)
 				return true;
@@ -310,9 +310,9 @@ internal abstract class _g1592
 	/// <summary>Whether any declared type declares a method with the name.</summary>
 	public bool _g1652(string name)
 	{
-		foreach (List<_g2433> members in Copyright_LorriVik_g1596.Values)
+		foreach (List<NestedTypeInfo> members in Copyright_LorriVik_g1596.Values)
 		{
-			foreach (_g2433 member in members)
+			foreach (NestedTypeInfo member in members)
 			{
 				if (member.TypeName == name)
 					return true;
@@ -327,7 +327,7 @@ internal abstract class _g1592
 		List<string> typeParameters = new List<string>();
 		for (int period = qualifiedName.IndexOf('.'); period > -1; period = qualifiedName.IndexOf('.', period + 1))
 		{
-			_g2420 outerType = _g1614(qualifiedName.Substring(0, period));
+			EnumTypeInfo outerType = _g1614(qualifiedName.Substring(0, period));
 			if (outerType?._g1458 != null)
 				typeParameters.AddRange(outerType._g1458);
 		}
@@ -347,12 +347,12 @@ internal abstract class _g1592
 	public bool _g1663(string qualifiedText)
 	{
 		int lastPeriod = qualifiedText.LastIndexOf('.');
-		if (lastPeriod < 1 || !_g1615(qualifiedText.Substring(0, lastPeriod).Trim(), out _g2420 type))
+		if (lastPeriod < 1 || !_g1615(qualifiedText.Substring(0, lastPeriod).Trim(), out EnumTypeInfo type))
 			return false;
-		if (!_g1597.TryGetValue(type._g1459, out List<_g2393> fields))
+		if (!_g1597.TryGetValue(type._g1459, out List<GenericTypeInfo> fields))
 			return false;
 		string memberName = qualifiedText.Substring(lastPeriod + 1).Trim();
-		foreach (_g2393 field in fields)
+		foreach (GenericTypeInfo field in fields)
 		{
 			if (field.Declaration._g409 == memberName)
 				return true;
@@ -376,12 +376,12 @@ internal abstract class _g1592
 	}
 
 	/// <summary>The declared types that a declared type extends, nearest first.</summary>
-	public IEnumerable<_g2420> _g1685(_g2420 type)
+	public IEnumerable<EnumTypeInfo> _g1685(EnumTypeInfo type)
 	{
-		HashSet<_g2420> visited = new HashSet<_g2420> {type};
+		HashSet<EnumTypeInfo> visited = new HashSet<EnumTypeInfo> {type};
 		for (_g424 baseType = type._g1472; baseType != null; )
 		{
-			_g2420 declaredBase = _g1613(baseType._g425, baseType._g429);
+			EnumTypeInfo declaredBase = _g1613(baseType._g425, baseType._g429);
 			if (declaredBase == null || !visited.Add(declaredBase))
 				yield break;
 			yield return declaredBase;
@@ -440,7 +440,7 @@ internal abstract class _g1464
 	public bool _g1460(string nestedTypeName) => _nestedTypeNames.Contains(nestedTypeName);
 
 	/// <summary>Records a nested type from its declaration ("static class Inner&lt;T&gt; extends ...").</summary>
-	public void _g1463(string declaration, bool isInherited, _g156 origin, bool isGenerated)
+	public void _g1463(string declaration, bool isInherited, Field.OriginKind origin, bool isGenerated)
 	{
 		string[] words = declaration.Split(new[] {' ', '\t', '<', '{'}, StringSplitOptions.RemoveEmptyEntries);
 		for (int index = 0; index < words.Length - 1; index++)
@@ -478,9 +478,9 @@ internal sealed class _g2351
 	public string _g2352 {get;}
 	public bool _g577 {get;}
 	public int _g2353 {get;}
-	public List<_g2326> _g2354 {get;}
+	public List<VariableInfo> _g2354 {get;}
 
-	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<_g2326> parameters)
+	public _g2351(string typeName, string qualifiedName, bool isStatic, int parameterCount, int firstVarArgIndex, List<VariableInfo> parameters)
 	{
 		_g958 = new _g408(typeName, false, true, false, parameterCount, firstVarArgIndex, firstVarArgIndex < parameterCount, isStatic, false);
 		_g2352 = qualifiedName;
@@ -516,12 +516,12 @@ internal sealed class _g2351
 	{
 		if (openIndex < 0 || _g2354 == null || _g2354.Count == 0 || _g2354[0].ParameterName != "outerInstance")
 			return false;
-		string argumentText = _g107._g109(text, openIndex);
-		List<string> arguments = argumentText.Trim().Length > 0 ? _g1523._g1559(argumentText, ',', false) : new List<string>();
+		string argumentText = PatternMatchingHelperMethods._g109(text, openIndex);
+		List<string> arguments = argumentText.Trim().Length > 0 ? StringHelper._g1559(argumentText, ',', false) : new List<string>();
 		if (arguments.Count > 0 && arguments[0].Trim() == outerInstance)
 			return false;
 		bool countFits = _g958._g414 ? arguments.Count >= _g2353 - 1 : arguments.Count == _g2354.Count - 1;
-		if (!countFits || _g1369._g1377(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
+		if (!countFits || Source.Convert.MemberOverloadHelper._g1377(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
 			return false;
 		text = text.Insert(openIndex + 1, outerInstance + (arguments.Count > 0 ? ", " : ""));
 		return true;

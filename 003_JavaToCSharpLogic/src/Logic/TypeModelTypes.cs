@@ -22,7 +22,7 @@ internal sealed class _g408
 		_g409 = name;
 		_g410 = hasAttribute;
 		ElvaLin_g411 = isMethod;
-		_g412 = isProperty || _g2361._g2332.GatheringField; // a field's record (methods are recorded the same way)
+		_g412 = isProperty || Source.Convert.DeclarationRegistry._g2332.GatheringField; // a field's record (methods are recorded the same way)
 		ElvaLin_g416 = parameterCount;
 		_g415 = firstVarArgIndex;
 		_g414 = isVarArgs;

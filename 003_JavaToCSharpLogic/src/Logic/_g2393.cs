@@ -11,21 +11,21 @@ using System.Collections.Generic;
 	public bool IsTopLevel {get;}
 	public _g408 Declaration {get;}
 	private readonly bool _stripInvocationParentheses;
-	public IReadOnlyList<Copyright_LorriVik_g2326> TypeArguments {get; private set;}
+	public IReadOnlyList<VariableInfo> TypeArguments {get; private set;}
 	public List<string> OuterNames {get; private set;} = new List<string>();
 	public bool IsResolved {get; private set;}
 	public _g2204 ConversionAttribute {get; private set;}
 	public string OwnerName {get; private set;}
 	public string OwnerSignature {get; private set;}
 	public int OwnerLevel {get; private set;}
-	public _g2360 AccessMemberKind {get; private set;}
+	public ResolverResultType AccessMemberKind {get; private set;}
 	public string AccessMemberName {get; private set;}
 	public bool IsRetargeted {get; private set;}
 	public string PropertyName {get; private set;}
 	public bool HasPropertyName {get; private set;}
 	public bool HasConversionAttribute {get {return ConversionAttribute != null;}}
 
-	public GenericTypeInfo(string typeName, string propertyName, string ownerName, string ownerSignature, bool isTopLevel, bool isStatic, string attributeKey, string attributeArgs, string runtimeArgs, bool declarationFlagA, bool declarationFlagB, int declarationIndexA, int declarationIndexB, IReadOnlyList<Copyright_LorriVik_g2326> typeArguments, bool declarationFlagC, string attributeType, _g2360 accessMemberKind, string accessMemberName, bool flagOne, bool flagTwo, bool flagThree, bool stripInvocationParentheses, bool declarationFlagD)
+	public GenericTypeInfo(string typeName, string propertyName, string ownerName, string ownerSignature, bool isTopLevel, bool isStatic, string attributeKey, string attributeArgs, string runtimeArgs, bool declarationFlagA, bool declarationFlagB, int declarationIndexA, int declarationIndexB, IReadOnlyList<VariableInfo> typeArguments, bool declarationFlagC, string attributeType, ResolverResultType accessMemberKind, string accessMemberName, bool flagOne, bool flagTwo, bool flagThree, bool stripInvocationParentheses, bool declarationFlagD)
 	{
 		TypeArguments = typeArguments;
 		Declaration = new _g408(typeName, declarationFlagA, false, false, declarationIndexA, declarationIndexB, declarationFlagC, declarationFlagB, declarationFlagD);
@@ -55,7 +55,7 @@ using System.Collections.Generic;
 		{
 			GenericTypeInfo e = (GenericTypeInfo) this.MemberwiseClone();
 
-			e.TypeArguments = _g138._g139<Copyright_LorriVik_g2326>(TypeArguments, c => c._g139);
+			e.TypeArguments = _g138._g139<VariableInfo>(TypeArguments, c => c._g139);
 			e.OuterNames = _g138._g139<string>(OuterNames, null);
 
 			return e;
@@ -80,14 +80,14 @@ using System.Collections.Generic;
 
 	public void ClearAccessMember()
 	{
-		AccessMemberKind = _g2360.None;
+		AccessMemberKind = ResolverResultType.None;
 		AccessMemberName = "";
 	}
 
-	public void SetAccessMember(_g2360 accessMemberKind, bool flag)
+	public void SetAccessMember(ResolverResultType accessMemberKind, bool flag)
 	{
 		AccessMemberKind = accessMemberKind;
-		AccessMemberName = Options._g302._g333(Declaration._g409, flag, Copyright_LorriVik_g161.None);
+		AccessMemberName = Options._g302._g333(Declaration._g409, flag, RenameType.None);
 	}
 
 	public void ClearPropertyName()
@@ -112,7 +112,7 @@ using System.Collections.Generic;
 		int typeNameIndex, typeArgEnd;
 
 		// find and convert uses of this generic type name
-		if (OwnerName.Length > 0 && _g1145._g1157(text, Declaration._g409, position, _g158.Global, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, out a_args, true, context, Declaration, contextFlag, Copyright_LorriVik_g156.UserCode, TypeArguments, IsResolved, false, false, false))
+		if (OwnerName.Length > 0 && MemberReferenceMatcher._g1157(text, Declaration._g409, position, _g158.Global, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, out a_args, true, context, Declaration, contextFlag, Field.OriginKind.UserCode, TypeArguments, IsResolved, false, false, false))
 			if (ConvertUsage(ref text, Declaration._g409, a_name, a_args, false, 0, ref typeNameIndex, ref position, ref typeArgEnd))
 				return true;
 
@@ -124,7 +124,7 @@ using System.Collections.Generic;
 		if (Declaration.ElvaLin_g411) // If we're processing the class declaration information
 			return;
 
-		if (_g1523._g1562(text, Declaration._g409, 0, true) > -1)
+		if (StringHelper._g1562(text, Declaration._g409, 0, true) > -1)
 			ConvertUsages(ref text, _g158.ClassLevel, context, contextFlag, false, 0);
 	}
 
@@ -133,22 +133,22 @@ using System.Collections.Generic;
 		if (Declaration.ElvaLin_g411) // If we're processing the class declaration information
 			return;
 
-		if (Copyright_LorriVik_g2361._g2332._g1652(Declaration._g409))
+		if (Source.Convert.DeclarationRegistry._g2332._g1652(Declaration._g409))
 			return;
 
 		if (Declaration._g413) // If this is a generic method
 		{
 			// find and convert uses of this generic type name
-			if (_g1523._g1562(text, Declaration._g409, 0, true) > -1)
+			if (StringHelper._g1562(text, Declaration._g409, 0, true) > -1)
 				ConvertUsages(ref text, _g158.ClassLevel, methodContext, contextFlag, false, nestingDepth);
 		}
 		else
 		{
 			// find and convert uses of this generic type name
-			if (IsTopLevel && _g1523._g1562(text, Declaration._g409, 0, true) > -1)
+			if (IsTopLevel && StringHelper._g1562(text, Declaration._g409, 0, true) > -1)
 				ConvertUsages(ref text, _g158.Global, globalContext, contextFlag, false, 0);
 
-			if (_g1523._g1565(text, Declaration._g409, 0, true) > -1)
+			if (StringHelper._g1565(text, Declaration._g409, 0, true) > -1)
 				ConvertUsages(ref text, _g158.ClassLevel, methodContext, contextFlag, true, nestingDepth);
 		}
 	}
@@ -156,7 +156,7 @@ using System.Collections.Generic;
 	private void ConvertUsages(ref string text, _g158 scope, string context, bool contextFlag, bool addOuterInstance, int nestingDepth)
 	{
 		int generic_type_index = -1;
-		while ((generic_type_index = _g1523._g1562(text, Declaration._g409, generic_type_index + 1, true)) > -1)
+		while ((generic_type_index = StringHelper._g1562(text, Declaration._g409, generic_type_index + 1, true)) > -1)
 		{
 			if (AppCore._g43) // The user has stopped the conversion.
 				return;
@@ -165,12 +165,12 @@ using System.Collections.Generic;
 			int typeNameIndex, typeArgEnd;
 
 			// find and convert uses of this generic type name
-			if (_g1145._g1157(text, Declaration._g409, generic_type_index, scope, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, out a_args, false, context, Declaration, contextFlag, Copyright_LorriVik_g156.UserCode, TypeArguments, IsResolved, false, false, false))
+			if (MemberReferenceMatcher._g1157(text, Declaration._g409, generic_type_index, scope, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, out a_args, false, context, Declaration, contextFlag, Field.OriginKind.UserCode, TypeArguments, IsResolved, false, false, false))
 			{
 				ConvertUsage(ref text, Declaration._g409, a_name, a_args, addOuterInstance, nestingDepth, ref typeNameIndex, ref generic_type_index, ref typeArgEnd);
-				if (a_name.Length == 0 && scope == _g158.ClassLevel && generic_type_index < text.Length && _g1523._g1539(text, generic_type_index, Declaration._g409, false, true)) // Also check for a method invocation with the current type name
+				if (a_name.Length == 0 && scope == _g158.ClassLevel && generic_type_index < text.Length && StringHelper._g1539(text, generic_type_index, Declaration._g409, false, true)) // Also check for a method invocation with the current type name
 				{
-					Copyright_LorriVik_g2361._g2332.InsertGlobalClassName(ref text, generic_type_index, context, contextFlag);
+					Source.Convert.DeclarationRegistry._g2332.InsertGlobalClassName(ref text, generic_type_index, context, contextFlag);
 				}
 			}
 		}
@@ -180,22 +180,22 @@ using System.Collections.Generic;
 	{
 		if (Declaration._g413 && qualifier.Length > 0) // If this is a generic method and a generic type argument follows the generic type name
 		{
-			_g2192.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
+			ConversionStepStatics.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
 		}
 
 		// if the type name is for a value
 		if (Declaration._g410)
 		{
 			if (typeArgs.Length == 0 && Declaration._g415 > 0)
-				typeArgs = _g903.Copyright_LorriVik_g906(text, position, typeArgEnd, TypeArguments);
+				typeArgs = GenericTypeHelper.Copyright_LorriVik_g906(text, position, typeArgEnd, TypeArguments);
 
 			string conversionAttributeType = ConversionAttribute._g2253;
 			string conversionAttributeArgs = ConversionAttribute._g2254;
 			string runtimeArgs = ConversionAttribute._g423;
 			_g2204 attributeValue;
-			if (_g903._g907(typeArgs, ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
+			if (GenericTypeHelper._g907(typeArgs, ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
 			{
-				string conversionAttributeKey = _g2029._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
+				string conversionAttributeKey = JavaTypeConversion._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
 
 				attributeValue = new _g2204(conversionAttributeType, conversionAttributeKey, conversionAttributeArgs, runtimeArgs);
 			}
@@ -207,11 +207,11 @@ using System.Collections.Generic;
 		}
 
 		// check for a constructor or method invocation with the current type name
-		if (position < text.Length && _g1523._g1539(text, position, typeName, false, true))
+		if (position < text.Length && StringHelper._g1539(text, position, typeName, false, true))
 		{
 			if (addOuterInstance && qualifier != "outerInstance") // Account for a nested class in the same method. If the instantiation already contains an outer instance, don't modify it.
 			{
-				string outerInst = _g1523._g1584(nestingDepth, "outerInstance" + ".");
+				string outerInst = StringHelper._g1584(nestingDepth, "outerInstance" + ".");
 				text = text.Insert(position, outerInst);
 				position += outerInst.Length;
 				typeArgEnd += outerInst.Length;
@@ -219,27 +219,27 @@ using System.Collections.Generic;
 			}
 		}
 
-		if (TypeArguments != null && position < text.Length && _g1523._g1539(text, position, typeName, false, true))
+		if (TypeArguments != null && position < text.Length && StringHelper._g1539(text, position, typeName, false, true))
 		{
 			int invocationMemberOpAft = _g1688._g1730(text, position, typeName, out typeArgs);
 			if (invocationMemberOpAft == -1)
 				return false; // Not an actual method invocation.
-			string generic_args = _g107._g109(text, invocationMemberOpAft);
+			string generic_args = PatternMatchingHelperMethods._g109(text, invocationMemberOpAft);
 			if (generic_args.Length > 0)
 			{
 				bool empty = false;
-				string replacement_args = _g2192._g2193(generic_args, Declaration, TypeArguments, qualifier, typeArgs, out empty);
+				string replacement_args = ConversionStepStatics._g2193(generic_args, Declaration, TypeArguments, qualifier, typeArgs, out empty);
 				if (empty)
 				{
-					int argument_list_start = _g107._g112(text, invocationMemberOpAft);
+					int argument_list_start = PatternMatchingHelperMethods._g112(text, invocationMemberOpAft);
 					if (argument_list_start > -1)
-						text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, invocationMemberOpAft + 1, argument_list_start - invocationMemberOpAft - 1, replacement_args);
+						text = StringExtensions.Copyright_LorriVik_g1496(text, invocationMemberOpAft + 1, argument_list_start - invocationMemberOpAft - 1, replacement_args);
 				}
 			}
 		}
 
 		// Insert/Replace an access member invocation for the current type name
-		if (position < text.Length && _g1523._g1539(text, position, typeName, false, true))
+		if (position < text.Length && StringHelper._g1539(text, position, typeName, false, true))
 		{
 			string new_qualification = "";
 
@@ -248,24 +248,24 @@ using System.Collections.Generic;
 				if (qualifier.Length == 0)
 				{
 					// Check to see if the current name is in conflict with the access member name and qualify if it is.
-					if (Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1636(AccessMemberName) || Copyright_LorriVik_g2361._g2332._g1638(Declaration._g409, AccessMemberName))
+					if (Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1636(AccessMemberName) || Source.Convert.DeclarationRegistry._g2332._g1638(Declaration._g409, AccessMemberName))
 					{
 						if (Declaration._g413) // If this is a generic method
 							new_qualification = OwnerName;
 						else
-							new_qualification = _g542._g588;
+							new_qualification = CSharpConstants._g588;
 					}
 				}
-				text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, position, typeName.Length, AccessMemberName);
+				text = StringExtensions.Copyright_LorriVik_g1496(text, position, typeName.Length, AccessMemberName);
 			}
 			else if (qualifier.Length == 0)
 			{
-				if (Copyright_LorriVik_g2361._g2332._g1634(Declaration._g409) || Copyright_LorriVik_g2361._g2332._g1637(Declaration._g409) || (HasPropertyName && Copyright_LorriVik_g2361._g2332._g1634(PropertyName) || HasPropertyName && Copyright_LorriVik_g2361._g2332._g1637(PropertyName)))
+				if (Source.Convert.DeclarationRegistry._g2332._g1634(Declaration._g409) || Source.Convert.DeclarationRegistry._g2332._g1637(Declaration._g409) || (HasPropertyName && Source.Convert.DeclarationRegistry._g2332._g1634(PropertyName) || HasPropertyName && Source.Convert.DeclarationRegistry._g2332._g1637(PropertyName)))
 				{
 					if (Declaration._g413) // If this is a generic method
 						new_qualification = OwnerName;
 					else
-						new_qualification = _g542._g588;
+						new_qualification = CSharpConstants._g588;
 				}
 			}
 
@@ -280,15 +280,15 @@ using System.Collections.Generic;
 		{
 			if (_stripInvocationParentheses)
 			{
-				if (position < text.Length && _g1523._g1539(text, position, typeName + "()", false, true))
-					text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, position, (typeName + "()").Length, typeName);
+				if (position < text.Length && StringHelper._g1539(text, position, typeName + "()", false, true))
+					text = StringExtensions.Copyright_LorriVik_g1496(text, position, (typeName + "()").Length, typeName);
 			}
-			else if (Copyright_LorriVik_g1491._g1498(typeName, _g542._g564))
-				_g2003._g2015(ref text, position);
-			else if (Copyright_LorriVik_g1491._g1498(typeName, "is"))
-				_g2003.Copyright_LorriVik_g2016(ref text, position);
-			else if (Copyright_LorriVik_g1491._g1498(typeName, _g542._g584))
-				_g2003._g2017(ref text, position, qualifier);
+			else if (StringExtensions._g1498(typeName, CSharpConstants._g564))
+				JMethodPropertyGetterSetterHelper._g2015(ref text, position);
+			else if (StringExtensions._g1498(typeName, "is"))
+				JMethodPropertyGetterSetterHelper.Copyright_LorriVik_g2016(ref text, position);
+			else if (StringExtensions._g1498(typeName, CSharpConstants._g584))
+				JMethodPropertyGetterSetterHelper._g2017(ref text, position, qualifier);
 		}
 
 		return true;
@@ -314,7 +314,7 @@ using System.Collections.Generic;
 			{
 				string a_name, symbol_name, conversionAttributeArgs;
 				_g1688._g1732(replacementConversionAttribute, out a_name, out symbol_name, out conversionAttributeArgs);
-				string conversionAttributeKey = _g2029._g2033(a_name);
+				string conversionAttributeKey = JavaTypeConversion._g2033(a_name);
 				ConversionAttribute = new _g2204(a_name, conversionAttributeKey, symbol_name, conversionAttributeArgs);
 			}
 		}

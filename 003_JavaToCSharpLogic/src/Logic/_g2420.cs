@@ -28,14 +28,14 @@ using System.Collections.Generic;
 			EnumTypeInfo outerTypeInfo = null;
 			int nestedTypeStart = -1;
 
-			while ((nestedTypeStart = _g1523._g1565(text, outerType + ".", nestedTypeStart + 1, true)) > -1)
-				if (outerTypeInfo != null || Copyright_LorriVik_g2361._g2332._g1615(outerType, out outerTypeInfo))
+			while ((nestedTypeStart = StringHelper._g1565(text, outerType + ".", nestedTypeStart + 1, true)) > -1)
+				if (outerTypeInfo != null || Source.Convert.DeclarationRegistry._g2332._g1615(outerType, out outerTypeInfo))
 					if (outerTypeInfo._g1459.Length > outerType.Length) // skip if there are no nested types
 					{
 						// get the nested type name
-						string completeNestedTypeName = Copyright_LorriVik_g921._g930(text, nestedTypeStart + (outerType + ".").Length);
+						string completeNestedTypeName = IdentifierHelper._g930(text, nestedTypeStart + (outerType + ".").Length);
 						if (completeNestedTypeName.Length > 0 && outerTypeInfo._g1460(completeNestedTypeName))
-							text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, nestedTypeStart, outerType.Length, outerTypeInfo._g1459);
+							text = StringExtensions.Copyright_LorriVik_g1496(text, nestedTypeStart, outerType.Length, outerTypeInfo._g1459);
 					}
 		}
 	}
@@ -46,7 +46,7 @@ using System.Collections.Generic;
 	{
 		List<string> enumConstantDeclaration = new List<string>();
 
-		_g973._g982(lines, lineIndex, enumConstantDeclaration);
+		JavaConstructConversion._g982(lines, lineIndex, enumConstantDeclaration);
 
 		if (enumConstantDeclaration.Count > 0)
 			foreach (string line in enumConstantDeclaration)

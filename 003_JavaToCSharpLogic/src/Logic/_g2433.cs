@@ -15,11 +15,11 @@ using System.Collections.Generic;
 	public string OwnerName {get; private set;}
 	public string OwnerSignature {get; private set;}
 	public int OwnerLevel {get; private set;}
-	public _g2360 AccessMemberKind {get; private set;}
+	public ResolverResultType AccessMemberKind {get; private set;}
 	public string AccessMemberName {get; private set;}
 	public List<string> OuterNames {get; private set;} = new List<string>();
 
-	public NestedTypeInfo(string typeName, bool isInnerClass, string ownerName, string ownerSignature, bool isTopLevel, bool isStatic, string attributeKey, _g2360 accessMemberKind, string accessMemberName, int nestingLevel, bool isMarked, bool isGenericMethod, string attributeArgs, string runtimeArgs, string attributeType, string replacementName)
+	public NestedTypeInfo(string typeName, bool isInnerClass, string ownerName, string ownerSignature, bool isTopLevel, bool isStatic, string attributeKey, ResolverResultType accessMemberKind, string accessMemberName, int nestingLevel, bool isMarked, bool isGenericMethod, string attributeArgs, string runtimeArgs, string attributeType, string replacementName)
 	{
 		TypeName = typeName;
 		IsGenericMethod = isGenericMethod;
@@ -63,14 +63,14 @@ using System.Collections.Generic;
 
 	public void ClearAccessMember()
 	{
-		AccessMemberKind = _g2360.None;
+		AccessMemberKind = ResolverResultType.None;
 		AccessMemberName = "";
 	}
 
-	public void SetAccessMember(_g2360 accessMemberKind, bool flag)
+	public void SetAccessMember(ResolverResultType accessMemberKind, bool flag)
 	{
 		AccessMemberKind = accessMemberKind;
-		AccessMemberName = Options._g302._g333(TypeName, flag, Copyright_LorriVik_g161.None);
+		AccessMemberName = Options._g302._g333(TypeName, flag, RenameType.None);
 	}
 
 	public bool ConvertGlobalUsage(ref string text, string context, ref int position, bool contextFlag)
@@ -79,7 +79,7 @@ using System.Collections.Generic;
 		int typeNameIndex, typeArgEnd;
 
 		// find and convert uses of this generic type name
-		if (OwnerName.Length > 0 && _g1145._g1158(text, TypeName, position, _g158.Global, IsGenericMethod, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, true, context, contextFlag, Copyright_LorriVik_g156.UserCode, false))
+		if (OwnerName.Length > 0 && MemberReferenceMatcher._g1158(text, TypeName, position, _g158.Global, IsGenericMethod, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, true, context, contextFlag, Field.OriginKind.UserCode, false))
 		{
 			ConvertUsage(ref text, a_name, false, 0, ref typeNameIndex, ref position, ref typeArgEnd);
 			return true;
@@ -90,37 +90,37 @@ using System.Collections.Generic;
 
 	public void ConvertClassLevelUsages(ref string text, string context, bool contextFlag)
 	{
-		if (_g1523._g1562(text, TypeName, 0, true) > -1)
+		if (StringHelper._g1562(text, TypeName, 0, true) > -1)
 			ConvertUsages(ref text, _g158.ClassLevel, context, contextFlag, false, 0);
 	}
 
 	public void ConvertMethodLevelUsages(ref string text, string globalContext, string methodContext, int nestingDepth, bool contextFlag)
 	{
-		if (Copyright_LorriVik_g2361._g2332._g1634(TypeName))
+		if (Source.Convert.DeclarationRegistry._g2332._g1634(TypeName))
 			return;
-		if (Copyright_LorriVik_g2361._g2332._g1640(TypeName))
+		if (Source.Convert.DeclarationRegistry._g2332._g1640(TypeName))
 			return;
 
 		if (IsGenericMethod) // If this is a generic method
 		{
 			// find and convert uses of this generic type name
-			if (_g1523._g1562(text, TypeName, 0, true) > -1)
+			if (StringHelper._g1562(text, TypeName, 0, true) > -1)
 				ConvertUsages(ref text, _g158.ClassLevel, methodContext, contextFlag, false, nestingDepth);
 		}
 		else
 		{
 			// find and convert uses of this generic type name
-			if (IsTopLevel && _g1523._g1562(text, TypeName, 0, true) > -1)
+			if (IsTopLevel && StringHelper._g1562(text, TypeName, 0, true) > -1)
 				ConvertUsages(ref text, _g158.Global, globalContext, contextFlag, false, 0);
 
-			if (TypeName != _g542._g588 && TypeName != _g542._g545 && _g1523._g1565(text, TypeName, 0, true) > -1)
+			if (TypeName != CSharpConstants._g588 && TypeName != CSharpConstants._g545 && StringHelper._g1565(text, TypeName, 0, true) > -1)
 				ConvertUsages(ref text, _g158.ClassLevel, methodContext, contextFlag, true, nestingDepth);
 		}
 	}
 
 	public void ConvertLocalUsages(ref string text, string context, bool contextFlag)
 	{
-		if (_g1523._g1565(text, TypeName, 0, true) > -1)
+		if (StringHelper._g1565(text, TypeName, 0, true) > -1)
 			ConvertUsages(ref text, _g158.Local, context, contextFlag, false, 0);
 	}
 
@@ -131,7 +131,7 @@ using System.Collections.Generic;
 		{
 			case _g158.Local:
 				{
-					while ((type_start_index = _g1523._g1565(text, TypeName, type_start_index + 1, true)) > -1)
+					while ((type_start_index = StringHelper._g1565(text, TypeName, type_start_index + 1, true)) > -1)
 					{
 						if (AppCore._g43) // The user has stopped the conversion.
 							return;
@@ -140,14 +140,14 @@ using System.Collections.Generic;
 						int typeArgEnd = type_start_index + TypeName.Length;
 
 						// find and convert uses of this type name
-						if (_g1145._g1159(text, TypeName, type_start_index, contextFlag, false))
+						if (MemberReferenceMatcher._g1159(text, TypeName, type_start_index, contextFlag, false))
 							ConvertUsage(ref text, "", addOuterInstance, nestingDepth, ref typeNameIndex, ref type_start_index, ref typeArgEnd);
 					}
 				}
 				break;
 			default:
 				{
-					while ((type_start_index = _g1523._g1562(text, TypeName, type_start_index + 1, true)) > -1)
+					while ((type_start_index = StringHelper._g1562(text, TypeName, type_start_index + 1, true)) > -1)
 					{
 						if (AppCore._g43) // The user has stopped the conversion.
 							return;
@@ -156,12 +156,12 @@ using System.Collections.Generic;
 						int typeNameIndex, typeArgEnd;
 
 						// find and convert uses of this generic type name
-						if (_g1145._g1158(text, TypeName, type_start_index, scope, IsGenericMethod, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, false, context, contextFlag, Copyright_LorriVik_g156.UserCode, false))
+						if (MemberReferenceMatcher._g1158(text, TypeName, type_start_index, scope, IsGenericMethod, OwnerSignature, OwnerLevel, OuterNames, out a_name, out typeNameIndex, out typeArgEnd, false, context, contextFlag, Field.OriginKind.UserCode, false))
 						{
 							ConvertUsage(ref text, a_name, addOuterInstance, nestingDepth, ref typeNameIndex, ref type_start_index, ref typeArgEnd);
-							if (a_name.Length == 0 && scope == _g158.ClassLevel && TypeName != Copyright_LorriVik_g1101._g1140 && TypeName != Copyright_LorriVik_g1101.Copyright_LorriVik_g1141 && type_start_index < text.Length && _g1523._g1539(text, type_start_index, TypeName, false, true)) // Also check for a method invocation with the current type name
+							if (a_name.Length == 0 && scope == _g158.ClassLevel && TypeName != Keywords._g1140 && TypeName != Keywords.Copyright_LorriVik_g1141 && type_start_index < text.Length && StringHelper._g1539(text, type_start_index, TypeName, false, true)) // Also check for a method invocation with the current type name
 							{
-								Copyright_LorriVik_g2361._g2332.InsertGlobalClassName(ref text, type_start_index, context, contextFlag);
+								Source.Convert.DeclarationRegistry._g2332.InsertGlobalClassName(ref text, type_start_index, context, contextFlag);
 							}
 						}
 					}
@@ -176,11 +176,11 @@ using System.Collections.Generic;
 		string statement_start = "java.util.Arrays.asList(";
 		if (typeNameIndex > 0)
 		{
-			if (_g1523._g1540(text, typeNameIndex - 1, statement_start, true, true) && _g1523._g1578(text, typeArgEnd) == ')')
+			if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper._g1578(text, typeArgEnd) == ')')
 			{
 				int statement_end_index = text.IndexOf(')', typeArgEnd);
 				text = text.Remove(statement_end_index, 1);
-				int statement_start_index = Copyright_LorriVik_g1491._g1507(text, statement_start, typeNameIndex - 1);
+				int statement_start_index = StringExtensions._g1507(text, statement_start, typeNameIndex - 1);
 				text = text.Remove(statement_start_index, statement_start.Length);
 				typeNameIndex -= statement_start.Length;
 				position -= statement_start.Length;
@@ -189,11 +189,11 @@ using System.Collections.Generic;
 			else
 			{
 				statement_start = "java.util.List.of(";
-				if (_g1523._g1540(text, typeNameIndex - 1, statement_start, true, true) && _g1523._g1578(text, typeArgEnd) == ')')
+				if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper._g1578(text, typeArgEnd) == ')')
 				{
 					int statement_end_index = text.IndexOf(')', typeArgEnd);
 					text = text.Remove(statement_end_index, 1);
-					int statement_start_index = Copyright_LorriVik_g1491._g1507(text, statement_start, typeNameIndex - 1);
+					int statement_start_index = StringExtensions._g1507(text, statement_start, typeNameIndex - 1);
 					text = text.Remove(statement_start_index, statement_start.Length);
 					typeNameIndex -= statement_start.Length;
 					position -= statement_start.Length;
@@ -206,9 +206,9 @@ using System.Collections.Generic;
 		string conversionAttributeArgs = ConversionAttribute._g2254;
 		string runtimeArgs = ConversionAttribute._g423;
 		_g2204 attributeValue;
-		if (_g903._g907("", ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
+		if (GenericTypeHelper._g907("", ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
 		{
-			string conversionAttributeKey = _g2029._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
+			string conversionAttributeKey = JavaTypeConversion._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
 
 			attributeValue = new _g2204(conversionAttributeType, conversionAttributeKey, conversionAttributeArgs, runtimeArgs);
 		}
@@ -219,16 +219,16 @@ using System.Collections.Generic;
 		position += typeNameIndex - valueStart;
 
 		// check for a constructor invocation with an surrounding argument
-		if (IsGenericMethod && qualifier.Length > 0 && position < text.Length && _g1523._g1539(text, position, TypeName, false, true))
+		if (IsGenericMethod && qualifier.Length > 0 && position < text.Length && StringHelper._g1539(text, position, TypeName, false, true))
 		{
-			_g2192.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
+			ConversionStepStatics.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
 		}
 
-		if (position < text.Length && _g1523._g1539(text, position, TypeName, false, true)) // then check for a constructor invocation with an inner type name
+		if (position < text.Length && StringHelper._g1539(text, position, TypeName, false, true)) // then check for a constructor invocation with an inner type name
 		{
 			if (addOuterInstance && TypeName != "outerInstance" && qualifier != "outerInstance")
 			{
-				string outerInst = _g1523._g1584(nestingDepth, "outerInstance" + ".");
+				string outerInst = StringHelper._g1584(nestingDepth, "outerInstance" + ".");
 				text = text.Insert(position, outerInst);
 				position += outerInst.Length;
 				typeArgEnd += outerInst.Length;
@@ -237,10 +237,10 @@ using System.Collections.Generic;
 		}
 
 		// Insert/Replace an access member invocation for the current type name
-		if (_replacementName.Length > 0 && position < text.Length && _g1523._g1539(text, position, TypeName, false, true))
-			text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, position, TypeName.Length, _replacementName);
+		if (_replacementName.Length > 0 && position < text.Length && StringHelper._g1539(text, position, TypeName, false, true))
+			text = StringExtensions.Copyright_LorriVik_g1496(text, position, TypeName.Length, _replacementName);
 
-		if (position < text.Length && _g1523._g1539(text, position, TypeName, false, true)) // Then insert/replace an access member invocation for the current type name
+		if (position < text.Length && StringHelper._g1539(text, position, TypeName, false, true)) // Then insert/replace an access member invocation for the current type name
 		{
 			string new_qualification = "";
 
@@ -249,22 +249,22 @@ using System.Collections.Generic;
 				if (IsInnerClass && qualifier.Length == 0)
 				{
 					// Check to see if the inner type name is in conflict with the access member name and qualify if it is.
-					if (Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1636(AccessMemberName) || Copyright_LorriVik_g2361._g2332._g1638(TypeName, AccessMemberName))
+					if (Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1636(AccessMemberName) || Source.Convert.DeclarationRegistry._g2332._g1638(TypeName, AccessMemberName))
 					{
 						if (IsGenericMethod) // If this is a generic method
 							new_qualification = OwnerName;
 						else
-							new_qualification = _g542._g588;
+							new_qualification = CSharpConstants._g588;
 					}
 				}
-				text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, position, TypeName.Length, AccessMemberName);
+				text = StringExtensions.Copyright_LorriVik_g1496(text, position, TypeName.Length, AccessMemberName);
 			}
-			else if (IsInnerClass && qualifier.Length == 0 && Copyright_LorriVik_g2361._g2332._g1637(TypeName))
+			else if (IsInnerClass && qualifier.Length == 0 && Source.Convert.DeclarationRegistry._g2332._g1637(TypeName))
 			{
 				if (IsGenericMethod) // If this is a generic method
 					new_qualification = OwnerName;
 				else
-					new_qualification = _g542._g588;
+					new_qualification = CSharpConstants._g588;
 			}
 
 			if (new_qualification.Length > 0)
@@ -284,7 +284,7 @@ using System.Collections.Generic;
 			{
 				string a_name, symbol_name, conversionAttributeArgs;
 				_g1688._g1732(replacementConversionAttribute, out a_name, out symbol_name, out conversionAttributeArgs);
-				string conversionAttributeKey = _g2029._g2033(a_name);
+				string conversionAttributeKey = JavaTypeConversion._g2033(a_name);
 				ConversionAttribute = new _g2204(a_name, conversionAttributeKey, symbol_name, conversionAttributeArgs);
 			}
 		}

@@ -40,17 +40,17 @@ internal static class AnonymousInnerClassConverter
 		newKeywordIndex = -1;
 		openingBraceIndex = -1;
 		closingBraceIndex = -1;
-		if (!line.EndsWith(')') || (_g53.Copyright_LorriVik_g56 && _g1523._g1539(line, 0, "using ", true, true)))
+		if (!line.EndsWith(')') || (ProductInfo.Copyright_LorriVik_g56 && StringHelper._g1539(line, 0, "using ", true, true)))
 		{
 			return false;
 		}
 		int braceLineIndex = _g1688._g1743(lines, lineIndex + 1);
-		if (braceLineIndex <= -1 || !_g1523._g1539(lines[braceLineIndex], 0, '{', true))
+		if (braceLineIndex <= -1 || !StringHelper._g1539(lines[braceLineIndex], 0, '{', true))
 		{
 			return false;
 		}
 		openingBraceIndex = braceLineIndex;
-		int argumentsStart = _g107._g113(line, line.Length - 1);
+		int argumentsStart = PatternMatchingHelperMethods._g113(line, line.Length - 1);
 		if (argumentsStart <= -1)
 		{
 			return false;
@@ -59,7 +59,7 @@ internal static class AnonymousInnerClassConverter
 		string typeExpression;
 		if (beforeArguments.EndsWith('>'))
 		{
-			int genericStart = _g107._g113(beforeArguments, beforeArguments.Length - 1);
+			int genericStart = PatternMatchingHelperMethods._g113(beforeArguments, beforeArguments.Length - 1);
 			if (genericStart == -1)
 			{
 				return false;
@@ -71,14 +71,14 @@ internal static class AnonymousInnerClassConverter
 		{
 			typeExpression = beforeArguments;
 		}
-		string typeName = Copyright_LorriVik_g921._g928(typeExpression, -1);
-		if (typeName.Length == 0 || !Copyright_LorriVik_g1491._g1500(typeExpression.TrimEnd(), "new " + typeName))
+		string typeName = IdentifierHelper._g928(typeExpression, -1);
+		if (typeName.Length == 0 || !StringExtensions._g1500(typeExpression.TrimEnd(), "new " + typeName))
 		{
 			return false;
 		}
-		newKeywordIndex = _g1523._g1568(line, "new ", argumentsStart, true);
+		newKeywordIndex = StringHelper._g1568(line, "new ", argumentsStart, true);
 		baseTypeName = typeName;
-		closingBraceIndex = _g490.Copyright_LorriVik_g496(lines, braceLineIndex);
+		closingBraceIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, braceLineIndex);
 		return true;
 	}
 
@@ -98,7 +98,7 @@ internal static class AnonymousInnerClassConverter
 						lines.Insert(insertionIndex, "");
 						continue;
 					}
-					lines.Insert(insertionIndex, _g1523._g1537 + classLines[i]);
+					lines.Insert(insertionIndex, StringHelper._g1537 + classLines[i]);
 				}
 			}
 			PendingClasses.Clear();
@@ -109,19 +109,19 @@ internal static class AnonymousInnerClassConverter
 
 	public static bool RegisterAnonymousInnerClass(string line, bool hasOuterInstance, bool isStaticContext, IReadOnlyDictionary<string, string> typeMappings, IReadOnlyDictionary<string, string> memberMappings, string baseTypeName, List<string> lines, int openingBraceIndex, int closingBraceIndex)
 	{
-		bool startsWithConstructorCall = _g1523._g1539(line, 0, Copyright_LorriVik_g1101.Copyright_LorriVik_g1141 + "(", true, true);
+		bool startsWithConstructorCall = StringHelper._g1539(line, 0, Keywords.Copyright_LorriVik_g1141 + "(", true, true);
 		ExtractTrailingCode(line, lines, closingBraceIndex, out _, out var isUnmatched);
 		if (isUnmatched)
 		{
 			return false;
 		}
-		if (!_g954.Copyright_LorriVik_g971(baseTypeName))
+		if (!TypeNameComparer.Copyright_LorriVik_g971(baseTypeName))
 		{
-			_g2420 baseType = Copyright_LorriVik_g2361._g2332._g1613(baseTypeName);
+			EnumTypeInfo baseType = Source.Convert.DeclarationRegistry._g2332._g1613(baseTypeName);
 			if (baseType != null && baseType.Copyright_LorriVik_g1396 != _g160.InterfaceType)
 			{
-				Copyright_LorriVik_g2361._g2332._g1099(baseType._g1459, baseType._g1458, baseType._g704, baseType._g429, Copyright_LorriVik_g2331._g2332._g1427, Copyright_LorriVik_g2331._g2332._g1430);
-				_g990._g1037(baseType);
+				Source.Convert.DeclarationRegistry._g2332._g1099(baseType._g1459, baseType._g1458, baseType._g704, baseType._g429, Copyright_LorriVik_g2331._g2332._g1427, Copyright_LorriVik_g2331._g2332._g1430);
+				SourceTools._g1037(baseType);
 			}
 		}
 		string className = GetUniqueClassName(baseTypeName);
@@ -134,11 +134,11 @@ internal static class AnonymousInnerClassConverter
 		{
 			qualifiedClassName = className;
 		}
-		Copyright_LorriVik_g2361._g2332._g1612(className, new _g2420(className, qualifiedClassName, _g160.ClassType, null, false, false, false, null));
+		Source.Convert.DeclarationRegistry._g2332._g1612(className, new EnumTypeInfo(className, qualifiedClassName, _g160.ClassType, null, false, false, false, null));
 		List<string> bodyLines = new List<string>();
-		_g490._g504(lines, openingBraceIndex, bodyLines);
+		LorriVik.JavaToCSharpLogic.BlockHelper._g504(lines, openingBraceIndex, bodyLines);
 		bool hasCapturedVariables = false;
-		List<_g2433> capturedVariables = new List<_g2433>();
+		List<NestedTypeInfo> capturedVariables = new List<NestedTypeInfo>();
 		if (bodyLines.Count > 0)
 		{
 			int firstCodeLine = _g1688._g1743(bodyLines, 0);
@@ -146,7 +146,7 @@ internal static class AnonymousInnerClassConverter
 			{
 				if (hasOuterInstance)
 				{
-					hasCapturedVariables = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1096(bodyLines, firstCodeLine, capturedVariables);
+					hasCapturedVariables = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1096(bodyLines, firstCodeLine, capturedVariables);
 				}
 				if (!isStaticContext && !startsWithConstructorCall)
 				{
@@ -155,15 +155,15 @@ internal static class AnonymousInnerClassConverter
 					for (int i = firstCodeLine; i < bodyLines.Count; i++)
 					{
 						string codeLine = bodyLines[i].Trim();
-						if (codeLine.Length == 0 || Copyright_LorriVik_g1491._g1498(codeLine, _g140._g142))
+						if (codeLine.Length == 0 || StringExtensions._g1498(codeLine, CommentConstants._g142))
 						{
 							continue;
 						}
-						_g140._g149(ref codeLine, out var _);
-						if (!initializerFound && _g990._g1015(bodyLines, i, false))
+						CommentConstants._g149(ref codeLine, out var _);
+						if (!initializerFound && SourceTools._g1015(bodyLines, i, false))
 						{
 							List<string> initializerLines = new List<string>();
-							_g973._g982(bodyLines, i, initializerLines);
+							JavaConstructConversion._g982(bodyLines, i, initializerLines);
 							for (int j = 0; j < bodyLines.Count; j++)
 							{
 								if (bodyLines[j] == "ignore")
@@ -185,30 +185,30 @@ internal static class AnonymousInnerClassConverter
 							depth--;
 							continue;
 						}
-						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isInMethod: true);
-						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
+						Source.Convert.DeclarationRegistry._g2332._g1092(ref codeLine, isInMethod: true);
+						Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
 						if (depth != 1)
 						{
 							continue;
 						}
-						_g973.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out bool headerFlag, out var _, out var _);
-						bool isMethodBodyDefinition = _g490._g495(codeLine, bodyLines, i);
-						_g987 lineType = _g990._g1005(codeLine, isMethodBodyDefinition, "");
+						JavaConstructConversion.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out bool headerFlag, out var _, out var _);
+						bool isMethodBodyDefinition = LorriVik.JavaToCSharpLogic.BlockHelper._g495(codeLine, bodyLines, i);
+						SourceTools.HeaderKind lineType = SourceTools._g1005(codeLine, isMethodBodyDefinition, "");
 						Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
-						if (lineType == _g987.StandardMethodHeader || lineType == _g987.ConstructorMethodHeader)
+						if (lineType == SourceTools.HeaderKind.StandardMethodHeader || lineType == SourceTools.HeaderKind.ConstructorMethodHeader)
 						{
-							string returnType = _g990._g1027(codeLine);
+							string returnType = SourceTools._g1027(codeLine);
 							if (returnType.Length > 0)
 							{
-								_g990.Copyright_LorriVik_g1041(codeLine, out var defaultParameterValues, out var _);
-								bool startsWithKeyword = _g1523._g1539(codeLine, 0, _g542._g577, true, true);
+								SourceTools.Copyright_LorriVik_g1041(codeLine, out var defaultParameterValues, out var _);
+								bool startsWithKeyword = StringHelper._g1539(codeLine, 0, CSharpConstants._g577, true, true);
 								bool hasDefaultParameters = defaultParameterValues != null;
-								Copyright_LorriVik_g2361._g2332.GatherFieldInfo(codeLine, returnType, className, startsWithKeyword, startsWithKeyword, isAbstract: false, isInnerType: false, isEnumConstant: false, headerFlag, allowRename: false, hasDefaultParameters);
+								Source.Convert.DeclarationRegistry._g2332.GatherFieldInfo(codeLine, returnType, className, startsWithKeyword, startsWithKeyword, isAbstract: false, isInnerType: false, isEnumConstant: false, headerFlag, allowRename: false, hasDefaultParameters);
 							}
 						}
-						else if (lineType == _g987.FieldDeclaration && _g990._g997(codeLine).Length > 0)
+						else if (lineType == SourceTools.HeaderKind.FieldDeclaration && SourceTools._g997(codeLine).Length > 0)
 						{
-							_g2443.Copyright_LorriVik_g2446(ref codeLine, className, _g0.Members, null, isUsingRecordName: false, isFieldDeclaration: false, lines, "", out var _, typeMappings, memberMappings);
+							FieldTools.Copyright_LorriVik_g2446(ref codeLine, className, SourcePassNumber.Members, null, isUsingRecordName: false, isFieldDeclaration: false, lines, "", out var _, typeMappings, memberMappings);
 						}
 						Copyright_LorriVik_g2331._g2332._g1419();
 					}
@@ -223,15 +223,15 @@ internal static class AnonymousInnerClassConverter
 				outerClassName = "MissingClass";
 			}
 			Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
-			Copyright_LorriVik_g2361._g2332.AddMethodOrConstructorInfo("outerInstance", isConstructor: true, isAbstract: true, className, outerClassName, isStatic: false, isTypeDeclaration: false, Copyright_LorriVik_g2331._g2332._g1452, "", outerClassName, isInnerType: false, unusedFlag: false, "");
+			Source.Convert.DeclarationRegistry._g2332.AddMethodOrConstructorInfo("outerInstance", isConstructor: true, isAbstract: true, className, outerClassName, isStatic: false, isTypeDeclaration: false, Copyright_LorriVik_g2331._g2332._g1452, "", outerClassName, isInnerType: false, unusedFlag: false, "");
 			Copyright_LorriVik_g2331._g2332._g1419();
 		}
 		if (hasCapturedVariables)
 		{
 			Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
-			foreach (_g2433 capturedVariable in capturedVariables)
+			foreach (NestedTypeInfo capturedVariable in capturedVariables)
 			{
-				Copyright_LorriVik_g2361._g2332.AddMethodOrConstructorInfo(capturedVariable.TypeName, isConstructor: true, isAbstract: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isStatic: false, isTypeDeclaration: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isInnerType: false, unusedFlag: false, "");
+				Source.Convert.DeclarationRegistry._g2332.AddMethodOrConstructorInfo(capturedVariable.TypeName, isConstructor: true, isAbstract: true, className, capturedVariable._g959.Copyright_LorriVik_g401, isStatic: false, isTypeDeclaration: false, capturedVariable._g959._g2250, capturedVariable._g959._g423, capturedVariable._g959._g2253, isInnerType: false, unusedFlag: false, "");
 			}
 			Copyright_LorriVik_g2331._g2332._g1419();
 		}
@@ -240,14 +240,14 @@ internal static class AnonymousInnerClassConverter
 
 	public static bool ConvertAnonymousInnerClass(ref string line, bool hasOuterInstance, bool isStaticContext, string baseTypeName, string genericArguments, List<string> lines, int openingBraceIndex, int newKeywordIndex, int closingBraceIndex)
 	{
-		bool startsWithConstructorCall = _g1523._g1539(line, 0, Copyright_LorriVik_g1101.Copyright_LorriVik_g1141 + "(", true, true);
+		bool startsWithConstructorCall = StringHelper._g1539(line, 0, Keywords.Copyright_LorriVik_g1141 + "(", true, true);
 		bool passesOuterInstance = false;
 		int outerInstanceDepth = 0;
 		int argumentsStart = line.IndexOf('(', newKeywordIndex);
 		string arguments;
 		if (argumentsStart > -1)
 		{
-			arguments = _g107._g109(line, argumentsStart);
+			arguments = PatternMatchingHelperMethods._g109(line, argumentsStart);
 		}
 		else
 		{
@@ -256,25 +256,25 @@ internal static class AnonymousInnerClassConverter
 		if (hasOuterInstance && !isStaticContext && !startsWithConstructorCall)
 		{
 			string convertedLine = line;
-			Copyright_LorriVik_g2361._g2332._g1092(ref convertedLine, isInMethod: false);
-			Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref convertedLine, loop: false);
+			Source.Convert.DeclarationRegistry._g2332._g1092(ref convertedLine, isInMethod: false);
+			Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1091(ref convertedLine, loop: false);
 			if (line != convertedLine)
 			{
-				int convertedNewIndex = _g1523._g1565(convertedLine, Copyright_LorriVik_g1101._g1138, 0, true);
+				int convertedNewIndex = StringHelper._g1565(convertedLine, Keywords._g1138, 0, true);
 				int convertedArgumentsStart = convertedLine.IndexOf('(', convertedNewIndex);
-				string convertedArguments = _g107._g109(convertedLine, convertedArgumentsStart);
-				if (_g1523._g1565(arguments, Copyright_LorriVik_g1101._g1140, 0, true) == -1 && _g1523._g1565(convertedArguments, Copyright_LorriVik_g1101._g1140, 0, true) > -1)
+				string convertedArguments = PatternMatchingHelperMethods._g109(convertedLine, convertedArgumentsStart);
+				if (StringHelper._g1565(arguments, Keywords._g1140, 0, true) == -1 && StringHelper._g1565(convertedArguments, Keywords._g1140, 0, true) > -1)
 				{
 					passesOuterInstance = true;
 				}
-				if (_g1523._g1565(arguments, "outerInstance", 0, true) == -1)
+				if (StringHelper._g1565(arguments, "outerInstance", 0, true) == -1)
 				{
-					int outerInstanceIndex = _g1523._g1565(convertedArguments, "outerInstance", 0, true);
+					int outerInstanceIndex = StringHelper._g1565(convertedArguments, "outerInstance", 0, true);
 					if (outerInstanceIndex > -1)
 					{
 						outerInstanceDepth = 1;
 						passesOuterInstance = true;
-						while (Copyright_LorriVik_g1491._g1498(convertedArguments.Substring(outerInstanceIndex + "outerInstance".Length), ".outerInstance"))
+						while (StringExtensions._g1498(convertedArguments.Substring(outerInstanceIndex + "outerInstance".Length), ".outerInstance"))
 						{
 							outerInstanceDepth++;
 							outerInstanceIndex += "outerInstance".Length + 1;
@@ -288,11 +288,11 @@ internal static class AnonymousInnerClassConverter
 		List<string> baseArguments = new List<string>();
 		if (argumentsStart > -1 && arguments.Length > 0)
 		{
-			List<string> argumentList = _g1523._g1559(arguments, ',', false);
+			List<string> argumentList = StringHelper._g1559(arguments, ',', false);
 			for (int i = 0; i < argumentList.Count; i++)
 			{
 				string argument = argumentList[i].Trim();
-				if (argument == Copyright_LorriVik_g1101._g1140)
+				if (argument == Keywords._g1140)
 				{
 					baseArguments.Add("outerInstance");
 					continue;
@@ -305,24 +305,24 @@ internal static class AnonymousInnerClassConverter
 				string argumentName = _g1688._g1764(argument);
 				if (argumentName.EndsWith(']'))
 				{
-					int indexerStart = _g107._g118(argumentName, argumentName.Length - 1);
+					int indexerStart = PatternMatchingHelperMethods._g118(argumentName, argumentName.Length - 1);
 					argumentName = argumentName.Substring(0, indexerStart).TrimEnd();
 				}
 				if (argumentName.EndsWith(')'))
 				{
-					int callStart = _g107._g113(argumentName, argumentName.Length - 1);
+					int callStart = PatternMatchingHelperMethods._g113(argumentName, argumentName.Length - 1);
 					argumentName = argumentName.Substring(0, callStart).TrimEnd();
 				}
-				if (Copyright_LorriVik_g921.Copyright_LorriVik_g926(argumentName))
+				if (IdentifierHelper.Copyright_LorriVik_g926(argumentName))
 				{
 					forwardedArguments.Add(argument);
-					int lastDot = _g1523._g1567(argumentName, '.', argumentName.Length - 1);
+					int lastDot = StringHelper._g1567(argumentName, '.', argumentName.Length - 1);
 					if (lastDot > -1)
 					{
 						argumentName = argumentName.Substring(lastDot + 1);
 					}
 					baseArguments.Add(argumentName);
-					if (_g1808._g1630(argument, out var output, out var output2, out var output3, isTranslateDataType: false, isApplicationType: false))
+					if (JavaToCSharpLogic.DataTypeHelperClass._g1630(argument, out var output, out var output2, out var output3, isTranslateDataType: false, isApplicationType: false))
 					{
 						constructorParameters.Add(output + output2 + output3 + " " + argumentName);
 					}
@@ -342,10 +342,10 @@ internal static class AnonymousInnerClassConverter
 		{
 			return false;
 		}
-		bool isInterface = _g954.Copyright_LorriVik_g971(baseTypeName);
+		bool isInterface = TypeNameComparer.Copyright_LorriVik_g971(baseTypeName);
 		if (!isInterface)
 		{
-			_g2420 baseType = Copyright_LorriVik_g2361._g2332._g1613(baseTypeName);
+			EnumTypeInfo baseType = Source.Convert.DeclarationRegistry._g2332._g1613(baseTypeName);
 			if (baseType != null && baseType.Copyright_LorriVik_g1396 == _g160.InterfaceType)
 			{
 				isInterface = true;
@@ -363,11 +363,11 @@ internal static class AnonymousInnerClassConverter
 		}
 		classLines.Add("{");
 		List<string> bodyLines = new List<string>();
-		_g490._g504(lines, openingBraceIndex, bodyLines);
+		LorriVik.JavaToCSharpLogic.BlockHelper._g504(lines, openingBraceIndex, bodyLines);
 		int firstCodeLine = -1;
 		List<string> fieldInitializers = null;
 		bool hasCapturedVariables = false;
-		List<_g2433> capturedVariables = new List<_g2433>();
+		List<NestedTypeInfo> capturedVariables = new List<NestedTypeInfo>();
 		List<string> initializerLines = null;
 		if (bodyLines.Count > 0)
 		{
@@ -376,7 +376,7 @@ internal static class AnonymousInnerClassConverter
 			{
 				if (hasOuterInstance)
 				{
-					hasCapturedVariables = Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1096(bodyLines, firstCodeLine, capturedVariables);
+					hasCapturedVariables = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1096(bodyLines, firstCodeLine, capturedVariables);
 				}
 				if (!isStaticContext && !startsWithConstructorCall)
 				{
@@ -385,15 +385,15 @@ internal static class AnonymousInnerClassConverter
 					for (int j = firstCodeLine; j < bodyLines.Count; j++)
 					{
 						string codeLine = bodyLines[j].Trim();
-						if (codeLine.Length == 0 || Copyright_LorriVik_g1491._g1498(codeLine, _g140._g142))
+						if (codeLine.Length == 0 || StringExtensions._g1498(codeLine, CommentConstants._g142))
 						{
 							continue;
 						}
-						_g140._g149(ref codeLine, out var _);
-						if (!initializerFound && _g990._g1015(bodyLines, j, false))
+						CommentConstants._g149(ref codeLine, out var _);
+						if (!initializerFound && SourceTools._g1015(bodyLines, j, false))
 						{
 							initializerLines = new List<string>();
-							_g973._g982(bodyLines, j, initializerLines);
+							JavaConstructConversion._g982(bodyLines, j, initializerLines);
 							initializerLines.RemoveAt(0);
 							initializerLines.RemoveAt(initializerLines.Count - 1);
 							for (int k = 0; k < bodyLines.Count; k++)
@@ -418,21 +418,21 @@ internal static class AnonymousInnerClassConverter
 							continue;
 						}
 						string originalCodeLine = codeLine;
-						Copyright_LorriVik_g2361._g2332._g1092(ref codeLine, isInMethod: true);
-						Copyright_LorriVik_g2361._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
+						Source.Convert.DeclarationRegistry._g2332._g1092(ref codeLine, isInMethod: true);
+						Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
 						if (codeLine != originalCodeLine)
 						{
-							bodyLines[j] = _g1523._g1534(bodyLines[j]) + codeLine;
+							bodyLines[j] = StringHelper._g1534(bodyLines[j]) + codeLine;
 						}
 						if (depth != 1)
 						{
 							continue;
 						}
-						_g973.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out var _, out var _, out var _);
-						bool isMethodBodyDefinition = _g490._g495(codeLine, bodyLines, j);
-						if (_g990._g1005(codeLine, isMethodBodyDefinition, "") == _g987.FieldDeclaration)
+						JavaConstructConversion.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out var _, out var _, out var _);
+						bool isMethodBodyDefinition = LorriVik.JavaToCSharpLogic.BlockHelper._g495(codeLine, bodyLines, j);
+						if (SourceTools._g1005(codeLine, isMethodBodyDefinition, "") == SourceTools.HeaderKind.FieldDeclaration)
 						{
-							string fieldName = _g990._g997(codeLine);
+							string fieldName = SourceTools._g997(codeLine);
 							if (fieldName.Length > 0)
 							{
 								int equalsIndex = codeLine.IndexOf('=');
@@ -444,7 +444,7 @@ internal static class AnonymousInnerClassConverter
 									}
 									fieldInitializers.Add(fieldName + " " + codeLine.Substring(equalsIndex));
 									codeLine = codeLine.Substring(0, equalsIndex).TrimEnd() + ";";
-									string declarationLine = _g1523._g1534(bodyLines[j]) + codeLine;
+									string declarationLine = StringHelper._g1534(bodyLines[j]) + codeLine;
 									bodyLines[j] = declarationLine;
 								}
 							}
@@ -453,11 +453,11 @@ internal static class AnonymousInnerClassConverter
 				}
 			}
 		}
-		line = line.Substring(0, newKeywordIndex) + Copyright_LorriVik_g1101._g1138 + " " + className + "(";
+		line = line.Substring(0, newKeywordIndex) + Keywords._g1138 + " " + className + "(";
 		string callArguments = "";
 		if (hasOuterInstance && !isStaticContext && !startsWithConstructorCall)
 		{
-			callArguments = Copyright_LorriVik_g1101._g1140;
+			callArguments = Keywords._g1140;
 		}
 		foreach (string forwardedArgument in forwardedArguments)
 		{
@@ -469,7 +469,7 @@ internal static class AnonymousInnerClassConverter
 		}
 		if (hasCapturedVariables)
 		{
-			foreach (_g2433 capturedVariable in capturedVariables)
+			foreach (NestedTypeInfo capturedVariable in capturedVariables)
 			{
 				if (!forwardedArguments.Contains(capturedVariable.TypeName))
 				{
@@ -491,7 +491,7 @@ internal static class AnonymousInnerClassConverter
 				outerClassName = "MissingClass";
 			}
 			string outerGenericParameters = Copyright_LorriVik_g2331._g2332._g1452;
-			if (_g53._g57)
+			if (ProductInfo._g57)
 			{
 				classLines.Add(_g1932._g1947 + "private " + outerClassName + outerGenericParameters + " outerInstance;");
 			}
@@ -512,7 +512,7 @@ internal static class AnonymousInnerClassConverter
 		}
 		if (hasCapturedVariables)
 		{
-			foreach (_g2433 capturedVariable in capturedVariables)
+			foreach (NestedTypeInfo capturedVariable in capturedVariables)
 			{
 				string declaration = capturedVariable._g959.Copyright_LorriVik_g401 + capturedVariable._g959._g2250 + capturedVariable._g959._g423 + " " + capturedVariable.TypeName;
 				classLines.Add(_g1932._g1947 + "private " + declaration + ";");
@@ -536,7 +536,7 @@ internal static class AnonymousInnerClassConverter
 				string baseCallArguments;
 				if (passesOuterInstance)
 				{
-					baseCallArguments = _g1523._g1584(outerInstanceDepth, "outerInstance.") + "outerInstance";
+					baseCallArguments = StringHelper._g1584(outerInstanceDepth, "outerInstance.") + "outerInstance";
 				}
 				else
 				{
@@ -550,11 +550,11 @@ internal static class AnonymousInnerClassConverter
 					}
 					baseCallArguments += baseArgument;
 				}
-				if (_g53._g58)
+				if (ProductInfo._g58)
 				{
 					classLines.Add(_g1932._g1947 + _g1932._g1947 + "super(" + baseCallArguments + ");");
 				}
-				else if (_g53.Copyright_LorriVik_g56 || _g53._g57)
+				else if (ProductInfo.Copyright_LorriVik_g56 || ProductInfo._g57)
 				{
 					classLines.Add(_g1932._g1947 + _g1932._g1947 + "base(" + baseCallArguments + ");");
 				}
@@ -563,7 +563,7 @@ internal static class AnonymousInnerClassConverter
 			{
 				classLines.Add(_g1932._g1947 + _g1932._g1947 + "this.outerInstance = outerInstance;");
 			}
-			foreach (_g2433 capturedVariable in capturedVariables)
+			foreach (NestedTypeInfo capturedVariable in capturedVariables)
 			{
 				classLines.Add(_g1932._g1947 + _g1932._g1947 + "this." + capturedVariable.TypeName + " = " + capturedVariable.TypeName + ";");
 			}
@@ -589,17 +589,17 @@ internal static class AnonymousInnerClassConverter
 		{
 			if (firstCodeLine > -1)
 			{
-				int indentationExcess = _g1523._g1534(bodyLines[firstCodeLine]).Length - _g1932._g1947.Length;
+				int indentationExcess = StringHelper._g1534(bodyLines[firstCodeLine]).Length - _g1932._g1947.Length;
 				if (indentationExcess > 0)
 				{
 					for (int l = firstCodeLine; l < bodyLines.Count; l++)
 					{
 						string bodyLine = bodyLines[l];
-						if (isInterface && _g1523._g1539(bodyLine, 0, "@@Override ", true, true))
+						if (isInterface && StringHelper._g1539(bodyLine, 0, "@@Override ", true, true))
 						{
-							bodyLine = _g1523._g1558(bodyLine, "@@Override ", "", false, true);
+							bodyLine = StringHelper._g1558(bodyLine, "@@Override ", "", false, true);
 						}
-						bodyLine = _g1523._g1590(bodyLine, indentationExcess);
+						bodyLine = StringHelper._g1590(bodyLine, indentationExcess);
 						bodyLines[l] = bodyLine;
 					}
 				}
@@ -631,7 +631,7 @@ internal static class AnonymousInnerClassConverter
 	{
 		trailingCode = "";
 		isUnmatched = false;
-		Stack<_g105> openBrackets = _g107._g122(line, line.Length);
+		Stack<BracketType> openBrackets = PatternMatchingHelperMethods._g122(line, line.Length);
 		if (openBrackets.Count > 0)
 		{
 			int nextLineIndex = _g1688._g1743(lines, closingBraceIndex + 1);
@@ -651,7 +651,7 @@ internal static class AnonymousInnerClassConverter
 				endPosition++;
 			}
 			trailingCode = nextLine.Substring(0, endPosition + 1).TrimStart();
-			nextLine = _g1523._g1534(nextLine) + nextLine.Substring(endPosition + 1);
+			nextLine = StringHelper._g1534(nextLine) + nextLine.Substring(endPosition + 1);
 			if (string.IsNullOrWhiteSpace(nextLine))
 			{
 				lines[nextLineIndex] = "ignore";
@@ -693,7 +693,7 @@ internal static class AnonymousInnerClassConverter
 		}
 	}
 
-	private static int FindClosingPosition(string text, Stack<_g105> openBrackets)
+	private static int FindClosingPosition(string text, Stack<BracketType> openBrackets)
 	{
 		int position = -1;
 		while (position < text.Length - 1 && (position = text.IndexOfAny(DelimiterCharacters, position + 1)) > -1)
@@ -703,7 +703,7 @@ internal static class AnonymousInnerClassConverter
 				return -1;
 			}
 			char current = text[position];
-			if ((current == ')' && openBrackets.Peek() == _g105.Round) || (current == ']' && openBrackets.Peek() == _g105.Square) || (current == '}' && openBrackets.Peek() == _g105.Curly))
+			if ((current == ')' && openBrackets.Peek() == BracketType.Round) || (current == ']' && openBrackets.Peek() == BracketType.Square) || (current == '}' && openBrackets.Peek() == BracketType.Curly))
 			{
 				openBrackets.Pop();
 				if (openBrackets.Count == 0)
@@ -713,7 +713,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '"')
 			{
-				position = _g1523._g1554(text, position);
+				position = StringHelper._g1554(text, position);
 				if (position == -1)
 				{
 					return -1;
@@ -721,7 +721,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '\'')
 			{
-				position = _g1523._g1574(text, position);
+				position = StringHelper._g1574(text, position);
 				if (position == -1)
 				{
 					return -1;
@@ -733,7 +733,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '(' || current == '{')
 			{
-				position = _g107._g112(text, position);
+				position = PatternMatchingHelperMethods._g112(text, position);
 				if (position == -1)
 				{
 					return -1;
@@ -741,7 +741,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '[')
 			{
-				position = _g107._g128(text, position);
+				position = PatternMatchingHelperMethods._g128(text, position);
 				if (position == -1)
 				{
 					return -1;

@@ -1,4 +1,3 @@
-global using _g1220 = Sharp_Conversion_Logic.Messages;
 global using MessageCalculator = Sharp_Conversion_Logic.Messages;
 global using ConversionReport = Sharp_Conversion_Logic.Messages;
 global using UnconvertedCodeReporter = Sharp_Conversion_Logic.Messages;
@@ -394,7 +393,7 @@ public static partial class Messages
         sb.Append("\r\n" + currentCSharpCodeLine);
     }
 
-    // the names the passes call the messages by (_g1220)
+    // the names the passes call the messages by (Sharp_Conversion_Logic.Messages)
     internal static void _g1228(Dictionary<Message, MsgInfo> passMessages) => Initialize_messages(passMessages);
     internal static void _g1234() => Reset_line_conversion_messages();
     internal static void _g1235(StringBuilder sb) => Display_messages(sb);

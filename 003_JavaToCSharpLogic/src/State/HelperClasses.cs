@@ -16,7 +16,7 @@ internal enum HelperClassKind
 
 // The names of the helper classes and their methods, and which helper classes the converted code needs.
 // The files reach it as HelperClasses, HelperClassUsage, HelperMethodsGenerator, HelperClassConverter,
-// LanguageConversion, HelperTracker, CSharpOutputHelper and _g2082.
+// LanguageConversion, HelperTracker and CSharpOutputHelper.
 internal static class HelperClasses
 {
 	public const string StringHelperClassName = "StringHelper";

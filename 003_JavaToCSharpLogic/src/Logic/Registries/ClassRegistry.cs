@@ -16,7 +16,7 @@ internal sealed class ClassRegistry
 	public bool TryGetClass(string name, int typeParameterCount, out ClassInfo classInfo)
 	{
 		classInfo = null;
-		if (!Copyright_LorriVik_g2361._g2332._g1615(name, typeParameterCount, out _g2420 type))
+		if (!Source.Convert.DeclarationRegistry._g2332._g1615(name, typeParameterCount, out EnumTypeInfo type))
 			return false;
 		classInfo = new ClassInfo
 		{
@@ -38,7 +38,7 @@ internal sealed class ClassRegistry
 	// the interfaces the type implements, with the interfaces these extend
 	public void CollectInterfaces(string name, int typeParameterCount, HashSet<TypeReference> interfaces)
 	{
-		if (!Copyright_LorriVik_g2361._g2332._g1615(name, typeParameterCount, out _g2420 type))
+		if (!Source.Convert.DeclarationRegistry._g2332._g1615(name, typeParameterCount, out EnumTypeInfo type))
 			return;
 		foreach (_g424 parent in type.Copyright_LorriVik_g1471)
 		{
@@ -53,7 +53,7 @@ internal sealed class ClassRegistry
 	public void CollectBaseInterfaces(string name, int typeParameterCount, HashSet<TypeReference> interfaces)
 	{
 		HashSet<string> visited = new HashSet<string>();
-		while (visited.Add(name) && Copyright_LorriVik_g2361._g2332._g1615(name, typeParameterCount, out _g2420 type))
+		while (visited.Add(name) && Source.Convert.DeclarationRegistry._g2332._g1615(name, typeParameterCount, out EnumTypeInfo type))
 		{
 			CollectInterfaces(name, typeParameterCount, interfaces);
 			if (type._g1472 == null)

@@ -65,8 +65,8 @@ internal sealed class TypeRegistry
 	public bool IsValueType(string typeName) => JavaTypeMethods.IsValueType(typeName);
 
 	// a class declared in the converted code or a Java library class the converter maps
-	public bool IsKnownClass(string qualifiedName) => Copyright_LorriVik_g2361._g2332._g1614(qualifiedName) != null || JavaLibraryConversion.GetMappedTypeName(qualifiedName).Length > 0;
+	public bool IsKnownClass(string qualifiedName) => Source.Convert.DeclarationRegistry._g2332._g1614(qualifiedName) != null || JavaLibraryConversion.GetMappedTypeName(qualifiedName).Length > 0;
 
 	// an annotation type declared in the converted code, converted to an attribute class
-	public bool IsKnownAttribute(string annotationName) => Copyright_LorriVik_g2361._g2332._g1615(annotationName);
+	public bool IsKnownAttribute(string annotationName) => Source.Convert.DeclarationRegistry._g2332._g1615(annotationName);
 }

@@ -2,7 +2,7 @@ namespace LorriVik.JavaToCSharpLogic
 {
     using System.Collections.Generic;
 
-    // Obfuscated member names (_g490 = BlockHelper) and the BracketNavigator names callers use.
+    // Obfuscated member names (LorriVik.JavaToCSharpLogic.BlockHelper) and the BracketNavigator names callers use.
     public static partial class BlockHelper
     {
         internal static void _g493(ref string _siteArrow, List<string> _bodyLines, int lineNumber) => CommentOutStatement(ref _siteArrow, _bodyLines, lineNumber);

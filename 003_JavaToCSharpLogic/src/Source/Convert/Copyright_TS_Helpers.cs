@@ -17,7 +17,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		}
 	}
 	public void AddOverloadParameterTypeMarkers(int position) {
-		_g490.Copyright_LorriVik_g491(position, _g1594);
+		LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g491(position, _g1594);
 	}
 	public override void Copyright_LorriVik_g26() {
 		namespaceAliases.Clear();
@@ -28,22 +28,22 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	public void AddTypeDeclaration(string declaration, string typeName, string containerName) { //Add a class/interface/enum
 		if(declaration.Length == 0) return;
 		string? convertedDeclaration;
-		_g645._g695(declaration, out convertedDeclaration);
-		_g2420? containerType = _g1614(containerName, 0);
+		IdiomaticNaming._g695(declaration, out convertedDeclaration);
+		EnumTypeInfo? containerType = _g1614(containerName, 0);
 		if(containerType != null)
-			containerType._g1463(declaration, false, Copyright_LorriVik_g156.UserCode, false);
-		_g2433 item = new(declaration, true, typeName, containerName, false, false, containerName, _g2360.None, convertedDeclaration, 0, true, true, "", "", containerName, "");
-		if(Copyright_LorriVik_g1596.TryGetValue(containerName, out List<_g2433>? items))
+			containerType._g1463(declaration, false, Field.OriginKind.UserCode, false);
+		NestedTypeInfo item = new(declaration, true, typeName, containerName, false, false, containerName, ResolverResultType.None, convertedDeclaration, 0, true, true, "", "", containerName, "");
+		if(Copyright_LorriVik_g1596.TryGetValue(containerName, out List<NestedTypeInfo>? items))
 			items.Add(item);
 		else
-			Copyright_LorriVik_g1596.TryAdd(containerName, new List<_g2433> { item });
+			Copyright_LorriVik_g1596.TryAdd(containerName, new List<NestedTypeInfo> { item });
 	}
 	////////////////////////////////////////////////////////////////////////////
-	public IReadOnlyList<_g2420> ConvertedTypesNoStub {
+	public IReadOnlyList<EnumTypeInfo> ConvertedTypesNoStub {
 		get {
-			List<_g2420> types = new();
+			List<EnumTypeInfo> types = new();
 			foreach(string key in _g747.Keys) {
-				foreach(_g2420 type in _g747[key]) {
+				foreach(EnumTypeInfo type in _g747[key]) {
 					if(type._g2427 || !Options._g2284._g2315)
 						types.Add(type);
 				}
@@ -53,7 +53,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	////////////////////////////////////////////////////////////////////////////////////
 	public bool IsSerializableType(string typeName, int typeParameterCount) {
-		_g2420? type = _g1613(typeName, typeParameterCount);
+		EnumTypeInfo? type = _g1613(typeName, typeParameterCount);
 		if(type != null) {
 			if(type._g1472 != null) {
 				if(AppCore._g43) return false;
@@ -76,7 +76,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	////////////////////////////////////////////////////////////////////////////////////
 	public bool IsNonStubType(string typeName) {
-		_g1615(typeName, 0, out _g2420? type);
+		_g1615(typeName, 0, out EnumTypeInfo? type);
 		return type != null && type._g2427;
 	}
 	////////////////////////////////////////////////////////////////////////////////////
@@ -85,84 +85,84 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		if(namespaceName.Length > 0) {
 			int dotIndex = namespaceName.Length;
 			while((dotIndex = namespaceName.LastIndexOf('.', dotIndex - 1)) > 0) {
-				string part = Copyright_LorriVik_g921._g930(namespaceName.Substring(dotIndex + 1), 0);
+				string part = IdentifierHelper._g930(namespaceName.Substring(dotIndex + 1), 0);
 				int index = -1;
-				while((index = _g1523._g1565(text, part + ".", index + 1, true)) > -1) {
-					string member = Copyright_LorriVik_g921.Copyright_LorriVik_g931(text, index + (part + ".").Length);
+				while((index = StringHelper._g1565(text, part + ".", index + 1, true)) > -1) {
+					string member = IdentifierHelper.Copyright_LorriVik_g931(text, index + (part + ".").Length);
 					if(member.Length > 0 && _g1615(part + "." + member)) {
-						text = Copyright_LorriVik_g1491.Copyright_LorriVik_g1496(text, index, part.Length, "DorbevoGlobalScope." + part);
+						text = StringExtensions.Copyright_LorriVik_g1496(text, index, part.Length, "DorbevoGlobalScope." + part);
 						index += ("DorbevoGlobalScope." + part).Length;
 					}
 				}
 			}
 		}
 	}
-	public IReadOnlyList<_g2393> GatherGlobalConstantInfo() {
-		List<_g2393> constants = new();
+	public IReadOnlyList<GenericTypeInfo> GatherGlobalConstantInfo() {
+		List<GenericTypeInfo> constants = new();
 		if(_g1597.ContainsKey(Copyright_LorriVik_g2331._g2332._g1433)) {
-			List<_g2393>? fields = _g1597[Copyright_LorriVik_g2331._g2332._g1433];
+			List<GenericTypeInfo>? fields = _g1597[Copyright_LorriVik_g2331._g2332._g1433];
 			if(fields != null)
-				foreach(_g2393 field in fields)
+				foreach(GenericTypeInfo field in fields)
 					if(field.IsRetargeted)
 						constants.Add(field);
 		}
 		return constants;
 	}
-	public _g2433 GatherAbbreviatedDecCountInfo(string declaration, string scopeName, int position, bool isStatic, string returnType, string parameters, string ownerName) {
+	public NestedTypeInfo GatherAbbreviatedDecCountInfo(string declaration, string scopeName, int position, bool isStatic, string returnType, string parameters, string ownerName) {
 		bool isRecorded = _g1634(declaration);
-		string? convertedDeclaration = _g645.Copyright_LorriVik_g686(declaration, isStatic);
-		_g2360 conflict;
-		_g638.Copyright_LorriVik_g641(declaration, convertedDeclaration, out conflict, out bool discardConverted);
+		string? convertedDeclaration = IdiomaticNaming.Copyright_LorriVik_g686(declaration, isStatic);
+		ResolverResultType conflict;
+		Source.Convert.NameConflictCheck.Copyright_LorriVik_g641(declaration, convertedDeclaration, out conflict, out bool discardConverted);
 		if(discardConverted)
 			convertedDeclaration = "";
-		string? output = Options._g302._g340(declaration, convertedDeclaration, conflict != _g2360.None);
-		if(conflict != _g2360.None)
+		string? output = Options._g302._g340(declaration, convertedDeclaration, conflict != ResolverResultType.None);
+		if(conflict != ResolverResultType.None)
 			ReportNameConflict(declaration, conflict);
-		_g2433 item = new(declaration, false, "", "", false, false, scopeName, conflict, output, position, isStatic, false, returnType, parameters, ownerName, "");
+		NestedTypeInfo item = new(declaration, false, "", "", false, false, scopeName, conflict, output, position, isStatic, false, returnType, parameters, ownerName, "");
 		if(isRecorded)
-			_g452._g478(declaration, _g1594);
+			LineFormatting._g478(declaration, _g1594);
 		_g1594.Add(item);
 		return item;
 	}
-	public _g2433 AddMethodOrConstructorInfo(string declaration, bool isConstructor, bool isAbstract, string typeName, string scopeName, bool isStatic, bool isTypeDeclaration, string returnType, string parameters, string ownerName, bool isInnerType, bool unusedFlag, string replacement) {
+	public NestedTypeInfo AddMethodOrConstructorInfo(string declaration, bool isConstructor, bool isAbstract, string typeName, string scopeName, bool isStatic, bool isTypeDeclaration, string returnType, string parameters, string ownerName, bool isInnerType, bool unusedFlag, string replacement) {
 		string qualifiedName = Copyright_LorriVik_g2331._g2332._g1433;
-		_g2360 conflict = _g2360.None;
+		ResolverResultType conflict = ResolverResultType.None;
 		string? convertedDeclaration;
 		if(replacement.Length > 0) {
 			convertedDeclaration = "";
 		}
 		else {
-			convertedDeclaration = _g645._g687(declaration, isStatic, isConstructor);
-			_g638._g643(declaration, convertedDeclaration, isConstructor, isInnerType ? typeName : "", out conflict, out bool discardConverted);
+			convertedDeclaration = IdiomaticNaming._g687(declaration, isStatic, isConstructor);
+			Source.Convert.NameConflictCheck._g643(declaration, convertedDeclaration, isConstructor, isInnerType ? typeName : "", out conflict, out bool discardConverted);
 			if(discardConverted)
 				convertedDeclaration = "";
 		}
-		string? output = Options._g302.Copyright_LorriVik_g341(declaration, convertedDeclaration, isConstructor, conflict != _g2360.None);
-		_g2433 item = new(declaration, true, typeName, qualifiedName, isConstructor, isAbstract, scopeName, conflict, output, 0, isStatic, isTypeDeclaration, returnType, parameters, ownerName, replacement);
+		string? output = Options._g302.Copyright_LorriVik_g341(declaration, convertedDeclaration, isConstructor, conflict != ResolverResultType.None);
+		NestedTypeInfo item = new(declaration, true, typeName, qualifiedName, isConstructor, isAbstract, scopeName, conflict, output, 0, isStatic, isTypeDeclaration, returnType, parameters, ownerName, replacement);
 		if(isInnerType) {
 			if(qualifiedName.Length > 0)
 				qualifiedName += ".";
 			qualifiedName += typeName;
 		}
-		if(Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<_g2433>? items))
+		if(Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<NestedTypeInfo>? items))
 			items.Add(item);
 		else
-			Copyright_LorriVik_g1596.TryAdd(qualifiedName, new List<_g2433> { item });
+			Copyright_LorriVik_g1596.TryAdd(qualifiedName, new List<NestedTypeInfo> { item });
 		return item;
 	}
 	public void GatherFieldInfo(string declaration, string statement, string typeName, bool isStatic, bool isFinal, bool isAbstract, bool isInnerType, bool isEnumConstant, bool isInterface, bool allowRename, bool isDefault) {
 		if(declaration.EndsWith(']')) //e.g., is an annotation array assign, so not a field
 			return;
-		bool isPlainDeclaration = !(!isEnumConstant && _g1523._g1565(declaration, _g542._g597, 0, true) > -1);
+		bool isPlainDeclaration = !(!isEnumConstant && StringHelper._g1565(declaration, CSharpConstants._g597, 0, true) > -1);
 		string fieldType = "";
 		string convertedFieldType = "";
 		string genericArguments = "";
 		string typeSuffix = "";
 		if(isPlainDeclaration) {
-			string? typeText = _g990.Copyright_LorriVik_g1001(declaration);
+			string? typeText = SourceTools.Copyright_LorriVik_g1001(declaration);
 			if(typeText.Length > 0) {
 				_g1688._g1732(typeText, out fieldType, out genericArguments, out typeSuffix);
-				convertedFieldType = _g2029._g2033(fieldType);
+				convertedFieldType = JavaTypeConversion._g2033(fieldType);
 				if(Options._g2284._g2317 && genericArguments.Length == 0 && (IsNonStubType(fieldType) || !Options._g2284._g2315 && IsStructType(fieldType))) {
 					genericArguments = "<" + fieldType + ">";
 					fieldType = "System.Nullable";
@@ -178,7 +178,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		int parameterCount = 0;
 		int firstVarArgIndex = 0;
 		bool hasVarArgs = false;
-		List<Copyright_LorriVik_g2326>? parameters = null;
+		List<VariableInfo>? parameters = null;
 		if(declaration.Length > 0) {
 			GatherParameterInfo(declaration, typeName, false, out parameterCount, out firstVarArgIndex, out hasVarArgs, out parameters);
 		}
@@ -186,18 +186,18 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		if(isEnumConstant)
 			propertyName = statement;
 		else {
-			_g2002 accessorMode;
-			if(_g2003._g2019(declaration, statement, out accessorMode)) {
-				propertyName = _g2003._g2022(statement, accessorMode);
+			JMethodTypeEnum accessorMode;
+			if(JMethodPropertyGetterSetterHelper._g2019(declaration, statement, out accessorMode)) {
+				propertyName = JMethodPropertyGetterSetterHelper._g2022(statement, accessorMode);
 				bool isNewAccessor = true;
 				if(_g1597.ContainsKey(ownerQualifiedName)) {
-					foreach(_g2393 field in _g1597[ownerQualifiedName]) {
+					foreach(GenericTypeInfo field in _g1597[ownerQualifiedName]) {
 						if(field.HasPropertyName && field.PropertyName == propertyName) {
-							if(accessorMode == _g2002.Set) {
+							if(accessorMode == JMethodTypeEnum.Set) {
 								if(field.Declaration._g410) {
-									if(field._g959.Copyright_LorriVik_g401 == parameters![0].Copyright_LorriVik_g401 || field._g959.Copyright_LorriVik_g401.Length < parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field._g959.Copyright_LorriVik_g401, parameters[0].Copyright_LorriVik_g401))
+									if(field._g959.Copyright_LorriVik_g401 == parameters![0].Copyright_LorriVik_g401 || field._g959.Copyright_LorriVik_g401.Length < parameters[0].Copyright_LorriVik_g401.Length && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(field._g959.Copyright_LorriVik_g401, parameters[0].Copyright_LorriVik_g401))
 										break;
-									else if(field._g959.Copyright_LorriVik_g401.Length > parameters[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(parameters[0].Copyright_LorriVik_g401, field._g959.Copyright_LorriVik_g401)) {
+									else if(field._g959.Copyright_LorriVik_g401.Length > parameters[0].Copyright_LorriVik_g401.Length && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(parameters[0].Copyright_LorriVik_g401, field._g959.Copyright_LorriVik_g401)) {
 										break;
 									}
 									else {
@@ -213,9 +213,9 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 								}
 							}
 							if(field.TypeArguments != null) {
-								if(field.TypeArguments[0].Copyright_LorriVik_g401 == convertedFieldType || convertedFieldType.Length < field.TypeArguments[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(convertedFieldType, field.TypeArguments[0].Copyright_LorriVik_g401))
+								if(field.TypeArguments[0].Copyright_LorriVik_g401 == convertedFieldType || convertedFieldType.Length < field.TypeArguments[0].Copyright_LorriVik_g401.Length && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(convertedFieldType, field.TypeArguments[0].Copyright_LorriVik_g401))
 									break;
-								else if(convertedFieldType.Length > field.TypeArguments[0].Copyright_LorriVik_g401.Length && _g1808.Copyright_LorriVik_g1911(field.TypeArguments[0].Copyright_LorriVik_g401, convertedFieldType)) {
+								else if(convertedFieldType.Length > field.TypeArguments[0].Copyright_LorriVik_g401.Length && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(field.TypeArguments[0].Copyright_LorriVik_g401, convertedFieldType)) {
 									break;
 								}
 								else {
@@ -229,7 +229,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 				}
 				if(isNewAccessor) {
 					if(propertyName.Length > 0 && _g1615(propertyName)) {
-						_g2420? currentType = Copyright_LorriVik_g1611;
+						EnumTypeInfo? currentType = Copyright_LorriVik_g1611;
 						currentType?._g2425(propertyName);
 					}
 				}
@@ -237,60 +237,60 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 					propertyName = "";
 			}
 		}
-		bool isSimpleInitializer = !isAbstract && !isStatic && !isInterface && _g1523._g1565(declaration, _g542._g560, 0, true) == -1;
-		bool hasCallInitializer = !isAbstract && !isStatic && !isInterface && !isSimpleInitializer && _g1523._g1565(declaration, _g542._g543, 0, true) > -1;
-		bool needsConstructorInit = !isStatic && !isSimpleInitializer && _g638._g640(statement, parameters, isInterface);
-		_g2360 conflict = _g2360.None;
+		bool isSimpleInitializer = !isAbstract && !isStatic && !isInterface && StringHelper._g1565(declaration, CSharpConstants._g560, 0, true) == -1;
+		bool hasCallInitializer = !isAbstract && !isStatic && !isInterface && !isSimpleInitializer && StringHelper._g1565(declaration, CSharpConstants._g543, 0, true) > -1;
+		bool needsConstructorInit = !isStatic && !isSimpleInitializer && Source.Convert.NameConflictCheck._g640(statement, parameters, isInterface);
+		ResolverResultType conflict = ResolverResultType.None;
 		string? convertedStatement;
-		if(isEnumConstant || (Options._g2284._g2309 && propertyName.Length > 0) || _g163._g208(statement))
+		if(isEnumConstant || (Options._g2284._g2309 && propertyName.Length > 0) || JavaLibraryConversion._g208(statement))
 			convertedStatement = "";
 		else {
-			convertedStatement = _g645._g689(statement, isStatic);
-			_g638._g642(statement, convertedStatement, isStatic, needsConstructorInit, isSimpleInitializer, hasCallInitializer, allowRename, isInnerType ? typeName : "", parameters, out conflict, out bool discardConverted);
+			convertedStatement = IdiomaticNaming._g689(statement, isStatic);
+			Source.Convert.NameConflictCheck._g642(statement, convertedStatement, isStatic, needsConstructorInit, isSimpleInitializer, hasCallInitializer, allowRename, isInnerType ? typeName : "", parameters, out conflict, out bool discardConverted);
 			if(discardConverted)
 				convertedStatement = "";
 		}
-		string? output = Options._g302._g339(statement, convertedStatement, isStatic, conflict != _g2360.None);
-		_g2393 fieldItem = new(statement, propertyName, typeName, Copyright_LorriVik_g2331._g2332._g1433, isStatic, isFinal, convertedFieldType, genericArguments, typeSuffix, isPlainDeclaration, isAbstract, parameterCount, firstVarArgIndex, parameters, hasVarArgs, fieldType, conflict, output, needsConstructorInit, isSimpleInitializer, hasCallInitializer, isEnumConstant, isDefault);
-		_g1369._g1370(fieldItem, _g1597, "");
-		_g1597.TryAdd(ownerQualifiedName, new List<_g2393>());
+		string? output = Options._g302._g339(statement, convertedStatement, isStatic, conflict != ResolverResultType.None);
+		GenericTypeInfo fieldItem = new(statement, propertyName, typeName, Copyright_LorriVik_g2331._g2332._g1433, isStatic, isFinal, convertedFieldType, genericArguments, typeSuffix, isPlainDeclaration, isAbstract, parameterCount, firstVarArgIndex, parameters, hasVarArgs, fieldType, conflict, output, needsConstructorInit, isSimpleInitializer, hasCallInitializer, isEnumConstant, isDefault);
+		Source.Convert.MemberOverloadHelper._g1370(fieldItem, _g1597, "");
+		_g1597.TryAdd(ownerQualifiedName, new List<GenericTypeInfo>());
 		_g1597[ownerQualifiedName].Add(fieldItem);
 	}
 	public void AddConstructorInfo(string declaration, string typeName, bool isStatic) {
 		if(typeName.Length == 0) return;
 		string qualifiedName = Copyright_LorriVik_g2331._g2332._g1433;
-		GatherParameterInfo(declaration, typeName, true, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<Copyright_LorriVik_g2326>? parameters);
+		GatherParameterInfo(declaration, typeName, true, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<VariableInfo>? parameters);
 		Copyright_LorriVik_g2351 constructor = new(typeName, qualifiedName, isStatic, parameterCount, firstVarArgIndex, parameters);
-		_g1369.Copyright_LorriVik_g1371(constructor, _g1598);
+		Source.Convert.MemberOverloadHelper.Copyright_LorriVik_g1371(constructor, _g1598);
 		if(_g1598.TryGetValue(qualifiedName, out List<Copyright_LorriVik_g2351>? constructors))
 			constructors.Add(constructor);
 		else
 			_g1598.TryAdd(qualifiedName, new List<Copyright_LorriVik_g2351> { constructor });
 	}
-	public void GatherParameterInfo(string declaration, string typeName, bool isConstructor, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<Copyright_LorriVik_g2326>? parameters) {
+	public void GatherParameterInfo(string declaration, string typeName, bool isConstructor, out int parameterCount, out int firstVarArgIndex, out bool hasVarArgs, out List<VariableInfo>? parameters) {
 		parameterCount = 0;
 		firstVarArgIndex = 0;
 		hasVarArgs = false;
 		parameters = null;
 		int openIndex = declaration.IndexOf('(');
 		if(openIndex > -1) {
-			string parameterText = _g107._g109(declaration, openIndex);
+			string parameterText = PatternMatchingHelperMethods._g109(declaration, openIndex);
 			if(isConstructor) {
-				string outerTypeName = _g1808.Copyright_LorriVik_g1906(typeName, 0);
-				_g2420? outerType = _g1613(outerTypeName);
+				string outerTypeName = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(typeName, 0);
+				EnumTypeInfo? outerType = _g1613(outerTypeName);
 				if(outerType != null && outerType._g1469) {
 					string outerTypeArguments = Copyright_LorriVik_g2331._g2332._g1453;
 					parameterText = Copyright_LorriVik_g2331._g2332._g1427 + outerTypeArguments + " outerInstance" + (parameterText.Length > 0 ? ", " + parameterText : "");
 				}
 			}
 			if(parameterText.Length > 0) {
-				List<string> parts = _g1523._g1559(parameterText, ',', false);
+				List<string> parts = StringHelper._g1559(parameterText, ',', false);
 				parameterCount = parts.Count;
 				firstVarArgIndex = parameterCount;
-				parameters = new List<Copyright_LorriVik_g2326>();
+				parameters = new List<VariableInfo>();
 				for(int index = 0; index < parts.Count; index++) {
 					string parameter = parts[index].Trim();
-					_g2185.Copyright_LorriVik_g2186(ref parameter, out string parameterName, out string typeText, out string genericText, out string arrayText, out string modifiers, out bool isVarArgs, out bool _);
+					Java_Member_Method.Copyright_LorriVik_g2186(ref parameter, out string parameterName, out string typeText, out string genericText, out string arrayText, out string modifiers, out bool isVarArgs, out bool _);
 					if(isVarArgs) {
 						hasVarArgs = true;
 						firstVarArgIndex = index;
@@ -302,15 +302,15 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	////////////////////////////////////////////////////////
 	public void AddPriorityNamespaceUsings(ref string line, HashSet<string> usings) {
-		if(Options._g2284.Copyright_LorriVik_g2301 && !_g1523._g1539(line, 0, "namespace ", true, true)) {
-			if(!(line.EndsWith(';') && _g1523._g1539(line, 0, "using ", true, true))) {
+		if(Options._g2284.Copyright_LorriVik_g2301 && !StringHelper._g1539(line, 0, "namespace ", true, true)) {
+			if(!(line.EndsWith(';') && StringHelper._g1539(line, 0, "using ", true, true))) {
 				foreach(string alias in priorityNamespaceAliases) {
-					if(_g1523._g1565(line, alias + ".", 0, true) > -1) {
-						if(_g645._g697(alias, out string? namespaceName))
+					if(StringHelper._g1565(line, alias + ".", 0, true) > -1) {
+						if(IdiomaticNaming._g697(alias, out string? namespaceName))
 							usings.Add("using " + namespaceName + ";");
 						else
 							usings.Add("using " + alias + ";");
-						line = _g1523._g1558(line, alias + ".", "", true, true);
+						line = StringHelper._g1558(line, alias + ".", "", true, true);
 					}
 				}
 			}
@@ -342,18 +342,18 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	////////////////////////////////////////////////////////
 	public void MakeStaticGlobalReferencesExplicit(ref string text, string typeName, bool isStatic) {
-		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
-		foreach(_g2433 item in items)
+		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<NestedTypeInfo>? items)) return;
+		foreach(NestedTypeInfo item in items)
 			item.ConvertClassLevelUsages(ref text, typeName, isStatic);
 	}
 	public void InsertGlobalClassName(ref string text, int position, string typeName, bool isStatic) {
-		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2433>? items)) return;
-		foreach(_g2433 item in items) {
-			if(item.TypeName == Copyright_LorriVik_g1101._g1140) {
-				text = text.Insert(position, Copyright_LorriVik_g1101._g1140 + ".");
+		if(Copyright_LorriVik_g1596.Count == 0 || !Copyright_LorriVik_g1596.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<NestedTypeInfo>? items)) return;
+		foreach(NestedTypeInfo item in items) {
+			if(item.TypeName == Keywords._g1140) {
+				text = text.Insert(position, Keywords._g1140 + ".");
 				item.ConvertClassLevelUsages(ref text, typeName, isStatic);
-				if(position < text.Length && _g1523._g1539(text, position, Copyright_LorriVik_g1101._g1140 + ".", false, true))
-					text = text.Remove(position, (Copyright_LorriVik_g1101._g1140 + ".").Length);
+				if(position < text.Length && StringHelper._g1539(text, position, Keywords._g1140 + ".", false, true))
+					text = text.Remove(position, (Keywords._g1140 + ".").Length);
 				break;
 			}
 		}
@@ -363,30 +363,30 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		int depth = 0;
 		foreach(string outerTypeName in Copyright_LorriVik_g2331._g2332._g1432) {
 			depth++;
-			if(Copyright_LorriVik_g1596.TryGetValue(outerTypeName, out List<_g2433>? items)) {
-				foreach(_g2433 item in items) {
+			if(Copyright_LorriVik_g1596.TryGetValue(outerTypeName, out List<NestedTypeInfo>? items)) {
+				foreach(NestedTypeInfo item in items) {
 					item.ConvertMethodLevelUsages(ref text, typeName, outerTypeName, depth, isStatic);
 				}
 			}
 		}
 	}
 	public void MakeInnerClassInstanceReferencesExplicit(ref string text, string typeName, bool isStatic) {
-		foreach(_g2433 item in _g1594)
+		foreach(NestedTypeInfo item in _g1594)
 			item.ConvertLocalUsages(ref text, typeName, isStatic);
 	}
 	public void MakeInnerEnumReferencesExplicit(ref string text, string typeName, bool isStatic) {
 		int dotIndex = -1;
-		while((dotIndex = _g1523._g1562(text, '.', dotIndex + 1)) > -1) {
+		while((dotIndex = StringHelper._g1562(text, '.', dotIndex + 1)) > -1) {
 			if(AppCore._g43) return;
 			int memberStart = dotIndex + 1;
-			string memberName = Copyright_LorriVik_g921._g930(text, memberStart);
+			string memberName = IdentifierHelper._g930(text, memberStart);
 			if(memberName.Length == 0) continue;
 			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
 			if(qualifier.Length == 0) continue;
-			_g422? qualifierType = _g1145.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			_g422? qualifierType = MemberReferenceMatcher.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
 			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433) continue;
-			if(!Copyright_LorriVik_g1596.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2433>? items)) continue;
-			foreach(_g2433 item in items) {
+			if(!Copyright_LorriVik_g1596.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<NestedTypeInfo>? items)) continue;
+			foreach(NestedTypeInfo item in items) {
 				if(staticOnly && !item.IsStatic) continue;
 				if(item.TypeName != memberName) continue;
 				if(item.ConvertGlobalUsage(ref text, typeName, ref memberStart, isStatic)) {
@@ -397,8 +397,8 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		}
 	}
 	public void MakeNewGlobalArgsExplicit(ref string text, string typeName, bool isStatic) {
-		if(_g1597.Count == 0 || !_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<_g2393>? fields)) return;
-		foreach(_g2393 field in fields)
+		if(_g1597.Count == 0 || !_g1597.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<GenericTypeInfo>? fields)) return;
+		foreach(GenericTypeInfo field in fields)
 			if(!field.Declaration.ElvaLin_g411)
 				field.ConvertClassLevelUsages(ref text, typeName, isStatic);
 	}
@@ -407,15 +407,15 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		int depth = 0;
 		foreach(string outerTypeName in Copyright_LorriVik_g2331._g2332._g1432) {
 			depth++;
-			if(_g1597.TryGetValue(outerTypeName, out List<_g2393>? fields)) {
-				foreach(_g2393 field in fields)
+			if(_g1597.TryGetValue(outerTypeName, out List<GenericTypeInfo>? fields)) {
+				foreach(GenericTypeInfo field in fields)
 					field.ConvertMethodLevelUsages(ref text, typeName, outerTypeName, depth, isStatic);
 			}
 		}
 	}
 	public void ReplaceDuplicateMethodNames(ref string text, bool isStatic) {
 		if(_g1598.Count > 0) {
-			int thisIndex = _g1523._g1565(text, "this(", 0, true);
+			int thisIndex = StringHelper._g1565(text, "this(", 0, true);
 			if(thisIndex > -1 && _g1598.TryGetValue(Copyright_LorriVik_g2331._g2332._g1433, out List<Copyright_LorriVik_g2351>? constructors)) {
 				foreach(Copyright_LorriVik_g2351 constructor in constructors)
 					if(constructor.Copyright_LorriVik_g2356(ref text, thisIndex, isStatic))
@@ -423,7 +423,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			}
 		}
 		if(text.IndexOf('(') > -1 && _g1598.TryGetValue(Copyright_LorriVik_g2331._g2332._g1449, out List<Copyright_LorriVik_g2351>? baseConstructors)) {
-			int baseIndex = _g1523._g1565(text, "base(", 0, true);
+			int baseIndex = StringHelper._g1565(text, "base(", 0, true);
 			if(baseIndex > -1) {
 				foreach(Copyright_LorriVik_g2351 constructor in baseConstructors) {
 					if(constructor._g2357(ref text, Copyright_LorriVik_g2331._g2332._g1449, isStatic, baseIndex))
@@ -432,15 +432,15 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			}
 		}
 		int index = -1;
-		while((index = _g1523._g1565(text, _g542.Copyright_LorriVik_g571, index + 1, true)) > -1) {
+		while((index = StringHelper._g1565(text, CSharpConstants.Copyright_LorriVik_g571, index + 1, true)) > -1) {
 			if(AppCore._g43) return;
-			int nameStart = index + _g542.Copyright_LorriVik_g571.Length;
-			string name = Copyright_LorriVik_g921.Copyright_LorriVik_g931(text, nameStart);
+			int nameStart = index + CSharpConstants.Copyright_LorriVik_g571.Length;
+			string name = IdentifierHelper.Copyright_LorriVik_g931(text, nameStart);
 			if(name.Length == 0)
 				continue;
 			string? shortName = null;
 			foreach(string key in _g1598.Keys) {
-				if(!Copyright_LorriVik_g1491._g1500(key, name))
+				if(!StringExtensions._g1500(key, name))
 					continue;
 				bool? isMatch = null;
 				bool replaced = false;
@@ -450,7 +450,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 					if(shortName == null)
 						shortName = _g1688._g1739(name);
 					if(shortName != constructor._g958._g409) continue;
-					isMatch ??= _g1808.Copyright_LorriVik_g1911(name, key);
+					isMatch ??= JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(name, key);
 					if(!isMatch.Value) break;
 					if(constructor._g2358(ref text, shortName, nameStart, isStatic)) {
 						replaced = true;
@@ -464,21 +464,21 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	public void MakeGlobalInnerMethodReferencesExplicit(ref string text, string typeName, bool isStatic) {
 		int dotIndex = -1;
-		while((dotIndex = _g1523._g1562(text, '.', dotIndex + 1)) > -1) {
+		while((dotIndex = StringHelper._g1562(text, '.', dotIndex + 1)) > -1) {
 			if(AppCore._g43) return;
 			int memberStart = dotIndex + 1;
-			string memberName = Copyright_LorriVik_g921._g930(text, memberStart);
+			string memberName = IdentifierHelper._g930(text, memberStart);
 			if(memberName.Length == 0)
 				continue;
 			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
 			if(qualifier.Length == 0)
 				continue;
-			_g422? qualifierType = _g1145.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			_g422? qualifierType = MemberReferenceMatcher.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
 			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433)
 				continue;
-			if(!_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<_g2393>? fields))
+			if(!_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<GenericTypeInfo>? fields))
 				continue;
-			foreach(_g2393 field in fields) {
+			foreach(GenericTypeInfo field in fields) {
 				if(staticOnly && !field.Declaration._g413)
 					continue;
 				if(field.Declaration._g409 != memberName)
@@ -496,18 +496,18 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	public IReadOnlyList<string> GetOuterWildcards() {
 		return _g1662(Copyright_LorriVik_g2331._g2332._g1433);
 	}
-	public void ReportNameConflict(string declaration, _g2360 conflict) {
+	public void ReportNameConflict(string declaration, ResolverResultType conflict) {
 		switch(conflict) {
 		default:
 			return;
-		case _g2360.MemberSameNameAsEnclosingType:
-			_g1220._g1242(Copyright_LorriVik_g431.MembersCannotBeNamedSameAsEnclosingType);
+		case ResolverResultType.MemberSameNameAsEnclosingType:
+			Sharp_Conversion_Logic.Messages._g1242(ConversionNote.MembersCannotBeNamedSameAsEnclosingType);
 			break;
-		case _g2360.FieldSameNameAsClassMethod:
-			_g1220._g1242(Copyright_LorriVik_g431.FieldNameConflictsWithMethodName);
+		case ResolverResultType.FieldSameNameAsClassMethod:
+			Sharp_Conversion_Logic.Messages._g1242(ConversionNote.FieldNameConflictsWithMethodName);
 			break;
-		case _g2360.MethodSameNameAsChangedMethodName:
-			_g1220._g1242(Copyright_LorriVik_g431.MethodNameConflictsWithOtherMethodName);
+		case ResolverResultType.MethodSameNameAsChangedMethodName:
+			Sharp_Conversion_Logic.Messages._g1242(ConversionNote.MethodNameConflictsWithOtherMethodName);
 			break;
 		}
 	}
@@ -515,7 +515,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		return IsStructType(typeName, out _, out _);
 	}
 	public bool IsStructType(string typeName, out bool firstFlag, out bool secondFlag) {
-		_g1615(typeName, 0, out _g2420? type);
+		_g1615(typeName, 0, out EnumTypeInfo? type);
 		if(type != null && type._g2423 && type._g2424 != null) {
 			firstFlag = type._g2424._g2418;
 			secondFlag = type._g2424._g2419;
@@ -552,23 +552,23 @@ internal static class MemberOverloadHelper
 	///<summary>
 	///Do the arguments of a call not fit the member's parameter types? Arguments whose type cannot be found are taken as fitting.
 	///</summary>
-	public static bool IsArgumentMismatch(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<_g2326> parameterTypes)
+	public static bool IsArgumentMismatch(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<VariableInfo> parameterTypes)
 	{
 		for (int index = 0; index < arguments.Count; index++)
 		{
 			int parameterIndex = index < parameterTypes.Count ? index : parameterTypes.Count - 1;
 			if (parameterIndex < 0 || (index >= parameterTypes.Count && !member._g414))
 				return true;
-			string argumentType = _g1808._g1628(arguments[index].Trim(), false);
+			string argumentType = JavaToCSharpLogic.DataTypeHelperClass._g1628(arguments[index].Trim(), false);
 			if (argumentType.Length == 0 || argumentType == "null")
 				continue;
-			_g2326 parameter = parameterTypes[parameterIndex];
+			VariableInfo parameter = parameterTypes[parameterIndex];
 			string parameterType = parameter.Copyright_LorriVik_g401;
-			if (parameterType.Length == 0 || _g1808.Copyright_LorriVik_g1911(argumentType, parameterType) || _g1808.Copyright_LorriVik_g1911(argumentType, parameter._g2249.TypeText))
+			if (parameterType.Length == 0 || JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(argumentType, parameterType) || JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(argumentType, parameter._g2249.TypeText))
 				continue;
-			if (_g1808._g1902(_g1808.Copyright_LorriVik_g1871(argumentType), _g1808.Copyright_LorriVik_g1871(parameterType)) && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+			if (JavaToCSharpLogic.DataTypeHelperClass._g1902(JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(argumentType), JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType)) && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
 				continue;
-			if (_g1808.Copyright_LorriVik_g1871(argumentType) != UnderlyingType.None && _g1808.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+			if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(argumentType) != UnderlyingType.None && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
 				return true;
 		}
 		return false;
@@ -576,7 +576,7 @@ internal static class MemberOverloadHelper
 
 	public static void _g1370(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName) => RemovePreviousRecord(item, records, ownerName);
 	public static void Copyright_LorriVik_g1371(_g2351 constructor, Dictionary<string, List<_g2351>> records) => RemovePreviousRecord(constructor, records);
-	public static bool _g1377(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<_g2326> parameterTypes) => IsArgumentMismatch(arguments, member, parameterTypes);
+	public static bool _g1377(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<VariableInfo> parameterTypes) => IsArgumentMismatch(arguments, member, parameterTypes);
 }
 
 /// <summary>
@@ -587,47 +587,47 @@ internal static class MemberOverloadHelper
 internal static class NameConflictCheck
 {
 	/// <summary>Whether the member name is the name of the enclosing type (a non-interface type for members with parameters).</summary>
-	public static bool _g640(string name, IReadOnlyList<_g2326>? parameters, bool isInterface)
+	public static bool _g640(string name, IReadOnlyList<VariableInfo>? parameters, bool isInterface)
 	{
 		return (parameters == null || !isInterface) && name == _g2331._g2332._g1424();
 	}
 
 	/// <summary>A local or abbreviated declaration.</summary>
-	public static void Copyright_LorriVik_g641(string name, string? convertedName, out _g2360 conflict, out bool discardConverted)
+	public static void Copyright_LorriVik_g641(string name, string? convertedName, out ResolverResultType conflict, out bool discardConverted)
 	{
-		Check(name, convertedName, n => n == _g2331._g2332._g1424(), _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+		Check(name, convertedName, n => n == _g2331._g2332._g1424(), ResolverResultType.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
 	}
 
 	/// <summary>A field: not named like its enclosing type nor like a method of the current type.</summary>
-	public static void _g642(string name, string? convertedName, bool isStatic, bool sameNameAsType, bool isFinal, bool isAbstract, bool allowRename, string innerTypeName, IReadOnlyList<_g2326>? parameters, out _g2360 conflict, out bool discardConverted)
+	public static void _g642(string name, string? convertedName, bool isStatic, bool sameNameAsType, bool isFinal, bool isAbstract, bool allowRename, string innerTypeName, IReadOnlyList<VariableInfo>? parameters, out ResolverResultType conflict, out bool discardConverted)
 	{
 		string typeName = innerTypeName.Length > 0 ? innerTypeName : _g2331._g2332._g1424();
-		Check(name, convertedName, n => n == typeName, _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
-		if (conflict == _g2360.None && !discardConverted)
-			Check(name, convertedName, n => _g2361._g2332._g1637(n), _g2360.FieldSameNameAsClassMethod, out conflict, out discardConverted);
-		if (conflict != _g2360.None && !allowRename)
-			conflict = _g2360.None;
+		Check(name, convertedName, n => n == typeName, ResolverResultType.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+		if (conflict == ResolverResultType.None && !discardConverted)
+			Check(name, convertedName, n => Source.Convert.DeclarationRegistry._g2332._g1637(n), ResolverResultType.FieldSameNameAsClassMethod, out conflict, out discardConverted);
+		if (conflict != ResolverResultType.None && !allowRename)
+			conflict = ResolverResultType.None;
 	}
 
 	/// <summary>A method or constructor: a method not named like its enclosing type, a renamed method not named like another method.</summary>
-	public static void _g643(string name, string? convertedName, bool isConstructor, string innerTypeName, out _g2360 conflict, out bool discardConverted)
+	public static void _g643(string name, string? convertedName, bool isConstructor, string innerTypeName, out ResolverResultType conflict, out bool discardConverted)
 	{
-		conflict = _g2360.None;
+		conflict = ResolverResultType.None;
 		discardConverted = false;
 		if (isConstructor)
 			return;
 		string typeName = innerTypeName.Length > 0 ? innerTypeName : _g2331._g2332._g1424();
-		Check(name, convertedName, n => n == typeName, _g2360.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
-		if (conflict == _g2360.None && !discardConverted && !string.IsNullOrEmpty(convertedName) && convertedName != name && _g2361._g2332._g1637(convertedName))
+		Check(name, convertedName, n => n == typeName, ResolverResultType.MemberSameNameAsEnclosingType, out conflict, out discardConverted);
+		if (conflict == ResolverResultType.None && !discardConverted && !string.IsNullOrEmpty(convertedName) && convertedName != name && Source.Convert.DeclarationRegistry._g2332._g1637(convertedName))
 		{
-			conflict = _g2360.MethodSameNameAsChangedMethodName;
+			conflict = ResolverResultType.MethodSameNameAsChangedMethodName;
 			discardConverted = true;
 		}
 	}
 
-	private static void Check(string name, string? convertedName, Func<string, bool> isInConflict, _g2360 kind, out _g2360 conflict, out bool discardConverted)
+	private static void Check(string name, string? convertedName, Func<string, bool> isInConflict, ResolverResultType kind, out ResolverResultType conflict, out bool discardConverted)
 	{
-		conflict = _g2360.None;
+		conflict = ResolverResultType.None;
 		discardConverted = false;
 		if (!string.IsNullOrEmpty(convertedName) && convertedName != name && isInConflict(convertedName))
 			discardConverted = true;

@@ -4,6 +4,6 @@ namespace Source.Convert;
 
 internal sealed partial class DeclarationRegistry {
 	/// <summary>The methods, constructors and nested types recorded for a declared type (by qualified name).</summary>
-	public IReadOnlyList<_g2433> DeclaredMembersOf(string qualifiedName) =>
-		Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<_g2433>? items) ? items : new List<_g2433>();
+	public IReadOnlyList<NestedTypeInfo> DeclaredMembersOf(string qualifiedName) =>
+		Copyright_LorriVik_g1596.TryGetValue(qualifiedName, out List<NestedTypeInfo>? items) ? items : new List<NestedTypeInfo>();
 }

@@ -6,13 +6,13 @@ namespace Source.Convert;
 // types, methods, constructors, fields and enum constants.
 internal sealed partial class DeclarationRegistry {
 	/// <summary>The type whose declaration the pass is in.</summary>
-	public _g2420 CurrentClass => _g1614(_g2331.Instance.FullName) ?? Copyright_LorriVik_g1611;
-	public void LinkTypeToReport(string typeName, _g2420 type) => _g1612(typeName, type);
-	public _g2420 GetParent(string qualifiedName) => _g1614(qualifiedName);
+	public EnumTypeInfo CurrentClass => _g1614(_g2331.Instance.FullName) ?? Copyright_LorriVik_g1611;
+	public void LinkTypeToReport(string typeName, EnumTypeInfo type) => _g1612(typeName, type);
+	public EnumTypeInfo GetParent(string qualifiedName) => _g1614(qualifiedName);
 	////////////////////////////////////////////////////////////////////////////
 	public void AddAnnotationInterfaceName(string name) {
 		string packageName = _g2331.Instance.FullName;
-		_g1612(name, new _g2420(name, packageName.Length > 0 ? packageName + "." + name : name, _g160.InterfaceType, null, false, false, false, null));
+		_g1612(name, new EnumTypeInfo(name, packageName.Length > 0 ? packageName + "." + name : name, _g160.InterfaceType, null, false, false, false, null));
 	}
 	public void AddInterfaceName(string header) {
 		CurrentClass?.AddName(header, "", "");
@@ -26,7 +26,7 @@ internal sealed partial class DeclarationRegistry {
 	public void AddConstructor(string header, string typeName, bool hasDefaultModifier) {
 		AddConstructorInfo(header, typeName, false);
 	}
-	public _g2433 AddFieldMethodEtc(string declaration, bool isConstructor, bool isAbstract, string typeName, string scopeName, bool isStatic, bool isTypeDeclaration, string returnType, string parameters, string ownerName, bool isInnerType, bool unusedFlag, string replacement)
+	public NestedTypeInfo AddFieldMethodEtc(string declaration, bool isConstructor, bool isAbstract, string typeName, string scopeName, bool isStatic, bool isTypeDeclaration, string returnType, string parameters, string ownerName, bool isInnerType, bool unusedFlag, string replacement)
 		=> AddMethodOrConstructorInfo(declaration, isConstructor, isAbstract, typeName, scopeName, isStatic, isTypeDeclaration, returnType, parameters, ownerName, isInnerType, unusedFlag, replacement);
 	////////////////////////////////////////////////////////////////////////////
 	public void AddMethod(string header, string methodName, string typeName, bool hasDefaultModifier, bool hadDefaultModifier, bool isStatic, bool isEnumMember, bool isRecordAccessor, bool isPotentialAnonymousClass, bool isInterface, int blockNetCount) {
@@ -34,7 +34,7 @@ internal sealed partial class DeclarationRegistry {
 	}
 	/// <summary>Records a method of typeName (an enum's methods belong to the enum, which the scope does not enter).</summary>
 	public void AddMethod(string header, string methodName, string typeName, bool hasDefaultModifier, bool hadDefaultModifier, bool isStatic, bool isEnumMember, bool isRecordAccessor, bool isPotentialAnonymousClass, bool isInterface, bool hasDefaultParameters) {
-		bool isFinal = _g1523._g1565(header, "final", 0, true) > -1;
+		bool isFinal = StringHelper._g1565(header, "final", 0, true) > -1;
 		bool isAbstract = !isRecordAccessor && SourceTools.IsAbstractMethod(header);
 		bool isInnerType = typeName.Length > 0 && typeName != _g2331.Instance.CurrentTypeName();
 		GatherFieldInfo(header, methodName, typeName, isStatic, isFinal, isAbstract, isInnerType, false, isInterface, !isInterface && !isRecordAccessor, hasDefaultModifier || hasDefaultParameters);
@@ -49,7 +49,7 @@ internal sealed partial class DeclarationRegistry {
 		foreach(KeyValuePair<string, string> alias in aliases) {
 			if(alias.Key == alias.Value) continue;
 			int index = -1;
-			while((index = _g1523._g1565(line, alias.Value, index + 1, true)) > -1) {
+			while((index = StringHelper._g1565(line, alias.Value, index + 1, true)) > -1) {
 				line = line.Remove(index, alias.Value.Length).Insert(index, alias.Key);
 				index += alias.Key.Length - 1;
 			}
@@ -66,10 +66,10 @@ internal sealed partial class DeclarationRegistry {
 	}
 	////////////////////////////////////////////////////////////////////////////
 	/// <summary>The declared type named by typeWithArgs (qualified or not) whose simple name has the id.</summary>
-	public _g2420 FindChildTypeFromParentFullNameIDAndName(string typeWithArgs, int typeNameId) {
+	public EnumTypeInfo FindChildTypeFromParentFullNameIDAndName(string typeWithArgs, int typeNameId) {
 		string name = GenericTypeHelper.RemoveTypeArguments(typeWithArgs).Trim();
-		foreach(List<_g2420> types in _g747.Values) {
-			foreach(_g2420 type in types) {
+		foreach(List<EnumTypeInfo> types in _g747.Values) {
+			foreach(EnumTypeInfo type in types) {
 				if(TypeNameIDs.KeyToIdWithAdd(type._g704) == typeNameId && (type._g1459 == name || type._g704 == name || type._g1459.EndsWith("." + name)))
 					return type;
 			}

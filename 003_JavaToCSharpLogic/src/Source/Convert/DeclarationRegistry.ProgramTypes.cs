@@ -42,15 +42,15 @@ internal sealed partial class DeclarationRegistry {
 				if(other.Declaration._g409 == name && methodHeaders.TryGetValue(other, out _)) overloadIndex++;
 			}
 			methodHeaders.TryGetValue(r, out string header);
-			_g2420 type = _g1613(typeName);
+			EnumTypeInfo type = _g1613(typeName);
 			bool isOverride = false, isImplementation = false, isVirtual = false;
 			if(type != null) {
-				foreach(_g2420 baseType in _g1685(type))
+				foreach(EnumTypeInfo baseType in _g1685(type))
 					isOverride |= DeclaresMethod(baseType._g704, name);
 				foreach(_g424 parent in type.Copyright_LorriVik_g1471)
 					isImplementation |= _g1613(parent._g425)?.Copyright_LorriVik_g1396 == _g160.InterfaceType && DeclaresMethod(parent._g425, name);
-				foreach(List<_g2420> types in _g747.Values)
-					foreach(_g2420 other in types)
+				foreach(List<EnumTypeInfo> types in _g747.Values)
+					foreach(EnumTypeInfo other in types)
 						isVirtual |= other != type && _g1622(other._g704, other._g429, type._g704, type._g429) && DeclaresMethod(other._g704, name);
 			}
 			return new MethodInfo {
@@ -68,10 +68,10 @@ internal sealed partial class DeclarationRegistry {
 		return methods;
 	}
 	////////////////////////////////////////////////////////////////////////////
-	public ClassInfo FindClass(string typeName) => _g1615(typeName, out _g2420 type) ? ToClassInfo(type) : null;
+	public ClassInfo FindClass(string typeName) => _g1615(typeName, out EnumTypeInfo type) ? ToClassInfo(type) : null;
 	/// <summary>The type being converted, with the names of its nested types.</summary>
-	public ClassInfo EnclosingTypeNestedClassList => CurrentClass is _g2420 type ? ToClassInfo(type) : null;
-	private static ClassInfo ToClassInfo(_g2420 type) {
+	public ClassInfo EnclosingTypeNestedClassList => CurrentClass is EnumTypeInfo type ? ToClassInfo(type) : null;
+	private static ClassInfo ToClassInfo(EnumTypeInfo type) {
 		ClassInfo info = new() { ClassName = type._g704, CSharpName = type._g704, TypeParameterCount = type._g429 };
 		info.NestedClassNames.AddRange(type._g1470);
 		return info;
@@ -113,7 +113,7 @@ internal sealed partial class DeclarationRegistry {
 	/// <summary>A declared type (the registry keeps no type modifiers: not taken as private).</summary>
 	public bool FindMappedClass(string typeName, out MappedMemberInfo classInfo) {
 		classInfo = null;
-		if(!_g1615(typeName, out _g2420 type)) return false;
+		if(!_g1615(typeName, out EnumTypeInfo type)) return false;
 		classInfo = ToMappedInfo(type, type._g704, false);
 		return true;
 	}
