@@ -10,7 +10,6 @@ internal static partial class AppWindows
 	public static winMain _sMainWindow { get => PrivateWindow; set => PrivateWindow = value; }
 	public static winMain FolderConverter => PrivateWindow;
 
-	public static Window _g2457(string option, int tabIndex) => GetConfigWindow(option, tabIndex);
 	public static Task _g2458(Window owner, string message) => ShowInfo(owner, message);
 
 	public static Task Inform(string message) => ShowInfo(message);

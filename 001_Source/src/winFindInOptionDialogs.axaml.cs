@@ -61,7 +61,7 @@ internal partial class winFindInOptionDialogs : Window
         List<OptionsDialogNameAndTab> foundOptions = [];
         foreach (string optionsDialogName in OptionCodes._g2742)
         {
-            Window? optionsDialog = AppWindows._g2457(optionsDialogName, -1);
+            Window? optionsDialog = AppWindows.GetConfigWindow(optionsDialogName, -1);
             if (optionsDialog != null)
             {
                 if (StringExtensions._g1503(optionsDialog.Title, findTerm) > -1)
@@ -98,7 +98,7 @@ internal partial class winFindInOptionDialogs : Window
         {
             int tabIndex = (int)((ListBoxItem)lsbOptionDialogs.SelectedItems[0]!).Tag!;
             string optionsTitle = ((ListBoxItem)lsbOptionDialogs.SelectedItems[0]!).Content!.ToString()!;
-            var optionDialog = AppWindows._g2457(optionsTitle, tabIndex);
+            var optionDialog = AppWindows.GetConfigWindow(optionsTitle, tabIndex);
             if (optionDialog != null)
             {
                 await optionDialog.ShowDialog(this);

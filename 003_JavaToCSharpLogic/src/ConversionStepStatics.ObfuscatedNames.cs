@@ -4,10 +4,8 @@ using System.Collections.Generic;
 // Obfuscated member names (ConversionStepStatics, members numbered in declaration order)
 internal static partial class ConversionStepStatics
 {
-    public static string _g2193(string argumentList, Replacer method, IReadOnlyList<ParameterReplacement> parameters, string ownerType, string methodName, out bool converted) => ConvertArguments(argumentList, method, parameters, ownerType, methodName, out converted);
     public static void _g2194(ref string line) => ConvertTypes(ref line);
     public static void _g2195(ref string line, bool addModifier, bool useAlternateModifier = false) => AddModifier(ref line, addModifier, useAlternateModifier);
-    public static void Copyright_LorriVik_g2196(ref string line, string typeName, ref string declaredType, ref int typeStart, ref int position, ref int end) => AdjustDeclaredType(ref line, typeName, ref declaredType, ref typeStart, ref position, ref end);
     public static void ElvaLin_g2201(ref string line) => ConvertModifiers(ref line);
     public static void _g2203(ref string line, out string attributes, out bool isOverride, out bool isFunctionalInterface) => ConvertAnnotations(ref line, out attributes, out isOverride, out isFunctionalInterface);
 }

@@ -121,11 +121,11 @@ internal static partial class LineFormatting
 
             if (outdent)
             {
-                string leadingSpace = StringHelper._g1534(line);
+                string leadingSpace = StringHelper.GetLeadingWhitespace(line);
 
                 if (leadingSpace.Length > _g1932._g1947.Length)
                 {
-                    leadingSpace = StringHelper._g1590(leadingSpace, _g1932._g1947.Length);
+                    leadingSpace = StringHelper.RemoveLeadingWhitespace(leadingSpace, _g1932._g1947.Length);
                 }
                 else
                 {
@@ -136,7 +136,7 @@ internal static partial class LineFormatting
                 return;
             }
 
-            lines.Insert(lineIndex + 1, StringHelper._g1534(line) + (indent ? _g1932._g1947 : "") + remainder);
+            lines.Insert(lineIndex + 1, StringHelper.GetLeadingWhitespace(line) + (indent ? _g1932._g1947 : "") + remainder);
         }
     }
 
@@ -151,7 +151,7 @@ internal static partial class LineFormatting
             if (AppCore._g43)
                 return contents;
 
-            int closeIndex = PatternMatchingHelperMethods._g112(text, openIndex);
+            int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(text, openIndex);
 
             if (closeIndex > -1)
             {
@@ -213,7 +213,7 @@ internal static partial class LineFormatting
                             }
                             else
                             {
-                                lines.Insert(lineIndex + 1, StringHelper._g1534(lines[lineIndex]) + lines[lineIndex].Substring(commentEnd + 2).TrimStart());
+                                lines.Insert(lineIndex + 1, StringHelper.GetLeadingWhitespace(lines[lineIndex]) + lines[lineIndex].Substring(commentEnd + 2).TrimStart());
                                 lines[lineIndex] = lines[lineIndex].Substring(0, commentEnd + 2);
                             }
                         }
@@ -282,7 +282,7 @@ internal static partial class LineFormatting
             if (trimmed.Length != 0 && !StringExtensions._g1498(trimmed, CommentConstants._g143) && trimmed[0] != '#')
             {
                 CommentConstants._g149(ref trimmed, out _);
-                tracker._g103(trimmed, out bool blockClosed);
+                tracker.ProcessLine(trimmed, out bool blockClosed);
 
                 if (inBlock)
                 {
@@ -356,7 +356,7 @@ internal static partial class LineFormatting
             {
                 CommentConstants._g149(ref trimmed, out _);
 
-                if (tracker._g103(trimmed, out bool blockClosed))
+                if (tracker.ProcessLine(trimmed, out bool blockClosed))
                 {
                     if (blockClosed)
                     {
@@ -395,7 +395,7 @@ internal static partial class LineFormatting
             {
                 CommentConstants._g149(ref trimmed, out _);
 
-                if (tracker._g103(trimmed, out bool blockClosed))
+                if (tracker.ProcessLine(trimmed, out bool blockClosed))
                 {
                     if (blockClosed)
                     {
@@ -522,7 +522,7 @@ internal static partial class LineFormatting
         {
             if (ProductInfo.Copyright_LorriVik_g66 && statement.EndsWith(')'))
             {
-                int openParen = PatternMatchingHelperMethods._g113(statement, statement.Length - 1);
+                int openParen = PatternMatchingHelperMethods.FindOpeningBracket(statement, statement.Length - 1);
 
                 if (openParen > -1)
                 {
@@ -644,13 +644,13 @@ internal static partial class LineFormatting
 
         if (text.EndsWith(']'))
         {
-            int bracketIndex = PatternMatchingHelperMethods._g118(text, text.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(text, text.Length - 1);
             string beforeBracket = text.Substring(0, bracketIndex);
 
             if (StringHelper._g1540(beforeBracket, beforeBracket.Length - 1, '>', true))
             {
                 int closeAngle = beforeBracket.LastIndexOf('>');
-                int openAngle = PatternMatchingHelperMethods._g113(beforeBracket, closeAngle);
+                int openAngle = PatternMatchingHelperMethods.FindOpeningBracket(beforeBracket, closeAngle);
 
                 if (openAngle > -1)
                 {
@@ -663,7 +663,7 @@ internal static partial class LineFormatting
             else if (ProductInfo._g68 && StringHelper._g1540(beforeBracket, beforeBracket.Length - 1, ')', true))
             {
                 int closeParen = beforeBracket.LastIndexOf(')');
-                int openParen = PatternMatchingHelperMethods._g113(beforeBracket, closeParen);
+                int openParen = PatternMatchingHelperMethods.FindOpeningBracket(beforeBracket, closeParen);
 
                 if (openParen > -1)
                 {
@@ -690,7 +690,7 @@ internal static partial class LineFormatting
         }
         else if (ProductInfo._g55 && text.EndsWith(')'))
         {
-            int openParen = PatternMatchingHelperMethods._g113(text, text.Length - 1);
+            int openParen = PatternMatchingHelperMethods.FindOpeningBracket(text, text.Length - 1);
 
             if (openParen == -1)
             {
@@ -724,25 +724,25 @@ internal static partial class LineFormatting
 
     public static bool IsCast(string line, string typeName, int typeIndex)
     {
-        if (typeIndex + typeName.Length < line.Length && StringHelper._g1580(line, typeIndex - 1) == '(' && StringHelper._g1578(line, typeIndex + typeName.Length) == ')')
+        if (typeIndex + typeName.Length < line.Length && StringHelper.PreviousNonWhitespaceChar(line, typeIndex - 1) == '(' && StringHelper.NextNonWhitespaceChar(line, typeIndex + typeName.Length) == ')')
         {
             int openParen = line.LastIndexOf('(', typeIndex - 1);
             int closeParen = line.IndexOf(')', typeIndex + typeName.Length);
 
             if (closeParen + 1 < line.Length)
             {
-                char following = StringHelper._g1578(line, closeParen + 1);
+                char following = StringHelper.NextNonWhitespaceChar(line, closeParen + 1);
 
-                if (IdentifierHelper._g922(following) || char.IsDigit(following) || following == '"' || following == '(')
+                if (IdentifierHelper.IsIdentifierStartChar(following) || char.IsDigit(following) || following == '"' || following == '(')
                 {
                     if (openParen == 0)
                     {
                         return true;
                     }
 
-                    char preceding = StringHelper._g1580(line, openParen - 1);
+                    char preceding = StringHelper.PreviousNonWhitespaceChar(line, openParen - 1);
 
-                    if (IdentifierHelper._g924(preceding))
+                    if (IdentifierHelper.IsIdentifierLetter(preceding))
                     {
                         if (StringHelper._g1540(line, openParen - 1, Keywords._g1139, true, true))
                         {
@@ -831,7 +831,7 @@ internal static partial class LineFormatting
 
         if (StringExtensions._g1500(line.TrimEnd(), "};"))
         {
-            if (line.Trim().AsSpan().Length == 2 || PatternMatchingHelperMethods._g113(line.Trim(), line.Trim().AsSpan().Length - 2) == -1)
+            if (line.Trim().AsSpan().Length == 2 || PatternMatchingHelperMethods.FindOpeningBracket(line.Trim(), line.Trim().AsSpan().Length - 2) == -1)
             {
                 removed = true;
                 line = line.TrimEnd(';');
@@ -849,8 +849,8 @@ internal static partial class LineFormatting
         {
             if (StringExtensions._g1498(line.TrimStart(), MultilinePreserveMarker))
             {
-                line = StringHelper._g1587(line);
-                line = StringHelper._g1534(line) + line.TrimStart().Substring(MultilinePreserveMarker.Length);
+                line = StringHelper.IndentToTabs(line);
+                line = StringHelper.GetLeadingWhitespace(line) + line.TrimStart().Substring(MultilinePreserveMarker.Length);
                 markerAtStart = true;
             }
             else
@@ -969,7 +969,7 @@ internal static partial class LineFormatting
 
                 if (assignTarget == assignSource)
                 {
-                    line = StringHelper._g1534(line) + assignTarget + " " + line.Substring(index);
+                    line = StringHelper.GetLeadingWhitespace(line) + assignTarget + " " + line.Substring(index);
                 }
                 else if (ProductInfo._g69 && IdentifierHelper.Copyright_LorriVik_g926(assignTarget) && IdentifierHelper.Copyright_LorriVik_g926(assignSource))
                 {
@@ -978,9 +978,9 @@ internal static partial class LineFormatting
                         if (line.IndexOf('(') <= -1 || !PatternMatchingHelperMethods._g119(line, index, BracketType.Round))
                         {
                             int sourceIndex = StringExtensions._g1502(line, assignSource, assignIndex + 1);
-                            line = StringHelper._g1534(line) + line.Substring(sourceIndex);
+                            line = StringHelper.GetLeadingWhitespace(line) + line.Substring(sourceIndex);
                             lineIndex++;
-                            lines.Insert(lineIndex, StringHelper._g1534(line) + assignTarget + " = " + assignSource + ";");
+                            lines.Insert(lineIndex, StringHelper.GetLeadingWhitespace(line) + assignTarget + " = " + assignSource + ";");
                         }
                     }
                 }
@@ -1005,7 +1005,7 @@ internal static partial class LineFormatting
                 {
                     string numberText = _g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None);
 
-                    if (numberText.Length != 0 && JavaToCSharpLogic.NumberHelperClass._g1299(numberText))
+                    if (numberText.Length != 0 && JavaToCSharpLogic.NumberHelperClass.IsDigits(numberText))
                     {
                         char nextChar = line[dotIndex + 1];
 
@@ -1013,7 +1013,7 @@ internal static partial class LineFormatting
                         {
                             char charAfterSuffix = dotIndex + 2 < line.Length ? line[dotIndex + 2] : ' ';
 
-                            if (!char.IsDigit(charAfterSuffix) && charAfterSuffix != '(' && charAfterSuffix != '[' && !IdentifierHelper._g922(charAfterSuffix) && JavaToCSharpLogic.NumberHelperClass._g1299(_g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None)))
+                            if (!char.IsDigit(charAfterSuffix) && charAfterSuffix != '(' && charAfterSuffix != '[' && !IdentifierHelper.IsIdentifierStartChar(charAfterSuffix) && JavaToCSharpLogic.NumberHelperClass.IsDigits(_g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None)))
                             {
                                 if (ProductInfo._g67 && StringHelper._g1539(line, 0, "import ", true, true))
                                 {
@@ -1023,7 +1023,7 @@ internal static partial class LineFormatting
                                 line = line.Insert(dotIndex + 1, "0");
                             }
                         }
-                        else if (!char.IsDigit(nextChar) && !IdentifierHelper._g922(nextChar))
+                        else if (!char.IsDigit(nextChar) && !IdentifierHelper.IsIdentifierStartChar(nextChar))
                         {
                             if (ProductInfo._g67 && StringHelper._g1539(line, 0, "import ", true, true))
                             {
@@ -1049,7 +1049,7 @@ internal static partial class LineFormatting
             if (AppCore._g43)
                 return;
 
-            if (angleIndex + 1 < line.Length && IdentifierHelper._g922(line[angleIndex + 1]))
+            if (angleIndex + 1 < line.Length && IdentifierHelper.IsIdentifierStartChar(line[angleIndex + 1]))
             {
                 line = line.Insert(angleIndex + 1, " ");
             }
@@ -1064,7 +1064,7 @@ internal static partial class LineFormatting
                 if (AppCore._g43)
                     return;
 
-                if (bracketIndex + 1 < line.Length && IdentifierHelper._g922(line[bracketIndex + 1]))
+                if (bracketIndex + 1 < line.Length && IdentifierHelper.IsIdentifierStartChar(line[bracketIndex + 1]))
                 {
                     line = line.Insert(bracketIndex + 1, " ");
                 }
@@ -1076,7 +1076,7 @@ internal static partial class LineFormatting
     {
         int compareIndex = StringExtensions._g1502(line, "== 0", endIndex);
 
-        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == '!')
+        if (startIndex > 0 && StringHelper.PreviousNonWhitespaceChar(line, startIndex - 1) == '!')
         {
             line = StringExtensions.Copyright_LorriVik_g1496(line, compareIndex, 2, ">");
             int notIndex = line.LastIndexOf('!', startIndex - 1);
@@ -1132,10 +1132,10 @@ internal static partial class LineFormatting
         openIndex = -1;
         closeIndex = -1;
 
-        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == '(' && endIndex < line.Length && StringHelper._g1578(line, endIndex) == '=' && !StringHelper._g1539(line, endIndex, "==", true, true))
+        if (startIndex > 0 && StringHelper.PreviousNonWhitespaceChar(line, startIndex - 1) == '(' && endIndex < line.Length && StringHelper.NextNonWhitespaceChar(line, endIndex) == '=' && !StringHelper._g1539(line, endIndex, "==", true, true))
         {
             openIndex = line.LastIndexOf('(', startIndex - 1);
-            closeIndex = PatternMatchingHelperMethods._g112(line, openIndex);
+            closeIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
 
             if (closeIndex > -1 && !StringHelper._g1539(line, 0, CSharpConstants._g562, true, true))
             {
@@ -1169,7 +1169,7 @@ internal static partial class LineFormatting
             return false;
         }
 
-        int closeParen = PatternMatchingHelperMethods._g112(line, openIndex);
+        int closeParen = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
 
         if (closeParen == -1)
         {
@@ -1188,7 +1188,7 @@ internal static partial class LineFormatting
             return false;
         }
 
-        if (castType.StartsWith('(') && PatternMatchingHelperMethods._g112(castType, 0) != castType.Length - 1)
+        if (castType.StartsWith('(') && PatternMatchingHelperMethods.FindClosingBracket(castType, 0) != castType.Length - 1)
         {
             return false;
         }
@@ -1198,7 +1198,7 @@ internal static partial class LineFormatting
 
         if (openIndex != 0)
         {
-            preceding = StringHelper._g1580(line, openIndex - 1);
+            preceding = StringHelper.PreviousNonWhitespaceChar(line, openIndex - 1);
 
             switch (preceding)
             {
@@ -1216,7 +1216,7 @@ internal static partial class LineFormatting
                 case '>':
                     int angleIndex = line.LastIndexOf('>', openIndex - 1);
 
-                    if (PatternMatchingHelperMethods.Copyright_LorriVik_g131(line, angleIndex) > -1)
+                    if (PatternMatchingHelperMethods.FindOpeningGenericBracket(line, angleIndex) > -1)
                     {
                         return false;
                     }
@@ -1224,7 +1224,7 @@ internal static partial class LineFormatting
 
                 case ')':
                     int previousClose = line.LastIndexOf(')', openIndex);
-                    int previousOpen = PatternMatchingHelperMethods._g113(line, previousClose);
+                    int previousOpen = PatternMatchingHelperMethods.FindOpeningBracket(line, previousClose);
 
                     if (previousOpen > -1)
                     {
@@ -1242,9 +1242,9 @@ internal static partial class LineFormatting
                     break;
 
                 default:
-                    if (IdentifierHelper._g924(preceding))
+                    if (IdentifierHelper.IsIdentifierLetter(preceding))
                     {
-                        if (!Keywords.Copyright_LorriVik_g1131(IdentifierHelper._g928(line, openIndex - 1)))
+                        if (!Keywords.IsReservedCSharpKeyword(IdentifierHelper._g928(line, openIndex - 1)))
                         {
                             return false;
                         }
@@ -1288,7 +1288,7 @@ internal static partial class LineFormatting
             return false;
         }
 
-        char nextChar = StringHelper._g1578(line, closeParen + 1);
+        char nextChar = StringHelper.NextNonWhitespaceChar(line, closeParen + 1);
 
         if (nextChar == '.')
         {

@@ -3931,20 +3931,8 @@ internal static partial class DataTypeHelperClass
 
 internal static partial class DataTypeHelperClass
 {
-    public static bool Copyright_LorriVik_g1856(string item) => IsIntegral(item);
     public static bool _g1862(UnderlyingType type) => IsNumericDataType(type);
-    public static UnderlyingType Copyright_LorriVik_g1871(string typeName) => GetUnderlyingType(typeName);
-    public static string _g1875(UnderlyingType type) => GetTargetTypeName(type);
-    public static UnderlyingType _g1879(string item) => GetExpressionUnderlyingType(item);
-    public static bool _g1902(UnderlyingType source, UnderlyingType target) => IsAssignable(source, target);
     public static bool ElvaLin_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
     public static bool Copyright_LorriVik_g1911(string typeName, string otherTypeName) => IsSameType(typeName, otherTypeName);
-    public static bool _g1917(string typeName) => IsNullableName(typeName);
-    public static string _g1628(string item, bool explicitOnly) => GetDataType(item, explicitOnly);
     public static bool _g1630(string item, out string dataType, out string genericArguments, out string arrayDimensions, bool isTranslateDataType = false, bool isApplicationType = false) => TryGetDataType(item, out dataType, out genericArguments, out arrayDimensions, isTranslateDataType, isApplicationType);
-    public static bool _g1853(string item) => IsString(item);
-    public static bool _g1869(string typeName) => IsPrimitiveDataType(typeName);
-    public static string ElvaLin_g1906(string typeName, int scopeId) => GetFullTypeName(typeName, scopeId);
-    public static string Copyright_LorriVik_g1906(string typeName, int scopeId) => GetFullTypeName(typeName, scopeId);
-    public static bool _g1925(string line, int position, string typeName, bool unused) => IsUsedAsType(line, position, typeName, unused);
 }

@@ -50,7 +50,7 @@ using System.Text;
             line = StringHelper._g1558(line, CSharpConstants._g413 + " ", "", false, true);
 
             ConversionStepStatics._g2195(ref line, true, false);
-            string enumName = SourceTools._g1017(line);
+            string enumName = SourceTools.GetEnumName(line);
             currentEnumName = enumName;
             ConversionStepStatics.ElvaLin_g2201(ref line);
 
@@ -102,7 +102,7 @@ using System.Text;
             }
 
             string tempString;
-            if (IdiomaticNaming._g685(enumName, out tempString))
+            if (IdiomaticNaming.TryGetTypeName(enumName, out tempString))
             {
                 line = StringHelper._g1558(line, enumName, tempString, false, true);
             }
@@ -124,14 +124,14 @@ using System.Text;
                         if (lineType == SourceTools.HeaderKind.MemberDeclaration)
                         {
                             foreach (string member in StringHelper._g1559(line, ',', false)) // one field per constant of the line
-                                ConvertMemberToField(StringHelper._g1534(line) + member.Trim(), output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
+                                ConvertMemberToField(StringHelper.GetLeadingWhitespace(line) + member.Trim(), output, memberIsSpecificClassBody, memberIsLambdaInCallToEnumConstructor, ref trailingComment, classContext._g2140);
                             appendedToOutput = true;
 
                             return;
                         }
                         else if (lineType == SourceTools.HeaderKind.FieldDeclaration)
                         {
-                            LambdaBlockConverter._g2105(ref line, lines, lineIndex, ref nextLineIndex, classContext, output);
+                            LambdaBlockConverter.ExtractLambdaBlocks(ref line, lines, lineIndex, ref nextLineIndex, classContext, output);
 
                             bool tempBoolean;
                             FieldTools.ElvaLin_g2446(ref line, ElvaLin_g2331._g2332._g1424(), SourcePassNumber.None, ElvaLin_g2331._g2332._g2344, true, false, lines, sourceContext, out tempBoolean, classContext._g2137, classContext._g2138);
@@ -144,7 +144,7 @@ using System.Text;
                         }
                         else if (lineType == SourceTools.HeaderKind.StandardMethodHeader)
                         {
-                            if (SourceTools._g1010(line))
+                            if (SourceTools.IsAbstractMethod(line))
                                 classContext._g2159(ref line, lines, lineIndex, relatedLines, ref trailingComment);
                             else
                                 classContext._g2150(ref line, lines, lineIndex, relatedLines, ref trailingComment);
@@ -191,7 +191,7 @@ using System.Text;
                         {
                             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumField);
 
-                            line = CommentConstants.ElvaLin_g151(line);
+                            line = CommentConstants.GetCommentFromLine(line);
 
                             skipFurtherConversion = true;
                         }
@@ -199,10 +199,10 @@ using System.Text;
                         {
                             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMethod);
 
-                            if (SourceTools._g1010(line))
-                                line = CommentConstants.ElvaLin_g151(line);
+                            if (SourceTools.IsAbstractMethod(line))
+                                line = CommentConstants.GetCommentFromLine(line);
                             else
-                                LorriVik.JavaToCSharpLogic.BlockHelper._g493(ref line, lines, lineIndex);
+                                LorriVik.JavaToCSharpLogic.BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
 
                             skipFurtherConversion = true;
                         }
@@ -212,12 +212,12 @@ using System.Text;
                             if (memberIsSpecificClassBody)
                             {
                                 Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMemberValueSpecificClassBody);
-                                line = CommentConstants.ElvaLin_g151(line);
+                                line = CommentConstants.GetCommentFromLine(line);
                             }
                             else if (memberIsLambdaInCallToEnumConstructor)
                             {
                                 Sharp_Conversion_Logic.Messages._g1242(ConversionNote.EnumMemberLambdaInConstructorCall);
-                                line = CommentConstants.ElvaLin_g151(line);
+                                line = CommentConstants.GetCommentFromLine(line);
                             }
 
                             skipFurtherConversion = true;
@@ -229,7 +229,7 @@ using System.Text;
                             if (tempString.EndsWith(')'))
                             {
                                 int closeParenIndex = tempString.Length - 1;
-                                int openParenIndex = PatternMatchingHelperMethods._g113(tempString, closeParenIndex);
+                                int openParenIndex = PatternMatchingHelperMethods.FindOpeningBracket(tempString, closeParenIndex);
                                 string argumentList = PatternMatchingHelperMethods._g109(tempString, openParenIndex, closeParenIndex);
                                 int value;
                                 if (int.TryParse(argumentList, out value) == false)
@@ -279,7 +279,7 @@ using System.Text;
 
             List<string> resultMembers;
             bool abort;
-            JavaConstructConversion._g979(ref line, lines, lineIndex, out resultMembers, out abort, out lineType, memberListEnded);
+            JavaConstructConversion.ClassifyClassLevelLine(ref line, lines, lineIndex, out resultMembers, out abort, out lineType, memberListEnded);
 
             if (abort)
             {
@@ -289,7 +289,7 @@ using System.Text;
             else if (lineType == SourceTools.HeaderKind.MemberDeclaration && memberListEnded)
                 return;
 
-            string leadingWhiteSpace = StringHelper._g1534(line);
+            string leadingWhiteSpace = StringHelper.GetLeadingWhitespace(line);
             if (pendingPrefix.Length > 0)
             {
                 output.Append("\r\n" + leadingWhiteSpace + pendingPrefix);
@@ -320,7 +320,7 @@ using System.Text;
                 if (member.EndsWith(')'))
                 {
                     int closeParenIndex = member.Length - 1;
-                    int tempInt = PatternMatchingHelperMethods._g113(member, closeParenIndex);
+                    int tempInt = PatternMatchingHelperMethods.FindOpeningBracket(member, closeParenIndex);
                     if (tempInt > -1)
                     {
                         string argumentList = PatternMatchingHelperMethods._g109(member, tempInt, closeParenIndex);
@@ -359,7 +359,7 @@ using System.Text;
         private void ConvertMemberToField(string member, StringBuilder output, bool isSpecificClassBody, bool isLambdaInConstructorCall, ref string trailingComment, _g619 converter)
         {
             bool isLastMember = member.EndsWith(';');
-            string leadingWhiteSpace = StringHelper._g1534(member);
+            string leadingWhiteSpace = StringHelper.GetLeadingWhitespace(member);
 
             if (isSpecificClassBody || isLambdaInConstructorCall)
             {
@@ -371,7 +371,7 @@ using System.Text;
                 else if (isLambdaInConstructorCall)
                     Sharp_Conversion_Logic.Messages._g1243(output, ConversionNote.EnumMemberLambdaInConstructorCall);
 
-                Keywords._g1137(ref member);
+                Keywords.ConvertEscapedKeywords(ref member);
                 output.Append("\r\n" + CommentConstants._g143 + member);
             }
             else
@@ -381,12 +381,12 @@ using System.Text;
                 {
                     membersHaveArguments = true;
                     int closeParenIndex = member.Length - 1;
-                    int openParenIndex = PatternMatchingHelperMethods._g113(member, closeParenIndex);
+                    int openParenIndex = PatternMatchingHelperMethods.FindOpeningBracket(member, closeParenIndex);
                     string argumentList = PatternMatchingHelperMethods._g109(member, openParenIndex, closeParenIndex);
                     string memberName = member.Substring(0, openParenIndex).Trim();
                     enumMemberNames.Add(memberName);
 
-                    string fieldDeclaration = MainPass._g2117("public static final " + currentEnumName + " " + memberName + " = new " + currentEnumName + "(\"" + memberName + "\", InnerEnum." + memberName + ", " + argumentList + ");", false, null, false);
+                    string fieldDeclaration = MainPass.ConvertFragment("public static final " + currentEnumName + " " + memberName + " = new " + currentEnumName + "(\"" + memberName + "\", InnerEnum." + memberName + ", " + argumentList + ");", false, null, false);
                     output.Append("\r\n" + leadingWhiteSpace + fieldDeclaration.Trim());
                 }
                 else
@@ -460,7 +460,7 @@ using System.Text;
             int openParenIndex = line.IndexOf('(');
             if (openParenIndex > -1)
             {
-                char nextChar = StringHelper._g1578(line, openParenIndex + 1);
+                char nextChar = StringHelper.NextNonWhitespaceChar(line, openParenIndex + 1);
                 if (nextChar == ')')
                     line = line.Insert(openParenIndex + 1, "string name, InnerEnum innerEnum");
                 else
@@ -474,11 +474,11 @@ using System.Text;
 
             if (methodContext._g2139)
             {
-                AppendValueListAdditions(output, StringHelper._g1534(line));
+                AppendValueListAdditions(output, StringHelper.GetLeadingWhitespace(line));
             }
             else
             {
-                AppendInstanceInitialization(output, StringHelper._g1534(line));
+                AppendInstanceInitialization(output, StringHelper.GetLeadingWhitespace(line));
             }
         }
 
@@ -501,7 +501,7 @@ using System.Text;
 
         private void AppendStandardMethods(StringBuilder output, string line, _g619 converter)
         {
-            string extraIndent = StringHelper._g1534(line) + _g1932._g1947;
+            string extraIndent = StringHelper.GetLeadingWhitespace(line) + _g1932._g1947;
 
             if (hasValues == false)
             {

@@ -103,7 +103,7 @@ internal sealed class ImportReplacement
 				return;
 
 			int qualifiedEnd = qualifiedIndex + qualifiedName.Length;
-			if (qualifiedEnd >= line.Length || StringHelper._g1578(line, qualifiedEnd) != '.')
+			if (qualifiedEnd >= line.Length || StringHelper.NextNonWhitespaceChar(line, qualifiedEnd) != '.')
 			{
 				if (makeNullable)
 					line = StringExtensions.ElvaLin_g1496(line, qualifiedIndex, qualifiedName.Length, csharpType + "?");
@@ -120,11 +120,11 @@ internal sealed class ImportReplacement
 				return;
 
 			int shortEnd = shortIndex + shortName.Length;
-			if (shortEnd >= line.Length || StringHelper._g1578(line, shortEnd) != '.')
+			if (shortEnd >= line.Length || StringHelper.NextNonWhitespaceChar(line, shortEnd) != '.')
 			{
 				if (Source.Convert.DeclarationRegistry._g2332._g1615(shortName))
 					break;
-				if (JavaToCSharpLogic.DataTypeHelperClass._g1925(line, shortIndex, shortName, false))
+				if (JavaToCSharpLogic.DataTypeHelperClass.IsUsedAsType(line, shortIndex, shortName, false))
 					continue;
 
 				if (makeNullable)

@@ -1249,10 +1249,5 @@ internal static partial class JMethodPropertyGetterSetterHelper
 		return "";
 	}
 
-	public static bool _g2015(ref string javaCode, int classTypeDeclPos) => CreateOrMarkGetPropertyCandidate(ref javaCode, classTypeDeclPos);
-	public static bool Copyright_LorriVik_g2016(ref string javaCode, int classTypeDeclPos) => CreateOrMarkIsPropertyCandidate(ref javaCode, classTypeDeclPos);
-	public static bool _g2017(ref string javaCode, int classTypeDeclPos, string className) => CreateOrMarkSetPropertyCandidate(ref javaCode, classTypeDeclPos, className);
-	public static bool _g2019(string methodHeader, string methodName, out JMethodTypeEnum propertyType) => IsPropertyCandidate(methodHeader, methodName, out propertyType);
-	public static string _g2022(string javaName, JMethodTypeEnum propertyType) => GetJavaToCSharpPropertyName(javaName, propertyType);
 	public static bool _g2023(ref string methodHeaderPropertyName, ref string originalPropertyName, int methodHeaderStart, List<string> methodCode, ref int currentPosition, string className) => ConvertToProperty(ref methodHeaderPropertyName, ref originalPropertyName, methodHeaderStart, methodCode, ref currentPosition, className);
 }

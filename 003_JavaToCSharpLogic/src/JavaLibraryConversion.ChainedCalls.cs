@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 internal static partial class JavaLibraryConversion
 {
-	public static string _g192(string javaTypeName) => GetMappedTypeName(javaTypeName);
-	public static void _g195(ref string code) => RestoreStreamTypeNames(ref code);
 	public static void _g293(ref string statement) => ConvertFunctionalInterfaces(ref statement);
 	public static void ConvertCharacterMethods(ref string line) => Copyright_LorriVik_g226(ref line, StaticImports); // Character.isDigit -> char.IsDigit (isDigit too after "import static java.lang.Character.*;")
 	public static JavaToCSharpLogic.StaticImportFlags StaticImports { get; set; } = new JavaToCSharpLogic.StaticImportFlags(); // the file's static imports: registered by the main pass's import handler, new for each file (FileConversionReset)
@@ -27,7 +25,7 @@ internal static partial class JavaLibraryConversion
 			int nameEnd = end + 1;
 			while (nameEnd < csCode.Length && (char.IsLetterOrDigit(csCode[nameEnd]) || csCode[nameEnd] == '_'))
 				nameEnd++;
-			end = nameEnd < csCode.Length && csCode[nameEnd] == '(' ? PatternMatchingHelperMethods._g112(csCode, nameEnd) + 1 : nameEnd;
+			end = nameEnd < csCode.Length && csCode[nameEnd] == '(' ? PatternMatchingHelperMethods.FindClosingBracket(csCode, nameEnd) + 1 : nameEnd;
 			if (end == 0)
 				return;
 		}

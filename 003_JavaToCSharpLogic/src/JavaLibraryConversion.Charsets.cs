@@ -3,7 +3,6 @@ using System.Collections.Generic;
 internal static partial class JavaLibraryConversion
 {
 	internal static Dictionary<string, string> _g179 => mathMethodNames;
-	public static bool _g199(string typeName) => IsSetType(typeName);
 	internal static IReadOnlyList<string> _g237 => hexStringMethods;
 	internal static IReadOnlyList<string> _g239 => binaryStringMethods;
 	internal static IReadOnlyList<string> Copyright_LorriVik_g241 => octalStringMethods;

@@ -26,7 +26,7 @@ static partial class JavaLibraryConversion
 
 	public static void ConvertBigDecimalMethodCall(ref string line, string expression, ref int expressionStart, ref int expressionEnd)
 	{
-		if (ObjectInvocations._g1278(ref line, expressionEnd, "compareTo", "CompareTo", 1))
+		if (ObjectInvocations.ReplaceMethodAt(ref line, expressionEnd, "compareTo", "CompareTo", 1))
 			return;
 		foreach (var operation in bigDecimalOperations)
 			operation._g187(ref line, expression, ref expressionStart, ref expressionEnd);
@@ -47,9 +47,9 @@ static partial class JavaLibraryConversion
 		}
 		else
 			return;
-		if (ObjectInvocations._g1278(ref line, memberStart, "toByteArray", "ToByteArray", 0))
+		if (ObjectInvocations.ReplaceMethodAt(ref line, memberStart, "toByteArray", "ToByteArray", 0))
 			return;
-		if (ObjectInvocations._g1278(ref line, memberStart, "toString", "ToString", 0))
+		if (ObjectInvocations.ReplaceMethodAt(ref line, memberStart, "toString", "ToString", 0))
 			return;
 		if (StringHelper._g1539(line, memberStart, ".intValue()", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
@@ -64,7 +64,7 @@ static partial class JavaLibraryConversion
 		else if (StringHelper._g1539(line, memberStart, ".modPow(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
 			if (argumentsEnd > -1)
 			{
 				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
@@ -81,7 +81,7 @@ static partial class JavaLibraryConversion
 		else if (StringHelper._g1539(line, memberStart, ".max(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
 			if (argumentsEnd > -1)
 			{
 				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
@@ -98,7 +98,7 @@ static partial class JavaLibraryConversion
 		else if (StringHelper._g1539(line, memberStart, ".min(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
-			var argumentsEnd = PatternMatchingHelperMethods._g112(line, openIndex);
+			var argumentsEnd = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
 			if (argumentsEnd > -1)
 			{
 				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
@@ -332,7 +332,7 @@ static partial class JavaLibraryConversion
 			if (AppCore._g43)
 				return;
 			var afterClass = classIndex + ".class".Length;
-			if (StringHelper._g1578(code, afterClass) != '(')
+			if (StringHelper.NextNonWhitespaceChar(code, afterClass) != '(')
 			{
 				var typeName = _g1688._g1753(code, classIndex, Copyright_LorriVik_g1686.None).Trim();
 				if (typeName.Length > 0)
@@ -395,7 +395,7 @@ static partial class JavaLibraryConversion
 			var afterName = index + genericTypeName.Length;
 			if (afterName == code.Length)
 				code = code.Substring(0, index) + nonGenericTypeName;
-			else if (StringHelper._g1578(code, afterName) != '<')
+			else if (StringHelper.NextNonWhitespaceChar(code, afterName) != '<')
 				code = code.Substring(0, index) + nonGenericTypeName + code.Substring(afterName);
 		}
 	}
@@ -434,7 +434,7 @@ static partial class JavaLibraryConversion
 			if (AppCore._g43)
 				return;
 			var openIndex = code.IndexOf('(', index);
-			var closeIndex = PatternMatchingHelperMethods._g112(code, openIndex);
+			var closeIndex = PatternMatchingHelperMethods.FindClosingBracket(code, openIndex);
 			if (closeIndex > -1)
 			{
 				var argument = PatternMatchingHelperMethods._g109(code, openIndex, closeIndex);
@@ -443,7 +443,7 @@ static partial class JavaLibraryConversion
 					var preceding = code.Substring(0, index);
 					if (preceding.EndsWith(')'))
 					{
-						var typeofOpenIndex = PatternMatchingHelperMethods._g113(preceding, preceding.Length - 1);
+						var typeofOpenIndex = PatternMatchingHelperMethods.FindOpeningBracket(preceding, preceding.Length - 1);
 						if (typeofOpenIndex > -1 && StringHelper._g1540(preceding, typeofOpenIndex - 1, "typeof", ignoreCase: true, treatLettersAsCaseSensitive: true))
 						{
 							var typeExpression = _g1688._g1753(code, index, Copyright_LorriVik_g1686.None).Trim();

@@ -48,7 +48,7 @@ internal static partial class MemberReferenceMatcher
         argumentsStart = _g1688._g1730(line, position, name, out arguments);
         if (argumentsStart > -1)
         {
-            endPosition = 1 + PatternMatchingHelperMethods._g112(line, argumentsStart);
+            endPosition = 1 + PatternMatchingHelperMethods.FindClosingBracket(line, argumentsStart);
         }
         else
         {
@@ -74,7 +74,7 @@ internal static partial class MemberReferenceMatcher
         string expression = _g1688._g1753(line, position - 1, ElvaLin_g1686.None).Trim();
         if (expression.StartsWith('('))
         {
-            int closeIndex = PatternMatchingHelperMethods._g112(expression, 0);
+            int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(expression, 0);
             if (closeIndex == expression.Length - 1)
             {
                 PrecedingQualifierCache.TryAdd(line + position.ToString(), expression);
@@ -110,7 +110,7 @@ internal static partial class MemberReferenceMatcher
             }
             baseName = qualifier[..angleIndex].TrimEnd();
             typeArguments = qualifier[angleIndex..];
-            typeArgumentCount = GenericTypeHelper._g912(typeArguments);
+            typeArgumentCount = GenericTypeHelper.CountTypeArguments(typeArguments);
         }
         else
         {
@@ -141,10 +141,10 @@ internal static partial class MemberReferenceMatcher
         {
             if (genericPart.Length == 0)
             {
-                return new _g422(JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1906(typeName, 0), genericPart, suffix);
+                return new _g422(JavaToCSharpLogic.DataTypeHelperClass.GetFullTypeName(typeName, 0), genericPart, suffix);
             }
-            int arity = GenericTypeHelper._g912(genericPart);
-            return new _g422(JavaToCSharpLogic.DataTypeHelperClass.ElvaLin_g1906(typeName, arity), genericPart, suffix);
+            int arity = GenericTypeHelper.CountTypeArguments(genericPart);
+            return new _g422(JavaToCSharpLogic.DataTypeHelperClass.GetFullTypeName(typeName, arity), genericPart, suffix);
         }
         return null;
     }
@@ -186,7 +186,7 @@ internal static partial class MemberReferenceMatcher
             int argumentsStart = _g1688._g1730(line, position, name, out arguments);
             if (argumentsStart > -1)
             {
-                endPosition = 1 + PatternMatchingHelperMethods._g112(line, argumentsStart);
+                endPosition = 1 + PatternMatchingHelperMethods.FindClosingBracket(line, argumentsStart);
             }
             else
             {
@@ -300,7 +300,7 @@ internal static partial class MemberReferenceMatcher
     }
     private static bool IsPrecededByModifier(string line, string previousWord, _g408 member, string name, int position)
     {
-        if (Keywords.ElvaLin_g1131(previousWord))
+        if (Keywords.IsReservedCSharpKeyword(previousWord))
         {
             if (((member == null) || (!member.ElvaLin_g411)) && (previousWord == Keywords._g1138))
             {
@@ -427,7 +427,7 @@ internal static partial class MemberReferenceMatcher
                             {
                                 if (argumentList.Length > 0)
                                 {
-                                    if (Source.Convert.MemberOverloadHelper._g1377(StringHelper._g1559(argumentList, ',', false), member, argumentTypes))
+                                    if (Source.Convert.MemberOverloadHelper.IsArgumentMismatch(StringHelper._g1559(argumentList, ',', false), member, argumentTypes))
                                     {
                                         return true;
                                     }
@@ -437,7 +437,7 @@ internal static partial class MemberReferenceMatcher
                     }
                     if (!member._g410 && !forceCheck)
                     {
-                        int closeIndex = PatternMatchingHelperMethods._g112(line, argumentsStart);
+                        int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(line, argumentsStart);
                         if (closeIndex > -1)
                         {
                             if ((closeIndex + 1 < line.Length) && (line[closeIndex + 1] == '.'))
@@ -466,7 +466,7 @@ internal static partial class MemberReferenceMatcher
             if (allowInvocation)
             {
                 int openIndex = line.IndexOf('(', position);
-                int closeIndex = PatternMatchingHelperMethods._g112(line, openIndex);
+                int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
                 if (closeIndex > -1)
                 {
                     if (PatternMatchingHelperMethods._g109(line, openIndex, closeIndex).Length > 0)
@@ -521,7 +521,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (position > 1)
         {
-            if (LineFormatting.ElvaLin_g466(line, name, position))
+            if (LineFormatting.IsCast(line, name, position))
             {
                 return true;
             }
@@ -529,7 +529,7 @@ internal static partial class MemberReferenceMatcher
         if (position > 0)
         {
             precedingText = line[..position].TrimEnd();
-            precedingChar = StringHelper._g1580(line, position - 1);
+            precedingChar = StringHelper.PreviousNonWhitespaceChar(line, position - 1);
         }
         else
         {
@@ -561,9 +561,9 @@ internal static partial class MemberReferenceMatcher
                         int closeIndex = line.IndexOf(')', endIndex);
                         if (closeIndex + 1 < line.Length)
                         {
-                            if (IdentifierHelper._g922(StringHelper._g1578(line, closeIndex + 1)))
+                            if (IdentifierHelper.IsIdentifierStartChar(StringHelper.NextNonWhitespaceChar(line, closeIndex + 1)))
                             {
-                                if (!Keywords.ElvaLin_g1131(IdentifierHelper.ElvaLin_g931(line, closeIndex + 1)))
+                                if (!Keywords.IsReservedCSharpKeyword(IdentifierHelper.ElvaLin_g931(line, closeIndex + 1)))
                                 {
                                     return true;
                                 }
@@ -575,7 +575,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (position > 1)
         {
-            if ((StringHelper._g1580(line, position - 1) == '('))
+            if ((StringHelper.PreviousNonWhitespaceChar(line, position - 1) == '('))
             {
                 if (StringHelper._g1540(line, position - 1, "typeof(", false, true))
                 {
@@ -600,7 +600,7 @@ internal static partial class MemberReferenceMatcher
         {
             if (previousWord.Length == 0)
             {
-                if (IdentifierHelper._g924(nextChar))
+                if (IdentifierHelper.IsIdentifierLetter(nextChar))
                 {
                     string nextWord = IdentifierHelper.ElvaLin_g931(line, endIndex);
                     if (nextWord.Length == 0)
@@ -673,7 +673,7 @@ internal static partial class MemberReferenceMatcher
     public static bool IsExcluded(string line, int position, string name, string qualifier, bool isVariable, bool assignmentTarget, Field.OriginKind origin, _g158 scope, _g408 member, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false)
     {
         int endIndex = position + name.Length;
-        char nextChar = StringHelper._g1578(line, endIndex);
+        char nextChar = StringHelper.NextNonWhitespaceChar(line, endIndex);
         if (!isVariable && RemoveTypeArguments(ref line, endIndex, nextChar))
         {
             if ((member == null) || (member._g412))
@@ -684,7 +684,7 @@ internal static partial class MemberReferenceMatcher
             {
                 return true;
             }
-            nextChar = StringHelper._g1578(line, endIndex);
+            nextChar = StringHelper.NextNonWhitespaceChar(line, endIndex);
         }
         if (assignmentTarget)
         {
@@ -800,7 +800,7 @@ internal static partial class MemberReferenceMatcher
         }
         isGetCall = StripGetCall(ref expression);
         char firstChar = expression[0];
-        if (!IdentifierHelper._g922(firstChar) && firstChar != '(')
+        if (!IdentifierHelper.IsIdentifierStartChar(firstChar) && firstChar != '(')
         {
             return;
         }
@@ -809,12 +809,12 @@ internal static partial class MemberReferenceMatcher
         int dotIndex;
         if (firstChar == '(')
         {
-            int closeIndex = PatternMatchingHelperMethods._g112(expression, 0);
+            int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(expression, 0);
             if (closeIndex > -1)
             {
                 if (closeIndex < expression.Length - 1)
                 {
-                    if (IdentifierHelper._g922(StringHelper._g1578(expression, closeIndex + 1)))
+                    if (IdentifierHelper.IsIdentifierStartChar(StringHelper.NextNonWhitespaceChar(expression, closeIndex + 1)))
                     {
                         return;
                     }
@@ -831,7 +831,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (text.EndsWith(']'))
         {
-            int bracketIndex = PatternMatchingHelperMethods._g118(text, text.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(text, text.Length - 1);
             if (bracketIndex > 0)
             {
                 text = text[..bracketIndex].TrimEnd();
@@ -843,7 +843,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (text.EndsWith(')'))
         {
-            int parenIndex = PatternMatchingHelperMethods._g113(text, text.Length - 1);
+            int parenIndex = PatternMatchingHelperMethods.FindOpeningBracket(text, text.Length - 1);
             if (parenIndex > 0)
             {
                 text = text[..parenIndex].TrimEnd();
@@ -857,7 +857,7 @@ internal static partial class MemberReferenceMatcher
         {
             if (text.EndsWith('>'))
             {
-                int angleIndex = PatternMatchingHelperMethods.ElvaLin_g131(text, text.Length - 1);
+                int angleIndex = PatternMatchingHelperMethods.FindOpeningGenericBracket(text, text.Length - 1);
                 if (angleIndex > -1)
                 {
                     text = text[..angleIndex].TrimEnd();
@@ -883,9 +883,9 @@ internal static partial class MemberReferenceMatcher
                         return;
                     }
                     isQualified = true;
-                    if ((qualifier[0] == '(') && (StringHelper._g1578(qualifier, 0) != '('))
+                    if ((qualifier[0] == '(') && (StringHelper.NextNonWhitespaceChar(qualifier, 0) != '('))
                     {
-                        int closeIndex = PatternMatchingHelperMethods._g112(qualifier, 0);
+                        int closeIndex = PatternMatchingHelperMethods.FindClosingBracket(qualifier, 0);
                         if ((closeIndex > -1) && (closeIndex != qualifier.Length - 1))
                         {
                             if (closeIndex + 1 < qualifier.Length)
@@ -909,7 +909,7 @@ internal static partial class MemberReferenceMatcher
         {
             if (expression.EndsWith(')'))
             {
-                int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
+                int openIndex = PatternMatchingHelperMethods.FindOpeningBracket(expression, expression.Length - 1);
                 if (openIndex > -1)
                 {
                     if (StringHelper._g1540(expression, openIndex - 1, ".get", false, true))
@@ -932,7 +932,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -941,7 +941,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(')'))
         {
-            int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
+            int openIndex = PatternMatchingHelperMethods.FindOpeningBracket(expression, expression.Length - 1);
             if (openIndex == -1)
             {
                 return false;
@@ -989,7 +989,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -1015,7 +1015,7 @@ internal static partial class MemberReferenceMatcher
         }
         if (expression.EndsWith(']'))
         {
-            int bracketIndex = PatternMatchingHelperMethods._g118(expression, expression.Length - 1);
+            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(expression, expression.Length - 1);
             if (bracketIndex > 0)
             {
                 expression = expression[..bracketIndex].TrimEnd();
@@ -1033,7 +1033,7 @@ internal static partial class MemberReferenceMatcher
         char nextChar;
         if (position + name.Length < line.Length)
         {
-            nextChar = StringHelper._g1578(line, position + name.Length);
+            nextChar = StringHelper.NextNonWhitespaceChar(line, position + name.Length);
         }
         else
         {
@@ -1135,7 +1135,7 @@ internal static partial class MemberReferenceMatcher
                     int arity;
                     if (instanceGenericPart.Length > 0)
                     {
-                        arity = GenericTypeHelper._g912(instanceGenericPart);
+                        arity = GenericTypeHelper.CountTypeArguments(instanceGenericPart);
                     }
                     else
                     {
@@ -1204,7 +1204,7 @@ internal static partial class MemberReferenceMatcher
                 int arity;
                 if (genericPart.Length > 0)
                 {
-                    arity = GenericTypeHelper._g912(genericPart);
+                    arity = GenericTypeHelper.CountTypeArguments(genericPart);
                 }
                 else
                 {
@@ -1248,8 +1248,6 @@ internal static partial class MemberReferenceMatcher
 internal static partial class MemberReferenceMatcher
 {
     public static bool _g1152(string line, string name, int position, out string qualifier, out int qualifierStart, out int endPosition, bool assignmentTarget, _g408 member, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool relaxedMatch = false) => IsClassLevelMethodReference(line, name, position, out qualifier, out qualifierStart, out endPosition, assignmentTarget, member, argumentTypes, checkArgumentTypes, relaxedMatch);
-    public static string _g1155(string line, int position) => GetPrecedingQualifier(line, position);
-    public static _g422 Copyright_LorriVik_g1156(string qualifier, out bool isKnownType) => ResolveQualifierType(qualifier, out isKnownType);
     public static bool _g1157(string line, string name, int position, _g158 scope, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, out string arguments, bool skipTypeCheck, string currentTypeName, _g408 member, bool assignmentTarget, Field.OriginKind origin, IReadOnlyList<VariableInfo> argumentTypes, bool checkArgumentTypes, bool checkUnqualifiedArgumentTypes, bool relaxedMatch = false, bool allowInvocation = false) => IsMethodReference(line, name, position, scope, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, out arguments, skipTypeCheck, currentTypeName, member, assignmentTarget, origin, argumentTypes, checkArgumentTypes, checkUnqualifiedArgumentTypes, relaxedMatch, allowInvocation);
     public static bool _g1158(string line, string name, int position, _g158 scope, bool isStatic, string typeName, int typeArity, IReadOnlyList<string> typeParameters, out string qualifier, out int qualifierStart, out int endPosition, bool skipTypeCheck, string currentTypeName, bool assignmentTarget, Field.OriginKind origin, bool allowInvocation = false) => IsFieldReference(line, name, position, scope, isStatic, typeName, typeArity, typeParameters, out qualifier, out qualifierStart, out endPosition, skipTypeCheck, currentTypeName, assignmentTarget, origin, allowInvocation);
     public static bool _g1159(string line, string name, int position, bool assignmentTarget, bool allowInvocation = false) => IsLocalVariableReference(line, name, position, assignmentTarget, allowInvocation);

@@ -495,6 +495,4 @@ internal static class Java_Member_Method
         return false;
     }
 
-    public static bool Copyright_LorriVik_g2186(ref string parameter, out string parameterName, out string convertedType, out string arraySuffix, out string generics, out string baseType, out bool isVarargs, out bool isFinal) => Parse_Parameter(ref parameter, out parameterName, out convertedType, out arraySuffix, out generics, out baseType, out isVarargs, out isFinal);
-    public static string _g2188(string parameterList, ref string addedTypeParameters, List<string> methodGenerics, bool processParameters, bool isConstructor, bool useParameterIndex, int parameterIndex) => Convert_Parameter_List(parameterList, ref addedTypeParameters, methodGenerics, processParameters, isConstructor, useParameterIndex, parameterIndex);
 }

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 // Obfuscated member names (_g1101 = Keywords) and the keyword names callers use.
 public static partial class Keywords
 {
-	internal static bool _g1117(string input) => IsJavaKeyword(input);
-	public static bool Copyright_LorriVik_g1131(string keyword) => IsReservedCSharpKeyword(keyword);
-	public static bool ElvaLin_g1131(string keyword) => IsReservedCSharpKeyword(keyword);
-	internal static void ElvaLin_g1136(ref string input) => RemoveNeedlessIdentifierEscapes(ref input);
-	internal static void _g1137(ref string input) => ConvertEscapedKeywords(ref input);
 	internal static string _g1138 => NewKeyword;
 	internal static string _g1139 => ReturnKeyword;
 	internal static string _g1140 => ThisKeyword;

@@ -63,9 +63,9 @@ public static partial class MainPass
 
 			ElvaLin_g2331._g2332._g1445(false, fileName);
 			TypeRegistry.Select(fileName); // the locals its Members pass recorded
-			FileConversionReset._g134();
-			FileConversionReset._g135();
-			FileConversionReset._g137();
+			FileConversionReset.ResetImports();
+			FileConversionReset.ResetHelperClasses();
+			FileConversionReset.ResetTypeCache();
 		}
 
 
@@ -127,7 +127,7 @@ public static partial class MainPass
 			_g5._g8 = String.Empty;
 
 		if (tracing)
-			CSTranslatorLog._g613(fileName, Environment.TickCount - startTicks, "MP");
+			CSTranslatorLog.AddToMostRecentFileLog(fileName, Environment.TickCount - startTicks, "MP");
 
 
 		if (usings.Length > 0)
@@ -163,7 +163,4 @@ internal static class FileConversionReset
 		ClassRegistry.LoadMembers(); // the options' member replacements
 	}
 
-	public static void _g134() => ResetImports();
-	public static void _g135() => ResetHelperClasses();
-	public static void _g137() => ResetTypeCache();
 }

@@ -105,12 +105,12 @@ internal static class IteratorLoopConverter
 
 			if (conditionReplaced)
 			{
-				line = StringHelper._g1534(line) + "for (" + headerParts[0].Trim() + "; " + headerParts[1].Trim() + "; " + headerParts[2].Trim() + ")";
+				line = StringHelper.GetLeadingWhitespace(line) + "for (" + headerParts[0].Trim() + "; " + headerParts[1].Trim() + "; " + headerParts[2].Trim() + ")";
 				openParenIndex = line.IndexOf('(');
 				List<string> newHeaderParts = StringHelper._g1559(PatternMatchingHelperMethods._g109(line, openParenIndex), ';', false);
 				if (String.IsNullOrWhiteSpace(newHeaderParts[0]) && newHeaderParts[2].Length == 0)
 				{// convert back to a while
-					line = StringHelper._g1534(line) + "while (" + newHeaderParts[1].Trim() + ")";
+					line = StringHelper.GetLeadingWhitespace(line) + "while (" + newHeaderParts[1].Trim() + ")";
 				}
 			}
 

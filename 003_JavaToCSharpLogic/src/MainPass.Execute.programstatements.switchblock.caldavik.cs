@@ -26,11 +26,11 @@ internal static partial class LambdaBlockConverter
 			var afterArrow = arrowIndex + arrow.Length;
 			var arrowEndsLine = afterArrow == System.MemoryExtensions.TrimEnd(System.MemoryExtensions.AsSpan(line)).Length;
 
-			if (!arrowEndsLine && afterArrow < line.Length && StringHelper._g1578(line, afterArrow) == '{')
+			if (!arrowEndsLine && afterArrow < line.Length && StringHelper.NextNonWhitespaceChar(line, afterArrow) == '{')
 			{// '->' is followed by a block
 
 				var blockStart = line.IndexOf('{', afterArrow);
-				int blockEnd = PatternMatchingHelperMethods._g112(line, blockStart);
+				int blockEnd = PatternMatchingHelperMethods.FindClosingBracket(line, blockStart);
 				if (blockEnd > -1)
 				{
 					lambdaTokenCount++;
@@ -40,13 +40,13 @@ internal static partial class LambdaBlockConverter
 					var body = line[(blockStart + 1)..blockEnd].Trim();
 					line = StringExtensions.ElvaLin_g1496(line, blockStart, 1 + blockEnd - blockStart, token);
 
-					Keywords._g1137(ref body);
+					Keywords.ConvertEscapedKeywords(ref body);
 					body = JavaToCSharp.CleanupPass._g939(body, out _, true, false, "", true);
 
 					var bodyLines = StringHelper._g1538(body);
 
 					List<string> blockLines = [];
-					var indent = StringHelper._g1534(line);
+					var indent = StringHelper.GetLeadingWhitespace(line);
 					blockLines.Add(indent + "{");
 					foreach (string bodyLine in bodyLines)
 						blockLines.Add(indent + _g1932._g1947 + bodyLine);
@@ -86,7 +86,7 @@ internal static partial class LambdaBlockConverter
 							joined += nextLine;
 							int openBraceIndex = joined.IndexOf('{');
 
-							int closeBraceIndex = PatternMatchingHelperMethods._g112(joined, openBraceIndex);
+							int closeBraceIndex = PatternMatchingHelperMethods.FindClosingBracket(joined, openBraceIndex);
 
 							if (closeBraceIndex > -1)
 							{
@@ -249,7 +249,7 @@ internal static partial class LambdaBlockConverter
 			code += blockLine;
 		}
 
-		Sharp_Conversion_Logic.Messages._g1234();
+		Sharp_Conversion_Logic.Messages.Reset_line_conversion_messages();
 		code = MainPass.ConvertLambdaBody(code, state);
 
 		blockLines.Clear();
@@ -264,10 +264,10 @@ internal static partial class LambdaBlockConverter
 			if (AppCore._g43)
 				return;
 
-			if (StringHelper._g1580(line, arrowIndex - 1) == ')')
+			if (StringHelper.PreviousNonWhitespaceChar(line, arrowIndex - 1) == ')')
 			{
 				int closeParenIndex = line.LastIndexOf(')', arrowIndex - 1);
-				int openParenIndex = PatternMatchingHelperMethods._g113(line, closeParenIndex);
+				int openParenIndex = PatternMatchingHelperMethods.FindOpeningBracket(line, closeParenIndex);
 				if (openParenIndex > -1)
 				{
 					var parameters = PatternMatchingHelperMethods._g109(line, openParenIndex, closeParenIndex);
@@ -275,7 +275,7 @@ internal static partial class LambdaBlockConverter
 					{
 						var returnedText = String.Empty;
 						var lambdaCount = StringExtensions._g1500(line, "->") ? state._g2135.Count : -1;
-						string convertedParameters = Java_Member_Method._g2188(parameters, ref returnedText, null, true, false, true, lambdaCount);
+						string convertedParameters = Java_Member_Method.Convert_Parameter_List(parameters, ref returnedText, null, true, false, true, lambdaCount);
 						line = StringExtensions.ElvaLin_g1496(line, openParenIndex + 1, closeParenIndex - openParenIndex - 1, convertedParameters);
 					}
 				}

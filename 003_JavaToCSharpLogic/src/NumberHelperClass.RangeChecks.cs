@@ -100,12 +100,10 @@ internal static partial class NumberHelperClass
     }
 
     public static char[] _g1297 => ArithmeticOperators;
-    public static bool _g1299(string text) => IsDigits(text);
     public static bool _g1301(string item) => IsNumericLiteral(item);
     public static bool _g1301(string item, out UnderlyingType type) => IsNumericLiteral(item, out type);
     public static bool ElvaLin_g1301(string item) => IsNumericLiteral(item);
     public static bool Copyright_LorriVik_g1301(string item, out UnderlyingType type) => IsNumericLiteral(item, out type);
-    public static bool _g1302(string item, UnderlyingType type) => IsOutOfRange(item, type);
     public static int _g1323(string item) => ToInt(item);
     public static bool _g1345(char c) => IsOctalDigit(c);
 }

@@ -6,16 +6,9 @@ internal static partial class PatternMatchingHelperMethods
 	public static string _g108(string text, int openingPosition) => GetTrimmedBracketContents(text, openingPosition);
 	public static string _g109(string text, int openingPosition) => GetBracketContents(text, openingPosition);
 	public static string _g109(string text, int openingPosition, int closingPosition) => GetBracketContents(text, openingPosition, closingPosition);
-	public static int Copyright_LorriVik_g111(string text, int position, BracketType type) => FindEnclosingOpeningBracket(text, position, type);
-	public static int _g112(string text, int openingPosition) => FindClosingBracket(text, openingPosition);
-	public static int _g113(string text, int closingPosition) => FindOpeningBracket(text, closingPosition);
-	public static int _g118(string text, int closingPosition) => FindStartOfGroupChain(text, closingPosition);
 	public static bool _g119(string text, int position, BracketType type) => IsWithinBrackets(text, position, type);
-	public static Stack<BracketType> _g122(string text, int position) => GetOpenScopes(text, position);
 	public static int _g128(string text, int openingPosition) => FindEndOfGroupChain(text, openingPosition);
 	public static int _g130(string text, int openingPosition) => FindClosingGenericBracket(text, openingPosition);
-	public static int Copyright_LorriVik_g131(string text, int closingPosition) => FindOpeningGenericBracket(text, closingPosition);
-	public static int ElvaLin_g131(string text, int closingPosition) => FindOpeningGenericBracket(text, closingPosition);
 
 	// closing bracket of the bracket at the given position (outside string and char literals)
 	public static int FindClosing(string text, int openingPosition) => FindClosingBracket(text, openingPosition);

@@ -61,7 +61,7 @@ namespace JavaToCSharpLogic
 
                         if (value.ContainsType(typeName))
                         {
-                            int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper._g912(argsAndOffset) : 0;
+                            int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper.CountTypeArguments(argsAndOffset) : 0;
 
                             string qualifiedName = (importedFirst.Length > 0 ? importedFirst + "." : "") + typeName;
 
@@ -83,9 +83,9 @@ namespace JavaToCSharpLogic
 
                 if (!isImported && !StringExtensions._g1498(qual, "System"))
                 {
-                    int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper._g912(argsAndOffset) : 0;
+                    int argsCount = argsAndOffset.Length > 0 ? GenericTypeHelper.CountTypeArguments(argsAndOffset) : 0;
 
-                    if (Source.Convert.DeclarationRegistry._g2332._g1615(qual, argsCount, out EnumTypeInfo? entityData) || (argsCount == 0 && JavaToCSharpLogic.DataTypeHelperClass._g1869(qual)))
+                    if (Source.Convert.DeclarationRegistry._g2332._g1615(qual, argsCount, out EnumTypeInfo? entityData) || (argsCount == 0 && JavaToCSharpLogic.DataTypeHelperClass.IsPrimitiveDataType(qual)))
                     {
                         System.Collections.Generic.List<_g1482>? entityGenericTypeParameters;
                         if (entityData != null)

@@ -212,8 +212,6 @@ internal static class Rectangular_Array_Methods
         }
     }
 
-    internal static void _g1075(string elementType, string genericTypes, IReadOnlyList<string> sizeExpressions) => StoreData(elementType, genericTypes, sizeExpressions);
     internal static string ElvaLin_g1076 => GetHelperClassName;
     internal static string Copyright_LorriVik_g1076 => GetHelperClassName;
-    internal static string _g1078(string elementType) => Get_Method_Name(elementType);
 }

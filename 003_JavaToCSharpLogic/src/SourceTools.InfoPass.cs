@@ -51,9 +51,7 @@ public static partial class SourceTools
 		return nameIndex < 1 ? "" : StripModifiers(code.Substring(0, nameIndex).Trim());
 	}
 
-	public static HeaderKind _g1005(string line, bool followedByBlock, string currentTypeName) => GetHeaderKind(line, followedByBlock, currentTypeName);
 
-	public static bool _g1010(string line) => IsAbstractMethod(line);
 
 	// "if (...)", "else", "for (...)", "while (...)", "do": a control statement whose single-statement body is on the next line
 	public static bool _g1014(string line)
@@ -67,9 +65,7 @@ public static partial class SourceTools
 		return (firstWord == "if" || firstWord == "for" || firstWord == "while" || firstWord == "foreach") && code.EndsWith(')');
 	}
 
-	public static bool _g1015(List<string> lines, int lineIndex, bool notAllowedHere) => IsStaticInitializerBlock(lines, lineIndex, notAllowedHere);
 
-	public static string _g1017(string line) => GetEnumName(line);
 
 	// the line is complete: the next line does not continue it
 	public static bool _g1023(string line)
@@ -78,13 +74,11 @@ public static partial class SourceTools
 		return code.Length == 0 || code.EndsWith(';') || code.EndsWith('{') || code.EndsWith('}') || code.EndsWith(':') || _g1014(code);
 	}
 
-	public static string _g1027(string line) => MethodReturnType(line);
 
 	// suffixes of the labels that replace Java's labelled 'continue' and 'break'
 	public const string Copyright_LorriVik_g1031 = "Continue";
 	public const string _g1032 = "Break";
 
-	public static bool _g1035(HeaderKind kind) => IsClassOrInterfaceOrRecordHeader(kind);
 
 	// a switch expression ("x = switch (y) ...", "return switch (y) ..."), not a switch statement
 	public static bool Copyright_LorriVik_g1036(string line, List<string> lines, int lineIndex, out int switchIndex)
@@ -101,7 +95,6 @@ public static partial class SourceTools
 		return true;
 	}
 
-	internal static void _g1037(EnumTypeInfo type) => ResolveBaseClass(type);
 
 	public static void Copyright_LorriVik_g1041(string line, out List<string> argumentNames, out Dictionary<string, List<string>> namedArguments) => GetConstructorArgumentNames(line, out argumentNames, out namedArguments);
 

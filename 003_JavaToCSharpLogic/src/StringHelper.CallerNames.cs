@@ -1,22 +1,17 @@
 using System;
 using System.Collections.Generic;
 
-// The names the files call StringHelper's members by: the obfuscated numbers (_g1534 ... _g1590, in declaration
+// The names the files call StringHelper's members by: the obfuscated numbers (_g1537 ... _g1568, in declaration
 // order) and the readable synonyms of the alias classes (TextHelper, StringUtility, CodeText, Common ...).
 // Parameter names follow the named arguments of the callers.
 public static partial class StringHelper
 {
-    public static string _g1534(string text) => GetLeadingWhitespace(text);
     public static string _g1537 => SharedText;
     public static List<string> _g1538(string text) => SplitLines(text);
     public static bool _g1539(string text, int index, char value, bool includeSubstrings) => IsNext(text, index, value, includeSubstrings);
     public static bool _g1539(string text, int index, string word, bool includeSubstrings, bool treatLettersAsCaseSensitive = true) => IsNext(text, index, word, includeSubstrings, treatLettersAsCaseSensitive);
     public static bool _g1540(string text, int index, char value, bool ignoreCase) => IsPrevious(text, index, value, ignoreCase);
     public static bool _g1540(string text, int index, string word, bool ignoreCase, bool treatLettersAsCaseSensitive = true) => IsPrevious(text, index, word, ignoreCase, treatLettersAsCaseSensitive);
-    public static bool Copyright_LorriVik_g1541(string text) => IsCharLiteral(text);
-    public static bool _g1545(string text) => IsSingleStringLiteral(text);
-    public static string _g1547(string input) => CapitalizeFirst(input);
-    public static int _g1554(string text, int start) => FindStringEnd(text, start);
     public static string Copyright_LorriVik_g1556(string text, string oldValue, string newValue, bool ignoreCase, bool treatLettersAsCaseSensitive = true) => ReplaceWord(text, oldValue, newValue, ignoreCase, treatLettersAsCaseSensitive);
     public static string ElvaLin_g1556(string text, string oldValue, string newValue, bool replaceAll, bool caseSensitive = true) => ReplaceWord(text, oldValue, newValue, replaceAll, caseSensitive);
     public static string _g1558(string text, string oldValue, string newValue, bool ignoreCase = true, bool treatLettersAsCaseSensitive = true) => ReplaceNonMemberWord(text, oldValue, newValue, ignoreCase, treatLettersAsCaseSensitive);
@@ -25,18 +20,9 @@ public static partial class StringHelper
     public static int _g1562(string text, string word, int startIndex = 0, bool ignoreCase = true) => IndexOfOutsideLiterals(text, word, startIndex, ignoreCase);
     public static int _g1564(string text, string value, int startIndex = 0, bool caseSensitive = true) => IndexOfTextOutsideLiterals(text, value, startIndex, caseSensitive);
     public static int _g1565(string text, string word, int startIndex = 0, bool treatLettersAsCaseSensitive = true) => IndexOfNonMemberWord(text, word, startIndex, treatLettersAsCaseSensitive);
-    public static void Copyright_LorriVik_g1566(ref string text) => CollapseSpaces(ref text);
     public static int _g1567(string text, char value, int startIndex = -1) => LastIndexOfOutsideLiterals(text, value, startIndex);
     public static int _g1567(string text, string word, int startIndex = -1, bool caseSensitive = true) => LastIndexOfOutsideLiterals(text, word, startIndex, caseSensitive);
     public static int _g1568(string text, string word, int startIndex = -1, bool caseSensitive = true) => LastIndexOfNonMemberWord(text, word, startIndex, caseSensitive);
-    public static int _g1574(string text, int index) => FindCharLiteralEnd(text, index);
-    public static int _g1575(string text, string word) => CountWord(text, word);
-    public static int Copyright_LorriVik_g1576(string text, char value) => CountChar(text, value);
-    public static char _g1578(string text, int startIndex) => NextNonWhitespaceChar(text, startIndex);
-    public static char _g1580(string text, int startIndex) => PreviousNonWhitespaceChar(text, startIndex);
-    public static string _g1584(int count, string value) => Repeat(count, value);
-    public static string _g1587(string line) => IndentToTabs(line);
-    public static string _g1590(string text, int count) => RemoveLeadingWhitespace(text, count);
 
     // a word, char or text at a position (skipping whitespace when asked): forwards to IsNext / IsPrevious
     public static bool StartsWithAt(string text, int index, char value, bool skipWhitespace) => IsNext(text, index, value, skipWhitespace);

@@ -83,7 +83,7 @@ internal static partial class JavaTypeConversion
 		{
 			return typeName;
 		}
-		string lowerCaseForm = JavaLibraryConversion._g192(typeName);
+		string lowerCaseForm = JavaLibraryConversion.GetMappedTypeName(typeName);
 		if (lowerCaseForm.Length > 0)
 		{
 			return lowerCaseForm;
@@ -124,5 +124,4 @@ internal static partial class JavaTypeConversion
 		}
 	}
 
-	public static string _g2033(string typeName) => ConvertTypeName(typeName);
 }

@@ -12,5 +12,4 @@ internal sealed partial class VariableInfo
     public VariableInfo _g139 => Copy;
     public ConverterBehavior Behavior => JavaType.Length > 0 && JavaType != CSharpType ? new ConverterBehavior(JavaType, CSharpType, "") : null;
 
-    public void _g2329() => RefreshFromTypeCode();
 }

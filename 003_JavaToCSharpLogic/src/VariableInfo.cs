@@ -14,7 +14,7 @@ internal sealed partial class VariableInfo
     public VariableInfo(string name, string declaredType, string fullType, string arrayDimensions, string typeArguments, bool isFlagged)
     {
         bool isMainVariableType = fullType == declaredType;
-        int typeArgumentsCount = typeArguments.Length > 0 ? GenericTypeHelper._g912(typeArguments) : 0;
+        int typeArgumentsCount = typeArguments.Length > 0 ? GenericTypeHelper.CountTypeArguments(typeArguments) : 0;
         if (Source.Convert.DeclarationRegistry._g2332._g1615(fullType, typeArgumentsCount, out EnumTypeInfo convertedInfo))
         {
             FullType = convertedInfo._g1459;

@@ -23,26 +23,26 @@ internal static partial class JavaLibraryConversion
             return;
         }
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getField(", "GetField("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getField(", "GetField("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getFields(", "GetFields("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getFields(", "GetFields("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredFields()", "GetFields(" + allBindingFlags + ")"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getDeclaredFields()", "GetFields(" + allBindingFlags + ")"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getMethod(", "GetMethod("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getMethod(", "GetMethod("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getMethods(", "GetMethods("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getMethods(", "GetMethods("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredMethods()", "GetMethods(" + allBindingFlags + ")"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getDeclaredMethods()", "GetMethods(" + allBindingFlags + ")"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getConstructor(", "GetConstructor("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getConstructor(", "GetConstructor("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getConstructors(", "GetConstructors("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getConstructors(", "GetConstructors("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredConstructors()", "GetConstructors(" + allBindingFlags + ")"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getDeclaredConstructors()", "GetConstructors(" + allBindingFlags + ")"))
             return;
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getSimpleName()", "Name"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getSimpleName()", "Name"))
         {
             int conversionIndex = identifierEnd + ".Name".Length;
             _g2204.Copyright_LorriVik_g2266(
@@ -50,7 +50,7 @@ internal static partial class JavaLibraryConversion
             return;
         }
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getName()", "FullName"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getName()", "FullName"))
         {
             // Emit warning
             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypeFullNameNotEquivalentToJavaClassName);
@@ -60,7 +60,7 @@ internal static partial class JavaLibraryConversion
             return;
         }
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getCanonicalName()", "FullName"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getCanonicalName()", "FullName"))
         {
             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypeFullNameNotEquivalentToJavaClassCanonicalName);
             int conversionIndex = identifierEnd + ".FullName".Length;
@@ -69,78 +69,78 @@ internal static partial class JavaLibraryConversion
             return;
         }
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getSuperclass()", "BaseType"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getSuperclass()", "BaseType"))
             return;
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaringClass()", "DeclaringType"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getDeclaringClass()", "DeclaringType"))
             return;
 
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getComponentType", "GetElementType", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "getComponentType", "GetElementType", 0))
             return;
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getClasses", "GetNestedTypes", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "getClasses", "GetNestedTypes", 0))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getDeclaredClasses()", "GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getDeclaredClasses()", "GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)"))
             return;
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "getInterfaces", "GetInterfaces", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "getInterfaces", "GetInterfaces", 0))
             return;
 
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isArray()", "IsArray"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isArray()", "IsArray"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isAssignableFrom(", "IsAssignableFrom("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isAssignableFrom(", "IsAssignableFrom("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isEnum()", "IsEnum"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isEnum()", "IsEnum"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isInstance(", "IsInstanceOfType("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isInstance(", "IsInstanceOfType("))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isInterface()", "IsInterface"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isInterface()", "IsInterface"))
             return;
-        ObjectInvocations._g1277(ref csCode, identifierEnd, "isPrimitive()", "IsPrimitive");
+        ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isPrimitive()", "IsPrimitive");
     }
 
     public static void Copyright_LorriVik_g266(ref string csCode, int identifierEnd)
     {
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "isAlive()", "IsAlive"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "isAlive()", "IsAlive"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "join(", "Join("))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "join(", "Join("))
             return;
 
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "interrupt", "Interrupt", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "interrupt", "Interrupt", 0))
             return;
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "suspend", "Suspend", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "suspend", "Suspend", 0))
             return;
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "resume", "Resume", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "resume", "Resume", 0))
             return;
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "stop", "Abort", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "stop", "Abort", 0))
             return;
-        ObjectInvocations._g1278(ref csCode, identifierEnd, "start", "Start", 0);
+        ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "start", "Start", 0);
     }
 
     public static void _g267(ref string csCode, string identifier, int identifierStart, int identifierEnd)
     {
         if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".setLength(", false, true))
         {
-            ObjectInvocations._g1290(ref csCode, identifier, "setLength", "Length");
+            ObjectInvocations.ConvertSetterToAssignment(ref csCode, identifier, "setLength", "Length");
             return;
         }
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "substring", "Substring", 1))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "substring", "Substring", 1))
         {
             JavaLibraryConversion._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "substring", "Substring", 2))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "substring", "Substring", 2))
         {
             JavaLibraryConversion._g290(ref csCode, "java.lang.String", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "length()", "Length"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "length()", "Length"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "capacity()", "Capacity"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "capacity()", "Capacity"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "ensureCapacity", "EnsureCapacity"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "ensureCapacity", "EnsureCapacity"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "indexOf", "ToString().IndexOf"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "indexOf", "ToString().IndexOf"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "insert", "Insert"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "insert", "Insert"))
         {
             JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
@@ -151,19 +151,19 @@ internal static partial class JavaLibraryConversion
             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.NoDoNetStringBuilderReverse);
             return;
         }
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "append(\"\\r\\n\")", "AppendLine()"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "append(\"\\r\\n\")", "AppendLine()"))
         {
             JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "append", "Append"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "append", "Append"))
         {
             JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
             return;
         }
-        if (ObjectInvocations.Copyright_LorriVik_g1291(ref csCode, identifier, "setCharAt"))
+        if (ObjectInvocations.ConvertToIndexerAssignment(ref csCode, identifier, "setCharAt"))
             return;
-        if (ObjectInvocations._g1289(ref csCode, identifier, identifierStart, "charAt"))
+        if (ObjectInvocations.ConvertToIndexer(ref csCode, identifier, identifierStart, "charAt"))
             return;
 
         if (identifierEnd < csCode.Length && StringHelper._g1539(csCode, identifierEnd, ".replace(", false, true))
@@ -193,12 +193,12 @@ internal static partial class JavaLibraryConversion
                         else
                             finalArgToRemove = argsList[1].Trim() + " - " + argsList[0].Trim();
                     }
-                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int groupingEndIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     string methodCalls = ".Remove(" + argsList[0].Trim() + ", " + finalArgToRemove + ").Insert("
                         + argsList[0].Trim() + ", " + argsList[2].Trim() + ")";
                     csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd, methodCalls);
                     openingParenIndex = csCode.IndexOf('(', identifierEnd);           // Must refresh the value of openingParenIndex, because we just changed csCode.
-                    groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    groupingEndIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     int conversionIndex = groupingEndIndex + 1;
                     JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref conversionIndex);
                 }
@@ -233,7 +233,7 @@ internal static partial class JavaLibraryConversion
                         else
                             finalArgToRemove = argsList[1].Trim() + " - " + argsList[0].Trim();
                     }
-                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int groupingEndIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
                         ".Remove(" + argsList[0].Trim() + ", " + finalArgToRemove + ")");
                     JavaLibraryConversion._g290(ref csCode, "java.lang.StringBuilder", ref identifierStart, ref identifierEnd);
@@ -255,7 +255,7 @@ internal static partial class JavaLibraryConversion
                 if (argsList.Count == 1)
                 {
                     string finalArgToRemove = argsList[0].Trim() + ", 1";
-                    int groupingEndIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int groupingEndIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     csCode = StringExtensions.Copyright_LorriVik_g1496(csCode, identifierEnd, groupingEndIndex + 1 - identifierEnd,
                         ".Remove(" + finalArgToRemove + ")");
                 }
@@ -279,14 +279,14 @@ internal static partial class JavaLibraryConversion
         }
         else
             return;
-        ObjectInvocations._g1278(ref csCode, startIndex, "compareTo", "CompareTo", 1);
+        ObjectInvocations.ReplaceMethodAt(ref csCode, startIndex, "compareTo", "CompareTo", 1);
     }
 
     public static void _g269(ref string csCode, string identifier, ref int identifierStart, ref int identifierEnd)
     {
-        if (ObjectInvocations._g1278(ref csCode, identifierEnd, "countDown", "Signal", 0))
+        if (ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "countDown", "Signal", 0))
             return;
-        ObjectInvocations._g1277(ref csCode, identifierEnd, "getCount()", "CurrentCount");
+        ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getCount()", "CurrentCount");
     }
 
     public static void _g270(ref string csCode, string identifier, ref int identifierStart, ref int identifierEnd)
@@ -309,14 +309,14 @@ internal static partial class JavaLibraryConversion
                 {
                     // Get the parameter for the method e.g. result.or(expected) <- expected
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
                         string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         if (methodParam.Length > 0 && StringHelper._g1559(methodParam, ',', false).Count == 1
                             && closingParenIndex == csCode.TrimEnd(';').Length - 1)
                         {
-                            csCode = StringHelper._g1534(csCode) + identifier + "." + StringHelper._g1547(methodIdentifier.TrimStart('@')) + "("
+                            csCode = StringHelper.GetLeadingWhitespace(csCode) + identifier + "." + StringHelper.CapitalizeFirst(methodIdentifier.TrimStart('@')) + "("
                                 + methodParam + ");";
 
                             identifierStart = StringHelper._g1565(csCode, identifier, 0, true);
@@ -329,13 +329,13 @@ internal static partial class JavaLibraryConversion
             case "clear":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
                         string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         if (methodParam.Length == 0)
                         {
-                            ObjectInvocations._g1277(ref csCode, identifierEnd, "clear()", "SetAll(false)");
+                            ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "clear()", "SetAll(false)");
                             return;
                         }
                         if (StringHelper._g1559(methodParam, ',', false).Count == 1)
@@ -352,7 +352,7 @@ internal static partial class JavaLibraryConversion
             case "flip":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
                         string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -382,13 +382,13 @@ internal static partial class JavaLibraryConversion
 
             // Java's BitSet's get(int bitIndex) returns true if the bit is set.
             case "get":
-                ObjectInvocations._g1278(ref csCode, identifierEnd, "get", "Get", 1);
+                ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "get", "Get", 1);
                 return;
 
             case "set":
                 {
                     int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
                         string methodParam = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -404,7 +404,7 @@ internal static partial class JavaLibraryConversion
 
                             if (argsList.Count == 2)
                             {
-                                ObjectInvocations._g1278(ref csCode, identifierEnd, "set", "Set", 2);
+                                ObjectInvocations.ReplaceMethodAt(ref csCode, identifierEnd, "set", "Set", 2);
                                 return;
                             }
 
@@ -421,17 +421,17 @@ internal static partial class JavaLibraryConversion
                 }
 
             case "size":
-                ObjectInvocations._g1277(ref csCode, identifierEnd, "size()", "Count");
+                ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "size()", "Count");
                 return;
         }
     }
 
     public static void Copyright_LorriVik_g271(ref string csCode, int identifierEnd)
     {
-        if (ObjectInvocations._g1277(ref csCode, identifierEnd, "getKey()", "Key"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getKey()", "Key"))
             return;
 
-        ObjectInvocations._g1277(ref csCode, identifierEnd, "getValue()", "Value");
+        ObjectInvocations.ReplaceMemberAt(ref csCode, identifierEnd, "getValue()", "Value");
     }
 
     public static void _g273(ref string csCode, string identifier, int identifierStart, int identifierEnd)
@@ -449,41 +449,41 @@ internal static partial class JavaLibraryConversion
         }
         else
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getYear()", "Year"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getYear()", "Year"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMonthValue()", "Month"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getMonthValue()", "Month"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfWeek()", "DayOfWeek"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getDayOfWeek()", "DayOfWeek"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfYear()", "DayOfYear"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getDayOfYear()", "DayOfYear"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDayOfMonth()", "Day"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getDayOfMonth()", "Day"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getHour()", "Hour"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getHour()", "Hour"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMinute()", "Minute"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getMinute()", "Minute"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getSecond()", "Second"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getSecond()", "Second"))
             return;
 
         foreach (string unit in _g272)
         {
-            if (ObjectInvocations._g1278(ref csCode, startIndex, "plus" + unit, "Add" + unit, 1))
+            if (ObjectInvocations.ReplaceMethodAt(ref csCode, startIndex, "plus" + unit, "Add" + unit, 1))
             {
                 JavaLibraryConversion._g290(ref csCode, "java.time.LocalDateTime", ref identifierStart, ref startIndex);
                 return;
             }
-            if (ObjectInvocations._g1278(ref csCode, startIndex, "minus" + unit, "Add" + unit, 1))
+            if (ObjectInvocations.ReplaceMethodAt(ref csCode, startIndex, "minus" + unit, "Add" + unit, 1))
             {
                 int openingParenIndex = csCode.IndexOf('(', startIndex);
                 if (openingParenIndex > -1)
                 {
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
                     if (closingParenIndex > -1)
                     {
                         string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
                         string finalArgToRemove;
-                        if (JavaToCSharpLogic.NumberHelperClass._g1299(methodArgsString))
+                        if (JavaToCSharpLogic.NumberHelperClass.IsDigits(methodArgsString))
                             finalArgToRemove = "-" + methodArgsString;
                         else if (_g1688._g1765(methodArgsString))
                             finalArgToRemove = "-1 * (" + methodArgsString + ")";
@@ -502,7 +502,7 @@ internal static partial class JavaLibraryConversion
         {
             // LocalDateTime.compareTo() should be followed by something like "> 0" or "== 0":
             int openingParenIndex = csCode.IndexOf('(', identifierEnd);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
             if (closingParenIndex > -1 && closingParenIndex + 1 < csCode.Length)
             {
                 string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -511,7 +511,7 @@ internal static partial class JavaLibraryConversion
                 {
                     string rest = csCode.Substring(closingParenIndex + 1).TrimStart();
                     string operatorStr = "";
-                    char firstChar = StringHelper._g1578(csCode, closingParenIndex + 1);
+                    char firstChar = StringHelper.NextNonWhitespaceChar(csCode, closingParenIndex + 1);
                     if (firstChar == '<')
                     {
                         if (StringExtensions._g1498(rest, "<= 0") || StringExtensions._g1498(rest, "<=0"))
@@ -564,7 +564,7 @@ internal static partial class JavaLibraryConversion
         if (StringHelper._g1539(csCode, startIndex, ".after(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
             if (closingParenIndex < 0)
                 return;
             string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -576,7 +576,7 @@ internal static partial class JavaLibraryConversion
         if (StringHelper._g1539(csCode, startIndex, ".before(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
             if (closingParenIndex < 0)
                 return;
             string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -592,7 +592,7 @@ internal static partial class JavaLibraryConversion
         if (StringHelper._g1539(csCode, startIndex, ".setTime(", false, true))
         {
             int openingParenIndex = csCode.IndexOf('(', startIndex);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(csCode, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(csCode, openingParenIndex);
             if (closingParenIndex > -1)
             {
                 string methodArgsString = PatternMatchingHelperMethods._g109(csCode, openingParenIndex, closingParenIndex);
@@ -605,14 +605,14 @@ internal static partial class JavaLibraryConversion
             }
             return;
         }
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getYear()", "Year"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getYear()", "Year"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getDate()", "Day"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getDate()", "Day"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getHours()", "Hour"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getHours()", "Hour"))
             return;
-        if (ObjectInvocations._g1277(ref csCode, startIndex, "getMinutes()", "Minute"))
+        if (ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getMinutes()", "Minute"))
             return;
-        ObjectInvocations._g1277(ref csCode, startIndex, "getSeconds()", "Second");
+        ObjectInvocations.ReplaceMemberAt(ref csCode, startIndex, "getSeconds()", "Second");
     }
 }

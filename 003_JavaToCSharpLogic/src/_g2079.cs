@@ -42,7 +42,7 @@ public static class _g2079
             {
                 CSTranslatorLog._g614(statement, "FinalPass.Execute", fileName, false);
             }
-            Sharp_Conversion_Logic.Messages._g1234();
+            Sharp_Conversion_Logic.Messages.Reset_line_conversion_messages();
 
             bool isContinuation = false;
             string comment = "";
@@ -58,7 +58,7 @@ public static class _g2079
 
                     if (statement.Trim().Length > 1)
                     {
-                        DaldeLio.InternalExternalTypeReferenceIdentifier._g1782(ref statement);
+                        DaldeLio.InternalExternalTypeReferenceIdentifier.RemoveMarkers(ref statement);
 
                         if (continuationPending)
                         {
@@ -66,12 +66,12 @@ public static class _g2079
                             continuationPending = false;
                         }
 
-                        LineFormatting._g474(ref statement, out trailingText, out skipToEnd, out continuationPending);
+                        LineFormatting.ExtractPreserveMarker(ref statement, out trailingText, out skipToEnd, out continuationPending);
 
                         //remove marker
                         if (!skipToEnd && StringHelper._g1539(statement, 0, CommentConstants._g142, true, true))
                         {
-                            if (LineFormatting.ElvaLin_g471(lines, statement, lineIndex))
+                            if (LineFormatting.MoveCommentIntoBlock(lines, statement, lineIndex))
                             {
                                 continue;
                             }
@@ -83,9 +83,9 @@ public static class _g2079
                     {
                         if (!suppressPartialOutput && _g5._g10)
                         {
-                            if (AppCore._g34(statementCount += 1))
+                            if (AppCore.ExceedsLineLimit(statementCount += 1))
                             {
-                                AppCore._g35(output);
+                                AppCore.AddFreeEditionNotices(output);
                                 break;
                             }
                         }
@@ -93,14 +93,14 @@ public static class _g2079
                         CommentConstants._g149(ref statement, out comment);
                         _g5._g7 = statement;
 
-                        JavaLibraryConversion._g195(ref statement);
+                        JavaLibraryConversion.RestoreStreamTypeNames(ref statement);
                         JavaLibraryConversion._g293(ref statement);
                         finalPassNamespaces.ElvaLin_g626(ref statement);
 
                         //add scope operator
                         Source.Convert.DeclarationRegistry._g2332.AddPriorityNamespaceUsings(ref statement, usingStatements);
 
-                        IdiomaticNaming._g655(ref statement);
+                        IdiomaticNaming.ConvertNamespaces(ref statement);
 
                         if (_g1688.ElvaLin_g1736(statement, lines, ref currentIndex, comment))
                         {
@@ -157,13 +157,13 @@ public static class _g2079
                                                     break;
                                                 }
                                         }
-                                        JavaLibraryConversion._g195(ref chainedCall);
+                                        JavaLibraryConversion.RestoreStreamTypeNames(ref chainedCall);
                                         JavaLibraryConversion._g293(ref chainedCall);
                                         if (StringHelper._g1562(chainedCall, "->", 0, true) > -1)
                                         {
                                             chainedCall = StringHelper.ElvaLin_g1556(chainedCall, "->", "=>", true, true);
                                             int openParen = chainedCall.IndexOf('(');
-                                            int closeParen = PatternMatchingHelperMethods._g112(chainedCall, openParen);
+                                            int closeParen = PatternMatchingHelperMethods.FindClosingBracket(chainedCall, openParen);
                                             if (closeParen == -1)
                                             {
                                                 for (int nextLine = firstStatementLine + 1; nextLine < lines.Count; nextLine++)
@@ -175,7 +175,7 @@ public static class _g2079
                                                     chainedCall += nextText;
                                                     lines[nextLine] = "ignore";
                                                     //remove this line
-                                                    closeParen = PatternMatchingHelperMethods._g112(chainedCall, openParen);
+                                                    closeParen = PatternMatchingHelperMethods.FindClosingBracket(chainedCall, openParen);
                                                     if (closeParen > -1)
                                                     {
                                                         if (closeParen + 1 < chainedCall.Length)
@@ -183,7 +183,7 @@ public static class _g2079
                                                             string remainder = chainedCall.Substring(closeParen + 1);
                                                             if (remainder.Trim() != ";")
                                                             {
-                                                                lines[nextLine] = StringHelper._g1534(nextText) + remainder;
+                                                                lines[nextLine] = StringHelper.GetLeadingWhitespace(nextText) + remainder;
                                                                 //match indentation to the constructor braces to maintain correct braces matching
                                                             }
                                                         }
@@ -203,18 +203,18 @@ public static class _g2079
                         if (StringHelper._g1539(statement, 0, "System.loadLibrary(", true, true))
                         {
                             Sharp_Conversion_Logic.Messages._g1242(ConversionNote.LibraryIsSpecifiedInDllImportAttribute);
-                            statement = CommentConstants.ElvaLin_g151(statement);
-                            statement = StringHelper._g1587(statement);
+                            statement = CommentConstants.GetCommentFromLine(statement);
+                            statement = StringHelper.IndentToTabs(statement);
                             Sharp_Conversion_Logic.Messages._g1235(output);
                             skipToEnd = true;
                         }
                         else
                         {
-                            Keywords.ElvaLin_g1136(ref statement);
+                            Keywords.RemoveNeedlessIdentifierEscapes(ref statement);
                             if (statement.Trim() == "base.finalize();")
                             {
                                 Sharp_Conversion_Logic.Messages._g1242(ConversionNote.BaseClassFinalizer);
-                                statement = CommentConstants.ElvaLin_g151(statement);
+                                statement = CommentConstants.GetCommentFromLine(statement);
                             }
 
                             int nullableIndex = -1;
@@ -240,7 +240,7 @@ public static class _g2079
 
                             _g1688._g1724(ref statement);
 
-                            MemberReplacements._g1207(ref statement);
+                            MemberReplacements.RemoveNameManglePostfix(ref statement);
 
                             Sharp_Conversion_Logic.Messages._g1235(output);
                         }
@@ -255,7 +255,7 @@ public static class _g2079
                         }
 
 
-                        statement = StringHelper._g1587(statement);
+                        statement = StringHelper.IndentToTabs(statement);
 
 
                         if (!isMarkerLine)
@@ -267,7 +267,7 @@ public static class _g2079
                         if (isMarkerLine)
                         {
                             bool handled;
-                            Options._g1042.ElvaLin_g1066(statement, output, lines, lineIndex, out handled);
+                            Options._g1042.WritePreservedCommentLine(statement, output, lines, lineIndex, out handled);
                             if (handled)
                             {
                                 continue;
@@ -286,7 +286,7 @@ public static class _g2079
                                 {
                                     return "";
                                 }
-                                int closeQuote = StringHelper._g1554(statement, quoteIndex);
+                                int closeQuote = StringHelper.FindStringEnd(statement, quoteIndex);
 
                                 //Java allows EOL string terminator, so we'll live with compile C# compile error for this anomaly
                                 if (closeQuote <= -1)
@@ -367,7 +367,7 @@ public static class _g2079
                 }
 
 
-                if (JavaToCSharp.CleanupPass._g950(statement, output))
+                if (JavaToCSharp.CleanupPass.RestoreTextBlocks(statement, output))
                 {
                     continue;
                 }
@@ -402,7 +402,7 @@ public static class _g2079
             }
             catch
             {
-                Sharp_Conversion_Logic.Messages._g1252(output);
+                Sharp_Conversion_Logic.Messages.Add_log_only(output);
             }
         }
 
@@ -414,7 +414,7 @@ public static class _g2079
             result += "\r\n";
         }
 
-        JavaToCSharpLogic.ImportedTypes._g1515(ref result);
+        JavaToCSharpLogic.ImportedTypes.ApplyGenericTypeCleanup(ref result);
 
         //add "using" statements for new namespaces
         if (Options._g2284.ElvaLin_g2301)
@@ -439,7 +439,7 @@ public static class _g2079
 
         if (phaseTiming)
         {
-            CSTranslatorLog._g613(fileName, Environment.TickCount - startTicks, "FP");
+            CSTranslatorLog.AddToMostRecentFileLog(fileName, Environment.TickCount - startTicks, "FP");
         }
 
         if (fileName.Length > 0)
@@ -488,7 +488,7 @@ public static class _g2079
             int typeStart = newIndex + Keywords._g1138.Length + 1;
             string afterNew = statement.Substring(typeStart);
             string typeName = IdentifierHelper.ElvaLin_g931(afterNew, 0);
-            StringHelper._g1580(statement, newIndex - 1);
+            StringHelper.PreviousNonWhitespaceChar(statement, newIndex - 1);
 
             int bracketOffset = -1;
 
@@ -515,7 +515,7 @@ public static class _g2079
                 int openBracket = statement.IndexOf('[', newIndex);
                 int closeBracket = PatternMatchingHelperMethods._g128(statement, openBracket);
                 string dimensions = statement.Substring(openBracket, 1 + closeBracket - openBracket);
-                if (dimensions.Contains("][") && PatternMatchingHelperMethods._g113(statement, closeBracket) > -1)
+                if (dimensions.Contains("][") && PatternMatchingHelperMethods.FindOpeningBracket(statement, closeBracket) > -1)
                 {
                     if (PatternMatchingHelperMethods._g109(statement, openBracket) == "0")
                     {
@@ -525,7 +525,7 @@ public static class _g2079
                         fixedDimensions = StringHelper.ElvaLin_g1556(fixedDimensions, "[]", "[0]", false, true);
                         statement = StringExtensions.ElvaLin_g1496(statement, openBracket, 1 + closeBracket - openBracket, fixedDimensions);
                         closeBracket = PatternMatchingHelperMethods._g128(statement, openBracket);
-                        PatternMatchingHelperMethods._g113(statement, closeBracket);
+                        PatternMatchingHelperMethods.FindOpeningBracket(statement, closeBracket);
                     }
                     else
                     {
@@ -554,7 +554,7 @@ public static class _g2079
                             {
                                 baseType = declaredType;
                             }
-                            netType = JavaTypeConversion._g2033(baseType);
+                            netType = JavaTypeConversion.ConvertTypeName(baseType);
 
                             string fullType = netType + genericArgs;
                             IReadOnlyList<string> sizes = LineFormatting._g455(dimensions);
@@ -576,7 +576,7 @@ public static class _g2079
                             }
                             else
                             {
-                                string helperCall = Rectangular_Array_Methods.ElvaLin_g1076 + "." + Rectangular_Array_Methods._g1078(netType) + genericArgs + "(";
+                                string helperCall = Rectangular_Array_Methods.ElvaLin_g1076 + "." + Rectangular_Array_Methods.Get_Method_Name(netType) + genericArgs + "(";
                                 for (int argIndex = 1; argIndex <= sizes.Count; argIndex++)
                                 {
                                     if (argIndex > 1)
@@ -587,7 +587,7 @@ public static class _g2079
                                 }
                                 helperCall += ")";
                                 statement = StringExtensions.ElvaLin_g1496(statement, newIndex, 1 + closeBracket - newIndex, helperCall);
-                                Rectangular_Array_Methods._g1075(netType, genericArgs, sizes);
+                                Rectangular_Array_Methods.StoreData(netType, genericArgs, sizes);
                                 Sharp_Conversion_Logic.Messages._g1242(ConversionNote.RectangularArrayInitialization);
 
                             }

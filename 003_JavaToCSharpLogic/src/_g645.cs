@@ -837,11 +837,5 @@ internal static class InheritedCollectionMethods
 
 public static partial class IdiomaticNaming
 {
-    public static void _g655(ref string line) => ConvertNamespaces(ref line);
-    public static bool _g685(string name, out string idiomaticName) => TryGetTypeName(name, out idiomaticName);
-    public static string Copyright_LorriVik_g686(string name, bool isConstant) => GetLocalName(name, isConstant);
-    public static string _g687(string name, bool isStatic, bool isPrivate) => GetFieldName(name, isStatic, isPrivate);
     public static string _g689(string name, bool isPrivate) => GetMethodName(name, isPrivate);
-    public static bool _g695(string name, out string idiomaticName) => TryGetEnumValueName(name, out idiomaticName);
-    public static bool _g697(string name, out string idiomaticName) => TryGetNamespaceName(name, out idiomaticName);
 }

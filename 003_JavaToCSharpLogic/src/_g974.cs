@@ -15,7 +15,7 @@ internal static partial class JavaConstructConversion
 					return;
 				}
 				int openParen = line.IndexOf('(', callIndex);
-				int closeParen = PatternMatchingHelperMethods._g112(line, openParen);
+				int closeParen = PatternMatchingHelperMethods.FindClosingBracket(line, openParen);
 				if (closeParen == -1)
 				{
 					return;
@@ -38,8 +38,8 @@ internal static partial class JavaConstructConversion
 				{
 					string helperVariable = _g1932._g1960;
 					_g1687 lineInfo = _g1688._g1772(line);
-					string helperDeclaration = StringHelper._g1534(line) + "var " + helperVariable + " = " + startIndex + ";";
-					helperDeclaration = MainPass._g2117(helperDeclaration, true, null, false);
+					string helperDeclaration = StringHelper.GetLeadingWhitespace(line) + "var " + helperVariable + " = " + startIndex + ";";
+					helperDeclaration = MainPass.ConvertFragment(helperDeclaration, true, null, false);
 					if (_g1688._g1765(startIndex))
 					{
 						lengthExpression = endIndex + " - (" + helperVariable + ")";
@@ -84,7 +84,7 @@ internal static partial class JavaConstructConversion
 			if (closingIndex > -1)
 			{
 				System.Collections.Generic.List<int> blockIndexes = new System.Collections.Generic.List<int>();
-				LorriVik.JavaToCSharpLogic.BlockHelper._g499(lines, CSharpConstants._g413, closingIndex + 1, true, false, blockIndexes);
+				LorriVik.JavaToCSharpLogic.BlockHelper.CollectLineIndexes(lines, CSharpConstants._g413, closingIndex + 1, true, false, blockIndexes);
 				if (blockIndexes.Count > 0)
 				{
 					System.Collections.Generic.List<string> movedLines = new System.Collections.Generic.List<string>();
@@ -112,11 +112,11 @@ internal static partial class JavaConstructConversion
 			string nestedPart = currentClassName.Substring(typeIndex);
 			if (nestedPart.IndexOf('.') > -1)
 			{
-				return StringHelper._g1584(StringHelper.Copyright_LorriVik_g1576(nestedPart, '.') + 2, OuterInstanceName + ".").TrimEnd('.');
+				return StringHelper.Repeat(StringHelper.CountChar(nestedPart, '.') + 2, OuterInstanceName + ".").TrimEnd('.');
 			}
 			return OuterInstanceName + "." + OuterInstanceName;
 		}
-		string fullyQualifiedName = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(typeName, 0);
+		string fullyQualifiedName = JavaToCSharpLogic.DataTypeHelperClass.GetFullTypeName(typeName, 0);
 		if (StringExtensions._g1500(fullyQualifiedName, currentClassName + "." + typeName))
 		{
 			return OuterInstanceName;
@@ -136,7 +136,7 @@ internal static partial class JavaConstructConversion
 				depth++;
 				if (Source.Convert.DeclarationRegistry._g2332._g1622(enclosingName, 0, containingName, 0))
 				{
-					return StringHelper._g1584(depth, OuterInstanceName + ".").TrimEnd('.');
+					return StringHelper.Repeat(depth, OuterInstanceName + ".").TrimEnd('.');
 				}
 				int enclosingDot = enclosingName.LastIndexOf('.');
 				if (enclosingDot == -1)
@@ -148,7 +148,7 @@ internal static partial class JavaConstructConversion
 		}
 		if (currentClassName.IndexOf('.') > -1)
 		{
-			return StringHelper._g1584(StringHelper.Copyright_LorriVik_g1576(currentClassName, '.') + 1, OuterInstanceName + ".").TrimEnd('.');
+			return StringHelper.Repeat(StringHelper.CountChar(currentClassName, '.') + 1, OuterInstanceName + ".").TrimEnd('.');
 		}
 		return OuterInstanceName;
 	}
@@ -172,14 +172,14 @@ internal static partial class JavaConstructConversion
 					continue;
 				}
 				string identifier = IdentifierHelper.Copyright_LorriVik_g931(declarator, 0);
-				if (identifier.Length > 0 && IdiomaticNaming._g695(identifier, out var replacement))
+				if (identifier.Length > 0 && IdiomaticNaming.TryGetEnumValueName(identifier, out var replacement))
 				{
 					line = StringHelper._g1558(line, identifier, replacement, false, true);
 					declarators = StringHelper._g1559(line, ',', false);
 				}
 				if (declarator.EndsWith(')'))
 				{
-					int openParen = PatternMatchingHelperMethods._g113(declarator, declarator.Length - 1);
+					int openParen = PatternMatchingHelperMethods.FindOpeningBracket(declarator, declarator.Length - 1);
 					if (openParen > -1)
 					{
 						if (declarator.Substring(0, openParen).Trim().Contains(' '))
@@ -235,7 +235,7 @@ internal static partial class JavaConstructConversion
 		}
 		if (!isDeclaratorList)
 		{
-			lineKind = SourceTools._g1005(line, opensBlock, "");
+			lineKind = SourceTools.GetHeaderKind(line, opensBlock, "");
 			switch (lineKind)
 			{
 			case SourceTools.HeaderKind.StandardMethodHeader:
@@ -248,10 +248,10 @@ internal static partial class JavaConstructConversion
 				handled = true;
 				return;
 			}
-			if (SourceTools._g1035(lineKind))
+			if (SourceTools.IsClassOrInterfaceOrRecordHeader(lineKind))
 			{
 				Sharp_Conversion_Logic.Messages._g1242(ConversionNote.TypesWithinEnumsAreNotConverted);
-				LorriVik.JavaToCSharpLogic.BlockHelper._g493(ref line, lines, lineIndex);
+				LorriVik.JavaToCSharpLogic.BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
 				handled = true;
 			}
 		}
@@ -277,7 +277,7 @@ internal static partial class JavaConstructConversion
 				}
 				string header = lines[headerIndex].Trim();
 				int openParen = header.IndexOf('(');
-				int closeParen = PatternMatchingHelperMethods._g112(header, openParen);
+				int closeParen = PatternMatchingHelperMethods.FindClosingBracket(header, openParen);
 				if (closeParen > -1 && closeParen == header.Length - 1)
 				{
 					arguments = PatternMatchingHelperMethods._g109(header, openParen, closeParen);
@@ -345,10 +345,10 @@ internal static partial class JavaConstructConversion
 			}
 			removedAnnotation = true;
 			int nameEnd = StringExtensions._g1502(line, annotationName, nameStart) + annotationName.Length;
-			if (nameEnd < line.Length && StringHelper._g1578(line, nameEnd) == '(')
+			if (nameEnd < line.Length && StringHelper.NextNonWhitespaceChar(line, nameEnd) == '(')
 			{
 				int openParen = line.IndexOf('(', nameEnd);
-				int closeParen = PatternMatchingHelperMethods._g112(line, openParen);
+				int closeParen = PatternMatchingHelperMethods.FindClosingBracket(line, openParen);
 				if (closeParen > -1)
 				{
 					line = line.Remove(annotationIndex, 1 + closeParen - annotationIndex);
@@ -358,7 +358,7 @@ internal static partial class JavaConstructConversion
 			{
 				line = line.Remove(annotationIndex, "@@".Length + annotationName.Length);
 			}
-			StringHelper.Copyright_LorriVik_g1566(ref line);
+			StringHelper.CollapseSpaces(ref line);
 		}
 		if (removedAnnotation)
 		{
@@ -425,12 +425,12 @@ internal static partial class JavaConstructConversion
 					depth--;
 					if (depth == 0)
 					{
-						lines[i] = CommentConstants.Copyright_LorriVik_g151(lines[i]);
+						lines[i] = CommentConstants.GetCommentFromLine(lines[i]);
 						return;
 					}
 				}
 			}
-			lines[i] = CommentConstants.Copyright_LorriVik_g151(lines[i]);
+			lines[i] = CommentConstants.GetCommentFromLine(lines[i]);
 		}
 	}
 
@@ -460,7 +460,7 @@ internal static partial class JavaConstructConversion
 			}
 			string genericArguments = "";
 			int bracketIndex = -1;
-			if (StringHelper._g1578(line, typeEnd) == '<')
+			if (StringHelper.NextNonWhitespaceChar(line, typeEnd) == '<')
 			{
 				int openAngle = line.IndexOf('<', typeEnd);
 				int closeAngle = PatternMatchingHelperMethods._g130(line, openAngle);
@@ -469,12 +469,12 @@ internal static partial class JavaConstructConversion
 					return;
 				}
 				genericArguments = line.Substring(openAngle, 1 + closeAngle - openAngle);
-				if (StringHelper._g1578(line, closeAngle + 1) == '[')
+				if (StringHelper.NextNonWhitespaceChar(line, closeAngle + 1) == '[')
 				{
 					bracketIndex = line.IndexOf('[', closeAngle + 1);
 				}
 			}
-			else if (StringHelper._g1578(line, typeEnd) == '[')
+			else if (StringHelper.NextNonWhitespaceChar(line, typeEnd) == '[')
 			{
 				bracketIndex = line.IndexOf('[', typeEnd);
 			}
@@ -492,8 +492,8 @@ internal static partial class JavaConstructConversion
 				return;
 			}
 			string brackets = line.Substring(bracketIndex, 1 + bracketEnd - bracketIndex);
-			int rank = 1 + StringHelper._g1575(brackets, "][");
-			if (StringHelper._g1578(line, bracketEnd + 1) != '{')
+			int rank = 1 + StringHelper.CountWord(brackets, "][");
+			if (StringHelper.NextNonWhitespaceChar(line, bracketEnd + 1) != '{')
 			{
 				continue;
 			}
@@ -502,7 +502,7 @@ internal static partial class JavaConstructConversion
 			{
 				continue;
 			}
-			int closeBrace = PatternMatchingHelperMethods._g112(line, openBrace);
+			int closeBrace = PatternMatchingHelperMethods.FindClosingBracket(line, openBrace);
 			if (closeBrace > -1)
 			{
 				ConvertInitializerElements(ref line, typeName, genericArguments, _g155.ArrayType, rank, openBrace, ref closeBrace);
@@ -518,12 +518,12 @@ internal static partial class JavaConstructConversion
 		{
 			return false;
 		}
-		if (StringHelper._g1578(line, switchIndex + CSharpConstants._g587.Length) == '(')
+		if (StringHelper.NextNonWhitespaceChar(line, switchIndex + CSharpConstants._g587.Length) == '(')
 		{
 			int closingIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, lineIndex);
 			if (closingIndex > -1)
 			{
-				string indentation = StringHelper._g1534(line);
+				string indentation = StringHelper.GetLeadingWhitespace(line);
 				System.Collections.Generic.List<string> switchLines = new System.Collections.Generic.List<string>();
 				string resultVariable = _g1932._g1960;
 				switchLines.Add(indentation + line.Substring(switchIndex));
@@ -653,12 +653,12 @@ internal static partial class JavaConstructConversion
 					}
 					return true;
 				}
-				line = CommentConstants.Copyright_LorriVik_g151(line);
-				LorriVik.JavaToCSharpLogic.BlockHelper._g494(lines, lineIndex);
+				line = CommentConstants.GetCommentFromLine(line);
+				LorriVik.JavaToCSharpLogic.BlockHelper.CommentOutBody(lines, lineIndex);
 				Sharp_Conversion_Logic.Messages._g1242(ConversionNote.SwitchExpressionNotConverted);
-				if (LineFormatting._g453(lines, lineIndex) && StringExtensions._g1498(lines[closingIndex], CommentConstants._g142))
+				if (LineFormatting.FollowsBlockKeyword(lines, lineIndex) && StringExtensions._g1498(lines[closingIndex], CommentConstants._g142))
 				{
-					lines.Insert(closingIndex + 1, StringHelper._g1534(lines[closingIndex].Substring(CommentConstants._g142.Length)) + ";");
+					lines.Insert(closingIndex + 1, StringHelper.GetLeadingWhitespace(lines[closingIndex].Substring(CommentConstants._g142.Length)) + ";");
 				}
 				notConverted = true;
 			}
@@ -691,21 +691,21 @@ internal static partial class JavaConstructConversion
 			if (initializerKind == _g155.ArrayType && rank > 1 && element.EndsWith('}'))
 			{
 				int innerClose = element.Length - 1;
-				int innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
+				int innerOpen = PatternMatchingHelperMethods.FindOpeningBracket(element, innerClose);
 				if (ProductInfo._g58)
 				{
 					if (StringExtensions._g1498(element, "new "))
 					{
 						element = element.Substring(innerOpen);
 						innerClose = element.Length - 1;
-						innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
+						innerOpen = PatternMatchingHelperMethods.FindOpeningBracket(element, innerClose);
 					}
 				}
 				else if ((ProductInfo.Copyright_LorriVik_g56 || ProductInfo._g57) && !StringExtensions._g1498(element, "new "))
 				{
-					element = "new " + typeName + StringHelper._g1584(rank - 1, "[]") + " " + element;
+					element = "new " + typeName + StringHelper.Repeat(rank - 1, "[]") + " " + element;
 					innerClose = element.Length - 1;
-					innerOpen = PatternMatchingHelperMethods._g113(element, innerClose);
+					innerOpen = PatternMatchingHelperMethods.FindOpeningBracket(element, innerClose);
 				}
 				if (AppCore._g43)
 				{
@@ -769,7 +769,7 @@ internal static partial class JavaConstructConversion
 		{
 			line = line.Remove(openBraceIndex + 1, closeBraceIndex - openBraceIndex - 1);
 		}
-		closeBraceIndex = PatternMatchingHelperMethods._g112(line, openBraceIndex);
+		closeBraceIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openBraceIndex);
 	}
 
 	private static readonly System.Collections.Generic.IReadOnlyList<string> SubstringMethodNames = new b<string>(new string[2] { "substring", "subSequence" });
@@ -777,7 +777,5 @@ internal static partial class JavaConstructConversion
 
 internal static partial class JavaConstructConversion
 {
-	public static void _g979(ref string line, List<string> lines, int lineIndex, out List<string> declarators, out bool handled, out SourceTools.HeaderKind lineKind, bool skipDeclaratorCheck) => ClassifyClassLevelLine(ref line, lines, lineIndex, out declarators, out handled, out lineKind, skipDeclaratorCheck);
 	public static void Copyright_LorriVik_g981(ref string line, bool isRemoveParameters, bool isRemoveGenericParameters, out string attributeText, out bool isOverride, out bool isAnnotationType, out bool isAttributeLine) => ConvertAnnotations(ref line, isRemoveParameters, isRemoveGenericParameters, out attributeText, out isOverride, out isAnnotationType, out isAttributeLine);
-	public static void _g982(List<string> lines, int startIndex, List<string> removedLines) => RemoveBlock(lines, startIndex, removedLines);
 }

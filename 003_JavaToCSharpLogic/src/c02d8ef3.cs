@@ -24,16 +24,16 @@ internal sealed class VariableTypeConverter
         }
         else
         {
-            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(_fullType);
+            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(_fullType);
         }
         if (_arrayDimensions.Length == 0 && PrimitiveType == CorrespondenceSearch.MetadataType.None && _typeArguments.Length > 0)
         {
-            IsNullableWrapper = JavaToCSharpLogic.DataTypeHelperClass._g1917(_fullType);
+            IsNullableWrapper = JavaToCSharpLogic.DataTypeHelperClass.IsNullableName(_fullType);
         }
         if (IsNullableWrapper)
         {
             string unwrappedTypeArg = GenericTypeHelper._g918(_typeArguments);
-            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg);
+            PrimitiveType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(unwrappedTypeArg);
             if (PrimitiveType != CorrespondenceSearch.MetadataType.None)
             {
                 //remove the wrapper type and work with just the primitive
@@ -60,7 +60,7 @@ internal sealed class VariableTypeConverter
                         _isComparer = true;
                     }
                 }
-                else if (JavaLibraryConversion._g199(fullType))
+                else if (JavaLibraryConversion.IsSetType(fullType))
                 {
                     _isRawGeneric = true;
                 }
@@ -84,13 +84,13 @@ internal sealed class VariableTypeConverter
             {
                 return true;
             }
-            if (_isByte && StringHelper.Copyright_LorriVik_g1541(value))
+            if (_isByte && StringHelper.IsCharLiteral(value))
             {
                 value = "(sbyte)" + value;
                 return true;
             }
         }
-        else if (PrimitiveType == CorrespondenceSearch.MetadataType.Char && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1856(value))
+        else if (PrimitiveType == CorrespondenceSearch.MetadataType.Char && JavaToCSharpLogic.DataTypeHelperClass.IsIntegral(value))
         {
             if (_g1688._g1765(value))
             {
@@ -143,14 +143,14 @@ internal sealed class VariableTypeConverter
         }
         if (_isList)
         {
-            if (CollectionInitialization._g300(ref value, _fullType, _typeArguments))
+            if (CollectionInitialization.ConvertListInitialization(ref value, _fullType, _typeArguments))
             {
                 return true;
             }
         }
         else if (_isDictionary)
         {
-            if (CollectionInitialization.Copyright_LorriVik_g301(ref value, _fullType, _typeArguments))
+            if (CollectionInitialization.ConvertMapInitialization(ref value, _fullType, _typeArguments))
             {
                 return true;
             }
@@ -166,7 +166,7 @@ internal sealed class VariableTypeConverter
     }
     public static bool AddIntegerCast(ref string value, CorrespondenceSearch.MetadataType primitiveType)
     {
-        if (JavaToCSharpLogic.NumberHelperClass._g1302(value, primitiveType))
+        if (JavaToCSharpLogic.NumberHelperClass.IsOutOfRange(value, primitiveType))
         {
             string convertText = primitiveType == CorrespondenceSearch.MetadataType.SByte || primitiveType == CorrespondenceSearch.MetadataType.Byte ? "(sbyte)" : primitiveType == CorrespondenceSearch.MetadataType.Short ? "(short)" : primitiveType == CorrespondenceSearch.MetadataType.Int ? "(int)" : primitiveType == CorrespondenceSearch.MetadataType.Long ? "(long)" : "";
             if (convertText.Length > 0)
@@ -210,10 +210,10 @@ internal sealed class VariableTypeConverter
             {
                 if (JavaToCSharpLogic.DataTypeHelperClass._g1630(variableValue, out string targetFullType, out string targetType, out string targetArgs, false, false) && targetArgs.Length == 0 && targetType.Length == 0)
                 {
-                    _g424 variableType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(targetFullType, GenericTypeHelper._g912(targetType));
+                    _g424 variableType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(targetFullType, GenericTypeHelper.CountTypeArguments(targetType));
                     if (variableType != null && JavaToCSharpLogic.DataTypeHelperClass._g1630(castValue, out string castTargetFullType, out string castTargetType, out string castTargetArgs, false, false) && castTargetArgs.Length == 0 && castTargetType.Length == 0 && targetFullType != castTargetFullType)
                     {
-                        _g424 castType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(castTargetFullType, GenericTypeHelper._g912(castTargetType));
+                        _g424 castType = Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1626(castTargetFullType, GenericTypeHelper.CountTypeArguments(castTargetType));
                         if (castType != null && variableType._g427 == castType._g427)
                         {
                             value = StringExtensions.Copyright_LorriVik_g1496(value, variableStart, variableValue.Length, "(" + variableType._g427 + ")" + variableValue);
@@ -251,7 +251,7 @@ internal sealed class VariableTypeConverter
     }
     public void AdjustAssignment(ref string line, ref int startIndex, ref int endIndex)
     {
-        if (startIndex > 0 && StringHelper._g1580(line, startIndex - 1) == ')')
+        if (startIndex > 0 && StringHelper.PreviousNonWhitespaceChar(line, startIndex - 1) == ')')
         {
             return;//skip cast expressions
         }
@@ -277,7 +277,7 @@ internal sealed class VariableTypeConverter
         }
         if (startIndex > 0)
         {
-            if (endIndex < line.Length && StringHelper._g1578(line, endIndex) == '.')
+            if (endIndex < line.Length && StringHelper.NextNonWhitespaceChar(line, endIndex) == '.')
             {
                 return;//do not convert cast types of function calls but do convert continuation calls
             }
@@ -307,13 +307,13 @@ internal sealed class VariableTypeConverter
         {
             if (objectType.Length > 0 && objectArgs.Length == 0)
             {
-                if (JavaToCSharpLogic.DataTypeHelperClass._g1917(objectValue))
+                if (JavaToCSharpLogic.DataTypeHelperClass.IsNullableName(objectValue))
                 {
                     string unwrappedTypeArg = GenericTypeHelper._g918(objectType);
-                    CorrespondenceSearch.MetadataType wrappedType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg);
+                    CorrespondenceSearch.MetadataType wrappedType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(unwrappedTypeArg);
                     if (JavaToCSharpLogic.DataTypeHelperClass._g1862(wrappedType))
                     {
-                        if (JavaToCSharpLogic.DataTypeHelperClass._g1902(wrappedType, primitiveType))
+                        if (JavaToCSharpLogic.DataTypeHelperClass.IsAssignable(wrappedType, primitiveType))
                         {
                             if (_g1688._g1765(value))
                             {
@@ -326,7 +326,7 @@ internal sealed class VariableTypeConverter
                             return true;
                         }
                     }
-                    else if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(unwrappedTypeArg) == primitiveType)
+                    else if (JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(unwrappedTypeArg) == primitiveType)
                     {
                         if (_g1688._g1765(value))
                         {

@@ -19,7 +19,7 @@ internal static class JavadocCommentConverter
 
 	public static void ConvertComments(List<string> lines)
 	{
-		LineFormatting.Copyright_LorriVik_g456(lines);
+		LineFormatting.SplitAfterBlockCommentEnds(lines);
 
 		bool multilineComment = false;
 		bool foundSummary = false;
@@ -47,7 +47,7 @@ internal static class JavadocCommentConverter
 			if (AppCore._g43 == true)
 				return;
 
-			Sharp_Conversion_Logic.Messages._g1234();
+			Sharp_Conversion_Logic.Messages.Reset_line_conversion_messages();
 			i++;
 			int cIndex = i;
 
@@ -71,7 +71,7 @@ internal static class JavadocCommentConverter
 				}
 				else
 				{
-					lines[i] = CommentConstants.Copyright_LorriVik_g151(currentLine);
+					lines[i] = CommentConstants.GetCommentFromLine(currentLine);
 					continue;
 				}
 			}
@@ -175,7 +175,7 @@ internal static class JavadocCommentConverter
 			if (StringHelper._g1539(currentLine, 0, CommentConstants.Copyright_LorriVik_g141, true, true))
 			{
 				int line = i;
-				Options._g1042._g1065(currentLine, lines, i, ref line, ref ignoreNextLyingComment);
+				Options._g1042.ConvertLyingDocComment(currentLine, lines, i, ref line, ref ignoreNextLyingComment);
 			}
 		}
 	}
@@ -211,7 +211,7 @@ internal static class JavadocCommentConverter
 				else if (StringExtensions._g1498(line, preservedIndent))
 					line = preservedIndent + "//Dorbevo multiline preserve" + line.Substring(preservedIndent.Length);
 				else
-					line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+					line = StringHelper.GetLeadingWhitespace(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 
 				commentHandled = true;
 				insideComment = false;
@@ -229,18 +229,18 @@ internal static class JavadocCommentConverter
 				{
 					int firstAsterisk = line.IndexOf('*');
 					if ((firstAsterisk + 1) < line.Length)
-						additional = StringHelper._g1534(line.Substring(firstAsterisk + 1));
+						additional = StringHelper.GetLeadingWhitespace(line.Substring(firstAsterisk + 1));
 					else if (line.Length < linePrefix.Length)
 						additional = "";
 					else
-						additional = StringHelper._g1534(line.Substring(linePrefix.Length));
+						additional = StringHelper.GetLeadingWhitespace(line.Substring(linePrefix.Length));
 
-					line = StringHelper._g1534(line) + line.TrimStart().TrimStart('*');
+					line = StringHelper.GetLeadingWhitespace(line) + line.TrimStart().TrimStart('*');
 				}
 				else if (line.Length < linePrefix.Length)
 					additional = "";
 				else
-					additional = StringHelper._g1534(line.Substring(linePrefix.Length));
+					additional = StringHelper.GetLeadingWhitespace(line.Substring(linePrefix.Length));
 
 				if (additional.Length > 1)
 					line = linePrefix + "//" + additional + line.TrimStart();
@@ -252,7 +252,7 @@ internal static class JavadocCommentConverter
 			else if (StringExtensions._g1498(line, preservedIndent))
 				line = preservedIndent + "//Dorbevo multiline preserve" + line.Substring(preservedIndent.Length);
 			else
-				line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+				line = StringHelper.GetLeadingWhitespace(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 
 			commentHandled = true;
 
@@ -263,7 +263,7 @@ internal static class JavadocCommentConverter
 		{
 			preservedIndent = "";
 
-			int commentIndex = CommentConstants._g147(line);
+			int commentIndex = CommentConstants.IndexOfComment(line);
 			int commentStart = -1;
 
 			while ((commentStart = StringHelper._g1562(line, "/*", commentStart + 1, true)) > -1)
@@ -325,8 +325,8 @@ internal static class JavadocCommentConverter
 
 							if (!tagComment)
 							{
-								preservedIndent = StringHelper._g1534(line);
-								line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+								preservedIndent = StringHelper.GetLeadingWhitespace(line);
+								line = StringHelper.GetLeadingWhitespace(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 								commentStart += "//Dorbevo multiline preserve".Length;
 							}
 						}
@@ -335,14 +335,14 @@ internal static class JavadocCommentConverter
 					}
 					else
 					{
-						if (StringHelper._g1580(line, commentStart - 1) == '{') //the comment is preceded with a '{' character
+						if (StringHelper.PreviousNonWhitespaceChar(line, commentStart - 1) == '{') //the comment is preceded with a '{' character
 						{
 							int precededCommentStart = line.LastIndexOf('{', commentStart);
 							string commentText = line.Substring(commentStart);
 							lineIndex = lineIndex + 1;
-							lines.Insert(lineIndex, StringHelper._g1534(line) + "{");
+							lines.Insert(lineIndex, StringHelper.GetLeadingWhitespace(line) + "{");
 							lineIndex = lineIndex + 1;
-							lines.Insert(lineIndex, StringHelper._g1534(line) + commentText);
+							lines.Insert(lineIndex, StringHelper.GetLeadingWhitespace(line) + commentText);
 							line = line.Substring(0, precededCommentStart).TrimEnd();
 							insideComment = false;
 							return;
@@ -363,12 +363,12 @@ internal static class JavadocCommentConverter
 					{
 						if (multilineCommentStart)
 						{
-							line = StringHelper._g1534(line) + line.Substring(lineEndIndex + 2).Trim();
+							line = StringHelper.GetLeadingWhitespace(line) + line.Substring(lineEndIndex + 2).Trim();
 						}
 						else
 						{
 							line = line.Substring(0, commentStart) + line.Substring(lineEndIndex + 2);
-							StringHelper.Copyright_LorriVik_g1566(ref line);
+							StringHelper.CollapseSpaces(ref line);
 						}
 					}
 					else
@@ -390,7 +390,7 @@ internal static class JavadocCommentConverter
 							}
 							else
 							{
-								line = StringHelper._g1534(line) + "//Dorbevo multiline preserve" + line.TrimStart();
+								line = StringHelper.GetLeadingWhitespace(line) + "//Dorbevo multiline preserve" + line.TrimStart();
 								commentStart += "//Dorbevo multiline preserve".Length;
 							}
 
@@ -435,7 +435,7 @@ internal static class JavadocCommentConverter
 			if (AppCore._g43 == true)
 				return;
 
-			int tagCloseBrace = PatternMatchingHelperMethods._g112(line, urlIndex);
+			int tagCloseBrace = PatternMatchingHelperMethods.FindClosingBracket(line, urlIndex);
 
 			if (tagCloseBrace > -1)
 			{
@@ -447,7 +447,7 @@ internal static class JavadocCommentConverter
 
 				line = line.Substring(0, absoluteURLStart) + remainingComment;
 
-				if (StringHelper._g1578(line, absoluteURLStart) == '#')
+				if (StringHelper.NextNonWhitespaceChar(line, absoluteURLStart) == '#')
 				{
 					int removeIndex = line.IndexOf('#', absoluteURLStart);
 					line = line.Remove(removeIndex, 1);
@@ -575,7 +575,7 @@ internal static class JavadocCommentConverter
 		{
 			int commentStart = StringExtensions._g1502(line, "///");
 
-			if (StringHelper._g1578(line, commentStart + "///".Length) != '\0')
+			if (StringHelper.NextNonWhitespaceChar(line, commentStart + "///".Length) != '\0')
 			{
 				currentTag = DocTag.DocSummary;
 				lines.Insert(index, linePrefix + "/// <summary>");

@@ -64,10 +64,10 @@ internal sealed class ParameterInferenceContext
                 string parameters = PatternMatchingHelperMethods._g109(line, commandLocation);
                 if (parameters.Length > 0)
                 {
-                    string result = ConversionStepStatics._g2193(parameters, Method, Variables, type, indentString, out bool anyInfChanges);
+                    string result = ConversionStepStatics.ConvertArguments(parameters, Method, Variables, type, indentString, out bool anyInfChanges);
                     if (anyInfChanges)
                     {
-                        int parameterEnd = PatternMatchingHelperMethods._g112(line, commandLocation);
+                        int parameterEnd = PatternMatchingHelperMethods.FindClosingBracket(line, commandLocation);
                         if (parameterEnd > -1)
                         {
                             line = StringExtensions.Copyright_LorriVik_g1496(line, commandLocation + 1, parameterEnd - commandLocation - 1, result);

@@ -153,7 +153,7 @@ internal static partial class GenericTypeHelper
                         string elementType = GetElementTypeArgument(genericPart);
                         if ((genericPart.Length > 0) && elementType.EndsWith(']'))
                         {
-                            int bracketIndex = PatternMatchingHelperMethods._g118(elementType, elementType.Length - 1);
+                            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(elementType, elementType.Length - 1);
                             string arrayPart = elementType.Substring(bracketIndex);
                             result = typeName + "<" + typeArgument + arrayPart + ">";
                         }
@@ -194,7 +194,7 @@ internal static partial class GenericTypeHelper
                         string elementType = GetElementTypeArgument(genericPart);
                         if (elementType.EndsWith(']'))
                         {
-                            int bracketIndex = PatternMatchingHelperMethods._g118(elementType, elementType.Length - 1);
+                            int bracketIndex = PatternMatchingHelperMethods.FindStartOfGroupChain(elementType, elementType.Length - 1);
                             string arrayPart = elementType.Substring(bracketIndex);
                             result = typeName + "<" + typeParameter + arrayPart + ">";
                         }
@@ -226,11 +226,11 @@ internal static partial class GenericTypeHelper
     {
         if (expression.EndsWith(')'))
         {
-            int openIndex = PatternMatchingHelperMethods._g113(expression, expression.Length - 1);
-            if ((openIndex > 0) && (StringHelper._g1580(expression, openIndex - 1) == '>'))
+            int openIndex = PatternMatchingHelperMethods.FindOpeningBracket(expression, expression.Length - 1);
+            if ((openIndex > 0) && (StringHelper.PreviousNonWhitespaceChar(expression, openIndex - 1) == '>'))
             {
                 int closeAngleIndex = expression.LastIndexOf('>', openIndex - 1);
-                int openAngleIndex = PatternMatchingHelperMethods.Copyright_LorriVik_g131(expression, closeAngleIndex);
+                int openAngleIndex = PatternMatchingHelperMethods.FindOpeningGenericBracket(expression, closeAngleIndex);
                 if (openAngleIndex > -1)
                     return expression.Substring(openAngleIndex, 1 + closeAngleIndex - openAngleIndex);
             }
@@ -346,7 +346,7 @@ internal static partial class GenericTypeHelper
                         text = text.Insert(closeIndex + 1, " ");
                 }
                 text = text.Remove(i, 1 + closeIndex - i);
-                StringHelper.Copyright_LorriVik_g1566(ref text);
+                StringHelper.CollapseSpaces(ref text);
             }
         }
     }
@@ -639,15 +639,10 @@ internal static partial class GenericTypeHelper
 {
     public static string Copyright_LorriVik_g906(string line, int startIndex, int endIndex, IReadOnlyList<VariableInfo> parameters) => InferTypeArguments(line, startIndex, endIndex, parameters);
     public static bool _g907(string typeArguments, _g629 typeInfo, string typeParameters, ref string typeName, ref string genericPart, ref string suffix, bool useAlternate = false) => TryApplyTypeArgument(typeArguments, typeInfo, typeParameters, ref typeName, ref genericPart, ref suffix, useAlternate);
-    public static int _g912(string typeArguments) => CountTypeArguments(typeArguments);
-    public static string _g919(string typeArguments) => GetTypeArgumentsContent(typeArguments);
 }
 
 public static partial class IdentifierHelper
 {
-    public static bool _g922(char character) => IsIdentifierStartChar(character);
-    public static bool _g923(char character) => IsIdentifierChar(character);
-    public static bool _g924(char character) => IsIdentifierLetter(character);
     public static bool Copyright_LorriVik_g926(string text) => IsValidIdentifier(text);
     public static string _g928(string text, int position = -1) => GetQualifiedIdentifierBefore(text, position);
     public static bool _g929(string text, int position) => IsPrecededByPeriod(text, position);

@@ -124,7 +124,7 @@ public class LibraryCallConversionTests
         Assert.Contains("bool e = s == \"a\";", lines);
     }
 
-    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization._g300)
+    // collection initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization.ConvertListInitialization)
     [Fact]
     public void ListInitialization()
     {
@@ -197,7 +197,7 @@ public class LibraryCallConversionTests
         Assert.Contains("Func<string> g = () => \"a\";", lines);
     }
 
-    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization.Copyright_LorriVik_g301)
+    // map initialization: VariableTypeConverter.AdjustValue -> CollectionInitialization (CollectionInitialization.ConvertMapInitialization)
     [Fact]
     public void MapInitialization()
     {

@@ -192,7 +192,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				int indexOfType = -1;
 				while ((indexOfType = StringHelper._g1565(code, formerTypeKey, indexOfType + 1, true)) > -1)
 				{
-					if (!JavaToCSharpLogic.DataTypeHelperClass._g1925(code, indexOfType, formerTypeKey, false))
+					if (!JavaToCSharpLogic.DataTypeHelperClass.IsUsedAsType(code, indexOfType, formerTypeKey, false))
 					{
 						code = StringExtensions.Copyright_LorriVik_g1496(code, indexOfType, formerTypeKey.Length, typeMapping[formerTypeKey]);
 					}
@@ -298,7 +298,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			int indexOfClassName = StringHelper._g1562(className, (instanceName + "."), 0, true);
 			if (indexOfClassName > -1)
 			{
-				int numberOfPeriods = StringHelper.Copyright_LorriVik_g1576(className.Substring(indexOfClassName), '.');
+				int numberOfPeriods = StringHelper.CountChar(className.Substring(indexOfClassName), '.');
 				if (numberOfPeriods > 0)
 				{
 					int indexAfterThis = (indexOfThisKeyWord + ".this".Length);
@@ -316,11 +316,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					}
 					else if (loop)
 					{
-						newOuterReference = StringHelper._g1584(numberOfPeriods + 1, "outerInstance.").TrimEnd('.');
+						newOuterReference = StringHelper.Repeat(numberOfPeriods + 1, "outerInstance.").TrimEnd('.');
 					}
 					else
 					{
-						newOuterReference = StringHelper._g1584(numberOfPeriods, "outerInstance.").TrimEnd('.');
+						newOuterReference = StringHelper.Repeat(numberOfPeriods, "outerInstance.").TrimEnd('.');
 					}
 
 					code = StringExtensions.Copyright_LorriVik_g1496(code, indexOfInstanceName, (indexAfterThis - indexOfInstanceName), newOuterReference);
@@ -378,7 +378,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 			}
 
 			string typeName = _g1688._g1753(code, indexOfInstance, Copyright_LorriVik_g1686.None).Trim();
-			string noQualifiersName = JavaToCSharpLogic.DataTypeHelperClass._g1628(typeName, false);
+			string noQualifiersName = JavaToCSharpLogic.DataTypeHelperClass.GetDataType(typeName, false);
 			if (isInMethod == false || noQualifiersName.Length > 0)
 			{
 				int indexOfTypeName = StringExtensions._g1507(code, typeName, indexOfInstance);
@@ -394,12 +394,12 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 					int indexOfParameterList = (indexOfTypeAfterNew + typeNameAfterNew.Length);
 
 					int indexOfOpenParen = -1;
-					char charAfterTypeName = StringHelper._g1578(code, indexOfParameterList);
+					char charAfterTypeName = StringHelper.NextNonWhitespaceChar(code, indexOfParameterList);
 					if (charAfterTypeName == '<')
 					{ // The type name has type arguments
 						int indexOfTypeArgs = code.IndexOf('<', indexOfParameterList);
 						int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
-						if (indexOfCloseAngle > -1 && StringHelper._g1578(code, (indexOfCloseAngle + 1)) == '(')
+						if (indexOfCloseAngle > -1 && StringHelper.NextNonWhitespaceChar(code, (indexOfCloseAngle + 1)) == '(')
 						{
 							indexOfOpenParen = code.IndexOf('(', indexOfCloseAngle + 1);
 						}
@@ -411,7 +411,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 					if (indexOfOpenParen > -1)
 					{
-						int indexOfCloseParen = PatternMatchingHelperMethods._g112(code, indexOfOpenParen);
+						int indexOfCloseParen = PatternMatchingHelperMethods.FindClosingBracket(code, indexOfOpenParen);
 						if (indexOfCloseParen > -1)
 						{
 							if (PatternMatchingHelperMethods._g109(code, indexOfOpenParen, indexOfCloseParen).Length == 0)
@@ -470,7 +470,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 				if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(instanceName, (typeName + "." + constructorInstanceName)))
 				{
-					char charAfterInstance = StringHelper._g1578(code, indexOfInstanceName);
+					char charAfterInstance = StringHelper.NextNonWhitespaceChar(code, indexOfInstanceName);
 					if (charAfterInstance == '<')
 					{
 						int indexOfTypeArgs = code.IndexOf('<', indexOfInstanceName);
@@ -482,7 +482,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else
 						{
 							indexOfInstanceName = (indexOfCloseAngle + 1);
-							charAfterInstance = StringHelper._g1578(code, (indexOfCloseAngle + 1));
+							charAfterInstance = StringHelper.NextNonWhitespaceChar(code, (indexOfCloseAngle + 1));
 						}
 					}
 
@@ -507,11 +507,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 							{
 								if (isInMethod)
 								{
-									outerReference = StringHelper._g1584(numPeriods, "outerInstance.").TrimEnd('.');
+									outerReference = StringHelper.Repeat(numPeriods, "outerInstance.").TrimEnd('.');
 								}
 								else
 								{
-									outerReference = StringHelper._g1584((numPeriods - 1), "outerInstance.").TrimEnd('.');
+									outerReference = StringHelper.Repeat((numPeriods - 1), "outerInstance.").TrimEnd('.');
 								}
 							}
 
@@ -556,7 +556,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						break;
 					}
 
-					char charAfterInstance = StringHelper._g1578(code, indexAfterNew);
+					char charAfterInstance = StringHelper.NextNonWhitespaceChar(code, indexAfterNew);
 					if (charAfterInstance == '<')
 					{
 						// pass any typeArgs
@@ -569,7 +569,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else
 						{
 							indexAfterNew = (indexOfCloseAngle + 1);
-							charAfterInstance = StringHelper._g1578(code, (indexOfCloseAngle + 1));
+							charAfterInstance = StringHelper.NextNonWhitespaceChar(code, (indexOfCloseAngle + 1));
 						}
 					}
 
@@ -603,12 +603,12 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				int indexOfTypeAfterNew = StringExtensions._g1502(code, typeNameAfterNew, (indexOfNewKeyword + "new".Length));
 				int indexAfterNew = (indexOfTypeAfterNew + typeNameAfterNew.Length);
 				int indexOfOpenParen = -1;
-				char charAfterTypeName = StringHelper._g1578(code, indexAfterNew);
+				char charAfterTypeName = StringHelper.NextNonWhitespaceChar(code, indexAfterNew);
 				if (charAfterTypeName == '<')
 				{ // The type name has type arguments
 					int indexOfTypeArgs = code.IndexOf('<', indexAfterNew);
 					int indexOfCloseAngle = PatternMatchingHelperMethods._g130(code, indexOfTypeArgs);
-					if (indexOfCloseAngle > -1 && StringHelper._g1578(code, (indexOfCloseAngle + 1)) == '(')
+					if (indexOfCloseAngle > -1 && StringHelper.NextNonWhitespaceChar(code, (indexOfCloseAngle + 1)) == '(')
 					{
 						indexOfOpenParen = code.IndexOf('(', indexOfCloseAngle + 1);
 					}
@@ -620,7 +620,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 				if (indexOfOpenParen > -1)
 				{
-					int indexOfCloseParen = PatternMatchingHelperMethods._g112(code, indexOfOpenParen);
+					int indexOfCloseParen = PatternMatchingHelperMethods.FindClosingBracket(code, indexOfOpenParen);
 					if (indexOfCloseParen > -1)
 					{
 						return true;
@@ -654,7 +654,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 				{ // found the method name
 					if (indexOfMethod > 0)
 					{
-						char charBeforeMethodName = StringHelper._g1580(statement, indexOfMethod - 1);
+						char charBeforeMethodName = StringHelper.PreviousNonWhitespaceChar(statement, indexOfMethod - 1);
 						if (charBeforeMethodName == ']')
 						{
 							break;
@@ -662,11 +662,11 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 						else if (charBeforeMethodName == '>')
 						{
 							int indexOfCloseAngle = statement.LastIndexOf('>', (indexOfMethod - 1));
-							int indexOfMatchingOpenAngle = PatternMatchingHelperMethods.Copyright_LorriVik_g131(statement, indexOfCloseAngle);
+							int indexOfMatchingOpenAngle = PatternMatchingHelperMethods.FindOpeningGenericBracket(statement, indexOfCloseAngle);
 							if (indexOfMatchingOpenAngle > 0)
 							{
 								string wordBeforeOpenAngle = IdentifierHelper._g928(statement.Substring(0, indexOfMatchingOpenAngle), -1);
-								if (wordBeforeOpenAngle.Length > 0 && Keywords._g1117(wordBeforeOpenAngle) == false)
+								if (wordBeforeOpenAngle.Length > 0 && Keywords.IsJavaKeyword(wordBeforeOpenAngle) == false)
 								{
 									break;
 								}
@@ -677,7 +677,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 							string wordBeforeMethodName = IdentifierHelper._g928(statement.Substring(0, indexOfMethod), -1);
 							if (wordBeforeMethodName.Length > 0)
 							{
-								if (Keywords._g1117(wordBeforeMethodName) == false)
+								if (Keywords.IsJavaKeyword(wordBeforeMethodName) == false)
 								{
 									break;
 								}
@@ -715,7 +715,7 @@ internal abstract class Copyright_LorriVik_g1081 : _g1592
 
 				string parentNameToUse = _g1688._g1739(parentName);
 
-				string constructor = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(parentName, GenericTypeHelper._g912(typeArgs));
+				string constructor = JavaToCSharpLogic.DataTypeHelperClass.GetFullTypeName(parentName, GenericTypeHelper.CountTypeArguments(typeArgs));
 
 				_g424 implemented = new _g424(parentNameToUse, parentName, constructor, typeArgs);
 				rootType.Copyright_LorriVik_g1476(implemented);

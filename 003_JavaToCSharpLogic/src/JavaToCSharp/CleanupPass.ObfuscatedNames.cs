@@ -8,6 +8,5 @@ namespace JavaToCSharp
     {
         public static string _g939(string source, out int convertedLineCount, bool stopAtEnd, bool isSnippet, string fileName, bool skipKeywordEscaping = false) => Process(source, out convertedLineCount, stopAtEnd, isSnippet, fileName, skipKeywordEscaping);
         internal static IEnumerable<string> _g949 => TextBlockKeys;
-        internal static bool _g950(string line, StringBuilder output) => RestoreTextBlocks(line, output);
     }
 }

@@ -24,7 +24,7 @@ internal static partial class JavaLibraryConversion
             if (AppCore._g43)
                 return;
 
-            int prevQuoteIndex = StringHelper._g1554(line, quoteIndex);
+            int prevQuoteIndex = StringHelper.FindStringEnd(line, quoteIndex);
 
             if (prevQuoteIndex == -1)
                 return;
@@ -41,19 +41,19 @@ internal static partial class JavaLibraryConversion
                     str = line.Substring(quoteIndex, (1 + prevQuoteIndex) - quoteIndex);
                     start = quoteIndex;
                 }
-                else if (StringHelper._g1578(line, prevQuoteIndex + 1) == '+' || (quoteIndex > 0 && StringHelper._g1580(line, quoteIndex - 1) == '+'))
+                else if (StringHelper.NextNonWhitespaceChar(line, prevQuoteIndex + 1) == '+' || (quoteIndex > 0 && StringHelper.PreviousNonWhitespaceChar(line, quoteIndex - 1) == '+'))
                 {
                     if (line.IndexOf('(') > -1 && PatternMatchingHelperMethods._g119(line, quoteIndex, BracketType.Round))
                     {
-                        int openingParenIndex = PatternMatchingHelperMethods.Copyright_LorriVik_g111(line, quoteIndex, BracketType.Round);
-                        if (openingParenIndex > 0 && IdentifierHelper._g923(StringHelper._g1580(line, openingParenIndex - 1)))
+                        int openingParenIndex = PatternMatchingHelperMethods.FindEnclosingOpeningBracket(line, quoteIndex, BracketType.Round);
+                        if (openingParenIndex > 0 && IdentifierHelper.IsIdentifierChar(StringHelper.PreviousNonWhitespaceChar(line, openingParenIndex - 1)))
                         {
                             str = line.Substring(quoteIndex, (1 + prevQuoteIndex) - quoteIndex);
                             start = quoteIndex;
                         }
                         else
                         {
-                            int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+                            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
                             if (closingParenIndex > -1 && closingParenIndex + 1 < line.Length)
                             {
                                 if (line[closingParenIndex + 1] == '.')
@@ -138,7 +138,7 @@ internal static partial class JavaLibraryConversion
                 while ((index = StringHelper._g1562(line, key + "(", index + 1, true)) > -1)
                 {
                     int openingParenIndex = line.IndexOf('(', index);
-                    int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+                    int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
                     if (closingParenIndex == -1)
                         break;
 
@@ -155,7 +155,7 @@ internal static partial class JavaLibraryConversion
 
                     if (IdentifierHelper._g929(line, index)) // Method invocation
                     {
-                        string className = MemberReferenceMatcher._g1155(line, index);
+                        string className = MemberReferenceMatcher.GetPrecedingQualifier(line, index);
                         if (!Source.Convert.DeclarationRegistry._g2332._g1615(className))
                             line = StringExtensions.Copyright_LorriVik_g1496(line, index, key.Length, _g205[key]);
                     }
@@ -187,22 +187,22 @@ internal static partial class JavaLibraryConversion
                         return;
 
                     int methodIndex = indexOfInvocationOperator + 1;
-                    string variableName = MemberReferenceMatcher._g1155(line, methodIndex);
+                    string variableName = MemberReferenceMatcher.GetPrecedingQualifier(line, methodIndex);
 
                     if (variableName.Length > 0)
                     {
                         if (JavaToCSharpLogic.DataTypeHelperClass._g1630(variableName, out string typeName, out string identifier, out string dims, false, false))
                         {
-                            CorrespondenceSearch.MetadataType type = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(typeName);
+                            CorrespondenceSearch.MetadataType type = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(typeName);
                             if (type == CorrespondenceSearch.MetadataType.String)
                             {
                                 if (method == "indexOf")
                                 {
                                     int index = methodIndex + method.Length;
-                                    if (StringHelper._g1578(line, index) == '(')
+                                    if (StringHelper.NextNonWhitespaceChar(line, index) == '(')
                                     {
                                         int openingParen = line.IndexOf('(', index);
-                                        int closingParen = PatternMatchingHelperMethods._g112(line, openingParen);
+                                        int closingParen = PatternMatchingHelperMethods.FindClosingBracket(line, openingParen);
                                         List<string> args = StringHelper._g1559(PatternMatchingHelperMethods._g109(line, openingParen, closingParen), ',');
                                         if (args.Count == 1 || args.Count == 2)
                                             line = StringExtensions.Copyright_LorriVik_g1496(line, methodIndex, method.Length, Copyright_LorriVik_g206[method]);
@@ -239,7 +239,7 @@ internal static partial class JavaLibraryConversion
                 return;
 
             int openingParenIndex = line.IndexOf('(', index);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
             if (closingParenIndex == -1)
                 return;
 
@@ -248,7 +248,7 @@ internal static partial class JavaLibraryConversion
                 return;
 
             List<string> argsList = StringHelper._g1559(args, ',');
-            if (JavaToCSharpLogic.DataTypeHelperClass._g1853(argsList[0].Trim()))
+            if (JavaToCSharpLogic.DataTypeHelperClass.IsString(argsList[0].Trim()))
             {
                 string strLiteral = argsList[0].Trim();
                 if (strLiteral.Length > 2)
@@ -261,7 +261,7 @@ internal static partial class JavaLibraryConversion
                             line = StringExtensions.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, "System.Numerics.BigInteger.Parse(" + strLiteral + ", System.Globalization.NumberStyles.Integer)");
                         else if (argsList[1].Trim() == "16")
                         {
-                            if (StringHelper._g1545(strLiteral) && strLiteral[1] != '0')
+                            if (StringHelper.IsSingleStringLiteral(strLiteral) && strLiteral[1] != '0')
                                 strLiteral = "\"0" + strLiteral.Substring(1);
 
                             line = StringExtensions.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, "System.Numerics.BigInteger.Parse(" + strLiteral + ", System.Globalization.NumberStyles.HexNumber)");
@@ -285,7 +285,7 @@ internal static partial class JavaLibraryConversion
                     return;
 
                 int openingParenIndex = line.IndexOf('(', index);
-                int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+                int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
                 if (closingParenIndex == -1)
                     return;
 
@@ -295,9 +295,9 @@ internal static partial class JavaLibraryConversion
 
                 if (StringHelper._g1559(args, ',').Count == 1)
                 {
-                    if ((type == "Byte" || type == "Short" || type == "Integer" || type == "Long") && ConverterBehavior._g2280(ref args, JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(type)))
+                    if ((type == "Byte" || type == "Short" || type == "Integer" || type == "Long") && ConverterBehavior._g2280(ref args, JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(type)))
                         line = StringExtensions.Copyright_LorriVik_g1496(line, openingParenIndex + 1, closingParenIndex - openingParenIndex - 1, args);
-                    else if (JavaToCSharpLogic.DataTypeHelperClass._g1853(args))
+                    else if (JavaToCSharpLogic.DataTypeHelperClass.IsString(args))
                     {
                         string methodName =
                             type == "Byte" ? "System.Convert.ToSByte" : // 8-bit signed integer
@@ -339,7 +339,7 @@ internal static partial class JavaLibraryConversion
                 return;
 
             int openingParenIndex = line.IndexOf('(', index);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
             if (closingParenIndex == -1)
                 return;
 
@@ -353,7 +353,7 @@ internal static partial class JavaLibraryConversion
                 {
                     if (dims.Length > 0)
                     {
-                        CorrespondenceSearch.MetadataType bytesType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(type);
+                        CorrespondenceSearch.MetadataType bytesType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(type);
                         if ((bytesType == CorrespondenceSearch.MetadataType.Byte || bytesType == CorrespondenceSearch.MetadataType.SByte) && argsList.Count > 0 && argsList.Count < 5)
                         {
                             HelperClasses._g2092(HelperClassKind.StringHelper);
@@ -370,7 +370,7 @@ internal static partial class JavaLibraryConversion
                     }
                     else if (argsList.Count == 1)
                     {
-                        if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(type) == CorrespondenceSearch.MetadataType.String)
+                        if (JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(type) == CorrespondenceSearch.MetadataType.String)
                             line = StringExtensions.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, args);
                         else if (type == "System.Text.StringBuilder")
                             line = StringExtensions.Copyright_LorriVik_g1496(line, index, (1 + closingParenIndex) - index, args + ".ToString()");
@@ -420,7 +420,7 @@ internal static partial class JavaLibraryConversion
                 }
 
                 int openingParenIndex = line.IndexOf('(', index);
-                int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+                int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
                 if (closingParenIndex == -1)
                     return;
 
@@ -457,11 +457,11 @@ internal static partial class JavaLibraryConversion
                 return;
 
             int openingParenIndex = line.IndexOf('(', randomIndex);
-            int closingParenIndex = PatternMatchingHelperMethods._g112(line, openingParenIndex);
+            int closingParenIndex = PatternMatchingHelperMethods.FindClosingBracket(line, openingParenIndex);
             if (closingParenIndex > -1)
             {
                 string args = PatternMatchingHelperMethods._g109(line, openingParenIndex, closingParenIndex);
-                if (args.Length > 0 && JavaToCSharpLogic.DataTypeHelperClass._g1879(args) == CorrespondenceSearch.MetadataType.Long)
+                if (args.Length > 0 && JavaToCSharpLogic.DataTypeHelperClass.GetExpressionUnderlyingType(args) == CorrespondenceSearch.MetadataType.Long)
                     line = StringExtensions.Copyright_LorriVik_g1496(line, openingParenIndex + 1, closingParenIndex - openingParenIndex - 1, "(int)" + args); // Create a Random with a cast from long to int.
             }
         }
@@ -499,7 +499,7 @@ internal static partial class JavaLibraryConversion
                 if (AppCore._g43)
                     return;
 
-                string str = MemberReferenceMatcher._g1155(line, index + 1);
+                string str = MemberReferenceMatcher.GetPrecedingQualifier(line, index + 1);
 
                 if (str.Length > 0 && JavaToCSharpLogic.DataTypeHelperClass._g1630(str, out string type, out string boxedValue, out string dims, false, false))
                 {
@@ -508,17 +508,17 @@ internal static partial class JavaLibraryConversion
                     bool isUnbox;
                     CorrespondenceSearch.MetadataType boxedDataType;
 
-                    if (boxedValue.Length > 0 && JavaToCSharpLogic.DataTypeHelperClass._g1917(type))
+                    if (boxedValue.Length > 0 && JavaToCSharpLogic.DataTypeHelperClass.IsNullableName(type))
                     {
                         isUnbox = true;
 
-                        boxedDataType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(GenericTypeHelper._g919(boxedValue));
+                        boxedDataType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(GenericTypeHelper.GetTypeArgumentsContent(boxedValue));
                     }
                     else
                     {
                         isUnbox = false;
 
-                        boxedDataType = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(type);
+                        boxedDataType = JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(type);
                         if (boxedDataType != dataType)
                             continue;
                     }
@@ -553,7 +553,7 @@ internal static partial class JavaLibraryConversion
                         int start = StringExtensions._g1507(line, str, index); // Start replacement from the beginning of the expression.
                         int end = index + ("." + key).Length;
 
-                        string dataTypeStr = JavaToCSharpLogic.DataTypeHelperClass._g1875(dataType);
+                        string dataTypeStr = JavaToCSharpLogic.DataTypeHelperClass.GetTargetTypeName(dataType);
                         line = StringExtensions.Copyright_LorriVik_g1496(line, start, end - start, "(" + dataTypeStr + ")" + str + (isUnbox ? ".Value" : ""));
                     }
                     else
@@ -570,7 +570,7 @@ internal static partial class JavaLibraryConversion
 
     public static void _g219(ref string line, string variableName, string typeName, int variableIndex, int operatorIndex)
     {
-        if (ObjectInvocations._g1278(ref line, operatorIndex, "add", "Insert", 2))
+        if (ObjectInvocations.ReplaceMethodAt(ref line, operatorIndex, "add", "Insert", 2))
             return;
 
         if (_g288(ref line, variableName, typeName, ref variableIndex, ref operatorIndex))
@@ -579,10 +579,10 @@ internal static partial class JavaLibraryConversion
         if (_g289(ref line, variableName, ref variableIndex, ref operatorIndex))
             return;
 
-        if (ObjectInvocations.Copyright_LorriVik_g1291(ref line, variableName, "set"))
+        if (ObjectInvocations.ConvertToIndexerAssignment(ref line, variableName, "set"))
             return;
 
-        ObjectInvocations._g1289(ref line, variableName, variableIndex, "get");
+        ObjectInvocations.ConvertToIndexer(ref line, variableName, variableIndex, "get");
     }
 
     public static IReadOnlyList<_g162> _g220(string typeName)
@@ -626,12 +626,12 @@ internal static partial class JavaLibraryConversion
 
     public static void _g222(ref string line, int variableIndex, int operatorIndex)
     {
-        ObjectInvocations._g1278(ref line, operatorIndex, "compare", "Compare", 2);
+        ObjectInvocations.ReplaceMethodAt(ref line, operatorIndex, "compare", "Compare", 2);
     }
 
     public static void _g223(ref string line, int variableIndex, int operatorIndex)
     {
-        ObjectInvocations._g1278(ref line, operatorIndex, "compareTo", "CompareTo", 1);
+        ObjectInvocations.ReplaceMethodAt(ref line, operatorIndex, "compareTo", "CompareTo", 1);
     }
 
     public static void _g224(ref string line, int operatorIndex)

@@ -47,9 +47,9 @@ internal sealed partial class _g2119
 				return;
 		}
 
-		Sharp_Conversion_Logic.Messages._g1234();
+		Sharp_Conversion_Logic.Messages.Reset_line_conversion_messages();
 		_g5._g8 = line;
-		string indent = StringHelper._g1534(line);
+		string indent = StringHelper.GetLeadingWhitespace(line);
 		string code = line.Trim();
 
 		if (code.Length == 0 && atNamespaceStart)
@@ -130,9 +130,9 @@ internal sealed partial class _g2119
 
 		if (enumBlock != null && _g2135.Count > 0 && _g2135.Peek() == enumBlock)
 		{
-			if (code.Length > 1 && code.EndsWith('}') && PatternMatchingHelperMethods._g113(code, code.Length - 1) == -1)
+			if (code.Length > 1 && code.EndsWith('}') && PatternMatchingHelperMethods.FindOpeningBracket(code, code.Length - 1) == -1)
 			{ // "RED, GREEN }": the enum's closing brace goes on a line of its own
-				lines.Insert(lineIndex + 1, StringHelper._g1534(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
+				lines.Insert(lineIndex + 1, StringHelper.GetLeadingWhitespace(lines[Math.Max(0, lines.FindLastIndex(lineIndex, text => text.Trim() == "{"))]) + "}");
 				line = line.Substring(0, line.LastIndexOf('}')).TrimEnd();
 			}
 			ConvertEnumBodyLine(ref line, lines, ref lineIndex, output, ref trailingComment, indent);
@@ -194,7 +194,7 @@ internal sealed partial class _g2119
 			else
 			{
 				Sharp_Conversion_Logic.Messages._g1242(Message.LineCouldNotBeConverted);
-				line = indent + CommentConstants.ElvaLin_g151(line);
+				line = indent + CommentConstants.GetCommentFromLine(line);
 			}
 			Write(line, trailingComment, output, indent);
 			return;
@@ -274,7 +274,7 @@ internal sealed partial class _g2119
 
 		CodeBlock block = _g2135.Peek();
 		int insertionIndex = block.BlockType == _g2035.ClassBlock ? lineIndex - 1 : lineIndex; // before a class's closing brace, after a member's
-		StringHelper.SharedText = StringHelper._g1534(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
+		StringHelper.SharedText = StringHelper.GetLeadingWhitespace(line) + (block.BlockType == _g2035.ClassBlock ? _g1932._g1947 : ""); // the members' indentation
 		if ((block.BlockType == _g2035.ClassBlock || (block.BlockType != _g2035.EnumBlock && _g2135.Count > 1 && _g2135.ToArray()[1].BlockType == _g2035.ClassBlock))
 			&& AnonymousInnerClassConverter.InsertPendingClasses(lines, ref insertionIndex) && block.BlockType == _g2035.ClassBlock)
 		{
@@ -334,7 +334,7 @@ internal sealed partial class _g2119
 
 	private void ConvertTypeHeader(ref string line, Match header)
 	{
-		string indent = StringHelper._g1534(line);
+		string indent = StringHelper.GetLeadingWhitespace(line);
 		string kind = header.Groups["kind"].Value;
 		string name = header.Groups["name"].Value;
 		string rest = header.Groups["rest"].Value.Trim();
@@ -351,9 +351,9 @@ internal sealed partial class _g2119
 		}
 
 		string components = "";
-		if (kind == "record" && rest.StartsWith('(') && PatternMatchingHelperMethods._g112(rest, 0) > 0)
+		if (kind == "record" && rest.StartsWith('(') && PatternMatchingHelperMethods.FindClosingBracket(rest, 0) > 0)
 		{ // a record's components: its C# primary constructor
-			components = rest.Substring(0, PatternMatchingHelperMethods._g112(rest, 0) + 1);
+			components = rest.Substring(0, PatternMatchingHelperMethods.FindClosingBracket(rest, 0) + 1);
 			rest = rest.Substring(components.Length).Trim();
 		}
 
@@ -436,7 +436,7 @@ internal sealed partial class _g2119
 	/// <summary>Modifiers, parameters and throws clause of a method or constructor header.</summary>
 	private void ConvertMemberHeader(ref string line, List<string> relatedLines, SourceTools.HeaderKind lineType)
 	{
-		string indent = StringHelper._g1534(line);
+		string indent = StringHelper.GetLeadingWhitespace(line);
 		if (line.Contains("@@"))
 		{
 			JavaConstructConversion.ConvertAnnotations(ref line, false, false, out string attributes, out bool isOverride, out _, out _);
@@ -504,7 +504,7 @@ internal sealed partial class _g2119
 	/// <summary>A statement line: anonymous inner classes, lambda blocks, loops and switch expressions go to their converters. False when the lines were rewritten and the loop goes back.</summary>
 	private bool ConvertStatement(ref string line, List<string> lines, ref int lineIndex, StringBuilder output)
 	{
-		string indent = StringHelper._g1534(line);
+		string indent = StringHelper.GetLeadingWhitespace(line);
 
 		ConvertAnonymousInnerClass(ref line, lines, lineIndex, _g2139);
 
@@ -607,7 +607,7 @@ internal sealed partial class _g2119
 		while (ClassRegistry.Members.Count > 0 && (dotIndex = StringHelper._g1562(line, '.', dotIndex + 1)) > -1)
 		{
 			string instance = _g1688._g1753(line, dotIndex, Copyright_LorriVik_g1686.None);
-			_g422 instanceType = instance.Length == 0 ? null : MemberReferenceMatcher.Copyright_LorriVik_g1156(instance, out _);
+			_g422 instanceType = instance.Length == 0 ? null : MemberReferenceMatcher.ResolveQualifierType(instance, out _);
 			if (instanceType == null)
 				continue;
 			ConversionSession.Current.ExternalMethodReplacements.Clear(); // the replacements of this instance's type only
@@ -713,5 +713,4 @@ internal sealed partial class _g619
 
 public static partial class MainPass
 {
-	internal static string _g2117(string code, bool stateFlag, _g2119 parentState, bool isNested) => ConvertFragment(code, stateFlag, parentState, isNested);
 }

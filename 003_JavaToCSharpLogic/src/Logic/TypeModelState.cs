@@ -521,7 +521,7 @@ internal sealed class _g2351
 		if (arguments.Count > 0 && arguments[0].Trim() == outerInstance)
 			return false;
 		bool countFits = _g958._g414 ? arguments.Count >= _g2353 - 1 : arguments.Count == _g2354.Count - 1;
-		if (!countFits || Source.Convert.MemberOverloadHelper._g1377(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
+		if (!countFits || Source.Convert.MemberOverloadHelper.IsArgumentMismatch(arguments, _g958, _g2354.GetRange(1, _g2354.Count - 1)))
 			return false;
 		text = text.Insert(openIndex + 1, outerInstance + (arguments.Count > 0 ? ", " : ""));
 		return true;

@@ -180,7 +180,7 @@ using System.Collections.Generic;
 	{
 		if (Declaration._g413 && qualifier.Length > 0) // If this is a generic method and a generic type argument follows the generic type name
 		{
-			ConversionStepStatics.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
+			ConversionStepStatics.AdjustDeclaredType(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
 		}
 
 		// if the type name is for a value
@@ -195,7 +195,7 @@ using System.Collections.Generic;
 			_g2204 attributeValue;
 			if (GenericTypeHelper._g907(typeArgs, ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
 			{
-				string conversionAttributeKey = JavaTypeConversion._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
+				string conversionAttributeKey = JavaTypeConversion.ConvertTypeName(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
 
 				attributeValue = new _g2204(conversionAttributeType, conversionAttributeKey, conversionAttributeArgs, runtimeArgs);
 			}
@@ -211,7 +211,7 @@ using System.Collections.Generic;
 		{
 			if (addOuterInstance && qualifier != "outerInstance") // Account for a nested class in the same method. If the instantiation already contains an outer instance, don't modify it.
 			{
-				string outerInst = StringHelper._g1584(nestingDepth, "outerInstance" + ".");
+				string outerInst = StringHelper.Repeat(nestingDepth, "outerInstance" + ".");
 				text = text.Insert(position, outerInst);
 				position += outerInst.Length;
 				typeArgEnd += outerInst.Length;
@@ -228,10 +228,10 @@ using System.Collections.Generic;
 			if (generic_args.Length > 0)
 			{
 				bool empty = false;
-				string replacement_args = ConversionStepStatics._g2193(generic_args, Declaration, TypeArguments, qualifier, typeArgs, out empty);
+				string replacement_args = ConversionStepStatics.ConvertArguments(generic_args, Declaration, TypeArguments, qualifier, typeArgs, out empty);
 				if (empty)
 				{
-					int argument_list_start = PatternMatchingHelperMethods._g112(text, invocationMemberOpAft);
+					int argument_list_start = PatternMatchingHelperMethods.FindClosingBracket(text, invocationMemberOpAft);
 					if (argument_list_start > -1)
 						text = StringExtensions.Copyright_LorriVik_g1496(text, invocationMemberOpAft + 1, argument_list_start - invocationMemberOpAft - 1, replacement_args);
 				}
@@ -284,11 +284,11 @@ using System.Collections.Generic;
 					text = StringExtensions.Copyright_LorriVik_g1496(text, position, (typeName + "()").Length, typeName);
 			}
 			else if (StringExtensions._g1498(typeName, CSharpConstants._g564))
-				JMethodPropertyGetterSetterHelper._g2015(ref text, position);
+				JMethodPropertyGetterSetterHelper.CreateOrMarkGetPropertyCandidate(ref text, position);
 			else if (StringExtensions._g1498(typeName, "is"))
-				JMethodPropertyGetterSetterHelper.Copyright_LorriVik_g2016(ref text, position);
+				JMethodPropertyGetterSetterHelper.CreateOrMarkIsPropertyCandidate(ref text, position);
 			else if (StringExtensions._g1498(typeName, CSharpConstants._g584))
-				JMethodPropertyGetterSetterHelper._g2017(ref text, position, qualifier);
+				JMethodPropertyGetterSetterHelper.CreateOrMarkSetPropertyCandidate(ref text, position, qualifier);
 		}
 
 		return true;
@@ -301,7 +301,7 @@ using System.Collections.Generic;
 
 		for (int c = 0; c < TypeArguments.Count; c++)
 		{
-			TypeArguments[c]._g2329();
+			TypeArguments[c].RefreshFromTypeCode();
 		}
 	}
 
@@ -314,7 +314,7 @@ using System.Collections.Generic;
 			{
 				string a_name, symbol_name, conversionAttributeArgs;
 				_g1688._g1732(replacementConversionAttribute, out a_name, out symbol_name, out conversionAttributeArgs);
-				string conversionAttributeKey = JavaTypeConversion._g2033(a_name);
+				string conversionAttributeKey = JavaTypeConversion.ConvertTypeName(a_name);
 				ConversionAttribute = new _g2204(a_name, conversionAttributeKey, symbol_name, conversionAttributeArgs);
 			}
 		}

@@ -46,7 +46,7 @@ using System.Collections.Generic;
 	{
 		List<string> enumConstantDeclaration = new List<string>();
 
-		JavaConstructConversion._g982(lines, lineIndex, enumConstantDeclaration);
+		JavaConstructConversion.RemoveBlock(lines, lineIndex, enumConstantDeclaration);
 
 		if (enumConstantDeclaration.Count > 0)
 			foreach (string line in enumConstantDeclaration)

@@ -176,7 +176,7 @@ using System.Collections.Generic;
 		string statement_start = "java.util.Arrays.asList(";
 		if (typeNameIndex > 0)
 		{
-			if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper._g1578(text, typeArgEnd) == ')')
+			if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper.NextNonWhitespaceChar(text, typeArgEnd) == ')')
 			{
 				int statement_end_index = text.IndexOf(')', typeArgEnd);
 				text = text.Remove(statement_end_index, 1);
@@ -189,7 +189,7 @@ using System.Collections.Generic;
 			else
 			{
 				statement_start = "java.util.List.of(";
-				if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper._g1578(text, typeArgEnd) == ')')
+				if (StringHelper._g1540(text, typeNameIndex - 1, statement_start, true, true) && StringHelper.NextNonWhitespaceChar(text, typeArgEnd) == ')')
 				{
 					int statement_end_index = text.IndexOf(')', typeArgEnd);
 					text = text.Remove(statement_end_index, 1);
@@ -208,7 +208,7 @@ using System.Collections.Generic;
 		_g2204 attributeValue;
 		if (GenericTypeHelper._g907("", ConversionAttribute._g2249, qualifier, ref conversionAttributeType, ref conversionAttributeArgs, ref runtimeArgs, true))
 		{
-			string conversionAttributeKey = JavaTypeConversion._g2033(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
+			string conversionAttributeKey = JavaTypeConversion.ConvertTypeName(conversionAttributeType); // Recalculate the attribute key in case the generic type name isn't the same.
 
 			attributeValue = new _g2204(conversionAttributeType, conversionAttributeKey, conversionAttributeArgs, runtimeArgs);
 		}
@@ -221,14 +221,14 @@ using System.Collections.Generic;
 		// check for a constructor invocation with an surrounding argument
 		if (IsGenericMethod && qualifier.Length > 0 && position < text.Length && StringHelper._g1539(text, position, TypeName, false, true))
 		{
-			ConversionStepStatics.Copyright_LorriVik_g2196(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
+			ConversionStepStatics.AdjustDeclaredType(ref text, OwnerSignature, ref qualifier, ref typeNameIndex, ref position, ref typeArgEnd);
 		}
 
 		if (position < text.Length && StringHelper._g1539(text, position, TypeName, false, true)) // then check for a constructor invocation with an inner type name
 		{
 			if (addOuterInstance && TypeName != "outerInstance" && qualifier != "outerInstance")
 			{
-				string outerInst = StringHelper._g1584(nestingDepth, "outerInstance" + ".");
+				string outerInst = StringHelper.Repeat(nestingDepth, "outerInstance" + ".");
 				text = text.Insert(position, outerInst);
 				position += outerInst.Length;
 				typeArgEnd += outerInst.Length;
@@ -284,7 +284,7 @@ using System.Collections.Generic;
 			{
 				string a_name, symbol_name, conversionAttributeArgs;
 				_g1688._g1732(replacementConversionAttribute, out a_name, out symbol_name, out conversionAttributeArgs);
-				string conversionAttributeKey = JavaTypeConversion._g2033(a_name);
+				string conversionAttributeKey = JavaTypeConversion.ConvertTypeName(a_name);
 				ConversionAttribute = new _g2204(a_name, conversionAttributeKey, symbol_name, conversionAttributeArgs);
 			}
 		}

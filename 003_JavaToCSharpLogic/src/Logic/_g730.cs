@@ -50,7 +50,7 @@ internal static class AnonymousInnerClassConverter
 			return false;
 		}
 		openingBraceIndex = braceLineIndex;
-		int argumentsStart = PatternMatchingHelperMethods._g113(line, line.Length - 1);
+		int argumentsStart = PatternMatchingHelperMethods.FindOpeningBracket(line, line.Length - 1);
 		if (argumentsStart <= -1)
 		{
 			return false;
@@ -59,7 +59,7 @@ internal static class AnonymousInnerClassConverter
 		string typeExpression;
 		if (beforeArguments.EndsWith('>'))
 		{
-			int genericStart = PatternMatchingHelperMethods._g113(beforeArguments, beforeArguments.Length - 1);
+			int genericStart = PatternMatchingHelperMethods.FindOpeningBracket(beforeArguments, beforeArguments.Length - 1);
 			if (genericStart == -1)
 			{
 				return false;
@@ -121,7 +121,7 @@ internal static class AnonymousInnerClassConverter
 			if (baseType != null && baseType.Copyright_LorriVik_g1396 != _g160.InterfaceType)
 			{
 				Source.Convert.DeclarationRegistry._g2332._g1099(baseType._g1459, baseType._g1458, baseType._g704, baseType._g429, Copyright_LorriVik_g2331._g2332._g1427, Copyright_LorriVik_g2331._g2332._g1430);
-				SourceTools._g1037(baseType);
+				SourceTools.ResolveBaseClass(baseType);
 			}
 		}
 		string className = GetUniqueClassName(baseTypeName);
@@ -160,10 +160,10 @@ internal static class AnonymousInnerClassConverter
 							continue;
 						}
 						CommentConstants._g149(ref codeLine, out var _);
-						if (!initializerFound && SourceTools._g1015(bodyLines, i, false))
+						if (!initializerFound && SourceTools.IsStaticInitializerBlock(bodyLines, i, false))
 						{
 							List<string> initializerLines = new List<string>();
-							JavaConstructConversion._g982(bodyLines, i, initializerLines);
+							JavaConstructConversion.RemoveBlock(bodyLines, i, initializerLines);
 							for (int j = 0; j < bodyLines.Count; j++)
 							{
 								if (bodyLines[j] == "ignore")
@@ -193,11 +193,11 @@ internal static class AnonymousInnerClassConverter
 						}
 						JavaConstructConversion.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out bool headerFlag, out var _, out var _);
 						bool isMethodBodyDefinition = LorriVik.JavaToCSharpLogic.BlockHelper._g495(codeLine, bodyLines, i);
-						SourceTools.HeaderKind lineType = SourceTools._g1005(codeLine, isMethodBodyDefinition, "");
+						SourceTools.HeaderKind lineType = SourceTools.GetHeaderKind(codeLine, isMethodBodyDefinition, "");
 						Copyright_LorriVik_g2331._g2332._g1455(className, null, null, _g160.ClassType);
 						if (lineType == SourceTools.HeaderKind.StandardMethodHeader || lineType == SourceTools.HeaderKind.ConstructorMethodHeader)
 						{
-							string returnType = SourceTools._g1027(codeLine);
+							string returnType = SourceTools.MethodReturnType(codeLine);
 							if (returnType.Length > 0)
 							{
 								SourceTools.Copyright_LorriVik_g1041(codeLine, out var defaultParameterValues, out var _);
@@ -305,12 +305,12 @@ internal static class AnonymousInnerClassConverter
 				string argumentName = _g1688._g1764(argument);
 				if (argumentName.EndsWith(']'))
 				{
-					int indexerStart = PatternMatchingHelperMethods._g118(argumentName, argumentName.Length - 1);
+					int indexerStart = PatternMatchingHelperMethods.FindStartOfGroupChain(argumentName, argumentName.Length - 1);
 					argumentName = argumentName.Substring(0, indexerStart).TrimEnd();
 				}
 				if (argumentName.EndsWith(')'))
 				{
-					int callStart = PatternMatchingHelperMethods._g113(argumentName, argumentName.Length - 1);
+					int callStart = PatternMatchingHelperMethods.FindOpeningBracket(argumentName, argumentName.Length - 1);
 					argumentName = argumentName.Substring(0, callStart).TrimEnd();
 				}
 				if (IdentifierHelper.Copyright_LorriVik_g926(argumentName))
@@ -390,10 +390,10 @@ internal static class AnonymousInnerClassConverter
 							continue;
 						}
 						CommentConstants._g149(ref codeLine, out var _);
-						if (!initializerFound && SourceTools._g1015(bodyLines, j, false))
+						if (!initializerFound && SourceTools.IsStaticInitializerBlock(bodyLines, j, false))
 						{
 							initializerLines = new List<string>();
-							JavaConstructConversion._g982(bodyLines, j, initializerLines);
+							JavaConstructConversion.RemoveBlock(bodyLines, j, initializerLines);
 							initializerLines.RemoveAt(0);
 							initializerLines.RemoveAt(initializerLines.Count - 1);
 							for (int k = 0; k < bodyLines.Count; k++)
@@ -422,7 +422,7 @@ internal static class AnonymousInnerClassConverter
 						Source.Convert.DeclarationRegistry._g2332.Copyright_LorriVik_g1091(ref codeLine, loop: true);
 						if (codeLine != originalCodeLine)
 						{
-							bodyLines[j] = StringHelper._g1534(bodyLines[j]) + codeLine;
+							bodyLines[j] = StringHelper.GetLeadingWhitespace(bodyLines[j]) + codeLine;
 						}
 						if (depth != 1)
 						{
@@ -430,7 +430,7 @@ internal static class AnonymousInnerClassConverter
 						}
 						JavaConstructConversion.Copyright_LorriVik_g981(ref codeLine, isRemoveParameters: false, isRemoveGenericParameters: false, out var _, out var _, out var _, out var _);
 						bool isMethodBodyDefinition = LorriVik.JavaToCSharpLogic.BlockHelper._g495(codeLine, bodyLines, j);
-						if (SourceTools._g1005(codeLine, isMethodBodyDefinition, "") == SourceTools.HeaderKind.FieldDeclaration)
+						if (SourceTools.GetHeaderKind(codeLine, isMethodBodyDefinition, "") == SourceTools.HeaderKind.FieldDeclaration)
 						{
 							string fieldName = SourceTools._g997(codeLine);
 							if (fieldName.Length > 0)
@@ -444,7 +444,7 @@ internal static class AnonymousInnerClassConverter
 									}
 									fieldInitializers.Add(fieldName + " " + codeLine.Substring(equalsIndex));
 									codeLine = codeLine.Substring(0, equalsIndex).TrimEnd() + ";";
-									string declarationLine = StringHelper._g1534(bodyLines[j]) + codeLine;
+									string declarationLine = StringHelper.GetLeadingWhitespace(bodyLines[j]) + codeLine;
 									bodyLines[j] = declarationLine;
 								}
 							}
@@ -536,7 +536,7 @@ internal static class AnonymousInnerClassConverter
 				string baseCallArguments;
 				if (passesOuterInstance)
 				{
-					baseCallArguments = StringHelper._g1584(outerInstanceDepth, "outerInstance.") + "outerInstance";
+					baseCallArguments = StringHelper.Repeat(outerInstanceDepth, "outerInstance.") + "outerInstance";
 				}
 				else
 				{
@@ -589,7 +589,7 @@ internal static class AnonymousInnerClassConverter
 		{
 			if (firstCodeLine > -1)
 			{
-				int indentationExcess = StringHelper._g1534(bodyLines[firstCodeLine]).Length - _g1932._g1947.Length;
+				int indentationExcess = StringHelper.GetLeadingWhitespace(bodyLines[firstCodeLine]).Length - _g1932._g1947.Length;
 				if (indentationExcess > 0)
 				{
 					for (int l = firstCodeLine; l < bodyLines.Count; l++)
@@ -599,7 +599,7 @@ internal static class AnonymousInnerClassConverter
 						{
 							bodyLine = StringHelper._g1558(bodyLine, "@@Override ", "", false, true);
 						}
-						bodyLine = StringHelper._g1590(bodyLine, indentationExcess);
+						bodyLine = StringHelper.RemoveLeadingWhitespace(bodyLine, indentationExcess);
 						bodyLines[l] = bodyLine;
 					}
 				}
@@ -631,7 +631,7 @@ internal static class AnonymousInnerClassConverter
 	{
 		trailingCode = "";
 		isUnmatched = false;
-		Stack<BracketType> openBrackets = PatternMatchingHelperMethods._g122(line, line.Length);
+		Stack<BracketType> openBrackets = PatternMatchingHelperMethods.GetOpenScopes(line, line.Length);
 		if (openBrackets.Count > 0)
 		{
 			int nextLineIndex = _g1688._g1743(lines, closingBraceIndex + 1);
@@ -651,7 +651,7 @@ internal static class AnonymousInnerClassConverter
 				endPosition++;
 			}
 			trailingCode = nextLine.Substring(0, endPosition + 1).TrimStart();
-			nextLine = StringHelper._g1534(nextLine) + nextLine.Substring(endPosition + 1);
+			nextLine = StringHelper.GetLeadingWhitespace(nextLine) + nextLine.Substring(endPosition + 1);
 			if (string.IsNullOrWhiteSpace(nextLine))
 			{
 				lines[nextLineIndex] = "ignore";
@@ -713,7 +713,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '"')
 			{
-				position = StringHelper._g1554(text, position);
+				position = StringHelper.FindStringEnd(text, position);
 				if (position == -1)
 				{
 					return -1;
@@ -721,7 +721,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '\'')
 			{
-				position = StringHelper._g1574(text, position);
+				position = StringHelper.FindCharLiteralEnd(text, position);
 				if (position == -1)
 				{
 					return -1;
@@ -733,7 +733,7 @@ internal static class AnonymousInnerClassConverter
 			}
 			else if (current == '(' || current == '{')
 			{
-				position = PatternMatchingHelperMethods._g112(text, position);
+				position = PatternMatchingHelperMethods.FindClosingBracket(text, position);
 				if (position == -1)
 				{
 					return -1;

@@ -87,8 +87,6 @@ public sealed class JavadocOptions
 		}
 	}
 
-	public void _g1065(string currentLine, List<string> lines, int index, ref int lineIndex, ref bool ignoreNextLyingComment) => ConvertLyingDocComment(currentLine, lines, index, ref lineIndex, ref ignoreNextLyingComment);
-	public void ElvaLin_g1066(string statement, StringBuilder output, List<string> lines, int lineIndex, out bool handled) => WritePreservedCommentLine(statement, output, lines, lineIndex, out handled);
 
 	private static bool IsDocCommentLine(string line) => line.TrimStart().StartsWith("///");
 }

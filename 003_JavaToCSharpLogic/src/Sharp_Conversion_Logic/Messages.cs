@@ -395,13 +395,11 @@ public static partial class Messages
 
     // the names the passes call the messages by (Sharp_Conversion_Logic.Messages)
     internal static void _g1228(Dictionary<Message, MsgInfo> passMessages) => Initialize_messages(passMessages);
-    internal static void _g1234() => Reset_line_conversion_messages();
     internal static void _g1235(StringBuilder sb) => Display_messages(sb);
     internal static void _g1238(List<string> javaCodeLines, int startingIndexOfLine, out int numMessageCodeLines) => Display_messages(javaCodeLines, startingIndexOfLine, out numMessageCodeLines);
     internal static void _g1242(Message passMessage) => Add_message(passMessage);
     internal static void _g1242(Message passMessage, string extraDetail) => Add_message(passMessage, extraDetail);
     internal static void _g1243(StringBuilder sb, Message passMessage) => Add_message(sb, passMessage);
-    internal static void _g1252(StringBuilder sb) => Add_log_only(sb);
 
     // the names the line passes report by (MessageCalculator, ConversionReport, UnconvertedCodeReporter)
     internal static void Tick() => Reset_line_conversion_messages();

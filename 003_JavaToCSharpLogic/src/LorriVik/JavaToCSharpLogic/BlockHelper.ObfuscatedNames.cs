@@ -5,14 +5,11 @@ namespace LorriVik.JavaToCSharpLogic
     // Obfuscated member names (LorriVik.JavaToCSharpLogic.BlockHelper) and the BracketNavigator names callers use.
     public static partial class BlockHelper
     {
-        internal static void _g493(ref string _siteArrow, List<string> _bodyLines, int lineNumber) => CommentOutStatement(ref _siteArrow, _bodyLines, lineNumber);
-        internal static void _g494(List<string> _bodyLines, int lineNumber) => CommentOutBody(_bodyLines, lineNumber);
         public static bool _g495(string line, IReadOnlyList<string> lines, int lineNumber) => HasBracketBody(line, lines, lineNumber);
         public static bool _g495(string line, IReadOnlyList<string> lines, int lineNumber, out int bodyStartLineIndex) => HasBracketBody(line, lines, lineNumber, out bodyStartLineIndex);
         public static int Copyright_LorriVik_g496(IReadOnlyList<string> lines, int startLine) => FindBlockEnd(lines, startLine);
         public static int ElvaLin_g496(IReadOnlyList<string> lines, int startLine) => FindBlockEnd(lines, startLine);
         internal static bool _g497(IReadOnlyList<string> _file, string delimiter, int startLine, bool startsWith, bool contains, out int foundLine, string delimiterMustNotContain, bool ignoreForLoop) => FindLine(_file, delimiter, startLine, startsWith, contains, out foundLine, delimiterMustNotContain, ignoreForLoop);
-        internal static void _g499(IReadOnlyList<string> _file, string delimiter, int startLine, bool startsWith, bool contains, List<int> foundLineIndexes) => CollectLineIndexes(_file, delimiter, startLine, startsWith, contains, foundLineIndexes);
         internal static void _g504(List<string> _file, int lineNumber, List<string> popLines) => ExtractBody(_file, lineNumber, popLines);
 
         // whether the line opens a block whose '{' stands on this line or on one of the next lines

@@ -28,7 +28,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	public void AddTypeDeclaration(string declaration, string typeName, string containerName) { //Add a class/interface/enum
 		if(declaration.Length == 0) return;
 		string? convertedDeclaration;
-		IdiomaticNaming._g695(declaration, out convertedDeclaration);
+		IdiomaticNaming.TryGetEnumValueName(declaration, out convertedDeclaration);
 		EnumTypeInfo? containerType = _g1614(containerName, 0);
 		if(containerType != null)
 			containerType._g1463(declaration, false, Field.OriginKind.UserCode, false);
@@ -110,7 +110,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 	}
 	public NestedTypeInfo GatherAbbreviatedDecCountInfo(string declaration, string scopeName, int position, bool isStatic, string returnType, string parameters, string ownerName) {
 		bool isRecorded = _g1634(declaration);
-		string? convertedDeclaration = IdiomaticNaming.Copyright_LorriVik_g686(declaration, isStatic);
+		string? convertedDeclaration = IdiomaticNaming.GetLocalName(declaration, isStatic);
 		ResolverResultType conflict;
 		Source.Convert.NameConflictCheck.Copyright_LorriVik_g641(declaration, convertedDeclaration, out conflict, out bool discardConverted);
 		if(discardConverted)
@@ -120,7 +120,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			ReportNameConflict(declaration, conflict);
 		NestedTypeInfo item = new(declaration, false, "", "", false, false, scopeName, conflict, output, position, isStatic, false, returnType, parameters, ownerName, "");
 		if(isRecorded)
-			LineFormatting._g478(declaration, _g1594);
+			LineFormatting.RemoveByName(declaration, _g1594);
 		_g1594.Add(item);
 		return item;
 	}
@@ -132,7 +132,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			convertedDeclaration = "";
 		}
 		else {
-			convertedDeclaration = IdiomaticNaming._g687(declaration, isStatic, isConstructor);
+			convertedDeclaration = IdiomaticNaming.GetFieldName(declaration, isStatic, isConstructor);
 			Source.Convert.NameConflictCheck._g643(declaration, convertedDeclaration, isConstructor, isInnerType ? typeName : "", out conflict, out bool discardConverted);
 			if(discardConverted)
 				convertedDeclaration = "";
@@ -162,7 +162,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			string? typeText = SourceTools.Copyright_LorriVik_g1001(declaration);
 			if(typeText.Length > 0) {
 				_g1688._g1732(typeText, out fieldType, out genericArguments, out typeSuffix);
-				convertedFieldType = JavaTypeConversion._g2033(fieldType);
+				convertedFieldType = JavaTypeConversion.ConvertTypeName(fieldType);
 				if(Options._g2284._g2317 && genericArguments.Length == 0 && (IsNonStubType(fieldType) || !Options._g2284._g2315 && IsStructType(fieldType))) {
 					genericArguments = "<" + fieldType + ">";
 					fieldType = "System.Nullable";
@@ -187,8 +187,8 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			propertyName = statement;
 		else {
 			JMethodTypeEnum accessorMode;
-			if(JMethodPropertyGetterSetterHelper._g2019(declaration, statement, out accessorMode)) {
-				propertyName = JMethodPropertyGetterSetterHelper._g2022(statement, accessorMode);
+			if(JMethodPropertyGetterSetterHelper.IsPropertyCandidate(declaration, statement, out accessorMode)) {
+				propertyName = JMethodPropertyGetterSetterHelper.GetJavaToCSharpPropertyName(statement, accessorMode);
 				bool isNewAccessor = true;
 				if(_g1597.ContainsKey(ownerQualifiedName)) {
 					foreach(GenericTypeInfo field in _g1597[ownerQualifiedName]) {
@@ -276,7 +276,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 		if(openIndex > -1) {
 			string parameterText = PatternMatchingHelperMethods._g109(declaration, openIndex);
 			if(isConstructor) {
-				string outerTypeName = JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1906(typeName, 0);
+				string outerTypeName = JavaToCSharpLogic.DataTypeHelperClass.GetFullTypeName(typeName, 0);
 				EnumTypeInfo? outerType = _g1613(outerTypeName);
 				if(outerType != null && outerType._g1469) {
 					string outerTypeArguments = Copyright_LorriVik_g2331._g2332._g1453;
@@ -290,7 +290,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 				parameters = new List<VariableInfo>();
 				for(int index = 0; index < parts.Count; index++) {
 					string parameter = parts[index].Trim();
-					Java_Member_Method.Copyright_LorriVik_g2186(ref parameter, out string parameterName, out string typeText, out string genericText, out string arrayText, out string modifiers, out bool isVarArgs, out bool _);
+					Java_Member_Method.Parse_Parameter(ref parameter, out string parameterName, out string typeText, out string genericText, out string arrayText, out string modifiers, out bool isVarArgs, out bool _);
 					if(isVarArgs) {
 						hasVarArgs = true;
 						firstVarArgIndex = index;
@@ -306,7 +306,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			if(!(line.EndsWith(';') && StringHelper._g1539(line, 0, "using ", true, true))) {
 				foreach(string alias in priorityNamespaceAliases) {
 					if(StringHelper._g1565(line, alias + ".", 0, true) > -1) {
-						if(IdiomaticNaming._g697(alias, out string? namespaceName))
+						if(IdiomaticNaming.TryGetNamespaceName(alias, out string? namespaceName))
 							usings.Add("using " + namespaceName + ";");
 						else
 							usings.Add("using " + alias + ";");
@@ -383,7 +383,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			if(memberName.Length == 0) continue;
 			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
 			if(qualifier.Length == 0) continue;
-			_g422? qualifierType = MemberReferenceMatcher.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			_g422? qualifierType = MemberReferenceMatcher.ResolveQualifierType(qualifier, out bool staticOnly);
 			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433) continue;
 			if(!Copyright_LorriVik_g1596.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<NestedTypeInfo>? items)) continue;
 			foreach(NestedTypeInfo item in items) {
@@ -473,7 +473,7 @@ internal sealed partial class DeclarationRegistry : Copyright_LorriVik_g1081 {
 			string qualifier = _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
 			if(qualifier.Length == 0)
 				continue;
-			_g422? qualifierType = MemberReferenceMatcher.Copyright_LorriVik_g1156(qualifier, out bool staticOnly);
+			_g422? qualifierType = MemberReferenceMatcher.ResolveQualifierType(qualifier, out bool staticOnly);
 			if(qualifierType == null || qualifierType.Copyright_LorriVik_g401 == Copyright_LorriVik_g2331._g2332._g1433)
 				continue;
 			if(!_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<GenericTypeInfo>? fields))
@@ -559,16 +559,16 @@ internal static class MemberOverloadHelper
 			int parameterIndex = index < parameterTypes.Count ? index : parameterTypes.Count - 1;
 			if (parameterIndex < 0 || (index >= parameterTypes.Count && !member._g414))
 				return true;
-			string argumentType = JavaToCSharpLogic.DataTypeHelperClass._g1628(arguments[index].Trim(), false);
+			string argumentType = JavaToCSharpLogic.DataTypeHelperClass.GetDataType(arguments[index].Trim(), false);
 			if (argumentType.Length == 0 || argumentType == "null")
 				continue;
 			VariableInfo parameter = parameterTypes[parameterIndex];
 			string parameterType = parameter.Copyright_LorriVik_g401;
 			if (parameterType.Length == 0 || JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(argumentType, parameterType) || JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1911(argumentType, parameter._g2249.TypeText))
 				continue;
-			if (JavaToCSharpLogic.DataTypeHelperClass._g1902(JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(argumentType), JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType)) && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+			if (JavaToCSharpLogic.DataTypeHelperClass.IsAssignable(JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(argumentType), JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(parameterType)) && JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(parameterType) != UnderlyingType.None)
 				continue;
-			if (JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(argumentType) != UnderlyingType.None && JavaToCSharpLogic.DataTypeHelperClass.Copyright_LorriVik_g1871(parameterType) != UnderlyingType.None)
+			if (JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(argumentType) != UnderlyingType.None && JavaToCSharpLogic.DataTypeHelperClass.GetUnderlyingType(parameterType) != UnderlyingType.None)
 				return true;
 		}
 		return false;
@@ -576,7 +576,6 @@ internal static class MemberOverloadHelper
 
 	public static void _g1370(GenericTypeInfo item, Dictionary<string, List<GenericTypeInfo>> records, string ownerName) => RemovePreviousRecord(item, records, ownerName);
 	public static void Copyright_LorriVik_g1371(_g2351 constructor, Dictionary<string, List<_g2351>> records) => RemovePreviousRecord(constructor, records);
-	public static bool _g1377(IReadOnlyList<string> arguments, _g408 member, IReadOnlyList<VariableInfo> parameterTypes) => IsArgumentMismatch(arguments, member, parameterTypes);
 }
 
 /// <summary>

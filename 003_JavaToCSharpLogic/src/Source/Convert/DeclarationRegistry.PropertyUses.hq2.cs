@@ -10,7 +10,7 @@ internal sealed partial class DeclarationRegistry {
 			int memberStart = dotIndex + 1;
 			string memberName = IdentifierHelper._g930(text, memberStart);
 			string qualifier = memberName.Length == 0 ? "" : _g1688._g1753(text, dotIndex, Copyright_LorriVik_g1686.None);
-			_g422? qualifierType = qualifier.Length == 0 ? null : MemberReferenceMatcher.Copyright_LorriVik_g1156(qualifier, out _);
+			_g422? qualifierType = qualifier.Length == 0 ? null : MemberReferenceMatcher.ResolveQualifierType(qualifier, out _);
 			if(qualifierType == null || !_g1597.TryGetValue(qualifierType.Copyright_LorriVik_g401, out List<GenericTypeInfo>? fields))
 				continue;
 			foreach(GenericTypeInfo field in fields) {
