@@ -11,9 +11,9 @@ namespace Dorbevo
         public winFreeEditionNag()
         {
             InitializeComponent();
-            this.Title = AppCore.CurrentProductName + " " + Sharp_Conversion_Logic.EncodedStrings.FreeEdition();
-            lblPurchase.Content = Sharp_Conversion_Logic.EncodedStrings.PurchaseLicenseAt() + ":";
-            string purchaseUrl = ProductDetails.GetOrderPage(AppCore._currentProductEnum);
+            this.Title = AppCore.CurrentProductName + " " + _g1253._g1270();
+            lblPurchase.Content = _g1253._g1268() + ":";
+            string purchaseUrl = _g87.Copyright_LorriVik_g91(AppCore._currentProductEnum);
             linkPurchasePage.Content = purchaseUrl;
             linkPurchasePage.NavigateUri = new Uri(purchaseUrl);
             lblMessage.Content = AppCore._g33;

@@ -283,6 +283,8 @@ public static partial class AppCore
     public static bool IsJavaParser => ProductInfo.TargetIsJava;
     public static bool _g28 => IsCoreProduct;
     public static string _g33 => LineLimitNotice;
+    internal static bool _g34(int lineCount) => ExceedsLineLimit(lineCount);
+    internal static void _g35(System.Text.StringBuilder output) => AddFreeEditionNotices(output);
     public static string ElvaLin_g36 => FreeEditionHeader;
 
     public static string VersionText => CurrentProductVersion;

@@ -83,9 +83,9 @@ public static class _g2079
                     {
                         if (!suppressPartialOutput && _g5._g10)
                         {
-                            if (AppCore.ExceedsLineLimit(statementCount += 1))
+                            if (AppCore._g34(statementCount += 1))
                             {
-                                AppCore.AddFreeEditionNotices(output);
+                                AppCore._g35(output);
                                 break;
                             }
                         }

@@ -4,3 +4,5 @@
 global using ConversionLogic = SnippetConversionLogic;
 
 // the Free Edition nag's notices (title, purchase label) and purchase link
+global using _g1253 = Sharp_Conversion_Logic.EncodedStrings;
+global using _g87 = ProductDetails;
