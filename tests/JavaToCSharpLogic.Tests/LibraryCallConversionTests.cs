@@ -188,7 +188,7 @@ public class LibraryCallConversionTests
         Assert.Contains("int n = name.Length;", lines);
     }
 
-    // functional interfaces: JavaLibraryConversion.ConvertFunctionalInterfaces (_g5.cs), reached from the final pass as _g293
+    // functional interfaces: JavaLibraryConversion.ConvertFunctionalInterfaces (JavaLibraryConversion.FunctionalInterfacesAndStreams.cs), reached from the final pass as _g293
     [Fact]
     public void FunctionalInterfacesBecomeDelegates()
     {

@@ -1,6 +1,6 @@
 using System;
 
-// The desktop's licence reading (Source/_g2629.cs License) goes through the console's licence logic and store:
+// The desktop's licence reading (License.cs) goes through the console's licence logic and store:
 // the licence server's data (ServerData), the key format (ConverterInfo) and the registration's keys (ProductStrings).
 internal static class LicenseLogic
 {
