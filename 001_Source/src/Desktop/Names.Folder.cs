@@ -1,6 +1,6 @@
 // The folder conversion's names for classes that stand under another name in 001 or in the library.
 
-// file and folder helpers (JavaToCSharp/FileSystemHelper.cs, members in JavaToCSharp/FileSystem.Members.Folder.cs)
+// file and folder helpers (FileSystemHelper.cs, members in FileSystem.Members.Folder.cs)
 global using FileNameManipulations = FileSystem;
 global using FileSearch = FileSystem;
 global using FileUtils = FileSystem;

@@ -1,6 +1,6 @@
 // The options area's names for classes that stand under another name in 001 or in the library.
 
-// the option groups (RentaLia/UI/OptionCodes.cs) and the search of the option dialogs
+// the option groups (OptionCodes.cs) and the search of the option dialogs
 global using SourceCode = StringExtensions;
 
 // the options file's text (the library's)

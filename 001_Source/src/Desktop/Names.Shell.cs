@@ -19,5 +19,5 @@ global using ScrollSynchronizer = Dorbevo.WindowUtilities;
 global using MyProperty = Dorbevo.RegistryEditor;
 global using PreferenceHandler = Dorbevo.RegistryEditor;
 
-// the code boxes' fonts (RentaLia/Logic/Theme.cs)
+// the code boxes' fonts (Theme.cs)
 global using FontHandler = Theme;

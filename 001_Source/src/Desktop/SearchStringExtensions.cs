@@ -1,4 +1,4 @@
-// The string searches of Globals (RentaLia/Logic/Globals.cs): the library's.
+// The string searches of Globals (Globals.cs): the library's.
 internal static class SearchStringExtensions
 {
     public static int IndexOfWholeWord(this string text, string word, int startIndex, bool allowPartial, bool caseSensitive) => StringHelper.IndexOfWord(text, word, startIndex, allowPartial, caseSensitive);
