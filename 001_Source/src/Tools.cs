@@ -8,8 +8,7 @@ internal static class Exe
 {
     public static void StartProgramWithoutPauseForOutput()
     {
-        ProcessStartInfo processStartInfo = new ProcessStartInfo(Paths.ExeFileSpec) { UseShellExecute = true };
-        Process.Start(processStartInfo);
+        Process.Start(new ProcessStartInfo(Paths.ExeFileSpec) { UseShellExecute = true });
     }
 
     public static void StartBatchFileAwaitingExit(string batFileSpec)
@@ -26,8 +25,7 @@ internal static class Exe
     {
         try
         {
-            ProcessStartInfo processStartInfo = new ProcessStartInfo(url) { UseShellExecute = true };
-            Process.Start(processStartInfo);
+            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
         }
         catch
         {
@@ -42,8 +40,7 @@ internal static class Exe
     {
         if (Directory.Exists(folderPath))
         {
-            ProcessStartInfo processStartInfo = new ProcessStartInfo(folderPath) { UseShellExecute = true };
-            Process.Start(processStartInfo);
+            Process.Start(new ProcessStartInfo(folderPath) { UseShellExecute = true });
         }
         else
         {
@@ -63,8 +60,7 @@ internal static class Exe
             string path = Path.GetDirectoryName(filePath);
             if (Directory.Exists(path))
             {
-                ProcessStartInfo processStartInfo = new ProcessStartInfo(path) { UseShellExecute = true };
-                Process.Start(processStartInfo);
+                Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
             }
             else
             {

@@ -447,7 +447,6 @@ Window, IDialogResultWindow
 	public
 	async void cmdHelp_Click(Object sender, RoutedEventArgs e)
 	{
-		winHelp frm = new winHelp(this.Title, C2CSConstants.HELP_WIN_TYPE_AND_MEMBER_REPLACEMENTS);
-		await frm.ShowDialog(this);
+		await new winHelp(this.Title, C2CSConstants.HELP_WIN_TYPE_AND_MEMBER_REPLACEMENTS).ShowDialog(this);
 	}
 }

@@ -93,8 +93,8 @@ namespace Dorbevo
         } // catch
       } // if ((bool)chkRegex.IsChecked)
 
-      this._newStringReplacement = new StringReplacement((string)txtFind.Text,
-                                            (string)txtReplacement.Text,
+      this._newStringReplacement = new StringReplacement(txtFind.Text,
+                                            txtReplacement.Text,
                                             (bool)chkActive.IsChecked,
                                             (bool)optPostConversion.IsChecked,
                                             (bool)chkMatchCase.IsChecked,

@@ -158,8 +158,7 @@ namespace Dorbevo
 
         public async void cmdHelp_Click(object? sender, RoutedEventArgs e)
         {
-            winHelp inst = new winHelp(Title, HelpTopics.CustomStringReplacements);
-            await inst.ShowDialog(this);
+            await new winHelp(Title, HelpTopics.CustomStringReplacements).ShowDialog(this);
         }
     }
 }

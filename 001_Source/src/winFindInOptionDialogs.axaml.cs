@@ -102,7 +102,7 @@ internal partial class winFindInOptionDialogs : Window
             if (optionDialog != null)
             {
                 await optionDialog.ShowDialog(this);
-                if (((IDialogResultWindow)(object)optionDialog)._g2693 == DialogResult.OK)
+                if (((IDialogResultWindow)optionDialog)._g2693 == DialogResult.OK)
                     _savedOptionsDialogs.Add(optionsTitle);
             }
         }

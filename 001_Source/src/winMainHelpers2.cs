@@ -62,7 +62,7 @@ internal static partial class AppWindows
 		else if (option == "Omit Types from Conversion")
 		{
 			string Description = "Any type entered here will be omitted from most conversion logic. You would normally enter library type names here to prevent the default conversion of objects of those types.";
-			return new winSimpleStringList(new SimpleStringListInfo(StringListType.BypassTypes, "Omit Types from Conversion", "Omit the following types from conversion", ((IEnumerable<string>)ConversionDefaults.DefaultBypassTypes).ToList(), Description, "Add Type to Omit", "Fully qualified type"));
+			return new winSimpleStringList(new SimpleStringListInfo(StringListType.BypassTypes, "Omit Types from Conversion", "Omit the following types from conversion", ConversionDefaults.DefaultBypassTypes.ToList(), Description, "Add Type to Omit", "Fully qualified type"));
 		}
 		else if (option == "Miscellaneous Options")
 		{
@@ -79,8 +79,7 @@ internal static partial class AppWindows
 
 	public static async Task ShowInfo(Window owner, string message)
 	{
-		var messageBox = new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-info-48.png"));
-		await messageBox.ShowDialog(owner);
+		await new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-info-48.png")).ShowDialog(owner);
 	}
 
 	public static async Task ShowInfo(string message)
@@ -90,14 +89,12 @@ internal static partial class AppWindows
 			return;
 		}
 
-		var messageBox = new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-info-48.png"));
-		await messageBox.ShowDialog(PrivateWindow);
+		await new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-info-48.png")).ShowDialog(PrivateWindow);
 	}
 
 	public static async Task ShowError(Window owner, string message)
 	{
-		var messageBox = new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-cancel-48.png"));
-		await messageBox.ShowDialog(owner);
+		await new winMessageBoxSimple(message, WindowUtilities.LoadImage("icons8-cancel-48.png")).ShowDialog(owner);
 	}
 
 	public static async Task ShowException(Window owner, Exception e, string startupSequence)
@@ -112,8 +109,7 @@ internal static partial class AppWindows
 		}
 		System.IO.File.WriteAllText(Program.TraceFile, ExceptionString + "\r\n\r\n" + e); // the last trace, for the Diagnostics window
 
-		var messageBox = new winMessageBoxSimple(ExceptionString, WindowUtilities.LoadImage("icons8-cancel-48.png"));
-		await messageBox.ShowDialog(owner);
+		await new winMessageBoxSimple(ExceptionString, WindowUtilities.LoadImage("icons8-cancel-48.png")).ShowDialog(owner);
 	}
 
 	public static async Task<bool> AskYesNo(Window owner, string message)

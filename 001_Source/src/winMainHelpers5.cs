@@ -24,8 +24,7 @@ internal static class SourceComparer
 
 		if (originalFiles.Count > 0)
 		{
-			var compareSynced = new winCompareSynced(originalFiles, convertedFiles);
-			await compareSynced.ShowDialog(AppWindows.MainWindow);
+			await new winCompareSynced(originalFiles, convertedFiles).ShowDialog(AppWindows.MainWindow);
 		}
 	}
 

@@ -344,8 +344,7 @@ namespace Dorbevo
 
         public async void cmdHelp_Click(object sender, RoutedEventArgs e)
         {
-            winHelp frm = new winHelp(Title, DocumentationImages.MemberMapping);
-            await frm.ShowDialog(this);
+            await new winHelp(Title, DocumentationImages.MemberMapping).ShowDialog(this);
         }
     }
 }

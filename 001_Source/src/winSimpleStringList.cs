@@ -78,8 +78,7 @@ namespace Dorbevo
             {
                 ListBoxItem newListItem = new ListBoxItem();
                 newListItem.Content = item;
-                ListBoxItem lb = newListItem;
-                lsbStrings.Items.Add(lb);
+                lsbStrings.Items.Add(newListItem);
             }
         }
 
@@ -170,8 +169,7 @@ namespace Dorbevo
 
         async public void cmdHelp_Click(object? sender, RoutedEventArgs e)
         {
-            winHelp helpWindow = new winHelp(this.Title, _dialogDetails.HelpText);
-            await helpWindow.ShowDialog(this);
+            await new winHelp(this.Title, _dialogDetails.HelpText).ShowDialog(this);
         }
 
 

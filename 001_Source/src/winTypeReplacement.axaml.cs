@@ -56,8 +56,7 @@ internal partial class winTypeReplacement : Window, IResultDialog
 
     public async void cmdHelp_Click(object sender, RoutedEventArgs e)
     {
-        winHelp win = new(Title, TypeReplacementLogic.TypeReplacementHelpMessage);
-        await win.ShowDialog(this);
+        await new winHelp(Title, TypeReplacementLogic.TypeReplacementHelpMessage).ShowDialog(this);
     }
 
     public string NewOriginalType => _newOriginalType;

@@ -15,8 +15,7 @@ namespace Dorbevo
 			}
 
 			string input = Options.Examples.GenerateSourceWithMethodArguments(chkBreakMethodCalls.IsChecked.Value, chkMethodCallsFirstItemOnNewLine.IsChecked.Value, chkMethodCallsClosingParenthesisOnNewLine.IsChecked.Value, chkMethodCallsIndentClosingParenthesis.IsChecked.Value, (int)numMethodCallsMinimumItems.Value, (int)numMaximumNumberOfArgumentCharactersPerLine.Value);
-			string result = input;
-			txtMethodCallsExample.Text = result;
+			txtMethodCallsExample.Text = input;
 		}
 
 		private void DisplayStringConcatenationExample()
@@ -26,8 +25,7 @@ namespace Dorbevo
 			}
 
 			string input = Options.Examples.GenerateSourceWithStringConcatenation(chkBreakStringLiteralConcatenation.IsChecked.Value, optLinesStartWithConcatenationOperator.IsChecked.Value, (int)numStringConcatenationMinimumLineLength.Value);
-			string result = input;
-			txtStringConcatenationExample.Text = result;
+			txtStringConcatenationExample.Text = input;
 		}
 
 		private void EnableBreakControlStucturesOptions(bool p0)

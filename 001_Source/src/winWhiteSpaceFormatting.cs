@@ -22,38 +22,38 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		if (!global::ConverterKind.TargetIsCPlusPlus)
 		{
 		// only C++ supports pointers
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabPointers);
+			tabMain.Items.Remove(tabPointers);
 		}
 		if (!global::ConverterKind.VBToCSharp && !global::ConverterKind.CSharpToVB)
 		{
 		// only VB and C# support LINQ
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabLINQ);
+			tabMain.Items.Remove(tabLINQ);
 		}
 		if (global::ConverterKind.TargetIsVB || global::ConverterKind.TargetIsPython)
 		{
 		// VB and Python don't have braces (these won't be displayed, but still accessed in code)
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabBraces);
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabCStyleTargetSpacing);
+			tabMain.Items.Remove(tabBraces);
+			tabMain.Items.Remove(tabCStyleTargetSpacing);
 		}
 		if (!global::ConverterKind.TargetIsVB)
 		{
 		// VB has its own space options
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabVBTargetSpacing);
+			tabMain.Items.Remove(tabVBTargetSpacing);
 		}
 		if (!global::ConverterKind.TargetIsPython)
 		{
 		// Python has its own space options
-			((global::Avalonia.Controls.ItemsControl)tabMain).Items.Remove(tabPythonTargetSpacing);
+			tabMain.Items.Remove(tabPythonTargetSpacing);
 		}
 
 		this.numTabSize.Value = Options.Formatting.TabSize;
 		if (Options.Formatting.UseTabs)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.optTabs).IsChecked = true;
+			this.optTabs.IsChecked = true;
 		}
 		else
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.optSpaces).IsChecked = true;
+			this.optSpaces.IsChecked = true;
 		}
 
 		if (global::ConverterKind.TargetIsPython)
@@ -66,82 +66,82 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 
 		if (Options.Formatting.UseUnixLineEndings)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.optSlashN).IsChecked = true;
+			this.optSlashN.IsChecked = true;
 		}
 		else
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.optSlashRSlashN).IsChecked = true;
+			this.optSlashRSlashN.IsChecked = true;
 		}
 
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRegardCommentsAsStatements).IsCheckedChanged += this.chkRegardCommentsAsStatements_CheckedChanged;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceElseAndCatchOnSameLineAsClosingBrace).IsCheckedChanged += this.chkPlaceElseAndCatchOnSameLineAsClosingBrace_CheckedChanged;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkIndentBraces).IsCheckedChanged += this.chkIndentBraces_CheckedChanged;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnNextLine).IsCheckedChanged += this.OpeningBracesChanged;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnSameLine).IsCheckedChanged += this.OpeningBracesChanged;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRemoveBracesForSingleStatementBlocks).IsCheckedChanged += this.chkRemoveBracesForSingleStatementBlocks_CheckedChanged;
+		this.chkRegardCommentsAsStatements.IsCheckedChanged += this.chkRegardCommentsAsStatements_CheckedChanged;
+		this.chkPlaceElseAndCatchOnSameLineAsClosingBrace.IsCheckedChanged += this.chkPlaceElseAndCatchOnSameLineAsClosingBrace_CheckedChanged;
+		this.chkIndentBraces.IsCheckedChanged += this.chkIndentBraces_CheckedChanged;
+		this.optOpeningBracesOnNextLine.IsCheckedChanged += this.OpeningBracesChanged;
+		this.optOpeningBracesOnSameLine.IsCheckedChanged += this.OpeningBracesChanged;
+		this.chkRemoveBracesForSingleStatementBlocks.IsCheckedChanged += this.chkRemoveBracesForSingleStatementBlocks_CheckedChanged;
 		_loadingBraceOptions = true;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnSameLine).IsChecked = Options.CStyleFormatting.OpeningBracesOnSameLine;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnNextLine).IsChecked = !Options.CStyleFormatting.OpeningBracesOnSameLine;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkIndentBraces).IsChecked = Options.CStyleFormatting.IndentBraces;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceElseAndCatchOnSameLineAsClosingBrace).IsChecked = Options.CStyleFormatting.ElseAndCatchOnSameLineAsClosingBrace;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceWhileOnSameLineAsClosingBrace).IsChecked = Options.CStyleFormatting.WhileOnSameLineAsClosingBrace;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRemoveBracesForSingleStatementBlocks).IsChecked = Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks;
+		this.optOpeningBracesOnSameLine.IsChecked = Options.CStyleFormatting.OpeningBracesOnSameLine;
+		this.optOpeningBracesOnNextLine.IsChecked = !Options.CStyleFormatting.OpeningBracesOnSameLine;
+		this.chkIndentBraces.IsChecked = Options.CStyleFormatting.IndentBraces;
+		this.chkPlaceElseAndCatchOnSameLineAsClosingBrace.IsChecked = Options.CStyleFormatting.ElseAndCatchOnSameLineAsClosingBrace;
+		this.chkPlaceWhileOnSameLineAsClosingBrace.IsChecked = Options.CStyleFormatting.WhileOnSameLineAsClosingBrace;
+		this.chkRemoveBracesForSingleStatementBlocks.IsChecked = Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks;
 
 		if (Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRegardCommentsAsStatements).IsChecked = Options.CStyleFormatting.RegardCommentsAsStatements;
+			this.chkRegardCommentsAsStatements.IsChecked = Options.CStyleFormatting.RegardCommentsAsStatements;
 		}
 		else
 		{
-			((global::Avalonia.Input.InputElement)this.chkRegardCommentsAsStatements).IsEnabled = false;
+			this.chkRegardCommentsAsStatements.IsEnabled = false;
 		}
 		_loadingBraceOptions = false;
 		this.DisplayBracesExample();
 
 		_loadingSpacingOptions = true;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadParenthesisContents).IsChecked = Options.CStyleFormatting.PadParenthesisContents;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBraceContents).IsChecked = Options.CStyleFormatting.PadBraceContents;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBracketContents).IsChecked = Options.CStyleFormatting.PadBracketContents;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpacesAroundUnaryOperators).IsChecked = Options.CStyleFormatting.SpacesAroundUnaryOperators;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpaceAfterKeywordsInControlFlow).IsChecked = Options.CStyleFormatting.SpaceAfterKeywordsInControlFlow;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpaceAfterCommentToken).IsChecked = Options.CStyleFormatting.EnforceSpaceAfterCommentToken;
-		((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpacesAroundBinaryOperators).IsChecked = Options.CStyleFormatting.EnforceSpacesAroundBinaryOperators;
+		this.chkPadParenthesisContents.IsChecked = Options.CStyleFormatting.PadParenthesisContents;
+		this.chkPadBraceContents.IsChecked = Options.CStyleFormatting.PadBraceContents;
+		this.chkPadBracketContents.IsChecked = Options.CStyleFormatting.PadBracketContents;
+		this.chkUseSpacesAroundUnaryOperators.IsChecked = Options.CStyleFormatting.SpacesAroundUnaryOperators;
+		this.chkUseSpaceAfterKeywordsInControlFlow.IsChecked = Options.CStyleFormatting.SpaceAfterKeywordsInControlFlow;
+		this.chkCStyleTargetEnforceSpaceAfterCommentToken.IsChecked = Options.CStyleFormatting.EnforceSpaceAfterCommentToken;
+		this.chkCStyleTargetEnforceSpacesAroundBinaryOperators.IsChecked = Options.CStyleFormatting.EnforceSpacesAroundBinaryOperators;
 		_loadingSpacingOptions = false;
 		this.DisplayCStyleSpacingExample();
 
 		_loadingControlStructureOptions = true;
 		if (Options.Formatting.BreakControlStatements)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakControlStatements).IsChecked = true;
+			this.chkBreakControlStatements.IsChecked = true;
 			if (Options.Formatting.ControlStatementsLinesStartWithLogicalOperators)
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesStartWithLogicalOps).IsChecked = true;
+				this.optLinesStartWithLogicalOps.IsChecked = true;
 			}
 			else
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesEndWithLogicalOps).IsChecked = true;
+				this.optLinesEndWithLogicalOps.IsChecked = true;
 			}
 			if (!global::ConverterKind.TargetIsVB)
 			{
 			// not VB
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresFirstConditionOnNewLine).IsChecked = Options.Formatting.ControlStatementsFirstConditionOnNewLine;
+				this.chkControlStructuresFirstConditionOnNewLine.IsChecked = Options.Formatting.ControlStatementsFirstConditionOnNewLine;
 				if (Options.Formatting.ControlStatementsClosingParenthesisOnNewLine)
 				{
-					((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresClosingParenthesisOnNewLine).IsChecked = true;
-					((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresIndentClosingParenthesis).IsChecked = Options.Formatting.ControlStatementsIndentClosingParenthesis;
+					this.chkControlStructuresClosingParenthesisOnNewLine.IsChecked = true;
+					this.chkControlStructuresIndentClosingParenthesis.IsChecked = Options.Formatting.ControlStatementsIndentClosingParenthesis;
 				}
 				else
 				{
-					((global::Avalonia.Input.InputElement)this.chkControlStructuresIndentClosingParenthesis).IsEnabled = false;
+					this.chkControlStructuresIndentClosingParenthesis.IsEnabled = false;
 				}
 			}
 			if (Options.Formatting.ControlStatementsRequireBothConditions)
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optControlStructuresBothConditions).IsChecked = true;
+				this.optControlStructuresBothConditions.IsChecked = true;
 			}
 			else
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optControlStructuresEitherCondition).IsChecked = true;
+				this.optControlStructuresEitherCondition.IsChecked = true;
 			}
 		}
 		else
@@ -156,16 +156,16 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		_loadingMethodDeclarationsOptions = true;
 		if (Options.Formatting.BreakMethodDeclarations)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakMethodDeclarations).IsChecked = true;
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsFirstItemOnNewLine).IsChecked = Options.Formatting.MethodDeclarationsFirstItemOnNewLine;
+			this.chkBreakMethodDeclarations.IsChecked = true;
+			this.chkMethodDeclarationsFirstItemOnNewLine.IsChecked = Options.Formatting.MethodDeclarationsFirstItemOnNewLine;
 			if (Options.Formatting.MethodDeclarationsClosingParenthesisOnNewLine)
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsClosingParenthesisOnNewLine).IsChecked = true;
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsIndentClosingParenthesis).IsChecked = Options.Formatting.MethodDeclarationsIndentClosingParenthesis;
+				this.chkMethodDeclarationsClosingParenthesisOnNewLine.IsChecked = true;
+				this.chkMethodDeclarationsIndentClosingParenthesis.IsChecked = Options.Formatting.MethodDeclarationsIndentClosingParenthesis;
 			}
 			else
 			{
-				((global::Avalonia.Input.InputElement)this.chkMethodDeclarationsIndentClosingParenthesis).IsEnabled = false;
+				this.chkMethodDeclarationsIndentClosingParenthesis.IsEnabled = false;
 			}
 		}
 		else
@@ -180,16 +180,16 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		_loadingMethodCallsOptions = true;
 		if (Options.Formatting.BreakMethodCalls)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakMethodCalls).IsChecked = true;
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsFirstItemOnNewLine).IsChecked = Options.Formatting.MethodCallsFirstItemOnNewLine;
+			this.chkBreakMethodCalls.IsChecked = true;
+			this.chkMethodCallsFirstItemOnNewLine.IsChecked = Options.Formatting.MethodCallsFirstItemOnNewLine;
 			if (Options.Formatting.MethodCallsClosingParenthesisOnNewLine)
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsClosingParenthesisOnNewLine).IsChecked = true;
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsIndentClosingParenthesis).IsChecked = Options.Formatting.MethodCallsIndentClosingParenthesis;
+				this.chkMethodCallsClosingParenthesisOnNewLine.IsChecked = true;
+				this.chkMethodCallsIndentClosingParenthesis.IsChecked = Options.Formatting.MethodCallsIndentClosingParenthesis;
 			}
 			else
 			{
-				((global::Avalonia.Input.InputElement)this.chkMethodCallsIndentClosingParenthesis).IsEnabled = false;
+				this.chkMethodCallsIndentClosingParenthesis.IsEnabled = false;
 			}
 		}
 		else
@@ -204,14 +204,14 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		_loadingStringConcatenationOptions = true;
 		if (Options.Formatting.BreakStringLiteralConcatenation)
 		{
-			((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakStringLiteralConcatenation).IsChecked = true;
+			this.chkBreakStringLiteralConcatenation.IsChecked = true;
 			if (Options.Formatting.ConcatenationLinesStartWithOperator)
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesStartWithConcatenationOperator).IsChecked = true;
+				this.optLinesStartWithConcatenationOperator.IsChecked = true;
 			}
 			else
 			{
-				((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesEndWithConcatenationOperator).IsChecked = true;
+				this.optLinesEndWithConcatenationOperator.IsChecked = true;
 			}
 		}
 		else
@@ -224,7 +224,7 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 
 		if (selectedTabIndex > -1)
 		{
-			((global::Avalonia.Controls.Primitives.SelectingItemsControl)tabMain).SelectedIndex = selectedTabIndex;
+			tabMain.SelectedIndex = selectedTabIndex;
 		}
 
 	}
@@ -235,7 +235,7 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		{
 			return;
 		}
-		txtBracesExample.Text = Options.CStyleFormatting.GetBracesExample(((global::Avalonia.Controls.Primitives.ToggleButton)this.chkIndentBraces).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnSameLine).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceElseAndCatchOnSameLineAsClosingBrace).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRemoveBracesForSingleStatementBlocks).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRegardCommentsAsStatements).IsChecked.Value);
+		txtBracesExample.Text = Options.CStyleFormatting.GetBracesExample(this.chkIndentBraces.IsChecked.Value, this.optOpeningBracesOnSameLine.IsChecked.Value, this.chkPlaceElseAndCatchOnSameLineAsClosingBrace.IsChecked.Value, this.chkRemoveBracesForSingleStatementBlocks.IsChecked.Value, this.chkRegardCommentsAsStatements.IsChecked.Value);
 	}
 	private void DisplayCStyleSpacingExample()
 	{
@@ -243,69 +243,69 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		{
 			return;
 		}
-		txtSpacingExample.Text = Options.CStyleFormatting.GetSpacingExample(((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadParenthesisContents).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBraceContents).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBracketContents).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpacesAroundUnaryOperators).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpacesAroundBinaryOperators).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpaceAfterKeywordsInControlFlow).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpaceAfterCommentToken).IsChecked.Value);
+		txtSpacingExample.Text = Options.CStyleFormatting.GetSpacingExample(this.chkPadParenthesisContents.IsChecked.Value, this.chkPadBraceContents.IsChecked.Value, this.chkPadBracketContents.IsChecked.Value, this.chkUseSpacesAroundUnaryOperators.IsChecked.Value, this.chkCStyleTargetEnforceSpacesAroundBinaryOperators.IsChecked.Value, this.chkUseSpaceAfterKeywordsInControlFlow.IsChecked.Value, this.chkCStyleTargetEnforceSpaceAfterCommentToken.IsChecked.Value);
 	}
 	public void cmdOK_Click(object sender, RoutedEventArgs e)
 	{
 		Options.Formatting.TabSize = (int)this.numTabSize.Value;
-		Options.Formatting.UseTabs = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optTabs).IsChecked.Value;
+		Options.Formatting.UseTabs = this.optTabs.IsChecked.Value;
 
-		Options.Formatting.UseUnixLineEndings = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optSlashN).IsChecked.Value;
+		Options.Formatting.UseUnixLineEndings = this.optSlashN.IsChecked.Value;
 
-		Options.CStyleFormatting.OpeningBracesOnSameLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optOpeningBracesOnSameLine).IsChecked.Value;
-		Options.CStyleFormatting.IndentBraces = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkIndentBraces).IsChecked.Value;
+		Options.CStyleFormatting.OpeningBracesOnSameLine = this.optOpeningBracesOnSameLine.IsChecked.Value;
+		Options.CStyleFormatting.IndentBraces = this.chkIndentBraces.IsChecked.Value;
 
-		Options.CStyleFormatting.ElseAndCatchOnSameLineAsClosingBrace = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceElseAndCatchOnSameLineAsClosingBrace).IsChecked.Value;
-		Options.CStyleFormatting.WhileOnSameLineAsClosingBrace = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPlaceWhileOnSameLineAsClosingBrace).IsChecked.Value;
+		Options.CStyleFormatting.ElseAndCatchOnSameLineAsClosingBrace = this.chkPlaceElseAndCatchOnSameLineAsClosingBrace.IsChecked.Value;
+		Options.CStyleFormatting.WhileOnSameLineAsClosingBrace = this.chkPlaceWhileOnSameLineAsClosingBrace.IsChecked.Value;
 
-		Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRemoveBracesForSingleStatementBlocks).IsChecked.Value;
+		Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks = this.chkRemoveBracesForSingleStatementBlocks.IsChecked.Value;
 
 		if (Options.CStyleFormatting.RemoveBracesForSingleStatementBlocks)
 		{
-			Options.CStyleFormatting.RegardCommentsAsStatements = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRegardCommentsAsStatements).IsChecked.Value;
+			Options.CStyleFormatting.RegardCommentsAsStatements = this.chkRegardCommentsAsStatements.IsChecked.Value;
 		}
 		else
 		{
 			Options.CStyleFormatting.RegardCommentsAsStatements = false;
 		}
 
-		Options.CStyleFormatting.PadParenthesisContents = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadParenthesisContents).IsChecked.Value;
-		Options.CStyleFormatting.PadBraceContents = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBraceContents).IsChecked.Value;
-		Options.CStyleFormatting.PadBracketContents = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkPadBracketContents).IsChecked.Value;
-		Options.CStyleFormatting.SpacesAroundUnaryOperators = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpacesAroundUnaryOperators).IsChecked.Value;
-		Options.CStyleFormatting.SpaceAfterKeywordsInControlFlow = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkUseSpaceAfterKeywordsInControlFlow).IsChecked.Value;
-		Options.CStyleFormatting.EnforceSpaceAfterCommentToken = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpaceAfterCommentToken).IsChecked.Value;
-		Options.CStyleFormatting.EnforceSpacesAroundBinaryOperators = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkCStyleTargetEnforceSpacesAroundBinaryOperators).IsChecked.Value;
+		Options.CStyleFormatting.PadParenthesisContents = this.chkPadParenthesisContents.IsChecked.Value;
+		Options.CStyleFormatting.PadBraceContents = this.chkPadBraceContents.IsChecked.Value;
+		Options.CStyleFormatting.PadBracketContents = this.chkPadBracketContents.IsChecked.Value;
+		Options.CStyleFormatting.SpacesAroundUnaryOperators = this.chkUseSpacesAroundUnaryOperators.IsChecked.Value;
+		Options.CStyleFormatting.SpaceAfterKeywordsInControlFlow = this.chkUseSpaceAfterKeywordsInControlFlow.IsChecked.Value;
+		Options.CStyleFormatting.EnforceSpaceAfterCommentToken = this.chkCStyleTargetEnforceSpaceAfterCommentToken.IsChecked.Value;
+		Options.CStyleFormatting.EnforceSpacesAroundBinaryOperators = this.chkCStyleTargetEnforceSpacesAroundBinaryOperators.IsChecked.Value;
 
-		Options.Formatting.BreakControlStatements = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakControlStatements).IsChecked.Value;
-		Options.Formatting.ControlStatementsLinesStartWithLogicalOperators = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesStartWithLogicalOps).IsChecked.Value;
+		Options.Formatting.BreakControlStatements = this.chkBreakControlStatements.IsChecked.Value;
+		Options.Formatting.ControlStatementsLinesStartWithLogicalOperators = this.optLinesStartWithLogicalOps.IsChecked.Value;
 		if (!global::ConverterKind.TargetIsVB)
 		{
 		// not VB
-			Options.Formatting.ControlStatementsFirstConditionOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresFirstConditionOnNewLine).IsChecked.Value;
-			Options.Formatting.ControlStatementsClosingParenthesisOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresClosingParenthesisOnNewLine).IsChecked.Value;
-			Options.Formatting.ControlStatementsIndentClosingParenthesis = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresIndentClosingParenthesis).IsChecked.Value;
+			Options.Formatting.ControlStatementsFirstConditionOnNewLine = this.chkControlStructuresFirstConditionOnNewLine.IsChecked.Value;
+			Options.Formatting.ControlStatementsClosingParenthesisOnNewLine = this.chkControlStructuresClosingParenthesisOnNewLine.IsChecked.Value;
+			Options.Formatting.ControlStatementsIndentClosingParenthesis = this.chkControlStructuresIndentClosingParenthesis.IsChecked.Value;
 		}
 		Options.Formatting.ControlStatementsMinimumConditions = (int)this.numControlStructuresMinimumConditions.Value;
 		Options.Formatting.ControlStatementsMinimumLineLength = (int)this.numControlStructuresMinimumLineLength.Value;
-		Options.Formatting.ControlStatementsRequireBothConditions = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optControlStructuresBothConditions).IsChecked.Value;
+		Options.Formatting.ControlStatementsRequireBothConditions = this.optControlStructuresBothConditions.IsChecked.Value;
 
-		Options.Formatting.BreakMethodDeclarations = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakMethodDeclarations).IsChecked.Value;
-		Options.Formatting.MethodDeclarationsFirstItemOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsFirstItemOnNewLine).IsChecked.Value;
-		Options.Formatting.MethodDeclarationsClosingParenthesisOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsClosingParenthesisOnNewLine).IsChecked.Value;
-		Options.Formatting.MethodDeclarationsIndentClosingParenthesis = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsIndentClosingParenthesis).IsChecked.Value;
+		Options.Formatting.BreakMethodDeclarations = this.chkBreakMethodDeclarations.IsChecked.Value;
+		Options.Formatting.MethodDeclarationsFirstItemOnNewLine = this.chkMethodDeclarationsFirstItemOnNewLine.IsChecked.Value;
+		Options.Formatting.MethodDeclarationsClosingParenthesisOnNewLine = this.chkMethodDeclarationsClosingParenthesisOnNewLine.IsChecked.Value;
+		Options.Formatting.MethodDeclarationsIndentClosingParenthesis = this.chkMethodDeclarationsIndentClosingParenthesis.IsChecked.Value;
 		Options.Formatting.MaximumParameterCharactersPerLine = (int)this.numMaximumNumberOfParameterCharactersPerLine.Value;
 		Options.Formatting.MethodDeclarationsMinimumItems = (int)this.numMethodDeclarationsMinimumItems.Value;
 
-		Options.Formatting.BreakMethodCalls = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakMethodCalls).IsChecked.Value;
-		Options.Formatting.MethodCallsFirstItemOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsFirstItemOnNewLine).IsChecked.Value;
-		Options.Formatting.MethodCallsClosingParenthesisOnNewLine = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsClosingParenthesisOnNewLine).IsChecked.Value;
-		Options.Formatting.MethodCallsIndentClosingParenthesis = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodCallsIndentClosingParenthesis).IsChecked.Value;
+		Options.Formatting.BreakMethodCalls = this.chkBreakMethodCalls.IsChecked.Value;
+		Options.Formatting.MethodCallsFirstItemOnNewLine = this.chkMethodCallsFirstItemOnNewLine.IsChecked.Value;
+		Options.Formatting.MethodCallsClosingParenthesisOnNewLine = this.chkMethodCallsClosingParenthesisOnNewLine.IsChecked.Value;
+		Options.Formatting.MethodCallsIndentClosingParenthesis = this.chkMethodCallsIndentClosingParenthesis.IsChecked.Value;
 		Options.Formatting.MaximumArgumentCharactersPerLine = (int)this.numMaximumNumberOfArgumentCharactersPerLine.Value;
 		Options.Formatting.MethodCallsMinimumItems = (int)this.numMethodCallsMinimumItems.Value;
 
-		Options.Formatting.BreakStringLiteralConcatenation = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakStringLiteralConcatenation).IsChecked.Value;
-		Options.Formatting.ConcatenationLinesStartWithOperator = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesStartWithConcatenationOperator).IsChecked.Value;
+		Options.Formatting.BreakStringLiteralConcatenation = this.chkBreakStringLiteralConcatenation.IsChecked.Value;
+		Options.Formatting.ConcatenationLinesStartWithOperator = this.optLinesStartWithConcatenationOperator.IsChecked.Value;
 		Options.Formatting.StringConcatenationMinimumLineLength = (int)this.numStringConcatenationMinimumLineLength.Value;
 
 		this.DialogResult = global::DialogResult.OK;
@@ -370,19 +370,19 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		if (global::ConverterKind.TargetIsPython)
 		{
 		// Python
-			((global::Avalonia.Input.InputElement)this.lblIndentLength).IsEnabled = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optSpaces).IsChecked.Value;
-			if (((global::Avalonia.Controls.Primitives.ToggleButton)this.optSpaces).IsChecked.Value)
+			this.lblIndentLength.IsEnabled = this.optSpaces.IsChecked.Value;
+			if (this.optSpaces.IsChecked.Value)
 			{
-				((global::Avalonia.Controls.Primitives.TemplatedControl)this.lblIndentLength).FontWeight = FontWeight.Normal;
+				this.lblIndentLength.FontWeight = FontWeight.Normal;
 			}
 			else
 			{
-				((global::Avalonia.Controls.Primitives.TemplatedControl)this.lblIndentLength).FontWeight = FontWeight.Light;
+				this.lblIndentLength.FontWeight = FontWeight.Light;
 			}
-			((global::Avalonia.Input.InputElement)this.numTabSize).IsEnabled = ((global::Avalonia.Controls.Primitives.ToggleButton)this.optSpaces).IsChecked.Value;
+			this.numTabSize.IsEnabled = this.optSpaces.IsChecked.Value;
 			return;
 		}
-		if (((global::Avalonia.Controls.Primitives.ToggleButton)this.optTabs).IsChecked.Value)
+		if (this.optTabs.IsChecked.Value)
 		{
 			this.lblIndentLength.Content = "Replace this many spaces with a tab";
 		}
@@ -422,7 +422,7 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 	private void chkRemoveBracesForSingleStatementBlocks_CheckedChanged(object sender, RoutedEventArgs e)
 	{
 		this.DisplayBracesExample();
-		((global::Avalonia.Input.InputElement)this.chkRegardCommentsAsStatements).IsEnabled = ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkRemoveBracesForSingleStatementBlocks).IsChecked.Value;
+		this.chkRegardCommentsAsStatements.IsEnabled = this.chkRemoveBracesForSingleStatementBlocks.IsChecked.Value;
 	}
 	private void chkPlaceElseAndCatchOnSameLineAsClosingBrace_CheckedChanged(Object sender, RoutedEventArgs e)
 	{
@@ -466,7 +466,7 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		{
 			return;
 		}
-		txtControlHeadersExample.Text = Options.Formatting.GetControlStatementsExample(((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakControlStatements).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.optLinesStartWithLogicalOps).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresFirstConditionOnNewLine).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresClosingParenthesisOnNewLine).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkControlStructuresIndentClosingParenthesis).IsChecked.Value, (int)this.numControlStructuresMinimumConditions.Value, (int)this.numControlStructuresMinimumLineLength.Value);
+		txtControlHeadersExample.Text = Options.Formatting.GetControlStatementsExample(this.chkBreakControlStatements.IsChecked.Value, this.optLinesStartWithLogicalOps.IsChecked.Value, this.chkControlStructuresFirstConditionOnNewLine.IsChecked.Value, this.chkControlStructuresClosingParenthesisOnNewLine.IsChecked.Value, this.chkControlStructuresIndentClosingParenthesis.IsChecked.Value, (int)this.numControlStructuresMinimumConditions.Value, (int)this.numControlStructuresMinimumLineLength.Value);
 	}
 	private void DisplayMethodDeclarationsExample()
 	{
@@ -474,6 +474,6 @@ internal partial class winWhiteSpaceFormatting : global::Avalonia.Controls.Windo
 		{
 			return;
 		}
-		txtMethodDeclarationsExample.Text = Options.Formatting.GetMethodDeclarationsExample(((global::Avalonia.Controls.Primitives.ToggleButton)this.chkBreakMethodDeclarations).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsFirstItemOnNewLine).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsClosingParenthesisOnNewLine).IsChecked.Value, ((global::Avalonia.Controls.Primitives.ToggleButton)this.chkMethodDeclarationsIndentClosingParenthesis).IsChecked.Value, (int)this.numMethodDeclarationsMinimumItems.Value, (int)this.numMaximumNumberOfParameterCharactersPerLine.Value);
+		txtMethodDeclarationsExample.Text = Options.Formatting.GetMethodDeclarationsExample(this.chkBreakMethodDeclarations.IsChecked.Value, this.chkMethodDeclarationsFirstItemOnNewLine.IsChecked.Value, this.chkMethodDeclarationsClosingParenthesisOnNewLine.IsChecked.Value, this.chkMethodDeclarationsIndentClosingParenthesis.IsChecked.Value, (int)this.numMethodDeclarationsMinimumItems.Value, (int)this.numMaximumNumberOfParameterCharactersPerLine.Value);
 	}
 }

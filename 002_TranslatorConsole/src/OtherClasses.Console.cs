@@ -12,7 +12,7 @@ internal static class UserSettings
     {
         get
         {
-            return (string)AppSettings.GetString(LastSaveSnippetDirKey, "");
+            return AppSettings.GetString(LastSaveSnippetDirKey, "");
         }
 
         set
@@ -26,7 +26,7 @@ internal static class UserSettings
     {
         get
         {
-            return (string)AppSettings.GetString(LastInsertFileDirKey, "");
+            return AppSettings.GetString(LastInsertFileDirKey, "");
         }
 
         set
@@ -40,7 +40,7 @@ internal static class UserSettings
     {
         get
         {
-            return (string)AppSettings.GetString(LastOptionsFolderKey, "");
+            return AppSettings.GetString(LastOptionsFolderKey, "");
         }
 
         set
@@ -54,7 +54,7 @@ internal static class UserSettings
     {
         get
         {
-            return (string)AppSettings.GetString(LastSourceFolderKey, "");
+            return AppSettings.GetString(LastSourceFolderKey, "");
         }
 
         set
@@ -68,7 +68,7 @@ internal static class UserSettings
     {
         get
         {
-            return (string)AppSettings.GetString(LastTargetFolderKey, "");
+            return AppSettings.GetString(LastTargetFolderKey, "");
         }
 
         set
@@ -82,7 +82,7 @@ internal static class UserSettings
     {
         get
         {
-            return (int)AppSettings.GetInt(PreferredHistorySortColumnKey, 0);
+            return AppSettings.GetInt(PreferredHistorySortColumnKey, 0);
         }
 
         set
@@ -96,7 +96,7 @@ internal static class UserSettings
     {
         get
         {
-            return (bool)AppSettings.GetBool(PreferHistorySortDescendingKey, false);
+            return AppSettings.GetBool(PreferHistorySortDescendingKey, false);
         }
 
         set

@@ -1669,8 +1669,7 @@ internal static partial class DataTypeHelperClass
                                     var argString = BracketHelper.SubstringBetween(item, parenIndex, endingParenIndex);
                                     if (argString.Length > 0)
                                     {
-                                        var splitArgs = TextHelper.SplitOutsideBrackets(argString, ',', false);
-                                        return GetExpressionUnderlyingType(splitArgs[0]);
+                                        return GetExpressionUnderlyingType(TextHelper.SplitOutsideBrackets(argString, ',', false)[0]);
                                     }
                                 }
                             }
@@ -1710,8 +1709,7 @@ internal static partial class DataTypeHelperClass
                             var argString = BracketHelper.SubstringBetween(item, parenIndex, endingParenIndex);
                             if (argString.Length > 0)
                             {
-                                var splitArgs = TextHelper.SplitOutsideBrackets(argString, ',', false);
-                                return GetExpressionUnderlyingType(splitArgs[0]);
+                                return GetExpressionUnderlyingType(TextHelper.SplitOutsideBrackets(argString, ',', false)[0]);
                             }
                         }
                     }
@@ -1840,7 +1838,7 @@ internal static partial class DataTypeHelperClass
         {
             if (OrdinalString.StartsWith(item, "++"))
             {
-                item = item[2..].TrimStart();
+                item = item["++".Length..].TrimStart();
             }
             else
             {
@@ -1857,7 +1855,7 @@ internal static partial class DataTypeHelperClass
         {
             if (OrdinalString.StartsWith(item, "--"))
             {
-                item = item[2..].TrimStart();
+                item = item["--".Length..].TrimStart();
             }
             else
             {

@@ -143,8 +143,7 @@ public static class DorbevoOptions
 	[DebuggerHidden]
 	public static int GetSimpleOptionAsInt(string key, int defaultValue = 0)
 	{
-		string optionValue = GetSimpleOption(key, defaultValue.ToString());
-		return int.Parse(optionValue);
+		return int.Parse(GetSimpleOption(key, defaultValue.ToString()));
 	}
 
 	[DebuggerHidden]

@@ -9,7 +9,7 @@ public static partial class IdentifierHelper
     {
         string name = text.Trim();
         while (name.EndsWith("[]"))
-            name = name.Substring(0, name.Length - 2).TrimEnd();
+            name = name.Substring(0, name.Length - "[]".Length).TrimEnd();
         int angle = name.IndexOf('<');
         if (angle > 0)
         {

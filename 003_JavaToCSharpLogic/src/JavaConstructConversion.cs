@@ -69,7 +69,7 @@ internal static partial class JavaConstructConversion
 
 	public static bool ConvertStaticInitializer(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)
 	{
-		if (line.Trim() == CSharpConstants._g413 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex))
+		if (line.Trim() == CSharpConstants._g413 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, lines, lineIndex))
 		{
 			if (Copyright_LorriVik_g2331._g2332._g1424().Length > 0)
 			{
@@ -158,7 +158,7 @@ internal static partial class JavaConstructConversion
 		declarators = null;
 		handled = false;
 		lineKind = SourceTools.HeaderKind.MethodLogic;
-		bool opensBlock = LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
+		bool opensBlock = LorriVik.JavaToCSharpLogic.BlockHelper._g495(line, lines, lineIndex);
 		bool isDeclaratorList;
 		if (!opensBlock && !skipDeclaratorCheck)
 		{
@@ -263,7 +263,7 @@ internal static partial class JavaConstructConversion
 	{
 		arguments = "";
 		int headerIndex = _g1688._g1743(lines, lineIndex + 1);
-		if (headerIndex > -1 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(lines[headerIndex], (System.Collections.Generic.IReadOnlyList<string>)lines, headerIndex, out var openingIndex))
+		if (headerIndex > -1 && LorriVik.JavaToCSharpLogic.BlockHelper._g495(lines[headerIndex], lines, headerIndex, out var openingIndex))
 		{
 			int closingIndex = LorriVik.JavaToCSharpLogic.BlockHelper.Copyright_LorriVik_g496(lines, openingIndex);
 			if (closingIndex > -1 && _g1688._g1743(lines, closingIndex + 1) == endIndex)
@@ -337,7 +337,7 @@ internal static partial class JavaConstructConversion
 			{
 				return;
 			}
-			int nameStart = annotationIndex + 2;
+			int nameStart = annotationIndex + "@@".Length;
 			string annotationName = IdentifierHelper.Copyright_LorriVik_g931(line, nameStart);
 			if (annotationName.Length <= 0)
 			{
@@ -574,8 +574,7 @@ internal static partial class JavaConstructConversion
 								System.Collections.Generic.List<string> labels = StringHelper._g1559(current.Substring(labelStart, arrowIndex - labelStart).Trim(), ',', false);
 								for (int j = 0; j < labels.Count; j++)
 								{
-									string caseLine = indentation + _g1932._g1947 + CSharpConstants._g547 + " " + labels[j].Trim() + ":";
-									switchLines.Add(caseLine);
+									switchLines.Add(indentation + _g1932._g1947 + CSharpConstants._g547 + " " + labels[j].Trim() + ":");
 								}
 							}
 							else
@@ -620,8 +619,7 @@ internal static partial class JavaConstructConversion
 					int braceIndex = closingLine.IndexOf('}');
 					if (braceIndex < closingLine.Length - 1)
 					{
-						string value = closingLine.Substring(braceIndex + 1);
-						line += value;
+						line += closingLine.Substring(braceIndex + 1);
 					}
 					else
 					{

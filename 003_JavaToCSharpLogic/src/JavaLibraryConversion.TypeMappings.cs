@@ -183,8 +183,7 @@ static partial class JavaLibraryConversion
 			return javaTypeMappings[javaTypeName]._g2113(javaTypeName);
 		else if (shortTypeNames.ContainsKey(javaTypeName))
 		{
-			var fullName = shortTypeNames[javaTypeName];
-			return javaTypeMappings[fullName]._g2113(javaTypeName);
+			return javaTypeMappings[shortTypeNames[javaTypeName]]._g2113(javaTypeName);
 		}
 		return "";
 	}

@@ -208,7 +208,7 @@ internal static partial class LineFormatting
 
                             if (commentStart > 0 && !string.IsNullOrWhiteSpace(lines[lineIndex].Substring(0, commentStart)))
                             {
-                                lines[lineIndex] = lines[lineIndex].Substring(0, commentStart) + lines[lineIndex].Substring(commentEnd + 2);
+                                lines[lineIndex] = lines[lineIndex].Substring(0, commentStart) + lines[lineIndex].Substring(commentEnd + "*/".Length);
                                 commentEnd = commentStart;
                             }
                             else

@@ -143,11 +143,11 @@ public static partial class StringHelper
         {
             if (lineComment > -1 && lineComment < open)
                 break;
-            int close = text.IndexOf("*/", open + 2, StringComparison.Ordinal);
+            int close = text.IndexOf("*/", open + "/*".Length, StringComparison.Ordinal);
             if (close == -1 || close + 1 >= index)
                 return true;
             if (lineComment > -1 && lineComment < close)
-                lineComment = IndexOfTextOutsideLiterals(text, "//", close + 2);
+                lineComment = IndexOfTextOutsideLiterals(text, "//", close + "*/".Length);
             open = close;
         }
         return lineComment > -1 && lineComment < index;

@@ -35,7 +35,7 @@ internal static class SyntaxCheckerMethods
 		{
 			return false;
 		}
-		string creation = trimmed.Substring(4, braceIndex - 4).Trim();
+		string creation = trimmed.Substring("new ".Length, braceIndex - "new ".Length).Trim();
 		int bracketIndex = creation.IndexOf('[');
 		if (bracketIndex < 1)
 		{

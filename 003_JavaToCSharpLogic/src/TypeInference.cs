@@ -47,7 +47,7 @@ internal static class TypeInference
 			}
 			typeName = javaTypeNames ? castType : JavaTypeConversion.ConvertTypeName(castType);
 		}
-		else if (includeObjectCreation && text.StartsWith("new ") && TryReadObjectCreation(text.Substring(4).TrimStart(), out typeName, out genericArguments, out arrayDimensions))
+		else if (includeObjectCreation && text.StartsWith("new ") && TryReadObjectCreation(text.Substring("new ".Length).TrimStart(), out typeName, out genericArguments, out arrayDimensions))
 		{
 			if (!javaTypeNames)
 			{

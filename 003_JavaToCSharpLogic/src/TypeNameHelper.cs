@@ -16,7 +16,7 @@ internal static class TypeNameHelper
 			foreach (string import in state.Imports)
 			{
 				if (import.EndsWith(".*"))
-					namespaces.Add(import.Substring(0, import.Length - 2));
+					namespaces.Add(import.Substring(0, import.Length - ".*".Length));
 			}
 			if (state.ImportedPackage.Length > 0 && !namespaces.Contains(state.ImportedPackage))
 				namespaces.Add(state.ImportedPackage);

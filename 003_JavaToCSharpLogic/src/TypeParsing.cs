@@ -58,13 +58,13 @@ internal static class TypeParsing
 		if (StringHelper.IsNext(line, end, ".isPresent()", false, true))
 		{
 			line = line.Remove(end, ".isPresent()".Length).Insert(end, isValueType ? ".HasValue" : " != null)");
-			if (!isValueType) { line = line.Insert(line[..start].EndsWith("this.") ? start - 5 : start, "("); end++; }
+			if (!isValueType) { line = line.Insert(line[..start].EndsWith("this.") ? start - "this.".Length : start, "("); end++; }
 			return true;
 		}
 		if (StringHelper.IsNext(line, end, ".isEmpty()", false, true))
 		{
 			line = line.Remove(end, ".isEmpty()".Length).Insert(end, isValueType ? ".HasValue == false" : " == null)");
-			if (!isValueType) { line = line.Insert(line[..start].EndsWith("this.") ? start - 5 : start, "("); end++; }
+			if (!isValueType) { line = line.Insert(line[..start].EndsWith("this.") ? start - "this.".Length : start, "("); end++; }
 			return true;
 		}
 		return false;

@@ -288,7 +288,7 @@ internal static class JavadocCommentConverter
 				int lineEndIndex = StringExtensions._g1502(line, "*/", commentStart + 2);
 
 				if (lineEndIndex > -1 && (lineEndIndex + 2) < line.Length && StringExtensions._g1498(line.Substring(lineEndIndex + 2), "/*"))
-					lineEndIndex = StringExtensions._g1502(line, "*/", lineEndIndex + 2);
+					lineEndIndex = StringExtensions._g1502(line, "*/", lineEndIndex + "*/".Length);
 
 				if (lineEndIndex == -1)
 				{

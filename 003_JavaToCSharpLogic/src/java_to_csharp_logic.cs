@@ -305,8 +305,7 @@ internal static partial class GenericTypeHelper
 
         foreach (string part in parts)
         {
-            string trimmed = part.Trim();
-            result.Add(trimmed);
+            result.Add(part.Trim());
         }
         return result;
     }

@@ -111,8 +111,7 @@ partial class MultipleFileConversionLogic
 
                 ConversionState.CurrentFile = workingFile.OriginalFullFileName;
                 await Task.Delay(5);
-                var result = CSharpCleanupPart.RemoveWrongToken(workingFile.SourceContent, false, false, false, workingFile.FileName);
-                workingFile.ChangeContentTo(result);
+                workingFile.ChangeContentTo(CSharpCleanupPart.RemoveWrongToken(workingFile.SourceContent, false, false, false, workingFile.FileName));
             }
 
             _progress.Report(ConverterInfo.PassDescription(++pass));

@@ -28,7 +28,7 @@ namespace DependencyConverter
             arraySuffix = "";
             if (varArgsAsArray && typeName.EndsWith("...", System.StringComparison.Ordinal))
             {
-                typeName = typeName.Substring(0, typeName.Length - 3).TrimEnd();
+                typeName = typeName.Substring(0, typeName.Length - "...".Length).TrimEnd();
                 arraySuffix = "[]";
             }
             int arrayStart = typeName.IndexOf('[', typeName.LastIndexOf('>') + 1);

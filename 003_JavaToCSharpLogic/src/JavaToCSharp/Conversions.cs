@@ -441,7 +441,7 @@ namespace JavaToCSharp
                                     }
 
                                     if (StringExtensions.EndsWithText(line, " ;") && line.Trim() != ";")
-                                        line = line[..(line.Length - 2)] + ";";
+                                        line = line[..(line.Length - " ;".Length)] + ";";
 
                                     bool methodStartsOnNextLine = line.EndsWith('{') || BracketNavigator.HasOpenBracketAhead(line, lines, lineIndex);
 
@@ -913,8 +913,7 @@ namespace JavaToCSharp
                 List<string> caseEvaluations = StringHelper.SplitOutsideBrackets(line, ',', false);
                 if (caseEvaluations.Count > 1 && !currentTrimmed.StartsWith("case ")) // a Java arm's labels are joined by SwitchConverter.FixLine
                 {
-                    int indexOfNextComma = line.IndexOf(',', caseEvaluations[0].Length);
-                    splitIndex = indexOfNextComma;
+                    splitIndex = line.IndexOf(',', caseEvaluations[0].Length);
                     return;
                 }
 

@@ -45,7 +45,7 @@ namespace JavaToCSharp
 
             string indentation = StringHelper.GetLeftWhitespace(line);
             string labels = isCase ? line.Substring(0, arrow).Trim().Substring("case".Length).Trim() : "";
-            string body = line.Substring(arrow + 2).Trim();
+            string body = line.Substring(arrow + "->".Length).Trim();
             List<string> values = isCase ? StringHelper.SplitOutsideBrackets(labels, ',') : new List<string>();
 
             if (IsInSwitchExpression(lines, lineIndex, out int openIndex))

@@ -444,8 +444,7 @@ internal static class AnonymousInnerClassConverter
 									}
 									fieldInitializers.Add(fieldName + " " + codeLine.Substring(equalsIndex));
 									codeLine = codeLine.Substring(0, equalsIndex).TrimEnd() + ";";
-									string declarationLine = StringHelper.GetLeadingWhitespace(bodyLines[j]) + codeLine;
-									bodyLines[j] = declarationLine;
+									bodyLines[j] = StringHelper.GetLeadingWhitespace(bodyLines[j]) + codeLine;
 								}
 							}
 						}

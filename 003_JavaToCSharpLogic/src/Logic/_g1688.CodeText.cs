@@ -41,7 +41,7 @@ internal static partial class _g1688
 		int close = open == -1 ? -1 : MatchForward(text, open);
 		int suffixStart = close > -1 ? close + 1 : text.IndexOfAny(new[] { '[', '?', '.' });
 		if (close == -1 && suffixStart > -1 && text[suffixStart] == '.')
-			suffixStart = text.EndsWith("...") ? text.Length - 3 : -1;
+			suffixStart = text.EndsWith("...") ? text.Length - "...".Length : -1;
 		typeName = (close > -1 ? text.Substring(0, open) : suffixStart > -1 ? text.Substring(0, suffixStart) : text).TrimEnd();
 		typeArguments = close > -1 ? text.Substring(open, 1 + close - open) : "";
 		suffix = suffixStart > -1 ? text.Substring(suffixStart).Trim() : "";

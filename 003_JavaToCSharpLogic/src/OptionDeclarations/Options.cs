@@ -154,7 +154,7 @@ namespace OptionDeclarations
 			imported = imported.TrimEnd(';').Trim();
 			foreach (string ignored in IgnoreImports.Split(new[] { ',', ';', ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
 			{
-				string package = ignored.EndsWith(".*", System.StringComparison.Ordinal) ? ignored.Substring(0, ignored.Length - 2) : ignored;
+				string package = ignored.EndsWith(".*", System.StringComparison.Ordinal) ? ignored.Substring(0, ignored.Length - ".*".Length) : ignored;
 				if (imported == ignored || imported == package || imported.StartsWith(package + ".", System.StringComparison.Ordinal))
 					return true;
 			}

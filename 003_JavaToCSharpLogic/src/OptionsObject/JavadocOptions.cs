@@ -65,7 +65,7 @@ public sealed class JavadocOptions
 		if (!text.StartsWith("//") || text.StartsWith("///"))
 			return;
 
-		text = text.Substring(2).TrimStart();
+		text = text.Substring("//".Length).TrimStart();
 		foreach (string tag in new[] { PreservedCommentTag, OtherPreservedCommentTag })
 		{
 			if (tag.Length == 0)

@@ -10,6 +10,6 @@ public class CustomStringReplacementsViewModel : ViewModelBase
 
 	public CustomStringReplacementsViewModel()
 	{
-		_stringReplacementList = new ObservableCollection<ConversionString>((IEnumerable<ConversionString>)CustomStringState.s_customConversionStrings);
+		_stringReplacementList = new ObservableCollection<ConversionString>(CustomStringState.s_customConversionStrings);
 	}
 }

@@ -14,8 +14,7 @@ public partial class MainWindowHistoryViewModel : ViewModelBase
 
 		foreach (string[] properties in HistoryState.s_conversionHistory)
 		{
-			var item = new HistoryItem(properties[0], properties[1], properties[2], properties[3]);
-			_historyItemList.Add(item);
+			_historyItemList.Add(new HistoryItem(properties[0], properties[1], properties[2], properties[3]));
 		}
 	}
 }

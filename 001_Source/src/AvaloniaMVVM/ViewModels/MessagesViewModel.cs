@@ -43,9 +43,7 @@ public partial class MessagesViewModel : ViewModelBase
 							lineText = "Task: " + lineText.Substring(Options.CommentTags.Todo.Length);
 						}
 
-						var item = new Message(tempFilenames[i], j + 1, lineText);
-
-						_messageList.Add(item);
+						_messageList.Add(new Message(tempFilenames[i], j + 1, lineText));
 					}
 				}
 			}

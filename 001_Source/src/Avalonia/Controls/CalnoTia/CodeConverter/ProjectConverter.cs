@@ -268,7 +268,7 @@ internal static class ProjectConversion // Logic to support converting a whole p
             }
             else
             {
-                await new winWait("Converting...", "", true, async () => await Task.Run(conversionLogic.DoTheWork)).ShowDialog((Window)MainWindow.FolderConverter);
+                await new winWait("Converting...", "", true, async () => await Task.Run(conversionLogic.DoTheWork)).ShowDialog(MainWindow.FolderConverter);
             }
 
             if (AppCore.IsCancelled)
@@ -509,8 +509,7 @@ internal sealed class ConversionLogic
 
                 await Task.Delay(5);
 
-                var returnData = CommentOutUnconvertedCode.DoPerFileConversions(workingFile.CreatedContent, false, false, false, workingFile.ShortConvertedFileName);
-                workingFile.SetCreatedContent(returnData);
+                workingFile.SetCreatedContent(CommentOutUnconvertedCode.DoPerFileConversions(workingFile.CreatedContent, false, false, false, workingFile.ShortConvertedFileName));
             }
 
             foreach (var workingFile in _workingFiles)
