@@ -12,7 +12,7 @@ global using IOKOrCancelDialog = IDialogResultWindow;
 global using IRegDetailsWindow = IDialogResultWindow;
 global using DorbevoIDialog = IDialogResultWindow;
 
-// the finder of the code boxes (winMainHelpers4.cs) and its shared state
+// the finder of the code boxes (TextBoxFinder.cs) and its shared state
 global using TextBoxSearch = Dorbevo.TextBoxFinder;
 global using SnippetSearch = Dorbevo.TextBoxFinder;
 global using SearchTextBox = Dorbevo.TextBoxFinder;
@@ -38,7 +38,7 @@ global using Edition = EditionInfo;
 global using AppEdition = EditionInfo;
 global using Licensing = EditionInfo;
 
-// the message boxes: AppWindows (winMainHelpers2.cs) under every name the windows call it by
+// the message boxes: AppWindows (AppWindows.cs) under every name the windows call it by
 global using MyMessageBox = Dorbevo.AppWindows;
 global using MessageBoxes = Dorbevo.AppWindows;
 global using MessageBoxHelper = Dorbevo.AppWindows;
