@@ -19,7 +19,7 @@ internal sealed class ConverterBehavior
     {
         string original = code;
         string targetType = CSharpType.Length > 0 ? CSharpType : JavaType;
-        bool isNumber = IsNumericLiteral(code);
+        bool isNumber = JavaToCSharpLogic.NumberHelperClass.IsNumericLiteral(code);
 
         if (isNumber && (targetType == "float" || targetType == "Float") && !code.EndsWith("f") && !code.EndsWith("F"))
             code += "f";
@@ -34,26 +34,6 @@ internal sealed class ConverterBehavior
             code += Suffix;
 
         return code != original;
-    }
-
-    private static bool IsNumericLiteral(string code)
-    {
-        if (code.Length == 0)
-            return false;
-        int start = code.Length > 1 && code[0] == '-' ? 1 : 0;
-        if (!char.IsDigit(code[start]))
-            return false;
-        bool hex = code.IndexOf('x') > -1 || code.IndexOf('X') > -1;
-        for (int i = start + 1; i < code.Length; i++)
-        {
-            char c = code[i];
-            if (char.IsLetterOrDigit(c) || c == '.' || c == '_')
-                continue;
-            if (!hex && (c == '-' || c == '+') && (code[i - 1] == 'e' || code[i - 1] == 'E'))
-                continue;
-            return false;
-        }
-        return true;
     }
 
     public bool ConvertValue(ref string code, bool parenthesize) => Apply(ref code, parenthesize);

@@ -73,7 +73,7 @@ internal static partial class JavaFileProcessing
 							ConversionNotes.Add(ConversionNoteKind.CannotDetermineWhichOverloadOfRemoveMethodIsUsed);
 						}
 					}
-					else if (TypeAnalysis.IsIntegerExpression(SingleArgument) && !(TypeAnalysis.TryGetExpressionType(SingleArgument, out string IndexType, out _, out _, false, false) && IndexType == "long"))
+					else if (IsIndexArgument(SingleArgument))
 					{
 						HelperMethodUsed = Line.Substring(0, VariableStart).TrimStart().Length > 0;
 						if (HelperMethodUsed)
@@ -90,7 +90,7 @@ internal static partial class JavaFileProcessing
 						Line = TextUtilities.ReplaceRange(Line, VariableEnd, ".remove".Length, ".Remove");
 					}
 				}
-				else if (TypeAnalysis.IsIntegerExpression(SingleArgument) && !(TypeAnalysis.TryGetExpressionType(SingleArgument, out string IndexType, out _, out _, false, false) && IndexType == "long"))
+				else if (IsIndexArgument(SingleArgument))
 				{
 					HelperMethodUsed = Line.Substring(0, VariableStart).TrimStart().Length > 0;
 					if (HelperMethodUsed)
@@ -178,6 +178,10 @@ internal static partial class JavaFileProcessing
 
 		return false;
 	}
+
+	// an integral argument of remove(...) is an index, but a long one is a value to remove (Java has no remove(long))
+	private static bool IsIndexArgument(string argument) =>
+		TypeAnalysis.IsIntegerExpression(argument) && !(TypeAnalysis.TryGetExpressionType(argument, out string type, out _, out _, false, false) && type == "long");
 
 	public static bool ConvertCollectionMethods(ref string Line, string TypeOfCollection, ref int VariableStart, ref int VariableEnd)
 	{
