@@ -1944,7 +1944,7 @@ internal abstract class CS_UserInput_StaticData
 		if (LocalIsOwnClass)
 		{
 			List<CS_MethodInfo> LocalCandidates = null;
-			string LocalLookupClassName = CS_ConversionState.Current.CurrentClassFullName;
+			string LocalLookupClassName = LocalClassName ?? CS_ConversionState.Current.CurrentClassFullName;
 			List<CS_MethodInfo> LocalClassMethods;
 			if (ClassMethods.TryGetValue(LocalLookupClassName, out LocalClassMethods))
 			{
@@ -2188,7 +2188,7 @@ internal abstract class CS_UserInput_StaticData
 		if (LocalIsOwnClass)
 		{
 			List<CS_FieldInfo> LocalCandidates = null;
-			string LocalLookupClassName = CS_ConversionState.Current.CurrentClassFullName;
+			string LocalLookupClassName = LocalClassName ?? CS_ConversionState.Current.CurrentClassFullName;
 			List<CS_FieldInfo> LocalClassFields;
 			if (ClassFields.TryGetValue(LocalLookupClassName, out LocalClassFields))
 			{

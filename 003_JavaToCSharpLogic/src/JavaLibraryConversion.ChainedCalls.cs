@@ -46,6 +46,9 @@ internal static partial class JavaLibraryConversion
 			case "java.math.BigInteger":
 				ConvertBigIntegerMethodCall(ref csCode, expression, ref start, ref end);
 				break;
+			case "java.math.BigDecimal":
+				ConvertBigDecimalMethodCall(ref csCode, expression, ref start, ref end);
+				break;
 		}
 	}
 }

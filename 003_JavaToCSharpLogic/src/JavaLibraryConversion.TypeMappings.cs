@@ -28,8 +28,12 @@ static partial class JavaLibraryConversion
 	{
 		if (ObjectInvocations.ReplaceMethodAt(ref line, expressionEnd, "compareTo", "CompareTo", 1))
 			return;
+		var unconverted = line;
+		var operationStart = expressionStart;
+		var memberStart = expressionEnd;
 		foreach (var operation in bigDecimalOperations)
 			operation._g187(ref line, expression, ref expressionStart, ref expressionEnd);
+		ConvertCallChainedOntoOperation(ref line, unconverted, "java.math.BigDecimal", operationStart, memberStart);
 	}
 
 	public static void ConvertBigIntegerMethodCall(ref string line, string expression, ref int expressionStart, ref int expressionEnd)
@@ -78,6 +82,27 @@ static partial class JavaLibraryConversion
 				}
 			}
 		}
+		else if (StringHelper._g1539(line, memberStart, ".mod(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
+		{
+			var openIndex = line.IndexOf('(', expressionEnd);
+			var argumentsEnd = PatternMatchingHelperMethods.FindClosingBracket(line, openIndex);
+			if (argumentsEnd > -1)
+			{
+				var arguments = PatternMatchingHelperMethods._g109(line, openIndex, argumentsEnd);
+				if (arguments.Length > 0)
+				{
+					if (Expressions.NeedsParentheses(arguments))
+						arguments = "(" + arguments + ")";
+					// Java's mod is never negative; C#'s % takes the sign of the dividend
+					var modulus = "(" + expression + " % " + arguments + " + " + arguments + ") % " + arguments;
+					line = StringExtensions.Copyright_LorriVik_g1496(line, expressionStart, 1 + argumentsEnd - expressionStart, modulus);
+					var modulusEnd = expressionStart + modulus.Length;
+					_g290(ref line, "java.math.BigInteger", ref expressionStart, ref modulusEnd);
+					expressionStart = StringExtensions._g1502(line, expression, expressionStart + 1);
+					expressionEnd = expressionStart + expression.Length;
+				}
+			}
+		}
 		else if (StringHelper._g1539(line, memberStart, ".max(", includeSubstrings: false, treatLettersAsCaseSensitive: true))
 		{
 			var openIndex = line.IndexOf('(', expressionEnd);
@@ -112,8 +137,25 @@ static partial class JavaLibraryConversion
 				}
 			}
 		}
+		var unconverted = line;
+		var operationStart = expressionStart;
 		foreach (var operation in bigIntegerOperations)
 			operation._g189(ref line, memberStart, expression, ref expressionStart, ref expressionEnd);
+		ConvertCallChainedOntoOperation(ref line, unconverted, "java.math.BigInteger", operationStart, memberStart);
+	}
+
+	/// <summary>The method call at memberStart became an operation: a call chained onto it takes the whole operation, parenthesized, as its operand.</summary>
+	private static void ConvertCallChainedOntoOperation(ref string line, string unconverted, string javaTypeName, int operationStart, int memberStart)
+	{
+		if (line == unconverted)
+			return;
+		var operationEnd = line.Length - unconverted.Length + 1 + PatternMatchingHelperMethods.FindClosingBracket(unconverted, unconverted.IndexOf('(', memberStart));
+		if (operationEnd < line.Length && line[operationEnd] == '.')
+		{
+			line = line.Insert(operationEnd, ")").Insert(operationStart, "(");
+			operationEnd += 2;
+			_g290(ref line, javaTypeName, ref operationStart, ref operationEnd);
+		}
 	}
 
 	static JavaLibraryConversion()

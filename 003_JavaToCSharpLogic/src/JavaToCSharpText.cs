@@ -218,7 +218,7 @@ internal static partial class MemberReferenceMatcher
                 }
                 else
                 {
-                    bool isStatic = member._g413;
+                    bool isStatic = member != null && member._g413;
                     if (!skipTypeCheck && !QualifierMatchesType(scope, typeName, typeArity, typeParameters, isStatic, qualifier, currentTypeName, origin, member))
                     {
                         return false;

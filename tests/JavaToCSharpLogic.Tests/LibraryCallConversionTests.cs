@@ -172,9 +172,13 @@ public class LibraryCallConversionTests
     [Fact]
     public void BigIntegerMethodsBecomeOperators()
     {
-        string[] lines = Convert("int z = 0;\njava.math.BigInteger i = java.math.BigInteger.ONE;\njava.math.BigInteger m = i.multiply(i.add(i));\njava.math.BigDecimal d = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal e = d.multiply(d.subtract(d));");
+        string[] lines = Convert("int z = 0;\njava.math.BigInteger i = java.math.BigInteger.ONE;\njava.math.BigInteger m = i.multiply(i.add(i));\njava.math.BigDecimal d = new java.math.BigDecimal(\"1\");\njava.math.BigDecimal e = d.multiply(d.subtract(d));"
+            + "\njava.math.BigInteger r = i.mod(i);\njava.math.BigInteger s = i.add(i).mod(i);\njava.math.BigDecimal f = d.add(d).multiply(d);");
         Assert.Contains("BigInteger m = i * (i + i);", lines);
         Assert.Contains("decimal e = d * (d - d);", lines);
+        Assert.Contains("BigInteger r = (i % i + i) % i;", lines); // Java's mod is never negative
+        Assert.Contains("BigInteger s = ((i + i) % i + i) % i;", lines); // a call chained onto an operation takes all of it
+        Assert.Contains("decimal f = (d + d) * d;", lines);
     }
 
     // calls on fields (declared after their use, or qualified by "this."): the field's recorded type
